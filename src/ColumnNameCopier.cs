@@ -1,0 +1,65 @@
+using Microsoft.SqlServer.Management.UI.Grid;
+using SSMSToolsPackFeatures.InsertStatements;
+using System.Linq;
+using System.Windows.Forms;
+
+internal sealed partial class ColumnNameCopier : FormatterBase
+{
+    /// <summary>
+    /// The base entry point always copies plain column names; CopyFocusedValue with option set is
+    /// the way to request the other form.
+    /// </summary>
+    public override void ApplyOffset(int methodIndex)
+    {
+        CopyFocusedValue(methodIndex, false);
+    }
+
+    public void CopyFocusedValue(int methodIndex, bool option)
+    {
+        if (!InsertStatementsSettings.Settings.Enabled)
+        {
+            MessageBox.Show("Must enable Insert Statement feature and restart", "TSQL Smart Complete", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return;
+        }
+
+        // Offset must be stored before building text, because CopyCellNameToClipboard picks
+        // insert-or-copy from it afterwards.
+        Offset = methodIndex;
+
+        // Collections are refreshed on each call, so a grid focused since the last command is
+        // found.
+        DiagnosticsHost.GridFinder.PopulateCollections();
+        gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
+        // Only the grid that itself has focus is used; when none does, nothing is built or shown.
+        GridControl grid = gridControls.Where(x => x.Focused).FirstOrDefault();
+        if (grid == null)
+            return;
+
+        string data = BuildColumnNames(grid, option);
+        CopyCellNameToClipboard(data);
+    }
+
+    private void CopyCellNameToClipboard(string data)
+    {
+        // Offsets other than the two matched here do nothing after the text is built.
+        if (Offset == EmbeddedResourceReader.GetIntValue(8))
+        {
+            try
+            {
+                // The editor state is switched off around the insert, and the finally block
+                // restores it even if InsertText throws.
+                DiagnosticsHost.EditorState.Update(false, false);
+                InsertText(data);
+            }
+            finally
+            {
+                DiagnosticsHost.EditorState.Update(true, false);
+            }
+        }
+        else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+        {
+            Clipboard.SetText(data, TextDataFormat.UnicodeText);
+            MessageBox.Show("Data has been copied to clipboard", "Test", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+    }
+}

@@ -1,0 +1,165 @@
+using System.Collections.Generic;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+
+// Collects the variables and table variables declared in a SQL script and remembers the statement being processed.
+internal sealed class DeclareVariableCollector : PositionFilterVisitor {
+   /// <summary>
+   /// This is only consulted when ignorePosition is false; in that mode the first containing
+   /// statement wins.
+   /// </summary>
+   private bool statementFound;
+   /// <summary>
+   /// When this is true, every visited statement overwrites the current one, so the last statement
+   /// visited is the one kept.
+   /// </summary>
+   private bool ignorePosition;
+
+   // Private field to hold the TSqlStatement (SQL statement) to be processed.
+   private TSqlStatement currentStatement;
+
+   // Private field for holding the list of declared variables.
+   private List<ColumnInfo> variables;
+
+   // Constructor that takes the position range used to find the current statement.
+   public DeclareVariableCollector(int startPosition, int endPosition)
+      : base(startPosition, endPosition) {
+      // Initializes the list of ColumnInfo objects.
+      this.SetVariables(new List<ColumnInfo>());
+   }
+
+   // Constructor that takes a boolean indicating whether every statement is taken regardless of its position.
+   public DeclareVariableCollector(bool ignorePosition)
+      : this(-1, -1) {
+      // Assigns the value of ignorePosition to the corresponding field.
+      this.ignorePosition = ignorePosition;
+   }
+
+   // Method to retrieve the current TSqlStatement being processed.
+   public TSqlStatement GetCurrentStatement() {
+      // This is null when no statement contained the position, or when the script had no
+      // statements.
+      return this.currentStatement;
+   }
+
+   // Method to set the current TSqlStatement.
+   private void SetCurrentStatement(TSqlStatement tSqlStatement) {
+      // Assigns the given TSqlStatement to the current statement field.
+      this.currentStatement = tSqlStatement;
+   }
+
+   // Method to retrieve the list of ColumnInfo objects.
+   public List<ColumnInfo> GetVariables() {
+      // This returns the live list rather than a copy, so changes made by callers affect the
+      // collected results.
+      return this.variables;
+   }
+
+   // Method to set the list of ColumnInfo objects.
+   private void SetVariables(List<ColumnInfo> list) {
+      // Assigns the given list to the variables field.
+      this.variables = list;
+   }
+
+   // Visits a TSqlStatement and determines whether it contains the position, then processes it accordingly.
+   public override void Visit(TSqlStatement statement) {
+      // Checks if the position is ignored.
+      if (this.ignorePosition) {
+         // If it is, sets the current statement.
+         this.SetCurrentStatement(statement);
+      }
+      else {
+         // Check if the current statement contains the position and process accordingly.
+         if (!this.statementFound) {
+            // Only the first statement whose range contains the position is kept, because
+            // statementFound stops later statements, including nested ones visited afterwards,
+            // from replacing it.
+            if (this.ContainsPosition(statement)) {
+               this.SetCurrentStatement(statement);
+               // Once this is set it is never reset, so reusing one collector for a second script
+               // keeps the first match and finds nothing new.
+               this.statementFound = true;
+            }
+         }
+      }
+
+      // Calls the base visit method to ensure standard processing continues.
+      base.Visit(statement);
+   }
+
+   // Visits a DeclareTableVariableBody and processes it to create a ColumnInfo.
+   public override void Visit(DeclareTableVariableBody body) {
+      // Creates a new instance of ColumnInfo.
+      ColumnInfo sqlParserVariable = new ColumnInfo();
+
+      // Sets both the QuotedName and Definition to the name of the declared table variable.
+      sqlParserVariable.QuotedName = body.VariableName.Value;
+
+      // Sets whether the body is a table definition to true.
+      sqlParserVariable.IsDerived = true;
+
+      // Assigns a quoted version of the variable name to the Expression property.
+      sqlParserVariable.Expression = this.WrapInQuotes(body.VariableName.Value, body.VariableName.QuoteType);
+
+      // Iterates through each column definition in the body.
+      foreach (ColumnDefinition columnDefinition in body.Definition.ColumnDefinitions) {
+         // Adds the column name to the list of column names.
+         sqlParserVariable.ColumnList.Add(columnDefinition.ColumnIdentifier.Value);
+      }
+
+      // Definition is assigned only after the column loop; for a table variable it holds the
+      // variable name itself, which is the same value placed in QuotedName above.
+      sqlParserVariable.Definition = body.VariableName.Value;
+
+      // Adds the ColumnInfo to the collected variables.
+      this.GetVariables().Add(sqlParserVariable);
+   }
+
+   // Visits a DeclareVariableElement and processes it to create a ColumnInfo when its data type is a user data type.
+   public override void Visit(DeclareVariableElement element) {
+      // Checks if the data type of the element is a user data type.
+      if (element.DataType is UserDataTypeReference) {
+         // Creates a new instance of ColumnInfo.
+         ColumnInfo sqlParserVariable = new ColumnInfo();
+
+         // Sets QuotedName to the base identifier value of the data type name.
+         sqlParserVariable.QuotedName = element.DataType.Name.BaseIdentifier.Value;
+
+         // Sets Definition to the variable name value in the element.
+         sqlParserVariable.Definition = element.VariableName.Value;
+
+         // Sets the quoted version of the data type name.
+         sqlParserVariable.Expression = this.WrapInQuotes(element.DataType.Name.BaseIdentifier.Value, element.DataType.Name.BaseIdentifier.QuoteType);
+
+         // If there is a server identifier, stores its quoted and plain value.
+         if (element.DataType.Name.ServerIdentifier != null) {
+            // The server part is stored twice: Prefix receives the quoted form and Suffix the raw
+            // value, so callers can use either one without re-parsing.
+            string serverQuery = element.DataType.Name.ServerIdentifier.Value;
+            sqlParserVariable.Prefix = this.WrapInQuotes(serverQuery, element.DataType.Name.ServerIdentifier.QuoteType);
+            sqlParserVariable.Suffix = serverQuery;
+         }
+
+         // If there is a database identifier, processes it and stores the database name and quote.
+         if (element.DataType.Name.DatabaseIdentifier != null) {
+            // SourceName receives the database part in quoted form and SourceAlias receives it
+            // raw; both stay unset when the type name has no database part.
+            sqlParserVariable.SourceName = this.WrapInQuotes(element.DataType.Name.DatabaseIdentifier.Value, element.DataType.Name.DatabaseIdentifier.QuoteType);
+            sqlParserVariable.SourceAlias = element.DataType.Name.DatabaseIdentifier.Value;
+         }
+
+         // If there is a schema identifier, processes it and stores the schema name and quote.
+         if (element.DataType.Name.SchemaIdentifier != null) {
+            // The schema part goes into TableName (quoted) and ColumnName (raw); these fields are
+            // reused here for type-name parts rather than for a table and a column.
+            sqlParserVariable.TableName = this.WrapInQuotes(element.DataType.Name.SchemaIdentifier.Value, element.DataType.Name.SchemaIdentifier.QuoteType);
+            sqlParserVariable.ColumnName = element.DataType.Name.SchemaIdentifier.Value;
+         }
+
+         // Adds the ColumnInfo to the collected variables.
+         this.GetVariables().Add(sqlParserVariable);
+      }
+
+      // Calls the base visit method to ensure standard processing continues.
+      base.Visit(element);
+   }
+}

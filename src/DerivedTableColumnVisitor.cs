@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using PostSharp.Aspects;
+using PostSharp.Aspects.Internals;
+
+/// <summary>
+/// Collects the column names exposed by one derived table (a subquery in FROM) into a single
+/// ColumnInfo. Only the first query specification reached is read, so for a UNION or similar only
+/// the leftmost branch names the columns.
+/// </summary>
+internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
+{
+    private QueryDerivedTable derivedTable;
+    private bool firstQueryVisited;
+    private bool visited;
+    private List<ColumnInfo> columns;
+
+    public List<ColumnInfo> GetColumns()
+    {
+        List<ColumnInfo> result = null;
+        MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectHandles17.b.OnEntry(args);
+        try
+        {
+            result = this.columns;
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectHandles17.b.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    return result;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectHandles17.b.OnExit(args);
+        }
+        return result;
+    }
+
+    private void SetColumns(List<ColumnInfo> value)
+    {
+        Arguments<List<ColumnInfo>> arguments = new Arguments<List<ColumnInfo>>();
+        arguments.Arg0 = value;
+        MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
+        AspectHandles17.d.OnEntry(args);
+        try
+        {
+            this.columns = value;
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectHandles17.d.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    return;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectHandles17.d.OnExit(args);
+        }
+    }
+
+    public DerivedTableColumnVisitor(QueryDerivedTable query, int r, int c) : base(r, c)
+    {
+        Arguments<QueryDerivedTable, int, int> arguments = new Arguments<QueryDerivedTable, int, int>();
+        arguments.Arg0 = query;
+        arguments.Arg1 = r;
+        arguments.Arg2 = c;
+        MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
+        AspectHandles17.f.OnEntry(args);
+        try
+        {
+            this.SetColumns(new List<ColumnInfo>());
+            this.derivedTable = query;
+            this.visited = false;
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectHandles17.f.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    return;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectHandles17.f.OnExit(args);
+        }
+    }
+
+    public override void Visit(BinaryQueryExpression node)
+    {
+        Arguments<BinaryQueryExpression> arguments = new Arguments<BinaryQueryExpression>();
+        arguments.Arg0 = node;
+        MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
+        AspectHandles17.h.OnEntry(args);
+        try
+        {
+            // The left branch is read before base.Visit so that it supplies the names. Setting
+            // firstQueryVisited afterwards stops the right-hand branches, which base.Visit will
+            // also reach, from adding anything.
+            if (node.FirstQueryExpression is QuerySpecification)
+            {
+                this.Visit((QuerySpecification) node.FirstQueryExpression);
+                firstQueryVisited = true;
+            }
+            base.Visit(node);
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectHandles17.h.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    return;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectHandles17.h.OnExit(args);
+        }
+    }
+
+    public override void Visit(QuerySpecification node)
+    {
+        Arguments<QuerySpecification> arguments = new Arguments<QuerySpecification>();
+        arguments.Arg0 = node;
+        MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
+        AspectHandles17.j.OnEntry(args);
+        try
+        {
+            // Both flags must be false. visited stops a second pass over nested or later
+            // specifications, and firstQueryVisited stops the rest of a binary query once its left
+            // branch is done.
+            if (!this.firstQueryVisited && !this.visited)
+            {
+                ColumnInfo info = new ColumnInfo();
+                info.IsDerived = false;
+                // With no alias, Alias and QualifiedName stay empty rather than null, so callers
+                // can prefix column names with them directly.
+                if (this.derivedTable.Alias == null)
+                {
+                    info.Alias = "";
+                    info.QualifiedName = "";
+                }
+                else
+                {
+                    // Alias keeps the alias quoted the way it was written, while QualifiedName
+                    // holds the bare value. Both end with a dot, so an alias t gives "t.".
+                    info.Alias = this.WrapInQuotes(this.derivedTable.Alias.Value, this.derivedTable.Alias.QuoteType) + ".";
+                    info.QualifiedName = this.derivedTable.Alias.Value + ".";
+                }
+
+                // An explicit column list, as in AS t(a, b), is added first. The select list below
+                // is then appended after it, not used in its place.
+                info.ColumnList = (from Identifier _Identifier in this.derivedTable.Columns select this.WrapInQuotes(_Identifier)).ToList<string>();
+                // The record is added before its ColumnList is filled. This works because the list
+                // is changed in place through the same reference.
+                this.GetColumns().Add(info);
+                foreach (SelectElement _SelectElement in node.SelectElements)
+                {
+                    if (_SelectElement is SelectScalarExpression)
+                    {
+                        SelectScalarExpression scalar = (SelectScalarExpression) _SelectElement;
+                        if (scalar.ColumnName != null)
+                        {
+                            if (scalar.ColumnName.Identifier != null)
+                            {
+                                Identifier s = scalar.ColumnName.Identifier;
+                                info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
+                            }
+                            else if (scalar.ColumnName.ValueExpression is StringLiteral)
+                            {
+                                string s = FragmentText.GetFragmentText(scalar.ColumnName);
+                                // A string-literal column name is checked for a leading and
+                                // trailing dot. When both are present it is re-quoted in square
+                                // brackets from its Value, and the raw text is skipped.
+                                if (s.First() == '.' && s.Last() == '.')
+                                {
+                                    info.ColumnList.Add(this.WrapInQuotes(scalar.ColumnName.Value, QuoteType.SquareBracket));
+                                    continue;
+                                }
+
+                                info.ColumnList.Add(s);
+                            }
+                            else
+                                info.ColumnList.Add("[" + FragmentText.GetFragmentText(scalar.ColumnName) + "]");
+                        }
+                        else if (scalar.Expression is ColumnReferenceExpression)
+                        {
+                            // Only the last part of a multi-part reference is the exposed name, so
+                            // a.b.c contributes c.
+                            Identifier s = 
+                                ((ColumnReferenceExpression)scalar.Expression).MultiPartIdentifier.Identifiers
+                                    .Last<Identifier>();
+                            // Unaliased expressions and other select elements are added as their
+                            // full source text in brackets. This gives each one a placeholder
+                            // entry, so ColumnList has one item per select element.
+                            info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
+                        }
+                        else
+                            info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
+                    }
+                    else if (_SelectElement is SelectStarExpression)
+                        info.ColumnList.Add("*");
+                    else
+                        info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
+                }
+
+                // The flag is set before base.Visit, so any QuerySpecification nested deeper in
+                // this one is ignored.
+                this.visited = true;
+                base.Visit(node);
+            }
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            AspectHandles17.j.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    return;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectHandles17.j.OnExit(args);
+        }
+    }
+
+    private string WrapInQuotes(Identifier identifier)
+    {
+        return this.WrapInQuotes(identifier.Value, identifier.QuoteType);
+    }
+
+    static DerivedTableColumnVisitor()
+    {
+        AspectHandles17.Initialize();
+    }
+}

@@ -1,0 +1,501 @@
+internal sealed class EditorContextMenu:
+    global::System.Windows.Forms.ContextMenuStrip
+{
+    private global::System.Windows.Forms.ToolStripMenuItem copyToClipboardMenuItem;
+    private global::System.Windows.Forms.ToolStripMenuItem replaceWindowTextMenuItem;
+    private global::System.Windows.Forms.ToolStripMenuItem insertAtStartMenuItem;
+    private global::System.Windows.Forms.ToolStripMenuItem insertAtEndMenuItem;
+    private global::System.Windows.Forms.ToolStripMenuItem insertAtCursorMenuItem;
+    private global::System.Windows.Forms.ToolStripMenuItem replaceActiveDocumentMenuItem;
+    private global::System.ComponentModel.IContainer components;
+    private void CopyToClipboardClick(
+        object sender,
+        global::System.EventArgs e)
+    {
+        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
+            arguments;
+        arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
+            global::System.EventArgs>();
+        arguments.Arg0 = sender;
+        arguments.Arg1 = e;
+        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::AspectHandleSet07.d.OnEntry(executionArgs);
+        try
+        {
+            // Clipboard.SetText rejects a null or empty string, so an empty selection or a
+            // swallowed failure in GetSelectedText ends here in the exception path.
+            global::System.Windows.Forms.Clipboard.SetText(this.GetSelectedText());
+        }
+        catch(global::System.Exception exception_0)
+        {
+            executionArgs.Exception = exception_0;
+            global::AspectHandleSet07.d.OnException(executionArgs);
+            // Continue and Return both drop the exception so the click ends quietly;
+            // ThrowException rethrows whatever exception the aspect left in Exception, and any
+            // other value rethrows the original.
+            switch(executionArgs.FlowBehavior)
+            {
+            case global::PostSharp.Aspects.FlowBehavior.Continue:
+            case global::PostSharp.Aspects.FlowBehavior.Return:
+                executionArgs.Exception = null;
+                break;
+            case global::PostSharp.Aspects.FlowBehavior.ThrowException:
+                throw executionArgs.Exception;
+            default:
+                throw;
+            }
+        }
+        finally
+        {
+            // OnExit runs on every path, including after a swallowed exception, so the aspect
+            // always sees entry and exit in pairs.
+            global::AspectHandleSet07.d.OnExit(executionArgs);
+        }
+    }
+    private void ReplaceWindowTextClick(
+        object sender,
+        global::System.EventArgs e)
+    {
+        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        string text;
+        global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
+            arguments;
+        global::EnvDTE.Window window;
+        arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
+            global::System.EventArgs>();
+        arguments.Arg0 = sender;
+        arguments.Arg1 = e;
+        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::AspectHandleSet07.f.OnEntry(executionArgs);
+        try
+        {
+            text = this.GetSelectedText();
+            // The target window comes from a member that is not shown here; when it gives null,
+            // nothing is replaced and no error is raised.
+            window = global::aex.y.n();
+            if(window != null)
+            {
+                // The whole text of the window's document is overwritten, not only the current
+                // selection.
+                this.ReplaceDocumentText(text, window.Document);
+            }
+        }
+        catch(global::System.Exception exception_0)
+        {
+            executionArgs.Exception = exception_0;
+            global::AspectHandleSet07.f.OnException(executionArgs);
+            switch(executionArgs.FlowBehavior)
+            {
+            case global::PostSharp.Aspects.FlowBehavior.Continue:
+            case global::PostSharp.Aspects.FlowBehavior.Return:
+                executionArgs.Exception = null;
+                break;
+            case global::PostSharp.Aspects.FlowBehavior.ThrowException:
+                throw executionArgs.Exception;
+            default:
+                throw;
+            }
+        }
+        finally
+        {
+            global::AspectHandleSet07.f.OnExit(executionArgs);
+        }
+    }
+    private void InsertAtStartClick(
+        object sender,
+        global::System.EventArgs e)
+    {
+        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
+            arguments;
+        global::EnvDTE.TextDocument textDocument;
+        string text;
+        arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
+            global::System.EventArgs>();
+        arguments.Arg0 = sender;
+        arguments.Arg1 = e;
+        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::AspectHandleSet07.h.OnEntry(executionArgs);
+        try
+        {
+            try
+            {
+                // Only documents that ActiveDocumentLocator.b can turn into a TextDocument are
+                // edited; for any other kind of document the click does nothing.
+                textDocument = global::ActiveDocumentLocator.b(global::aex.p.ActiveDocument);
+                if(textDocument != null)
+                {
+                    // The text is read only after a text document is found, so nothing is read
+                    // from the grid when there is no editor to insert into.
+                    text = this.GetSelectedText();
+                    // The trailing newline keeps the inserted text on its own line above the
+                    // existing first line.
+                    textDocument.StartPoint.CreateEditPoint().Insert(text +
+                        global::System.Environment.NewLine);
+                }
+            }
+            catch(global::System.Exception exception_0)
+            {
+                executionArgs.Exception = exception_0;
+                global::AspectHandleSet07.h.OnException(executionArgs);
+                switch(executionArgs.FlowBehavior)
+                {
+                case global::PostSharp.Aspects.FlowBehavior.Continue:
+                case global::PostSharp.Aspects.FlowBehavior.Return:
+                    executionArgs.Exception = null;
+                    break;
+                case global::PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw executionArgs.Exception;
+                default:
+                    throw;
+                }
+            }
+        }
+        finally
+        {
+            global::AspectHandleSet07.h.OnExit(executionArgs);
+        }
+    }
+    private void InsertAtEndClick(
+        object sender,
+        global::System.EventArgs e)
+    {
+        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
+            arguments;
+        global::EnvDTE.TextDocument textDocument;
+        string text;
+        arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
+            global::System.EventArgs>();
+        arguments.Arg0 = sender;
+        arguments.Arg1 = e;
+        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::AspectHandleSet07.j.OnEntry(executionArgs);
+        try
+        {
+            try
+            {
+                textDocument = global::ActiveDocumentLocator.b(global::aex.p.ActiveDocument);
+                if(textDocument != null)
+                {
+                    text = this.GetSelectedText();
+                    // The leading newline puts the inserted text on a new line after the last
+                    // existing line, not joined to it.
+                    textDocument.EndPoint.CreateEditPoint().Insert(
+                        global::System.Environment.NewLine + text);
+                }
+            }
+            catch(global::System.Exception exception_0)
+            {
+                executionArgs.Exception = exception_0;
+                global::AspectHandleSet07.j.OnException(executionArgs);
+                switch(executionArgs.FlowBehavior)
+                {
+                case global::PostSharp.Aspects.FlowBehavior.Continue:
+                case global::PostSharp.Aspects.FlowBehavior.Return:
+                    executionArgs.Exception = null;
+                    break;
+                case global::PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw executionArgs.Exception;
+                default:
+                    throw;
+                }
+            }
+        }
+        finally
+        {
+            global::AspectHandleSet07.j.OnExit(executionArgs);
+        }
+    }
+    private void InsertAtCursorClick(
+        object sender,
+        global::System.EventArgs e)
+    {
+        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
+            arguments;
+        global::EnvDTE.TextDocument textDocument;
+        string text;
+        arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
+            global::System.EventArgs>();
+        arguments.Arg0 = sender;
+        arguments.Arg1 = e;
+        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::AspectHandleSet07.l.OnEntry(executionArgs);
+        try
+        {
+            try
+            {
+                textDocument = global::ActiveDocumentLocator.b(global::aex.p.ActiveDocument);
+                if(textDocument != null)
+                {
+                    text = this.GetSelectedText();
+                    // The edit point is moved to the caret's line and column, so the text goes in
+                    // at the cursor and any selected text stays in place.
+                    global::EnvDTE.EditPoint editPoint =
+                        textDocument.CreateEditPoint(null);
+                    editPoint.MoveToLineAndOffset(textDocument.Selection.CurrentLine,
+                        textDocument.Selection.CurrentColumn);
+                    // No newline is added here, unlike the start and end inserts, so the text
+                    // joins the line at the cursor.
+                    editPoint.Insert(text);
+                }
+            }
+            catch(global::System.Exception exception_0)
+            {
+                executionArgs.Exception = exception_0;
+                global::AspectHandleSet07.l.OnException(executionArgs);
+                switch(executionArgs.FlowBehavior)
+                {
+                case global::PostSharp.Aspects.FlowBehavior.Continue:
+                case global::PostSharp.Aspects.FlowBehavior.Return:
+                    executionArgs.Exception = null;
+                    break;
+                case global::PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw executionArgs.Exception;
+                default:
+                    throw;
+                }
+            }
+        }
+        finally
+        {
+            global::AspectHandleSet07.l.OnExit(executionArgs);
+        }
+    }
+    private void ReplaceActiveDocumentClick(
+        object sender,
+        global::System.EventArgs e)
+    {
+        string text;
+        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
+            arguments;
+        arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
+            global::System.EventArgs>();
+        arguments.Arg0 = sender;
+        arguments.Arg1 = e;
+        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::AspectHandleSet07.n.OnEntry(executionArgs);
+        try
+        {
+            try
+            {
+                text = this.GetSelectedText();
+                // Unlike ReplaceWindowTextClick, this targets the application's active document;
+                // ReplaceDocumentText deals with a null document.
+                this.ReplaceDocumentText(text, global::aex.p.ActiveDocument);
+            }
+            catch(global::System.Exception exception_0)
+            {
+                executionArgs.Exception = exception_0;
+                global::AspectHandleSet07.n.OnException(executionArgs);
+                switch(executionArgs.FlowBehavior)
+                {
+                case global::PostSharp.Aspects.FlowBehavior.Continue:
+                case global::PostSharp.Aspects.FlowBehavior.Return:
+                    executionArgs.Exception = null;
+                    break;
+                case global::PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw executionArgs.Exception;
+                default:
+                    throw;
+                }
+            }
+        }
+        finally
+        {
+            global::AspectHandleSet07.n.OnExit(executionArgs);
+        }
+    }
+    private void ReplaceDocumentText(
+        string text,
+        global::EnvDTE.Document document)
+    {
+        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.Internals.Arguments<string, global::EnvDTE.Document>
+            arguments;
+        global::EnvDTE.TextDocument textDocument;
+        arguments = new global::PostSharp.Aspects.Internals.Arguments<string,
+            global::EnvDTE.Document>();
+        arguments.Arg0 = text;
+        arguments.Arg1 = document;
+        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::AspectHandleSet07.p.OnEntry(executionArgs);
+        try
+        {
+            // A null document or one with no text view is skipped without error, so a replace with
+            // no open editor does nothing.
+            if (document != null)
+            {
+                textDocument = global::ActiveDocumentLocator.b(document);
+                if (textDocument != null)
+                {
+                    // The range runs from StartPoint to EndPoint, so the whole buffer is replaced;
+                    // the last argument is the vsEPReplaceTextOptions flags value, read from the
+                    // resource table.
+                    textDocument.StartPoint.CreateEditPoint().ReplaceText(
+                        textDocument.EndPoint, text,
+                        global::EmbeddedResourceReader.GetIntValue(33));
+                }
+            }
+        }
+        catch(global::System.Exception exception_0)
+        {
+            executionArgs.Exception = exception_0;
+            global::AspectHandleSet07.p.OnException(executionArgs);
+            switch(executionArgs.FlowBehavior)
+            {
+            case global::PostSharp.Aspects.FlowBehavior.Continue:
+            case global::PostSharp.Aspects.FlowBehavior.Return:
+                executionArgs.Exception = null;
+                break;
+            case global::PostSharp.Aspects.FlowBehavior.ThrowException:
+                throw executionArgs.Exception;
+            default:
+                throw;
+            }
+        }
+        finally
+        {
+            global::AspectHandleSet07.p.OnExit(executionArgs);
+        }
+    }
+    private string GetSelectedText()
+    {
+        string result = default;
+        global::System.Windows.Forms.DataGridView dataGridView;
+        global::System.Windows.Forms.DataGridViewCell dataGridViewCell;
+        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.Arguments arguments;
+        arguments = global::PostSharp.Aspects.Arguments.Empty;
+        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::AspectHandleSet07.r.OnEntry(executionArgs);
+        try
+        {
+            try
+            {
+                // A TextBox or RichTextBox source yields its whole Text, not just the highlighted
+                // part; every other source is treated as a DataGridView.
+                if (base.SourceControl is global::System.Windows.Forms.RichTextBox
+                    || base.SourceControl is global::System.Windows.Forms.TextBox)
+                {
+                    result = base.SourceControl.Text;
+                }
+                else
+                {
+                    // The 'as' cast gives null for any other control type, so the next line then
+                    // throws and the failure goes through the OnException handling below.
+                    dataGridView = base.SourceControl as global::System.Windows.Forms
+                        .DataGridView;
+                    // With no selected cell the result comes from a resource string rather than
+                    // the grid, so the menu actions still have text to work with.
+                    if (dataGridView.SelectedCells.Count == 0)
+                    {
+                        result = global::ResourceStrings.GetString(22057);
+                    }
+                    else
+                    {
+                        // Only the row of the selected cell matters; the column read below is
+                        // fixed by the resource value, so the text comes from that column of the
+                        // same row, not from the clicked cell.
+                        dataGridViewCell = dataGridView.SelectedCells[
+                            global::EmbeddedResourceReader.GetIntValue(0)];
+                        // A null cell Value throws here, and the failure is then handled by the
+                        // aspect rather than giving an empty string.
+                        result = dataGridView[global::EmbeddedResourceReader.GetIntValue(0),
+                            dataGridViewCell.RowIndex].Value.ToString();
+                    }
+                }
+            }
+            catch(global::System.Exception exception_0)
+            {
+                executionArgs.Exception = exception_0;
+                global::AspectHandleSet07.r.OnException(executionArgs);
+                switch(executionArgs.FlowBehavior)
+                {
+                // When the aspect lets the exception pass (Continue or Return), result keeps its
+                // default of null, and callers get null as the text.
+                case global::PostSharp.Aspects.FlowBehavior.Continue:
+                case global::PostSharp.Aspects.FlowBehavior.Return:
+                    executionArgs.Exception = null;
+                    break;
+                case global::PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw executionArgs.Exception;
+                default:
+                    throw;
+                }
+            }
+        }
+        finally
+        {
+            global::AspectHandleSet07.r.OnExit(executionArgs);
+        }
+        // The result can be null when an exception was swallowed, so callers must allow for a null
+        // string.
+        return result;
+    }
+    /// <summary>
+    /// Clean up any resources being used.
+    /// </summary>
+    /// 
+    /// <param name="disposing">true to release managed resources.</param>
+    protected override void Dispose(bool disposing)
+    {
+        bool releaseManaged;
+        releaseManaged = disposing;
+        // The container is only disposed on an explicit Dispose call, not from a finalizer,
+        // because managed objects may already be gone then.
+        if (releaseManaged && components != null)
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+    /// <summary>
+    /// Required method for Designer support - do not modify the contents of
+    /// this method with the code editor.
+    /// </summary>
+    private void InitializeComponent()
+    {
+        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.Arguments arguments;
+        arguments = global::PostSharp.Aspects.Arguments.Empty;
+        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::AspectHandleSet07.t.OnEntry(executionArgs);
+        try
+        {
+            components = new global::System.ComponentModel.Container();
+        }
+        catch(global::System.Exception exception_0)
+        {
+            executionArgs.Exception = exception_0;
+            global::AspectHandleSet07.t.OnException(executionArgs);
+            switch(executionArgs.FlowBehavior)
+            {
+            case global::PostSharp.Aspects.FlowBehavior.Continue:
+            case global::PostSharp.Aspects.FlowBehavior.Return:
+                executionArgs.Exception = null;
+                break;
+            case global::PostSharp.Aspects.FlowBehavior.ThrowException:
+                throw executionArgs.Exception;
+            default:
+                throw;
+            }
+        }
+        finally
+        {
+            global::AspectHandleSet07.t.OnExit(executionArgs);
+        }
+    }
+    /// <summary>
+    /// The aspect handles must exist before any method calls OnEntry on them; the static
+    /// constructor makes that happen before the first use of the type.
+    /// </summary>
+    [global::PostSharp.Aspects.Internals.DebuggerAspectGeneratedCodeAttribute()]
+    static EditorContextMenu()
+    {
+        global::AspectHandleSet07.Initialize();
+    }
+}

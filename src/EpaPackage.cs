@@ -1,0 +1,89 @@
+using System.Configuration;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using EnvDTE80;
+using SSMSToolsPackFeatures.SqlEPA;
+
+[ComVisible(false)]
+public partial class EpaPackage : PackageBase
+{
+    private HostContext mHostContext;
+
+    [ExceptionHandlingAspect]
+    static EpaPackage()
+    {
+        EPACustomSettings.GetDefault().Context["FunctionNeedsToBeCalledFrom"] = "CheckSqlEpaSetup";
+    }
+
+    public override ApplicationSettingsBase Settings
+    {
+        [ExceptionHandlingAspect]
+        get { return EPACustomSettings.GetDefault(); }
+    }
+
+    [ExceptionHandlingAspect]
+    private void AddCommand()
+    {
+        CommandControl command;
+
+        command = Host.ApplicationObject.Commands.AddButton(vsCommandControlType.vsCommandControlTypeButton, "SsmsToolsPack.SqlEPASetupButton", "&Setup SQl Index Analyzer", "Setup SQL Index Analyzer", 0, "", vsCommandStyle.vsCommandStyleText);
+
+        command.AddToCommandBar(Host.ApplicationObject.StandardCommandBar);
+        // The menu copy is added at position 2 and starts disabled; the toolbar copy added just
+        // above keeps its default state.
+        command.AddControl(Host.ApplicationObject.MenuCommandBar, 2, true).Enabled = false;
+
+        command.AddEvent(new CommandControl.ClickHandler(CheckSqlEpaSetup));
+
+        //create a menu:
+        if (Host.ApplicationObject.ActiveWindow != null)
+        {
+            var commandBar = Host.ApplicationObject.Commands.SsmsCommandBarButtonFor(Host.ApplicationObject.ActiveWindow, "New Query").CommandBar;
+            var mycmd = Host.ApplicationObject.Commands.AddButton(vsCommandControlType.vsCommandControlTypeButton, "SsmsToolsPack.SqlEPALaunchButton", "Missing Indexes", "Missing Indexes", 0, "");
+            mycmd.AddToCommandBar(commandBar);
+            mycmd.AddEvent(new CommandControl.ClickHandler(ShowSetupForm));
+
+            // The same setup command also goes on the bar that holds the "New Query" button, so
+            // setup sits beside Missing Indexes; this runs only when a window is active at
+            // registration.
+            command.AddToCommandBar(commandBar);
+        }
+    }
+
+    [ExceptionHandlingAspect]
+    private bool ShowSetupForm()
+    {
+        // The dialog gets CheckSqlEpaSetup as its callback so setup can be started from inside it;
+        // disposing it after ShowDialog releases the form.
+        using (var frm = new OptionsDialog2(new CommandControl.ClickHandler(CheckSqlEpaSetup)))
+        {
+            frm.ShowDialog();
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// checks SSMS/SSDT is setup correctly
+    /// </summary>
+    [ExceptionHandlingAspect]
+    private bool CheckSqlEpaSetup()
+    {
+        if (!EPACustomSettings.GetDefault().Enabled)
+        {
+            MessageBox.Show(ActiveDocumentLocator.MainWindow, SqlEPAMessages.ENABLE_ERROR_MESSAGE, "Minimal Installed Index Engine Not Enabled", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            // When the feature is disabled the user is warned and false is returned, so no setup
+            // is attempted.
+            return false;
+        }
+
+        var ctx = Context();
+        // A null context is not an error: the handler still reports true and simply skips the
+        // background run.
+        if (ctx == null)
+            return true;
+
+        //run background setup 
+        ctx.Run();
+        return true;
+    }
+}

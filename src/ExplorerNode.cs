@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
+
+internal partial class ExplorerNode : TreeNode, INodeWithIcon
+{
+	private string displayName;
+
+	[Log]
+	public ExplorerNode()
+	{
+	}
+
+	[Log]
+	public void RefreshText()
+	{
+		Text = string.Format(ResourceStrings.GetString(50131), (object)DisplayName(), (object)CountItems(this));
+	}
+
+	[Log]
+	private int CountItems(ExplorerNode node)
+	{
+		// Direct children count as items, except folder children, which are swapped for their own
+		// recursive count: three children, one a folder holding four, gives 3 - 1 + 4 = 6.
+		int total = node.Nodes.Count;
+		List<ExplorerNode> list = (from n in node.Nodes.OfType<ExplorerNode>()
+			where n is IDatabaseNode
+			select n).ToList();
+		return total - list.Count + list.Sum(delegate(ExplorerNode f)
+		{
+			int count = CountItems(f);
+			// Side effect: each nested folder's label is rewritten with its count while the total
+			// is computed.
+			f.Text = string.Format(ResourceStrings.GetString(50137), (object)f.DisplayName(), (object)count);
+			return count;
+		});
+	}
+
+	[Log]
+	public string DisplayName()
+	{
+		return displayName;
+	}
+
+	[Log]
+	private void SetDisplayName(string value)
+	{
+		displayName = value;
+	}
+
+	public Icon Icon
+	{
+		[Log]
+		get
+		{
+			return null;
+		}
+	}
+
+	public Icon SelectedIcon
+	{
+		[Log]
+		get
+		{
+			return null;
+		}
+	}
+
+	public int State
+	{
+		[Log]
+		get
+		{
+			return EmbeddedResourceReader.GetIntValue(0);
+		}
+	}
+}

@@ -1,0 +1,90 @@
+using PostSharp.Aspects;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Drawing;
+
+internal sealed partial class ObjectTreeHost
+{
+    private class FilteredTreePanel : System.Windows.Forms.Panel
+    {
+        private WindowColoringController _controller;
+
+        public FilteredTreePanel(WindowColoringController controller)
+        {
+            _controller = controller;
+
+            Width = 10;
+            Dock = DockStyle.Bottom;
+
+            BorderStyle = System.Windows.Forms.BorderStyle.None;
+
+            DoubleBuffered = true;
+            Paint += Panel_Paint;
+        }
+
+        private void Panel_Paint(object sender, PaintEventArgs e)
+        {
+            // Assumes the panel sits inside a TreeView; it fails with a null reference if painted
+            // under any other parent.
+            foreach (System.Windows.Forms.TreeNode childNode in (Parent as System.Windows.Forms.TreeView).Nodes)
+            {
+                PaintNode(childNode, e);
+            }
+        }
+
+        /// <summary>
+        /// Follows the last child down through expanded levels, e.g. A expanded to B expanded to C
+        /// gives C.
+        /// </summary>
+        private TreeNode GetLastVisibleNode(TreeNode node)
+        {
+            if (node.IsExpanded)
+                return GetLastVisibleNode(node.LastNode);
+            else
+                return node;
+        }
+
+        private void PaintNode(System.Windows.Forms.TreeNode node, PaintEventArgs e)
+        {
+            try
+            {
+                foreach (System.Windows.Forms.TreeNode childNode in node.Nodes)
+                {
+                    var sObjectName = childNode.Text.ToUpper();
+                    // Default entries match the upper-cased text as a regular expression, others
+                    // by exact equality; of the enabled matches with an empty alias, the last one
+                    // wins.
+                    var color = _controller.GetEntries().Values.Where(bbb => (bbb.IsDefault() ? 
+                    System.Text.RegularExpressions.Regex.IsMatch(sObjectName, bbb.Code()) : bbb.Code() == sObjectName) && bbb.IsEnabled()).ToList().LastOrDefault(ccc => ccc.Alias() == "");
+
+                    if (color != null)
+                    {
+                        var c = color.BackColor();
+                        var r = new Rectangle(0, childNode.Bounds.Y, this.Width, childNode.Bounds.Height);
+
+                        if (childNode.IsExpanded)
+                        {
+                            var lastNode = GetLastVisibleNode(childNode);
+                            // Extends the strip to the bottom of the deepest visible descendant,
+                            // so an expanded coloured node covers its whole subtree.
+                            r.Height += lastNode.Bounds.Bottom - r.Bottom;
+                        }
+                        
+                        e.Graphics.FillRectangle(new SolidBrush(c), r);
+                    }
+                    else
+                    {
+                        // Only uncoloured nodes are descended into, so a nested match never
+                        // overpaints its coloured ancestor.
+                        PaintNode(childNode, e);
+                    }
+                }
+            }
+            catch
+            {
+                throw;
+            }
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+public class FormattedSummary<T> : FrequencyTracker<T>
+{
+	string _format;
+	/// <summary>
+	/// Parameterless constructor
+	/// </summary>
+	public FormattedSummary() {
+		// Name holds the format string used by FormatKey. It is chosen once from T here, and any
+		// other type gets "", which makes FormatKey fall back to the base.
+		if (typeof(T) == typeof(DateTime))
+			Name = ResourceStrings.GetString(33082);
+		else if (typeof(T) == typeof(DateTimeOffset))
+			Name = ResourceStrings.GetString(33118);
+		else if (typeof(T) == typeof(TimeSpan))
+			Name = ResourceStrings.GetString(33137);
+		else
+			Name = "";
+	}
+
+	/// <summary>
+	/// Get a summary of the collection's statistics as a dictionary.
+	/// </summary>
+	public override Dictionary<string, object> ToMap() {
+		return new Dictionary<string, object>()
+    {
+        { ResourceStrings.GetString(33134), Total },
+        { ResourceStrings.GetString(33172), Used },
+        { ResourceStrings.GetString(33159), Available },
+        { ResourceStrings.GetString(33162), Limit + Math.Sign(Available) },
+        { ResourceStrings.GetString(33213), FormatKey(Secondary) },
+        { ResourceStrings.GetString(33209), FormatKey(Primary) }
+    };
+    }
+
+    /// <summary>
+    /// Appends further details to the base description.
+    /// </summary>
+    public override string Describe() {
+        return string.Concat(base.Describe(), DescribeDetails());
+    }
+
+    /// <summary>
+    /// Defines a formatting string to use when serializing
+    /// items of this type into a string.
+    /// </summary>
+    public string Name {
+		get {
+			return _format;
+		}
+		private set {
+			_format = value;
+		}
+	}
+
+	/// <summary>
+	/// Helper method to convert a value into a string. If we can't convert
+	/// simply call the base to make one up. If a custom format exists this
+	/// will be used.
+	/// </summary>
+	public override string FormatKey(T value) {
+		// To-String
+		if ((Name != "") && value is IFormattable && !(value is TimeSpan)) {
+			// IFormattable values other than TimeSpan are written with the Name format under the
+			// invariant culture, so the text does not change with the machine's culture settings.
+			return (value as IFormattable).ToString(Name, CultureInfo.InvariantCulture);
+		} else {
+			return base.FormatKey(value);
+		}
+	}
+
+}

@@ -1,0 +1,65 @@
+using Microsoft.VisualStudio.TextManager.Interop;
+using SSMSToolsPackFeatures.SqlHistory;
+
+internal sealed class HistoryWindowController
+{
+  private object host;
+  private bool showOnFirstView;
+  private EnvDTE80.Window2 toolWindow;
+
+  private HistoryWindowHost GetHost()
+  {
+    return this.host as HistoryWindowHost;
+  }
+
+  public bool GetWindowVisible()
+  {
+    // Reading Visible can throw once the tool window is gone, so any failure is reported as
+    // hidden.
+    try
+    {
+      return this.toolWindow.Visible;
+    }
+    catch
+    {
+      return false;
+    }
+  }
+
+  public void SetWindowVisible(bool visible)
+  {
+    this.toolWindow.Visible = visible;
+  }
+
+  public void AddEntry(HistoryEntry entry)
+  {
+    this.GetHost().AddEntry(entry);
+  }
+
+  public void SaveStartupVisibility()
+  {
+    ActionLoggerSettings.GetInstance().CurrentWindowHistoryStartUpVisibility = this.GetWindowVisible();
+  }
+
+  private bool OnTextViewCreated(IVsTextView view)
+  {
+    this.GetHost().AttachTextView(view);
+    // The window is shown only on the first editor view after startup; clearing the flag stops
+    // later views from reopening it.
+    if (this.showOnFirstView)
+    {
+      this.SetWindowVisible(true);
+      this.showOnFirstView = false;
+    }
+    return true;
+  }
+
+  private bool OnTextViewClosed(IVsTextView view)
+  {
+    // Closing a view when no host exists reports false instead of throwing.
+    if ((object) this.GetHost() == null)
+      return false;
+    this.GetHost().DetachTextView(view);
+    return true;
+  }
+}

@@ -1,0 +1,533 @@
+using System.Linq;
+
+internal class FormatterBase : StatementWriter
+{
+    protected System.Collections.Generic.IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> gridControls;
+
+    protected virtual string FormatValue(System.Type value_type, object value, bool trim_text, string type_name)
+    {
+        string result = null;
+
+        // Aspect wrapper. OnEntry runs first, OnException may decide the outcome, and OnExit runs
+        // on every path.
+        PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<System.Type, object, bool, string>
+        {
+            Arg0 = value_type,
+            Arg1 = value,
+            Arg2 = trim_text,
+            Arg3 = type_name
+        });
+        AspectHandles42.d.OnEntry(args);
+        try
+        {
+            // Every value is built with the same quote_output flag. Callers can only choose the
+            // type-dependent formatting.
+            result = this.BuildLiteral(value_type, value, trim_text, type_name, EmbeddedResourceReader.GetIntValue(1) != 0);
+        }
+        catch (System.Exception e)
+        {
+            args.Exception = e;
+            AspectHandles42.d.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case PostSharp.Aspects.FlowBehavior.Default:
+                case PostSharp.Aspects.FlowBehavior.RethrowException:
+                    // A bare throw keeps the original stack trace.
+                    throw;
+
+                case PostSharp.Aspects.FlowBehavior.Continue:
+                case PostSharp.Aspects.FlowBehavior.Return:
+                    args.Exception = null;
+                    // The exception is swallowed here. Result is still null if BuildLiteral threw,
+                    // so callers can get null.
+                    return result;
+
+                case PostSharp.Aspects.FlowBehavior.ThrowException:
+                    // The handler may have replaced args.Exception, so the exception that is
+                    // thrown can differ from the one caught.
+                    throw args.Exception;
+            }
+        }
+        finally
+        {
+            AspectHandles42.d.OnExit(args);
+        }
+        return result;
+    }
+
+    protected string BuildLiteral(System.Type value_type, object value, bool trim_text, string type_name, bool quote_output)
+    {
+        string result = null;
+
+        PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<System.Type, object, bool, string, bool>
+        {
+            Arg0 = value_type,
+            Arg1 = value,
+            Arg2 = trim_text,
+            Arg3 = type_name,
+            Arg4 = quote_output
+        });
+
+        AspectHandles42.f.OnEntry(args);
+        try
+        {
+            if (value_type == typeof(string))
+            {
+                if (!quote_output)
+                {
+                    result = value.ToString();
+                }
+                else
+                {
+                    bool prefixed = EmbeddedResourceReader.GetIntValue(0) != 0;
+                    // These three type names use the second flag value. That value decides whether
+                    // the literal gets the prefixed opening delimiter instead of the plain one.
+                    if (type_name == ResourceStrings.GetString(40354) || type_name == ResourceStrings.GetString(40363) || type_name == ResourceStrings.GetString(40405))
+                    {
+                        prefixed = EmbeddedResourceReader.GetIntValue(1) != 0;
+                    }
+                    // Quotes inside the text are doubled before the delimiters are added.
+                    // Reversing the order would double the delimiters too and break the literal.
+                    string v = value.ToString().Replace(ResourceStrings.GetString(40415), ResourceStrings.GetString(40413));
+                    if (trim_text)
+                    {
+                        // Trimming happens after escaping and only removes surrounding whitespace,
+                        // so the escaping is kept. Only the text is trimmed, never the added
+                        // delimiters.
+                        v = string.Concat(prefixed ? ResourceStrings.GetString(40408) : ResourceStrings.GetString(40415), v.Trim(), ResourceStrings.GetString(40415));
+                    }
+                    else
+                    {
+                        v = string.Concat(prefixed ? ResourceStrings.GetString(40408) : ResourceStrings.GetString(40415), v, ResourceStrings.GetString(40415));
+                    }
+                    result = v;
+                }
+            }
+            else if (value_type == typeof(System.Guid))
+            {
+                if (!quote_output)
+                {
+                    result = value.ToString();
+                }
+                else
+                {
+                    // Guids are written in uppercase only when quoted. The unquoted branch keeps
+                    // the default lowercase form.
+                    result = ResourceStrings.GetString(40415) + value.ToString().ToUpper() + ResourceStrings.GetString(40415);
+                }
+            }
+            else if (value_type == typeof(byte[]))
+            {
+                // BitConverter.ToString writes each byte as two uppercase hex digits joined by
+                // hyphens. For example, {0x1F, 0xA0} gives "1F-A0". The Replace removes the
+                // resource-defined separator before the prefix is added. Binary literals are never
+                // quoted, whatever quote_output says.
+                result = ResourceStrings.GetString(40391) + System.BitConverter.ToString((byte[])value).Replace(ResourceStrings.GetString(40386), "").ToString();
+            }
+            else if (value_type == typeof(System.DateTime))
+            {
+                string format;
+                if (type_name == ResourceStrings.GetString(40384))
+                {
+                    format = ResourceStrings.GetString(40438);
+                }
+                else if (type_name == ResourceStrings.GetString(40426))
+                {
+                    format = ResourceStrings.GetString(40471);
+                }
+                else
+                {
+                    format = ResourceStrings.GetString(40474);
+                }
+                // The invariant culture keeps the date text the same whatever the user's regional
+                // settings are. The format is picked from the column's type name.
+                string text = ((System.DateTime)value).ToString(format, System.Globalization.CultureInfo.InvariantCulture);
+                if (!quote_output)
+                {
+                    result = text;
+                }
+                else
+                {
+                    result = ResourceStrings.GetString(40415) + text + ResourceStrings.GetString(40415);
+                }
+            }
+            else if (value_type == typeof(System.DateTimeOffset))
+            {
+                string text2 = ((System.DateTimeOffset)value).ToString(ResourceStrings.GetString(40498), System.Globalization.CultureInfo.InvariantCulture);
+                if (!quote_output)
+                {
+                    result = text2;
+                }
+                else
+                {
+                    result = ResourceStrings.GetString(40415) + text2 + ResourceStrings.GetString(40415);
+                }
+            }
+            else if (value_type == typeof(System.TimeSpan))
+            {
+                // TimeSpan.ToString() uses the constant format, which does not depend on culture.
+                // For example, 1 day 2 h 3 min gives "1.02:03:00".
+                string text3 = ((System.TimeSpan)value).ToString();
+                if (!quote_output)
+                {
+                    result = text3;
+                }
+                else
+                {
+                    result = ResourceStrings.GetString(40415) + text3 + ResourceStrings.GetString(40415);
+                }
+            }
+            else if (value_type == typeof(float) || value_type == typeof(double))
+            {
+                double num = System.Convert.ToDouble(value);
+                // Float and double both go through double. The invariant culture writes a dot as
+                // decimal separator, so the literal does not depend on the user's locale.
+                result = num.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+            else if (value_type == typeof(decimal))
+            {
+                decimal d = (decimal)value;
+                result = d.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+            else if (value_type == typeof(bool))
+            {
+                if ((bool)value)
+                {
+                    result = ResourceStrings.GetString(40528);
+                }
+                else
+                {
+                    result = ResourceStrings.GetString(40530);
+                }
+            }
+            else if (value_type == typeof(short) || value_type == typeof(int) || value_type == typeof(long) || value_type == typeof(ushort) || value_type == typeof(uint) || value_type == typeof(ulong))
+            {
+                result = value.ToString();
+            }
+            else
+            {
+                result = value.ToString();
+            }
+        }
+        catch (System.Exception e)
+        {
+            args.Exception = e;
+            AspectHandles42.f.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case PostSharp.Aspects.FlowBehavior.Default:
+                case PostSharp.Aspects.FlowBehavior.RethrowException:
+                    throw;
+
+                case PostSharp.Aspects.FlowBehavior.Continue:
+                case PostSharp.Aspects.FlowBehavior.Return:
+                    args.Exception = null;
+                    return result;
+
+                case PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw args.Exception;
+            }
+        }
+        finally
+        {
+            AspectHandles42.f.OnExit(args);
+        }
+
+        return result;
+    }
+
+    static FormatterBase()
+    {
+        // The handles must exist before any OnEntry call. The static constructor guarantees this
+        // before the first instance method runs.
+        AspectHandles42.Initialize();
+    }
+}
+
+/// <summary>
+/// A component for generating <c>INSERT</c> T-SQL statements for SQL Server database table(s) results data grid.
+/// </summary>
+internal sealed partial class GridInserter : FormatterBase
+{
+    /// <summary>
+    /// Generates 'INSERT' statements from <see cref="T:Microsoft.SqlServer.Management.UI.Grid.GridControl"/> instance data for the focused result grid (if any).
+    /// </summary>
+    public override void ApplyOffset(int offset)
+    {
+        PostSharp.Aspects.MethodExecutionArgs @do = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<int>
+        {
+            Arg0 = offset
+        });
+        AspectHandles43.d.OnEntry(@do);
+        try
+        {
+            // When the feature is disabled, only a message is shown. Offset and the grid list stay
+            // untouched.
+            if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().Enabled)
+            {
+                System.Windows.Forms.MessageBox.Show(ResourceStrings.GetString(40542), ResourceStrings.GetString(40573), (System.Windows.Forms.MessageBoxButtons)EmbeddedResourceReader.GetIntValue(0), (System.Windows.Forms.MessageBoxIcon)EmbeddedResourceReader.GetIntValue(46));
+                return;
+            }
+            // Offset is stored before any work. flushToBufferOrClipbourd reads it later to pick
+            // the output target.
+            Offset = offset;
+            DiagnosticsHost.ac.a();
+            gridControls = DiagnosticsHost.ac.c.e.c;
+            System.Collections.Generic.IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> list = gridControls;
+            // Only the focused grid is used. If no grid has focus, nothing is generated and
+            // nothing is shown.
+            Microsoft.SqlServer.Management.UI.Grid.GridControl gridControl = list.Where(gc => gc.Focused).FirstOrDefault<Microsoft.SqlServer.Management.UI.Grid.GridControl>();
+            if (gridControl != null)
+            {
+                string statements = this.BuildStatements(gridControl);
+                this.flushToBufferOrClipbourd(statements);
+            }
+        }
+        catch (System.Exception ex)
+        {
+            @do.Exception = ex;
+            AspectHandles43.d.OnException(@do);
+            switch (@do.FlowBehavior)
+            {
+                case PostSharp.Aspects.FlowBehavior.Default:
+                case PostSharp.Aspects.FlowBehavior.RethrowException:
+                    throw;
+
+                case PostSharp.Aspects.FlowBehavior.Continue:
+                case PostSharp.Aspects.FlowBehavior.Return:
+                    @do.Exception = null;
+                    return;
+
+                case PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw @do.Exception;
+            }
+        }
+        finally
+        {
+            AspectHandles43.d.OnExit(@do);
+        }
+    }
+
+    private void flushToBufferOrClipbourd(string istmts)
+    {
+        PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<string>
+        {
+            Arg0 = istmts
+        });
+        AspectHandles43.h.OnEntry(args);
+        try
+        {
+            // Only two Offset values produce output. Any other value drops the statements
+            // silently.
+            if (Offset == EmbeddedResourceReader.GetIntValue(8))
+            {
+                try
+                {
+                    // The two calls form a pair around the insert. The finally makes sure the
+                    // second call runs even if InsertText throws.
+                    DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+                    base.InsertText(istmts);
+                }
+                finally
+                {
+                    DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+                }
+            }
+            else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+            {
+                // The clipboard is set before the message, so the message only appears once the
+                // copy has succeeded.
+                System.Windows.Forms.Clipboard.SetText(istmts, (System.Windows.Forms.TextDataFormat)EmbeddedResourceReader.GetIntValue(1));
+                System.Windows.Forms.MessageBox.Show(ResourceStrings.GetString(40594), ResourceStrings.GetString(40616), (System.Windows.Forms.MessageBoxButtons)EmbeddedResourceReader.GetIntValue(0), (System.Windows.Forms.MessageBoxIcon)EmbeddedResourceReader.GetIntValue(46));
+            }
+        }
+        catch (System.Exception e)
+        {
+            args.Exception = e;
+            AspectHandles43.h.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case PostSharp.Aspects.FlowBehavior.Default:
+                case PostSharp.Aspects.FlowBehavior.RethrowException:
+                    throw;
+
+                case PostSharp.Aspects.FlowBehavior.Continue:
+                case PostSharp.Aspects.FlowBehavior.Return:
+                    args.Exception = null;
+                    return;
+
+                case PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw args.Exception;
+            }
+        }
+        finally
+        {
+            AspectHandles43.h.OnExit(args);
+        }
+    }
+
+    static GridInserter()
+    {
+        AspectHandles43.Initialize();
+    }
+}
+
+/// <summary>
+/// A component for generating <c>INSERT</c> T-SQL statements for SQL Server database table(s) results data grid.
+/// </summary>
+internal sealed partial class GridRowExporter : FormatterBase
+{
+    /// <summary>
+    /// Generates 'INSERT' statements from all <see cref="T:Microsoft.SqlServer.Management.UI.Grid.GridControl"/> result grids.
+    /// </summary>
+    private bool TryGetAllStatements(SearchWorker e)
+    {
+        bool result = false;
+
+        PostSharp.Aspects.MethodExecutionArgs @if = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
+        {
+            Arg0 = e
+        });
+        AspectHandles44.f.OnEntry(@if);
+
+        try
+        {
+            // On entry, e.f must hold the total row count as a boxed long. The unboxing cast fails
+            // for any other boxed type. A null value ends the run without output.
+            if (e.f == null)
+            {
+                return EmbeddedResourceReader.GetIntValue(0) != 0;
+            }
+
+            long totalRows = (long)e.f;
+            System.Text.StringBuilder collector = new System.Text.StringBuilder();
+            long rowOffset = EmbeddedResourceReader.GetIntValue(0);
+            int tableIndex = EmbeddedResourceReader.GetIntValue(0);
+
+            for (; tableIndex < gridControls.Count; tableIndex += EmbeddedResourceReader.GetIntValue(1))
+            {
+                // Cancellation is checked only between grids. A grid that has started is finished
+                // first. The partial text is then discarded, and e.f keeps the row count.
+                if (e.CancellationPending)
+                {
+                    return EmbeddedResourceReader.GetIntValue(0) != 0;
+                }
+
+                Microsoft.SqlServer.Management.UI.Grid.GridControl gridControl = gridControls[tableIndex];
+                // Grids are numbered from one in the output. rowOffset is the running row total of
+                // the earlier grids. For example, with grids of 10 and 5 rows, the second grid
+                // starts at offset 10.
+                this.AppendGridRows(gridControl, tableIndex + EmbeddedResourceReader.GetIntValue(1), collector, e, rowOffset, totalRows);
+                rowOffset += gridControl.GridStorage.NumRows();
+            }
+
+            e.ReportProgress(EmbeddedResourceReader.GetIntValue(66));
+
+            // e.f now changes from the row count to the collected text. TryCopyToBuffer relies on
+            // this and calls ToString on it.
+            e.f = collector;
+            result = EmbeddedResourceReader.GetIntValue(1) != 0;
+        }
+        catch (System.Exception ex)
+        {
+            @if.Exception = ex;
+            AspectHandles44.f.OnException(@if);
+
+            switch (@if.FlowBehavior)
+            {
+                case PostSharp.Aspects.FlowBehavior.Default:
+                case PostSharp.Aspects.FlowBehavior.RethrowException:
+                    throw;
+                case PostSharp.Aspects.FlowBehavior.Continue:
+                case PostSharp.Aspects.FlowBehavior.Return:
+                    @if.Exception = null;
+                    return result;
+                case PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw @if.Exception;
+            }
+        }
+        finally
+        {
+            AspectHandles44.f.OnExit(@if);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Copies the collected output to its target.
+    /// </summary>
+    private bool TryCopyToBuffer(SearchWorker e)
+    {
+        bool result = false;
+
+        PostSharp.Aspects.MethodExecutionArgs @add = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
+        {
+            Arg0 = e
+        });
+        AspectHandles44.h.OnEntry(@add);
+
+        try
+        {
+            // A null e.f means nothing was collected, so no target is written.
+            if (e.f == null)
+            {
+                return EmbeddedResourceReader.GetIntValue(0) != 0;
+            }
+
+            if (Offset == EmbeddedResourceReader.GetIntValue(8))
+            {
+                try
+                {
+                    // The same paired calls as the single-grid path. The finally keeps them
+                    // balanced if InsertText throws.
+                    DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+                    base.InsertText(e.f.ToString());
+                }
+                finally
+                {
+                    DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+                }
+            }
+            else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+            {
+                System.Windows.Forms.Clipboard.SetText(e.f.ToString(), (System.Windows.Forms.TextDataFormat)EmbeddedResourceReader.GetIntValue(1));
+                System.Windows.Forms.MessageBox.Show(ResourceStrings.GetString(36887), ResourceStrings.GetString(36959), (System.Windows.Forms.MessageBoxButtons)EmbeddedResourceReader.GetIntValue(0), (System.Windows.Forms.MessageBoxIcon)EmbeddedResourceReader.GetIntValue(46));
+            }
+
+            // Offset is reset and the grid list emptied only after a successful output. A later
+            // run must set both again.
+            Offset = EmbeddedResourceReader.GetIntValue(0);
+            gridControls.Clear();
+            result = EmbeddedResourceReader.GetIntValue(1) != 0;
+        }
+        catch (System.Exception ex)
+        {
+            @add.Exception = ex;
+            AspectHandles44.h.OnException(@add);
+            switch (@add.FlowBehavior)
+            {
+                case PostSharp.Aspects.FlowBehavior.Default:
+                case PostSharp.Aspects.FlowBehavior.RethrowException:
+                    throw;
+                case PostSharp.Aspects.FlowBehavior.Continue:
+                case PostSharp.Aspects.FlowBehavior.Return:
+                    @add.Exception = null;
+                    return result;
+                case PostSharp.Aspects.FlowBehavior.ThrowException:
+                    throw @add.Exception;
+            }
+        }
+        finally
+        {
+            AspectHandles44.h.OnExit(@add);
+        }
+
+        return result;
+    }
+
+    static GridRowExporter()
+    {
+        AspectHandles44.Initialize();
+    }
+}

@@ -1,0 +1,122 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.UI.Grid;
+using PostSharp.Aspects;
+using PostSharp.Aspects.Internals;
+using SSMSToolsPackFeatures.InsertStatements;
+
+internal sealed partial class InsertStatementsCommand : FormatterBase
+{
+	/// <summary>
+	/// Entry point for the command; the int both selects the output target and is kept in Offset
+	/// for OutputStatements to read.
+	/// </summary>
+	public override void ApplyOffset(int a)
+	{
+		MethodExecutionArgs args = new MethodExecutionArgs(null, new Arguments<int>
+		{
+			Arg0 = a
+		});
+		// The aspect's OnEntry, OnException and OnExit wrap the whole body, so OnExit runs even on
+		// the early returns.
+		AspectHandles47.d.OnEntry(args);
+		try
+		{
+			if (!InsertStatementsSettings.a().Enabled)
+			{
+				MessageBox.Show(ResourceStrings.GetString(37634), ResourceStrings.GetString(37665), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				return;
+			}
+			// Set before output so OutputStatements sees the current choice.
+			Offset = a;
+			DiagnosticsHost.ac.a();
+			gridControls = DiagnosticsHost.ac.c.e.c;
+			GridControl focusedGrid = gridControls.Where(grid => grid.Focused).FirstOrDefault();
+			// No focused grid means nothing to script, so the command silently does nothing.
+			if (focusedGrid == null)
+			{
+				return;
+			}
+			string statements = this.a(focusedGrid);
+			OutputStatements(statements);
+		}
+		catch (Exception ex)
+		{
+			args.Exception = ex;
+			AspectHandles47.d.OnException(args);
+			// The exception aspect decides the outcome: Continue or Return swallow the error,
+			// ThrowException rethrows the exception it set, anything else rethrows the original.
+			switch (args.FlowBehavior)
+			{
+			case FlowBehavior.Continue:
+			case FlowBehavior.Return:
+				args.Exception = null;
+				return;
+			case FlowBehavior.ThrowException:
+				throw args.Exception;
+			default:
+				throw;
+			}
+		}
+		finally
+		{
+			AspectHandles47.d.OnExit(args);
+		}
+	}
+
+	private void OutputStatements(string a)
+	{
+		MethodExecutionArgs args = new MethodExecutionArgs(null, new Arguments<string>
+		{
+			Arg0 = a
+		});
+		AspectHandles47.h.OnEntry(args);
+		try
+		{
+			if (Offset == EmbeddedResourceReader.GetIntValue(8))
+			{
+				// The finally call always runs after InsertText, even when it throws.
+				try
+				{
+					DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+					base.InsertText(a);
+				}
+				finally
+				{
+					DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+				}
+			}
+			else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+			{
+				Clipboard.SetText(a, TextDataFormat.UnicodeText);
+				MessageBox.Show(ResourceStrings.GetString(37758), ResourceStrings.GetString(37815), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			}
+		}
+		catch (Exception ex)
+		{
+			args.Exception = ex;
+			AspectHandles47.h.OnException(args);
+			switch (args.FlowBehavior)
+			{
+			case FlowBehavior.Continue:
+			case FlowBehavior.Return:
+				args.Exception = null;
+				return;
+			case FlowBehavior.ThrowException:
+				throw args.Exception;
+			default:
+				throw;
+			}
+		}
+		finally
+		{
+			AspectHandles47.h.OnExit(args);
+		}
+	}
+
+	static InsertStatementsCommand()
+	{
+		AspectHandles47.Initialize();
+	}
+}

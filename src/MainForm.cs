@@ -1,0 +1,5 @@
+using System.Windows.Forms;
+
+internal sealed partial class MainForm : Form
+{
+}

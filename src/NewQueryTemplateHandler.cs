@@ -1,0 +1,89 @@
+using System;
+using System.Runtime.InteropServices;
+using SSMSToolsPackFeatures.NewQueryTemplate;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using EnvDTE;
+
+[ComVisible(false)]
+public class NewQueryTemplateHandler : PackageBase
+{
+    private ReplacementTextsProvider replacementTexts;
+
+    static NewQueryTemplateHandler()
+    {
+        NewQueryTemplateSettings.GetInstance().Context[ResourceStrings.GetString(56207)] = ResourceStrings.GetString(56245);
+    }
+
+    public override System.Configuration.ApplicationSettingsBase CurrentSettings
+    {
+        get { return NewQueryTemplateSettings.GetInstance(); }
+    }
+
+    private bool ShowTemplateDialog()
+    {
+        using (var d = new TemplateDialog(this.replacementTexts))
+            d.ShowDialog();
+        return true;
+    }
+
+    private void HandleNewQueryCommand(string caption, int commandID, ref object customIn, ref object customOut)
+    {
+        // Skip when there is no active document, when the feature is off, or when the template is
+        // empty.
+        if (base.b.p.ActiveDocument == null || base.b.p.ActiveDocument.Windows == null || !NewQueryTemplateSettings.GetInstance().Enabled || NewQueryTemplateSettings.GetInstance().NewQueryTemplate == "")
+            return;
+        // Activate the window before resolving the document from the active window.
+        base.b.p.ActiveDocument.ActiveWindow.Activate();
+
+        var document = ActiveDocumentLocator.a(base.b.p.ActiveWindow);
+
+        if (document == null) return;
+
+        if (!document.Language.Equals("SQL", StringComparison.Ordinal)
+            && !document.Language.Equals("SQLCMD", StringComparison.Ordinal))
+            return;
+
+        // Only open if the entire file is empty
+        if (!document.StartPoint.EqualTo(document.EndPoint))
+            return;
+
+        // Insert template
+        var point1 = document.StartPoint.CreateEditPoint();
+
+        string template = NewQueryTemplateSettings.GetInstance().NewQueryTemplate;
+        var connection = base.b.y.f;
+
+        // Placeholders are filled from the current connection before the text is inserted.
+        template = this.replacementTexts.ReplaceText(template, connection);
+        
+        point1.Insert(template);
+
+        // Set the caret position
+        var point2 = document.EndPoint.CreateEditPoint();
+
+        try
+        {
+            // Move only when the inserted text reaches the saved line and its end column is at
+            // least the saved column; otherwise the caret stays at the end of the template.
+            if (point2.Line >= NewQueryTemplateSettings.GetInstance().CaretLine && point2.LineCharOffset >= NewQueryTemplateSettings.GetInstance().CaretColumn)
+                point2.MoveToLineAndOffset(NewQueryTemplateSettings.GetInstance().CaretLine, NewQueryTemplateSettings.GetInstance().CaretColumn);
+        }
+        catch (System.Exception ex)
+        {
+            // Reset the saved caret to 0,0 and persist it before rethrowing, so the next new query
+            // does not fail on the same position again.
+            NewQueryTemplateSettings.GetInstance().CaretLine = 0;
+            NewQueryTemplateSettings.GetInstance().CaretColumn = 0;
+            NewQueryTemplateSettings.GetInstance().Save();
+
+            // Record the template and the caret values after the reset, so the rethrown exception
+            // carries them.
+            ex.Data.Add("NewQueryTemplateSettings.Default.NewQueryTemplate", NewQueryTemplateSettings.GetInstance().NewQueryTemplate);
+            ex.Data.Add("NewQueryTemplateSettings.Default.CaretLine", NewQueryTemplateSettings.GetInstance().CaretLine);
+            ex.Data.Add("NewQueryTemplateSettings.Default.CaretColumn", NewQueryTemplateSettings.GetInstance().CaretColumn);
+            throw;
+        }
+
+        document.Selection.MoveToPoint(point2, false);
+    }
+}

@@ -1,0 +1,57 @@
+using System.Collections;
+using System.Collections.Generic;
+
+public class ObjectStatisticsCalculator
+{
+
+    public Measurement Analyze(IList<object> values, long total)
+    {
+        var p = new ObjectStatistics();
+        p.Total = total;
+        p.Secondary = "";
+        p.Primary = "";
+        if (values.Count == 0)
+        {
+            return p;
+        }
+        else
+        {
+            // Minimum and maximum are compared as strings, so "10" sorts before "9".
+            p.Used = values.Count;
+            p.Primary = values[0];
+            p.Secondary = values[0];
+            string min = p.Primary.ToString();
+            string max = p.Secondary.ToString();
+
+            foreach (var v_ in values)
+            {
+                // Values with the same text count as one distinct value even if their types
+                // differ.
+                var v = v_.ToString();
+
+                if (Comparer<string>.Default.Compare(v, min) < 0)
+                {
+                    min = v;
+                }
+
+                if (Comparer<string>.Default.Compare(v, max) > 0)
+                {
+                    max = v;
+                }
+
+                if (!p.Counts.ContainsKey(v))
+                {
+                    p.Counts.Add(v, 0);
+                }
+                p.Counts[v]++;
+
+            }
+            p.Primary = min;
+            p.Secondary = max;
+            // The distinct count is the number of different text forms seen.
+            p.Limit = p.Counts.Count;
+
+            return p;
+        }
+    }
+}

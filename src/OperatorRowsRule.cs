@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+internal sealed partial class OperatorRowsRule : ListProcessor
+{
+  /// <summary>
+  /// Reports plan operators whose version lies strictly between the lowest and highest version of
+  /// the operators matched by the filter, all in one summary row; returns an empty list when
+  /// nothing matches or nothing lies between.
+  /// </summary>
+  public IList<SummaryRow> Evaluate(IList<CacheState> a)
+  {
+    OperatorRowsRule.RowRangeFilter filter = new OperatorRowsRule.RowRangeFilter();
+    List<SummaryRow> bmList = new List<SummaryRow>();
+    filter.IsEnabled = EmbeddedResourceReader.GetIntValue(0) != 0;
+    // Operators is lazy and is enumerated again by each Count, Min, Max and Except below, so the
+    // matching runs more than once.
+    filter.Operators = a
+      .SelectMany<CacheState, KeyValuePair<string, string>, OperatorPair<CacheState, KeyValuePair<string, string>>>(
+        state => state.GetLookup(),
+        (state, pair) => new OperatorPair<CacheState, KeyValuePair<string, string>>(state, pair))
+      .Where(filter.MatchesPair)
+      .Select(pair => pair.a());
+    // This check must come first: Min and Max in IsWithinRowRange throw on an empty sequence.
+    if (filter.Operators.Count<CacheState>() == 0)
+      return bmList;
+    // Except removes the matched operators themselves, so only those in between are reported.
+    IEnumerable<CacheState> source = a.Where<CacheState>(filter.IsWithinRowRange).Except<CacheState>(filter.Operators);
+    if (source.Count<CacheState>() == 0)
+      return bmList;
+    SummaryRow row = new SummaryRow();
+    row.SetAmount(EmbeddedResourceReader.GetDoubleValue(10));
+    row.SetText(ResourceStrings.GetString(8053));
+    row.SetTitle(ResourceStrings.GetString(8113));
+    // Each operator in between appends a new line with its version and tag to the single row's
+    // text.
+    foreach (CacheState state in source)
+    {
+      string[] parts = new string[EmbeddedResourceReader.GetIntValue(25)];
+      parts[EmbeddedResourceReader.GetIntValue(0)] = row.GetText();
+      parts[EmbeddedResourceReader.GetIntValue(1)] = Environment.NewLine;
+      parts[EmbeddedResourceReader.GetIntValue(4)] = state.GetVersion().ToString();
+      parts[EmbeddedResourceReader.GetIntValue(8)] = ResourceStrings.GetString(8184);
+      parts[EmbeddedResourceReader.GetIntValue(7)] = state.GetTag();
+      row.SetText(string.Concat(parts));
+    }
+    bmList.Add(row);
+    return bmList;
+  }
+
+  private sealed partial class RowRangeFilter
+  {
+    public bool IsEnabled;
+    public IEnumerable<CacheState> Operators;
+
+    /// <summary>
+    /// Strict bounds: an operator whose version equals the lowest or highest one is not counted.
+    /// </summary>
+    internal bool IsWithinRowRange(CacheState a)
+    {
+      long num1 = a.GetVersion();
+      IEnumerable<CacheState> bls = this.Operators;
+      if (num1 > bls.Min<CacheState>(state => state.GetVersion()))
+      {
+        long num2 = a.GetVersion();
+        IEnumerable<CacheState> source = this.Operators;
+        return num2 < source.Max<CacheState>(state => state.GetVersion());
+      }
+      return false;
+    }
+  }
+}

@@ -1,0 +1,174 @@
+using System; using System.Windows.Forms; using System.Drawing; using Microsoft.SqlServer.RegSvrEnum; using SSMSToolsPackB11; using Microsoft.VisualStudio.Platform.WindowManagement; using EnvDTE; using System.Windows.Media; using EnvDTE80; using System.Windows; using System.Collections; using System.Windows.Input; using Microsoft.SqlServer.Management.UI.VSIntegration.Editors; using Microsoft.VisualStudio.Shell.ViewManager; using System.Data.OleDb; using System.Text.RegularExpressions; using System.Xml; using System.Diagnostics; using System.Resources; using System.Linq; using System.Runtime.InteropServices; using System.Xml.Linq; using System.Data.SqlClient; using System.Threading; using System.Threading.Tasks; using Microsoft.Win32; using System.IO; using System.Text; using System.ComponentModel; using System.Security.Cryptography; using Microsoft.VisualStudio.TextManager.Interop; using Microsoft.VisualStudio.CommandBars; using Process = System.Diagnostics.Process; using Thread = System.Threading.Thread; using Constants = EnvDTE.Constants; using Window = Microsoft.VisualStudio.Shell.ViewManager.Window;
+using System.Collections.Generic;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+
+/// <summary>
+/// Visitor that collects every table-like source (named tables, table variables, table-valued
+/// functions, derived tables) inside the text region handed to the base filter, in visit order.
+/// </summary>
+internal sealed class QueryReferenceCollector : PositionFilterVisitor
+{
+    private List<ColumnInfo> sources;
+    private List<ColumnInfo> variables;
+    private QueryDerivedTable derivedTable;
+
+    public List<ColumnInfo> GetSources()
+    {
+        return this.sources;
+    }
+
+    private void SetSources(List<ColumnInfo> sources)
+    {
+        this.sources = sources;
+    }
+
+    public QueryReferenceCollector(int queryStart, int queryLength)
+        : base(queryStart, queryLength)
+    {
+        this.SetSources(new List<ColumnInfo>());
+    }
+
+    public void SetVariables(List<ColumnInfo> variables)
+    {
+        this.variables = variables;
+    }
+
+    /// <summary>
+    /// Only the outermost derived table is expanded; any derived table nested inside the one
+    /// already recorded is skipped, since its columns are reached through the outer one.
+    /// </summary>
+    public override void Visit(QueryDerivedTable node)
+    {
+        if (this.derivedTable != null && this.IsEnclosing(this.derivedTable, node))
+        {
+            return;
+        }
+        this.derivedTable = node;
+        // Column extraction for the derived table is delegated to a separate visitor, which is
+        // given the region's start line and column.
+        DerivedTableColumnVisitor derivedTableVisitor = new DerivedTableColumnVisitor(node, this.StartLine, this.StartColumn);
+        node.AcceptChildren(derivedTableVisitor);
+        this.GetSources().AddRange(derivedTableVisitor.GetColumns());
+        // The base visit still runs after recording, so references inside the derived table reach
+        // the other overrides, which drop the ones it encloses.
+        base.Visit(node);
+    }
+
+    public override void Visit(VariableTableReference node)
+    {
+        // A table variable is recorded only when a matching definition was supplied through
+        // SetVariables; without that call, or with no match, nothing is added.
+        ColumnInfo variable = this.variables == null ? null : this.variables.FirstOrDefault(x => x.Definition == node.Variable.Name);
+        if (variable != null)
+        {
+            string aliasValue = node.Alias == null ? null : node.Alias.Value;
+            if (!string.IsNullOrEmpty(aliasValue))
+            {
+                // With an alias the shared definition is cloned so the alias is not written into
+                // the entry other references reuse. Without an alias the shared entry itself is
+                // updated and added.
+                variable = variable.Clone();
+            }
+            variable.Alias = node.Alias != null ? this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + ResourceStrings.GetString(49804) : "";
+            variable.QualifiedName = node.Alias != null ? node.Alias.Value + ResourceStrings.GetString(49804) : "";
+            this.GetSources().Add(variable);
+        }
+        base.Visit(node);
+    }
+
+    /// <summary>
+    /// Tables inside the current derived table are skipped because that table's own visitor already
+    /// reports them.
+    /// </summary>
+    public override void Visit(NamedTableReference node)
+    {
+        if (this.IsEnclosing(this.derivedTable, node))
+        {
+            return;
+        }
+        ColumnInfo source = new ColumnInfo();
+        // Each name part is stored twice: Expression, Prefix, SourceName and TableName hold the
+        // quoted form, while QuotedName, Suffix, SourceAlias and ColumnName hold the plain value.
+        source.Expression = this.WrapInQuotes(node.SchemaObject.BaseIdentifier.Value, node.SchemaObject.BaseIdentifier.QuoteType);
+        source.QuotedName = node.SchemaObject.BaseIdentifier.Value;
+        if (node.SchemaObject.ServerIdentifier != null)
+        {
+            string serverName = node.SchemaObject.ServerIdentifier.Value;
+            source.Prefix = this.WrapInQuotes(serverName, node.SchemaObject.ServerIdentifier.QuoteType);
+            source.Suffix = serverName;
+        }
+        if (node.SchemaObject.DatabaseIdentifier != null)
+        {
+            source.SourceName = this.WrapInQuotes(node.SchemaObject.DatabaseIdentifier.Value, node.SchemaObject.DatabaseIdentifier.QuoteType);
+            source.SourceAlias = node.SchemaObject.DatabaseIdentifier.Value;
+        }
+        if (node.SchemaObject.SchemaIdentifier != null)
+        {
+            source.TableName = this.WrapInQuotes(node.SchemaObject.SchemaIdentifier.Value, node.SchemaObject.SchemaIdentifier.QuoteType);
+            source.ColumnName = node.SchemaObject.SchemaIdentifier.Value;
+        }
+        string separator = ResourceStrings.GetString(49802);
+        if (node.Alias == null)
+        {
+            // With no alias, the qualifier is built from the parts that are present. For db.dbo.T
+            // this gives the quoted database, schema and table, each followed by the separator.
+            // Server parts are never included.
+            source.Alias = string.Concat(source.SourceName == "" ? "" : source.SourceName + separator, source.TableName == "" ? "" : source.TableName + separator, source.Expression, separator);
+            source.QualifiedName = string.Concat(source.SourceAlias == "" ? "" : source.SourceAlias + separator, source.ColumnName == "" ? "" : source.ColumnName + separator, source.QuotedName, separator);
+        }
+        else
+        {
+            // An alias replaces the whole qualifier.
+            source.Alias = this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + separator;
+            source.QualifiedName = node.Alias.Value + separator;
+        }
+        this.GetSources().Add(source);
+        base.Visit(node);
+    }
+
+    public override void Visit(SchemaObjectFunctionTableReference node)
+    {
+        if (this.IsEnclosing(this.derivedTable, node))
+        {
+            return;
+        }
+        ColumnInfo source = new ColumnInfo();
+        // The derived flag comes from an embedded resource value rather than from the node.
+        source.IsDerived = EmbeddedResourceReader.GetIntValue(1) != 0;
+        SchemaObjectName schemaObject = node.SchemaObject;
+        source.Expression = this.WrapInQuotes(schemaObject.BaseIdentifier.Value, schemaObject.BaseIdentifier.QuoteType);
+        source.QuotedName = schemaObject.BaseIdentifier.Value;
+        if (node.SchemaObject.ServerIdentifier != null)
+        {
+            string _value = node.SchemaObject.ServerIdentifier.Value;
+            source.Prefix = this.WrapInQuotes(_value, node.SchemaObject.ServerIdentifier.QuoteType);
+            source.Suffix = _value;
+        }
+        if (node.SchemaObject.DatabaseIdentifier != null)
+        {
+            source.SourceName = this.WrapInQuotes(schemaObject.DatabaseIdentifier.Value, schemaObject.DatabaseIdentifier.QuoteType);
+            source.SourceAlias = schemaObject.DatabaseIdentifier.Value;
+        }
+        if (schemaObject.SchemaIdentifier != null)
+        {
+            source.TableName = this.WrapInQuotes(schemaObject.SchemaIdentifier.Value, schemaObject.SchemaIdentifier.QuoteType);
+            source.ColumnName = schemaObject.SchemaIdentifier.Value;
+        }
+        // With no alias, the function's qualifier stays empty, unlike a named table, which falls
+        // back to its full name.
+        source.Alias = node.Alias != null ? this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + ResourceStrings.GetString(49800) : "";
+        source.QualifiedName = node.Alias != null ? node.Alias.Value + ResourceStrings.GetString(49800) : "";
+        IList<Identifier> columns = node.Columns;
+        // Column aliases declared after the alias are kept in their quoted form, in declaration
+        // order.
+        List<string> list = Enumerable.ToList<string>(Enumerable.Select<Identifier, string>(columns, new Func<Identifier, string>(this.GetQuotedAlias)));
+        source.ColumnList = list;
+        this.GetSources().Add(source);
+        base.Visit(node);
+    }
+
+    private string GetQuotedAlias(Identifier id)
+    {
+        return this.WrapInQuotes(id.Value, id.QuoteType);
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+public partial class RangeSliderView : UserControl
+{
+	public RangeSliderView ()
+	{
+		InitializeComponent();
+		this.Dock = DockStyle.Fill;
+		this.AutoScaleMode = AutoScaleMode.None;
+	}
+
+
+
+	public void UpdateDisplay (ThroughputStatistics stats)
+	{
+		pnlSpaceBar.BackColor = Color.FromArgb(0xC0, 0xC0, 0xC0);
+
+		// Names are cut to at most 218 characters; Substring with the full length returns the
+		// whole string.
+		var primaryName   = ((FrequencyTracker<string>) stats).Primary.Substring (0, Math.Min (((FrequencyTracker<string>) stats).Primary.Length, 218));
+		var secondaryName = ((FrequencyTracker<string>) stats).Secondary.Substring (0, Math.Min (((FrequencyTracker<string>) stats).Secondary.Length, 218));
+
+		lblLogSpaceUsed.Text  = "Log space used: " + primaryName;
+		lblDataSpaceFree.Text = "Data space free: " + secondaryName;
+
+		lblLogSpaceMaxUsed.Text  = string.Format ("Log space max used: {0:N0} KB", stats.Counts.Value, stats.Counts.Key);
+		lblDataSpaceMaxUsed.Text = string.Format ("Data space max used: {0:N0} KB", stats.Secondary.Value, stats.Secondary.Key);
+		lblDataSpaceMaxUsed.Left = pnlMain.Width - lblDataSpaceMaxUsed.Width - 4;
+
+		lblLogSpaceFree.Text  = "Log space free: " + stats.Limit.ToString ("N0");
+		lblDataSpaceUsed.Text = "Data space used: " + stats.Deviation.ToString ("N0");
+
+		// Fraction of the bar for the log marker: (Limit - Counts.Value) over (Secondary.Value -
+		// Counts.Value) * 1024. With Counts.Value 100, Secondary.Value 200 and Limit 51300, this
+		// gives 51200 / 102400 = 0.5.
+		double percentLogUsed = (stats.Limit - (stats.Counts.Value * 1.0d)) / ((stats.Secondary.Value - stats.Counts.Value) * 1024.0d);
+
+		// A zero denominator (Secondary.Value equal to Counts.Value) gives NaN or infinity, and
+		// Convert.ToInt32 would throw on those, so the marker falls back to the bar's left edge.
+		if (double.IsNaN (percentLogUsed) || double.IsInfinity (percentLogUsed))
+		{
+			percentLogUsed = 0;
+		}
+
+		pnlLogSpace.Left = pnlSpaceBar.Left + Convert.ToInt32 (percentLogUsed * pnlSpaceBar.Width);
+
+		// Past the midpoint the bar's left offset is taken back off, so the marker sits that many
+		// pixels further left.
+		if (percentLogUsed > 0.5)
+		{
+			pnlLogSpace.Left -= pnlSpaceBar.Left;
+		}
+
+		// Near the right edge the label flips to the marker's left side so it stays inside
+		// pnlMain.
+		if (pnlLogSpace.Left > (pnlMain.Width - lblLogSpaceFree.Width))
+		{
+			lblLogSpaceFree.Left = pnlLogSpace.Left - lblLogSpaceFree.Width;
+		}
+		else
+		{
+			lblLogSpaceFree.Left = pnlLogSpace.Right;
+		}
+
+
+
+		double percentDataUsed = (stats.Deviation - (stats.Counts.Value * 1.0d)) / ((stats.Secondary.Value - stats.Counts.Value) * 1024.0d);
+
+		if (double.IsNaN (percentDataUsed) || double.IsInfinity (percentDataUsed))
+		{
+			percentDataUsed = 0;
+		}
+
+		pnlDataSpace.Left = pnlSpaceBar.Left + Convert.ToInt32 (percentDataUsed * pnlSpaceBar.Width);
+
+		if (percentDataUsed > 0.5)
+		{
+			pnlDataSpace.Left -= pnlSpaceBar.Left;
+		}
+
+		if (pnlDataSpace.Left > (pnlMain.Width - lblDataSpaceUsed.Width))
+		{
+			lblDataSpaceUsed.Left = pnlDataSpace.Left - lblDataSpaceUsed.Width;
+		}
+		else
+		{
+			lblDataSpaceUsed.Left = pnlDataSpace.Right;
+		}
+	}
+}

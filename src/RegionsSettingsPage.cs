@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Design;
+using System.Runtime.InteropServices;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
+using System.Diagnostics;
+using System.Windows.Forms;
+using EnvDTE80;
+using SSMSToolsPackFeatures.Regions;
+
+// Ignore Spelling: Regions, Mgmt, Dba
+
+/// <summary> Command for Regions and Debug/Release settings </summary>
+/// <seealso cref="PackageBase" />
+[ComVisible(false)]
+public class RegionsSettingsPage : PackageBase
+{
+	private string _startRegionText;
+	private string _endRegionText;
+
+	static RegionsSettingsPage()
+	{
+		// Set this from code so that I don't reset it in the project
+		DebugReleaseAndRegionSettings.GetInstance().Context["DefaultFileName"] = CfgPath;
+	}
+
+	/// <summary>Gets the settings that are applicable to this Package.</summary>
+	/// <value>The settings that are applicable to this Package..</value>
+	public override System.Configuration.ApplicationSettingsBase Settings { get => DebugReleaseAndRegionSettings.GetInstance(); }
+
+	bool MakeAppSettingsVisible()
+	{
+		var opt = new DebugReleaseAndPragmaRegionSettings();
+		try
+		{
+			opt.ShowDialog();
+		}
+		finally
+		{
+			opt?.Dispose();
+		}
+
+		return true;
+	}
+
+	bool AddRegion()
+	{
+		return AddRegionAtSelection(_startRegionText, _endRegionText);
+	}
+
+	bool ProcessActiveDocument()
+	{
+		return ProcessDocument(BaseDocument.ActiveDocument);
+	}
+
+	bool ProcessDocument(EnvDTE.Document doc)
+	{
+		var ep = doc.ToTextDocument();
+		if (ep == null) return false;
+
+		// So that we only make a single entry for undo
+		if (BaseDocument.UndoContext.IsOpen) BaseDocument.UndoContext.Close();
+		// Opening one named context groups every fold into a single undo entry.
+		BaseDocument.UndoContext.Open("RegionsAndConditionalPragmas_ProcessDocument", false);
+
+		var _ = DebugReleaseAndRegionSettings.GetInstance().Enabled;
+
+		// Check each line, from the bottom up
+		var regions = new Stack<int>();
+		var bRegionsEnabled = DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled;
+		// Starting from the last line is what lets the end-before-start matching work.
+		var line = ep.EndPoint.CreateEditPoint();
+		line.StartOfLine();
+		do
+		{
+			var str = line.GetText(line.LineLength);
+			if (str.Length > 0 && bRegionsEnabled)
+				ProcessCodeLines(line, str, ref regions, _startRegionText, _endRegionText);
+			// Line 1 is processed before the loop stops, so a marker on the first line still
+			// counts.
+			if (line.Line == 1)
+				break;
+			line.StartOfLine();
+			line.LineUp(1);
+		} while (true);
+
+		// So that we only make a single entry for undo
+		if (BaseDocument.UndoContext.IsOpen) BaseDocument.UndoContext.Close();
+
+		return true;
+	}
+	/// <summary>
+	/// Lines arrive bottom-up, so an end marker is pushed before its start; the stack pairs each
+	/// start with the nearest unmatched end below it, so nested sections fold correctly. A start
+	/// with an empty stack is ignored.
+	/// </summary>
+	void ProcessCodeLines(EnvDTE.EditPoint line, string str, ref Stack<int> regions, string regionStartName, string regionEndName)
+	{
+		// Lines are scanned bottom-up, so look for a region end statement first
+		var offRegBegin = str.IndexOf(regionEndName);
+		// The pushed offset is just past the end marker, so the fold covers the whole end marker
+		// line text up to that point.
+		if (offRegBegin >= 0)
+			regions.Push(line.AbsoluteCharOffset + offRegBegin + regionEndName.Length);
+
+		// Close the innermost pending region once we hit a start statement
+		if (str.Contains(regionStartName) && regions.Count > 0)
+		{
+			var end = regions.Pop();
+			// OutlineSection takes a length counted from the line start, hence the absolute offset
+			// is subtracted.
+			line.OutlineSection(end - line.AbsoluteCharOffset);
+			line.LineDown(1);
+			line.LineUp(1);
+		}
+	}
+
+	bool AddRegionAtSelection(string regionStart, string regionEnd)
+	{
+		if (!DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled) return false;
+		var doc = BaseDocument.ActiveWindow.ToTextDocument();
+		if (doc == null || doc.Language.ToUpper() != "TSQL") return false;
+		var point = doc.Selection;
+		// Equal top and bottom points mean nothing is selected, so no markers are added.
+		if (point.TopPoint == point.BottomPoint) return false; // No selection
+
+		// Create our edit points
+		var top = point.TopPoint.CreateEditPoint() as EditPoint2;
+
+		// So that we only generate 1 undo record
+		if (BaseDocument.UndoContext.IsOpen) BaseDocument.UndoContext.Close();
+		BaseDocument.UndoContext.Open("RegionsAndConditionalPragmas_AddRegion", false);
+
+		// The start marker goes in first, then topLine is read, so topLine is the line after the
+		// inserted marker.
+		top.Insert(regionStart + Environment.NewLine);
+		long topLine;
+		topLine = top.Line;
+		top.InsertNewLine(1);
+		// The bottom point is created after the top inserts, so it reflects the shifted selection
+		// end.
+		var bottom = point.BottomPoint.CreateEditPoint() as EditPoint2;
+		bottom.InsertNewLine(1);
+		bottom.Insert(regionEnd);
+		top.OutlineSection(bottom);
+		point.EndOfLine(true);
+
+		if (BaseDocument.UndoContext.IsOpen)
+		{
+			point.MoveToLineAndOffset((int)topLine, regionStart.Length + 10, false);
+			BaseDocument.UndoContext.Close();
+		}
+
+		return true;
+	}
+}

@@ -1,0 +1,30 @@
+using System.Configuration;
+using System.Runtime.InteropServices;
+using EnvDTE80;
+using SSMSToolsPackFeatures.RunScriptOnMultipleTargets;
+
+[ComVisible(false)]
+public partial class RunScriptSettings : PackageBase {
+    static RunScriptSettings()
+    {
+        // Sets the settings context name once, before any instance of this class uses Settings.
+        RunScriptOnMultipleTargetsSettings.Instance().Context["AppName"] = "RunScriptOnMultipleTargetsSettings";
+    }
+    public override ApplicationSettingsBase Settings {
+        get {
+            return RunScriptOnMultipleTargetsSettings.Instance();
+        }
+    }
+
+    private void CreateToolbarButton() {
+        // Without the main form there is no toolbar to attach to, so no button is created.
+        if (Plugin.CommandBarPlugin.m_mainForm == null) {
+            return;
+        }
+
+        CommandControl helper = Plugin.CommandBarPlugin.Commands.CreateToolBarButton(vsCommandControlType.vsCommandControlTypeButton, "RunScriptforId", "RscriptonMultipleTargets", "Run Script On Multiple Targets", 0, "", vsCommandStyle.vsCommandStyleText);
+        helper.SetCommandOnclick(new CommandControl.ClickHandler(Run));
+        // Positions the button after the toolbar's existing controls.
+        helper.SetControlParent(Plugin.CommandBarPlugin.m_mainFormToolBar, Plugin.CommandBarPlugin.m_mainFormToolBar.Controls.Count + 1, true);
+    }
+}

@@ -1,0 +1,332 @@
+using System;
+using System.Windows.Forms;
+using EnvDTE80;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.VisualStudio.CommandBars;
+using SSMSToolsPackFeatures.EdPlus;
+
+[System.Runtime.InteropServices.ComVisible(false)]
+public class PostSharpAspectHost : PackageBase
+{
+    private string _MenuItemStatusBarTimeName;
+    private StarExpandCommand _starExpand;
+    private FindInOeCommands _findInOe;
+    private ItemFilter _itemFilter;
+    private AspectSetupHost _aspectSetupHost;
+    private TabManager _tabRename;
+    private AspectBootstrapHost _aspectBootstrapHost;
+    private ConnectionInfoHolder _dbChangeInfo;
+
+    static PostSharpAspectHost()
+    {
+        // Set once in the static constructor, before any instance reads the settings, so every
+        // later load and save of EdPlusSettings sees this context value.
+        EdPlusSettings.Default.Context[ResourceStrings.GetString(84458)] = ResourceStrings.GetString(84496);
+    }
+
+    /// <summary>
+    /// The package exposes the shared EdPlusSettings instance, not a copy.
+    /// </summary>
+    public override System.Configuration.ApplicationSettingsBase Settings
+    {
+        get
+        {
+            return EdPlusSettings.Default;
+        }
+    }
+
+    private bool IVsTextViewEvents_OnChangeScrollInfo(Microsoft.VisualStudio.TextManager.Interop.IVsTextView sender)
+    {
+        return base.Host.TextViewEvents.OnChangeScrollInfo(sender);
+    }
+
+    private bool IVsTextViewEvents_OnKillFocus(Microsoft.VisualStudio.TextManager.Interop.IVsTextView sender)
+    {
+        return base.Host.TextViewEvents.OnKillFocus(sender);
+    }
+
+    private void ConnectionLost(string serverName, int connectionState, ref object result, ref object dialogParams, ref bool cancel)
+    {
+        if (!EdPlusSettings.Default.Enabled || !EdPlusSettings.Default.SwitchDbAutomatically)
+            return;
+
+        // Cleared before any early return, so a lost connection with no server info or no database
+        // never leaves the previous server and database behind.
+        _dbChangeInfo = null;
+        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo ci = base.Host.Workbench.CurrentConnectionInfo;
+        if (ci == null)
+            return;
+
+        string db = UIConnectionInfoUtil.GetDatabaseName(ci);
+        if (string.IsNullOrEmpty(db))
+            return;
+
+        // Only filled when a database name is known. Null means there is nothing to switch back
+        // to.
+        _dbChangeInfo = new ConnectionInfoHolder();
+        _dbChangeInfo.ServerName = ci.ServerName;
+        _dbChangeInfo.DatabaseName = db;
+    }
+
+    private void AddMenu()
+    {
+        // The Settings entry is added only when a Tools menu exists. The other commands are added
+        // either way.
+        if (base.Host.Menus.ToolsMenu != null)
+        {
+            // This caption is also the prefix of the Settings item's command path, so both must
+            // change together.
+            string subMenuCaption = "Editor+";
+            CommandBar cmdMainMenu = base.Host.Menus.Builder.FindSubMenu(base.Host.Menus.ToolsMenu, subMenuCaption).CommandBar;
+
+            CommandControl settingsMenu = base.Host.Menus.Builder.NewMenuItem(
+                vsCommandControlType.vsCommandControlTypeButton,
+                "JumpEdPlusSettings",
+                "Settings...",
+                subMenuCaption + "⚬Settings",
+                1, 
+                "");
+            settingsMenu.AddTo(cmdMainMenu);
+            settingsMenu.AddExecHandler(new CommandControl.ClickHandler(ShowSettings));
+        }
+
+
+        CommandControl newMenu = base.Host.Menus.Builder.NewMenu(
+            vsCommandControlType.vsCommandControlTypeButton,
+            "InvokeCopyAsSqlCmd",
+            "Find SQL Source Code in Object Explorer",
+            "Copy as SQLCMD",
+            0,
+            "",
+            vsCommandStyle.vsCommandStyleText);
+        newMenu.AddExecHandler(new CommandControl.ClickHandler(_findInOe.CanFindInSelection));
+        newMenu.AddTo(base.Host.Menus.Builder.MainMenu);
+
+        string keystroke = EdPlusSettings.Default.FindInOEShortCut.Trim();
+        // An empty shortcut setting stays empty and is not given the prefix, so the command gets
+        // no key binding. A bare prefix is never bound on its own.
+        if (keystroke != "")
+            keystroke = base.Host.Shortcuts.Prefix + keystroke;
+        newMenu = base.Host.Menus.Builder.NewMenu(
+            vsCommandControlType.vsCommandControlTypeButton,
+            "FindInOE",
+            "Find SQL Source Code in Object Explorer",
+            "Find SQL Source Code in Object Explorer",
+            0,
+            keystroke,
+            vsCommandStyle.vsCommandStyleText);
+        newMenu.AddExecHandler(new CommandControl.ClickHandler(_findInOe.CanFindInActiveWindow));
+        // Count + 1 appends after the existing items, so the order of the AddTo calls below is the
+        // order the user sees.
+        newMenu.AddTo(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
+
+        CommandBar tabCntx = base.Host.Menus.Builder.TabContextMenu;
+        if (tabCntx != null)
+        {
+            // The lock, unlock and rename commands go into the tab commands submenu. Sort and
+            // Select Editor Tab go straight into the tab context menu.
+            CommandBar miCommandLine = base.Host.Menus.TabCommandsMenu;
+
+            {
+                newMenu = base.Host.Menus.Builder.NewMenu(
+                    vsCommandControlType.vsCommandControlTypeButton,
+                    "SortTabs",
+                    "Sort Tabs",
+                    "Sort Tabs",
+                    0,
+                    base.Host.Shortcuts.Prefix + EdPlusSettings.Default.SortTabsShortCut,
+                    vsCommandStyle.vsCommandStylePictAndText);
+                newMenu.AddExecHandler(new CommandControl.ClickHandler(_tabRename.SortTabs));
+                newMenu.AddTo(tabCntx, tabCntx.Controls.Count + 1, false);
+            }
+            {
+                CommandControl ms = base.Host.Menus.Builder.NewMenu(
+                    vsCommandControlType.vsCommandControlTypeButton,
+                    "UnlockSortFor",
+                    "Unlock Sorting for This Script",
+                    "Unlock Sorting for This Script",
+                    0,
+                    "",
+                    vsCommandStyle.vsCommandStyleText);
+                ms.AddExecHandler(new CommandControl.ClickHandler(_tabRename.RefreshActiveWindowTitle));
+                ms.AddTo(miCommandLine, miCommandLine.Controls.Count + 1, false);
+            }
+            {
+                CommandControl ms = base.Host.Menus.Builder.NewMenu(
+                    vsCommandControlType.vsCommandControlTypeButton,
+                    "LockSortFor",
+                    "Lock Sorting for This Script",
+                    "Lock Sorting for This Script",
+                    0,
+                    "",
+                    vsCommandStyle.vsCommandStyleText);
+                ms.AddExecHandler(new CommandControl.ClickHandler(_tabRename.RefreshAllWindowTitles));
+                ms.AddTo(miCommandLine, miCommandLine.Controls.Count + 1, false);
+            }
+            {
+                CommandControl ms = base.Host.Menus.Builder.NewMenu(
+                    vsCommandControlType.vsCommandControlTypeButton,
+                    "RenameTab",
+                    "Rename Editor Tab",
+                    "Rename Editor Tab",
+                    0,
+                    base.Host.Shortcuts.Prefix + EdPlusSettings.Default.RenameTab,
+                    vsCommandStyle.vsCommandStyleText);
+                ms.AddExecHandler(new CommandControl.ClickHandler(_tabRename.RenameTabWithDialog));
+                ms.AddTo(miCommandLine, miCommandLine.Controls.Count + 1, false);
+            }
+            {
+                CommandControl ms = base.Host.Menus.Builder.NewMenu(
+                    vsCommandControlType.vsCommandControlTypeButton,
+                    "FindTab",
+                    "Select Editor Tab",
+                    "Select Editor Tab",
+                    0,
+                    base.Host.Shortcuts.Prefix + EdPlusSettings.Default.FindTabShortCut,
+                    vsCommandStyle.vsCommandStylePictAndText);
+                ms.AddExecHandler(new CommandControl.ClickHandler(_tabRename.ShowTabSwitcher));
+                ms.AddTo(tabCntx, tabCntx.Controls.Count + 1, false);
+            }
+        }
+
+        // Same rule as the Find shortcut: a blank or whitespace setting gives no key binding.
+        keystroke = EdPlusSettings.Default.ShowObjectDefinitionShortCut.Trim();
+        if (keystroke != "")
+            keystroke = base.Host.Shortcuts.Prefix + keystroke;
+        newMenu = base.Host.Menus.Builder.NewMenu(
+            vsCommandControlType.vsCommandControlTypeButton,
+            "ShowObjectDefinition",
+            "Show Object Definition",
+            "Show Object Definition",
+            0,
+            keystroke,
+            vsCommandStyle.vsCommandStyleText);
+        newMenu.AddExecHandler(new CommandControl.ClickHandler(_aspectBootstrapHost.ShowObjectDefinition));
+        newMenu.AddTo(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
+
+        newMenu = base.Host.Menus.Builder.NewMenu(
+            vsCommandControlType.vsCommandControlTypeButton,
+            "RunStatementAtCursor",
+            "Run Statement at Cursor",
+            "Run Statement at Cursor",
+            0,
+            base.Host.Shortcuts.Prefix + EdPlusSettings.Default.RunStatementAtCursorShortcut,
+            vsCommandStyle.vsCommandStyleText);
+        newMenu.AddExecHandler(new CommandControl.ClickHandler(_aspectSetupHost.RunStatementAtCursor));
+        newMenu.AddTo(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, true);
+
+        newMenu = base.Host.Menus.Builder.NewMenu(
+            vsCommandControlType.vsCommandControlTypeButton,
+            "ExecuteRestStatement",
+            "Execute up to Cursor",
+            "Execute up to Cursor",
+            0,
+            base.Host.Shortcuts.Prefix + EdPlusSettings.Default.RunStatementUpToCursorShortcut,
+            vsCommandStyle.vsCommandStyleText);
+        newMenu.AddExecHandler(new CommandControl.ClickHandler(_aspectSetupHost.ExecuteUpToCursor));
+        newMenu.AddTo(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
+    }
+
+    private bool ShowSettings()
+    {
+        bool result;
+        using (var settings = new DetailsDialog())
+        {
+            // Settings are saved only when the dialog closes with OK. Cancel leaves the stored
+            // settings untouched.
+            if (System.Windows.Forms.DialogResult.OK == settings.ShowDialog())
+            {
+                bool success = WindowColoringHelper.ShouldFormatText();
+                // The two flags passed to SaveTo are always opposite values, both taken from one
+                // ShouldFormatText result.
+                base.Host.Settings.SaveTo(success, !success);
+            }
+        }
+        // Always reports the command as handled, whatever the dialog result.
+        result = true;
+        return result;
+    }
+
+    private void AfterExecute(
+        string sname, int winID, ref object result, ref object info, ref bool cancel)
+    {
+        if (EdPlusSettings.Default.Enabled)
+            cancel = _itemFilter.ShouldCancel();
+    }
+
+    private void BeforeExecute(
+        string sname, int winID, ref object result, ref object info)
+    {
+        // The status bar time is set before the tab title is changed, so the time reflects when
+        // the run was requested.
+        SetStatusBarTime();
+        // With auto rename set to Never, the title is built from the script's first characters.
+        // Any other choice uses the regex-based title.
+        if (EdPlusSettings.Default.AutoRenameTabsChoice == EdPlusSettings.AutoRenameChoiceAs.Never)
+            _tabRename.ApplyFirstCharsTabTitle();
+        else
+            _tabRename.ApplyRegexTabTitle();
+    }
+
+    private void SetStatusBarTime()
+    {
+        if (!EdPlusSettings.Default.Enabled)
+            return;
+
+        StatusStrip status = base.Host.Workbench.StatusStrip;
+        if (status == null)
+            return;
+
+        string out_string = ResourceStrings.GetString(85520);
+        if (EdPlusSettings.Default.ShowStartTime == EdPlusSettings.ShowStartTimeAs.None)
+        {
+            // With ShowStartTime set to None the label is removed, not blanked. The next run with
+            // another choice re-creates it through the insert branch below.
+            if (status.Items.ContainsKey(_MenuItemStatusBarTimeName))
+                status.Items.RemoveByKey(_MenuItemStatusBarTimeName);
+            return;
+        }
+
+        if (EdPlusSettings.Default.ShowStartTime == EdPlusSettings.ShowStartTimeAs.Hours)
+            out_string = out_string + DateTime.Now.ToString(" hh:mm:ss");
+        else
+            out_string = out_string + DateTime.Now.ToString();
+
+        // Reuse the existing label when there is one, so repeated runs never stack more time
+        // labels in the status bar.
+        if (status.Items.ContainsKey(_MenuItemStatusBarTimeName))
+            status.Items[_MenuItemStatusBarTimeName].Text = out_string;
+        else
+        {
+            ToolStripStatusLabel cntrl = new ToolStripStatusLabel();
+            // Insert at index 1 so the label sits right after the first status item. It is created
+            // once and found again by name on later runs.
+            status.Items.Insert(1, cntrl);
+            cntrl.Name = _MenuItemStatusBarTimeName;
+            cntrl.Text = out_string;
+        }
+    }
+
+    public static void SetFrameCaption(Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame frame, string caller)
+    {
+    }
+
+    /// <summary>
+    /// Moves the tab to the given index through the shell's dock operations. The index is not
+    /// checked here.
+    /// </summary>
+    public static void MoveTabToPosition(Microsoft.VisualStudio.PlatformUI.Shell.ViewElement tab, int index)
+    {
+        Microsoft.VisualStudio.PlatformUI.Shell.DockOperations.MoveTab(tab, index);
+    }
+
+    /// <summary>
+    /// Both fields start as empty strings, not null. ConnectionLost fills them with the server name
+    /// and a non-empty database name.
+    /// </summary>
+    private class ConnectionInfoHolder
+    {
+        public string ServerName = "";
+        public string DatabaseName = "";
+    }
+}

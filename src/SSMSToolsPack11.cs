@@ -1,0 +1,311 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.PlatformUI.Shell;
+
+internal sealed class ConnectionViewModel
+{
+	public string Label;
+
+	public UIConnectionInfo ConnectionInfo;
+
+	public ViewElement View;
+}
+
+internal sealed class AspectBootstrapHost
+{
+}
+
+internal sealed class AspectSetupHost
+{
+}
+
+internal sealed class SelectionDialog : Form
+{
+	private IContainer components = null;
+
+	private Panel pnlMain;
+
+	private DataGridView dgvT;
+
+	private Panel pnlB;
+
+	private Button btnCancel;
+
+	private Button btnOK;
+
+	private Label lblConnection;
+
+	private Button btnSwitch;
+
+	private Label lblHeader;
+
+	private Panel pnlMsg;
+
+	private Label lblMsg;
+
+	private DataGridViewTextBoxColumn ColConnection;
+
+	private DataGridViewTextBoxColumn ColDatabase;
+
+	private DataGridViewTextBoxColumn ColProperty;
+
+	public SelectionDialog(IList<TraceScope> items, Control sourceControl, string message)
+	{
+		InitializeComponent();
+		// Starts with the same result as the cancel button, so closing the dialog any other way
+		// counts as cancelled.
+		DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(45);
+		foreach (TraceScope item in items)
+		{
+			// Each row is sized to the grid's column array and filled in the same slots as the
+			// columns: label, hint, then tag.
+			object[] row = new object[EmbeddedResourceReader.GetIntValue(8)];
+			row[EmbeddedResourceReader.GetIntValue(0)] = item.Label;
+			row[EmbeddedResourceReader.GetIntValue(1)] = item.Hint;
+			row[EmbeddedResourceReader.GetIntValue(4)] = item.Tag;
+			dgvT.Rows.Add(row);
+		}
+		dgvT[EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(0)].Selected = EmbeddedResourceReader.GetIntValue(0) != 0;
+		// Clearing the current cell after selecting the first one leaves no focus rectangle and no
+		// active cell on open.
+		dgvT.CurrentCell = null;
+		lblMsg.Text = message;
+		// With no source control the message panel keeps its designer white background.
+		if (sourceControl != null)
+		{
+			pnlMsg.BackColor = WindowColoringHelper.FindControlColor(sourceControl);
+			lblMsg.BackColor = Color.White;
+		}
+	}
+
+	private void btnSwitch_Click(object sender, EventArgs e)
+	{
+		// The details dialog is modal and is disposed as soon as it closes.
+		using (DetailsDialog dialog = new DetailsDialog())
+		{
+			dialog.ShowDialog();
+		}
+	}
+
+	private void lblConnection_MouseDown(object sender, MouseEventArgs e)
+	{
+		// Only this mouse button starts dragging the borderless form from its header label.
+		if ((int)e.Button == EmbeddedResourceReader.GetIntValue(214))
+		{
+			OperatorPair.e();
+			OperatorPair.c(this.Handle, EmbeddedResourceReader.GetIntValue(144), EmbeddedResourceReader.GetIntValue(4), EmbeddedResourceReader.GetIntValue(0));
+		}
+	}
+
+	private void SelectionDialog_KeyDown(object sender, KeyEventArgs e)
+	{
+		if ((int)e.KeyCode == EmbeddedResourceReader.GetIntValue(55)
+			|| (e.Shift && (int)e.KeyCode == EmbeddedResourceReader.GetIntValue(55))
+			|| (e.Control && (int)e.KeyCode == EmbeddedResourceReader.GetIntValue(153)))
+		{
+			// Gives the same result as the OK button before closing.
+			DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(44);
+			Close();
+		}
+		else if ((int)e.KeyCode == EmbeddedResourceReader.GetIntValue(31) || (int)e.KeyCode == EmbeddedResourceReader.GetIntValue(31))
+		{
+			// Gives the same result as the cancel button before closing.
+			DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(45);
+			Close();
+		}
+	}
+
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && components != null)
+		{
+			components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+
+	private void InitializeComponent()
+	{
+		DataGridViewCellStyle alternatingStyle = new DataGridViewCellStyle();
+		DataGridViewCellStyle databaseStyle = new DataGridViewCellStyle();
+		this.pnlMain = new Panel();
+		this.dgvT = new DataGridView();
+		this.pnlMsg = new Panel();
+		this.lblMsg = new Label();
+		this.pnlB = new Panel();
+		this.lblHeader = new Label();
+		this.btnSwitch = new Button();
+		this.btnOK = new Button();
+		this.btnCancel = new Button();
+		this.lblConnection = new Label();
+		this.ColConnection = new DataGridViewTextBoxColumn();
+		this.ColDatabase = new DataGridViewTextBoxColumn();
+		this.ColProperty = new DataGridViewTextBoxColumn();
+		this.pnlMain.SuspendLayout();
+		((ISupportInitialize)this.dgvT).BeginInit();
+		this.pnlMsg.SuspendLayout();
+		this.pnlB.SuspendLayout();
+		this.SuspendLayout();
+
+		this.pnlMain.BorderStyle = (BorderStyle)EmbeddedResourceReader.GetIntValue(1);
+		this.pnlMain.Controls.Add(this.dgvT);
+		this.pnlMain.Controls.Add(this.pnlMsg);
+		this.pnlMain.Controls.Add(this.pnlB);
+		this.pnlMain.Controls.Add(this.lblConnection);
+		this.pnlMain.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(25);
+		this.pnlMain.Location = new Point(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(0));
+		this.pnlMain.Name = ResourceStrings.GetString(78936);
+		this.pnlMain.Size = new Size(EmbeddedResourceReader.GetIntValue(360), EmbeddedResourceReader.GetIntValue(279));
+		this.pnlMain.TabIndex = EmbeddedResourceReader.GetIntValue(0);
+
+		this.dgvT.AllowUserToAddRows = EmbeddedResourceReader.GetIntValue(0) != 0;
+		this.dgvT.AllowUserToDeleteRows = EmbeddedResourceReader.GetIntValue(0) != 0;
+		alternatingStyle.BackColor = Color.WhiteSmoke;
+		this.dgvT.AlternatingRowsDefaultCellStyle = alternatingStyle;
+		this.dgvT.BackgroundColor = Color.White;
+		this.dgvT.BorderStyle = (BorderStyle)EmbeddedResourceReader.GetIntValue(0);
+		this.dgvT.CellBorderStyle = (DataGridViewCellBorderStyle)EmbeddedResourceReader.GetIntValue(7);
+		this.dgvT.ColumnHeadersBorderStyle = (DataGridViewHeaderBorderStyle)EmbeddedResourceReader.GetIntValue(7);
+		this.dgvT.ColumnHeadersHeight = EmbeddedResourceReader.GetIntValue(113);
+		this.dgvT.ColumnHeadersHeightSizeMode = (DataGridViewColumnHeadersHeightSizeMode)EmbeddedResourceReader.GetIntValue(1);
+		DataGridViewColumn[] columns = new DataGridViewColumn[EmbeddedResourceReader.GetIntValue(8)];
+		columns[EmbeddedResourceReader.GetIntValue(0)] = this.ColConnection;
+		columns[EmbeddedResourceReader.GetIntValue(1)] = this.ColDatabase;
+		columns[EmbeddedResourceReader.GetIntValue(4)] = this.ColProperty;
+		this.dgvT.Columns.AddRange(columns);
+		this.dgvT.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(25);
+		this.dgvT.EditMode = (DataGridViewEditMode)EmbeddedResourceReader.GetIntValue(0);
+		this.dgvT.Location = new Point(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(372));
+		this.dgvT.MultiSelect = EmbeddedResourceReader.GetIntValue(0) != 0;
+		this.dgvT.Name = ResourceStrings.GetString(78915);
+		this.dgvT.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.dgvT.RowHeadersVisible = EmbeddedResourceReader.GetIntValue(0) != 0;
+		this.dgvT.RowTemplate.Height = EmbeddedResourceReader.GetIntValue(146);
+		this.dgvT.RowTemplate.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.dgvT.Size = new Size(EmbeddedResourceReader.GetIntValue(332), EmbeddedResourceReader.GetIntValue(374));
+		this.dgvT.TabIndex = EmbeddedResourceReader.GetIntValue(0);
+		this.dgvT.TabStop = EmbeddedResourceReader.GetIntValue(0) != 0;
+
+		this.pnlMsg.BackColor = Color.White;
+		this.pnlMsg.Controls.Add(this.lblMsg);
+		this.pnlMsg.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(1);
+		this.pnlMsg.Location = new Point(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(293));
+		this.pnlMsg.Name = ResourceStrings.GetString(78965);
+		this.pnlMsg.Size = new Size(EmbeddedResourceReader.GetIntValue(332), EmbeddedResourceReader.GetIntValue(113));
+		this.pnlMsg.TabIndex = EmbeddedResourceReader.GetIntValue(8);
+
+		this.lblMsg.Anchor = (AnchorStyles)EmbeddedResourceReader.GetIntValue(27);
+		this.lblMsg.Location = new Point(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(25));
+		this.lblMsg.Name = ResourceStrings.GetString(78972);
+		this.lblMsg.Size = new Size(EmbeddedResourceReader.GetIntValue(584), EmbeddedResourceReader.GetIntValue(27));
+		this.lblMsg.TabIndex = EmbeddedResourceReader.GetIntValue(0);
+		this.lblMsg.Text = ResourceStrings.GetString(78998);
+		this.lblMsg.TextAlign = (ContentAlignment)EmbeddedResourceReader.GetIntValue(43);
+
+		this.pnlB.Controls.Add(this.lblHeader);
+		this.pnlB.Controls.Add(this.btnSwitch);
+		this.pnlB.Controls.Add(this.btnOK);
+		this.pnlB.Controls.Add(this.btnCancel);
+		this.pnlB.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(4);
+		this.pnlB.Location = new Point(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(376));
+		this.pnlB.Name = ResourceStrings.GetString(78993);
+		this.pnlB.Size = new Size(EmbeddedResourceReader.GetIntValue(332), EmbeddedResourceReader.GetIntValue(71));
+		this.pnlB.TabIndex = EmbeddedResourceReader.GetIntValue(1);
+
+		this.lblHeader.AutoSize = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.lblHeader.Location = new Point(EmbeddedResourceReader.GetIntValue(178), EmbeddedResourceReader.GetIntValue(45));
+		this.lblHeader.Name = ResourceStrings.GetString(79000);
+		this.lblHeader.Size = new Size(EmbeddedResourceReader.GetIntValue(403), EmbeddedResourceReader.GetIntValue(231));
+		this.lblHeader.TabIndex = EmbeddedResourceReader.GetIntValue(195);
+		this.lblHeader.Text = ResourceStrings.GetString(78979);
+
+		this.btnSwitch.Anchor = (AnchorStyles)EmbeddedResourceReader.GetIntValue(44);
+		this.btnSwitch.Location = new Point(EmbeddedResourceReader.GetIntValue(25), EmbeddedResourceReader.GetIntValue(25));
+		this.btnSwitch.Name = ResourceStrings.GetString(79061);
+		this.btnSwitch.Size = new Size(EmbeddedResourceReader.GetIntValue(285), EmbeddedResourceReader.GetIntValue(61));
+		this.btnSwitch.TabIndex = EmbeddedResourceReader.GetIntValue(1);
+		this.btnSwitch.Text = ResourceStrings.GetString(79064);
+		this.btnSwitch.UseVisualStyleBackColor = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.btnSwitch.Click += new EventHandler(this.btnSwitch_Click);
+
+		this.btnOK.Anchor = (AnchorStyles)EmbeddedResourceReader.GetIntValue(35);
+		this.btnOK.DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(44);
+		this.btnOK.Location = new Point(EmbeddedResourceReader.GetIntValue(217), EmbeddedResourceReader.GetIntValue(25));
+		this.btnOK.Name = ResourceStrings.GetString(79040);
+		this.btnOK.Size = new Size(EmbeddedResourceReader.GetIntValue(66), EmbeddedResourceReader.GetIntValue(61));
+		this.btnOK.TabIndex = EmbeddedResourceReader.GetIntValue(4);
+		this.btnOK.Text = ResourceStrings.GetString(79051);
+		this.btnOK.UseVisualStyleBackColor = EmbeddedResourceReader.GetIntValue(1) != 0;
+
+		this.btnCancel.Anchor = (AnchorStyles)EmbeddedResourceReader.GetIntValue(35);
+		this.btnCancel.DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(45);
+		this.btnCancel.Location = new Point(EmbeddedResourceReader.GetIntValue(411), EmbeddedResourceReader.GetIntValue(25));
+		this.btnCancel.Name = ResourceStrings.GetString(79098);
+		this.btnCancel.Size = new Size(EmbeddedResourceReader.GetIntValue(66), EmbeddedResourceReader.GetIntValue(61));
+		this.btnCancel.TabIndex = EmbeddedResourceReader.GetIntValue(0);
+		this.btnCancel.Text = ResourceStrings.GetString(79076);
+		this.btnCancel.UseVisualStyleBackColor = EmbeddedResourceReader.GetIntValue(1) != 0;
+
+		this.lblConnection.BackColor = Color.FromArgb(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(127), EmbeddedResourceReader.GetIntValue(128));
+		this.lblConnection.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(1);
+		this.lblConnection.Font = new Font(ResourceStrings.GetString(79127), EmbeddedResourceReader.GetFloatValue(9), (FontStyle)EmbeddedResourceReader.GetIntValue(0), (GraphicsUnit)EmbeddedResourceReader.GetIntValue(8), (byte)EmbeddedResourceReader.GetIntValue(60));
+		this.lblConnection.ForeColor = Color.White;
+		this.lblConnection.Location = new Point(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(0));
+		this.lblConnection.Name = ResourceStrings.GetString(79104);
+		this.lblConnection.Size = new Size(EmbeddedResourceReader.GetIntValue(332), EmbeddedResourceReader.GetIntValue(293));
+		this.lblConnection.TabIndex = EmbeddedResourceReader.GetIntValue(4);
+		this.lblConnection.Text = ResourceStrings.GetString(79113);
+		this.lblConnection.TextAlign = (ContentAlignment)EmbeddedResourceReader.GetIntValue(43);
+		this.lblConnection.MouseDown += new MouseEventHandler(this.lblConnection_MouseDown);
+
+		this.ColConnection.AutoSizeMode = (DataGridViewAutoSizeColumnMode)EmbeddedResourceReader.GetIntValue(44);
+		this.ColConnection.HeaderText = ResourceStrings.GetString(79253);
+		this.ColConnection.Name = ResourceStrings.GetString(79232);
+		this.ColConnection.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.ColConnection.Width = EmbeddedResourceReader.GetIntValue(427);
+
+		this.ColDatabase.AutoSizeMode = (DataGridViewAutoSizeColumnMode)EmbeddedResourceReader.GetIntValue(1);
+		databaseStyle.Font = new Font(ResourceStrings.GetString(79127), EmbeddedResourceReader.GetFloatValue(6));
+		databaseStyle.WrapMode = (DataGridViewTriState)EmbeddedResourceReader.GetIntValue(1);
+		this.ColDatabase.DefaultCellStyle = databaseStyle;
+		this.ColDatabase.HeaderText = ResourceStrings.GetString(79280);
+		this.ColDatabase.Name = ResourceStrings.GetString(79266);
+		this.ColDatabase.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.ColDatabase.Width = EmbeddedResourceReader.GetIntValue(585);
+
+		this.ColProperty.AutoSizeMode = (DataGridViewAutoSizeColumnMode)EmbeddedResourceReader.GetIntValue(44);
+		this.ColProperty.HeaderText = ResourceStrings.GetString(79314);
+		this.ColProperty.Name = ResourceStrings.GetString(79323);
+		this.ColProperty.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.ColProperty.Width = EmbeddedResourceReader.GetIntValue(153);
+
+		this.AutoScaleDimensions = new SizeF(EmbeddedResourceReader.GetFloatValue(7), EmbeddedResourceReader.GetFloatValue(8));
+		this.AutoScaleMode = (AutoScaleMode)EmbeddedResourceReader.GetIntValue(1);
+		this.CancelButton = this.btnCancel;
+		this.ClientSize = new Size(EmbeddedResourceReader.GetIntValue(360), EmbeddedResourceReader.GetIntValue(279));
+		this.Controls.Add(this.pnlMain);
+		this.FormBorderStyle = (FormBorderStyle)EmbeddedResourceReader.GetIntValue(0);
+		this.KeyPreview = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.MaximizeBox = EmbeddedResourceReader.GetIntValue(0) != 0;
+		this.MinimizeBox = EmbeddedResourceReader.GetIntValue(0) != 0;
+		this.Name = ResourceStrings.GetString(79311);
+		this.ShowIcon = EmbeddedResourceReader.GetIntValue(0) != 0;
+		this.StartPosition = (FormStartPosition)EmbeddedResourceReader.GetIntValue(1);
+		this.Text = ResourceStrings.GetString(79328);
+		this.KeyDown += new KeyEventHandler(this.SelectionDialog_KeyDown);
+		this.pnlMain.ResumeLayout(EmbeddedResourceReader.GetIntValue(0) != 0);
+		((ISupportInitialize)this.dgvT).EndInit();
+		this.pnlMsg.ResumeLayout(EmbeddedResourceReader.GetIntValue(0) != 0);
+		this.pnlB.ResumeLayout(EmbeddedResourceReader.GetIntValue(0) != 0);
+		this.pnlB.PerformLayout();
+		this.ResumeLayout(EmbeddedResourceReader.GetIntValue(0) != 0);
+	}
+}
+
+internal sealed class ItemFilter
+{
+}

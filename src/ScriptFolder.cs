@@ -1,0 +1,176 @@
+using PostSharp.Aspects;
+using System.ComponentModel;
+using System;
+using System.Security;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
+
+internal sealed class ScriptFolder
+{
+    private BindingList<CustomFolder> _ExecutableQueriesList;
+    private string _HotKeyType;
+    private int _NumberHotKeyType;
+
+    private string _ListName;
+    private int _Priority;
+    private int _NameGroupQueries;
+    private bool _QueriesArePrefix;
+
+    public string GetTitle()
+    {
+        return _HotKeyType;
+    }
+
+    public void SetTitle(string v)
+    {
+        _HotKeyType = v;
+    }
+
+    public int GetCount()
+    {
+        return _NumberHotKeyType;
+    }
+
+    public void SetCount(int v)
+    {
+        _NumberHotKeyType = v;
+    }
+
+    public string GetLabel()
+    {
+        return _ListName;
+    }
+
+    private void SetLabel(string listName)
+    {
+        _ListName = listName;
+    }
+
+    public int GetPriority()
+    {
+        return _Priority;
+    }
+
+    public void SetPriority(int priority)
+    {
+        _Priority = priority;
+    }
+
+
+    public int GetRevision()
+    {
+        return _NameGroupQueries;
+    }
+
+    public void SetRevision(int nameGroupQueries)
+    {
+        _NameGroupQueries = nameGroupQueries;
+    }
+
+    public bool IsEnabled()
+    {
+        return _QueriesArePrefix;
+    }
+
+    public void SetEnabled(bool queriesArePrefix)
+    {
+        _QueriesArePrefix = queriesArePrefix;
+    }
+
+
+    public BindingList<CustomFolder> GetItems()
+    {
+        return _ExecutableQueriesList;
+    }
+
+
+    /// <summary>
+    /// Null entries are ignored here, but RemoveItem and ClearItems assume the list field has been
+    /// assigned.
+    /// </summary>
+    public void AddItem(CustomFolder executableQueriesList)
+    {
+        if (executableQueriesList != null)
+        {
+            _ExecutableQueriesList.Add(executableQueriesList);
+        }
+    }
+
+    public void RemoveItem(CustomFolder executableQueriesList)
+    {
+        _ExecutableQueriesList.Remove(executableQueriesList);
+    }
+
+    public void ClearItems()
+    {
+        _ExecutableQueriesList.Clear();
+    }
+
+
+
+    /// <summary>
+    /// Writes title, count, priority, revision and the flag one per line, then each entry's Tag()
+    /// text between MAPPING and ENDMAPPING. Only the title is XML-escaped, and the label is never
+    /// written.
+    /// </summary>
+    public string BuildReport()
+    {
+        var strToRet =
+            SecurityElement.Escape(GetTitle()) + "\r\n" +
+            GetCount() + "\r\n" +
+            GetPriority() + "\r\n" +
+            GetRevision() + "\r\n" +
+            (IsEnabled() ? "TRUE" : "FALSE") + "\r\n" +
+            "MAPPING\r\n";
+
+        foreach (var langToolStripMenuItem in _ExecutableQueriesList)
+        {
+            // Entry text is appended as is, so each Tag() result must carry its own line break or
+            // the next entry runs onto the same line.
+            strToRet += langToolStripMenuItem.Tag();
+        }
+
+        strToRet = strToRet + "ENDMAPPING" + "\r\n";
+
+        return strToRet;
+    }
+
+
+
+    /// <summary>
+    /// Entries marked ToBeDeleted are skipped, so a removed-but-not-yet-saved entry never matches.
+    /// The folder's enabled flag is passed to every entry's Matches.
+    /// </summary>
+    public bool HasMatchingItem(INavigableItem item)
+    {
+        // Returns on the first match; an empty list yields false.
+        foreach (var itm in _ExecutableQueriesList)
+        {
+            if (!itm.ToBeDeleted)
+            {
+                if (itm.Matches(item, IsEnabled()))
+                {
+                    return true;
+                }
+            }
+        }
+
+        return false;
+    }
+
+
+    /// <summary>
+    /// Every caption, including the last, ends with Environment.NewLine; an empty list gives an
+    /// empty string.
+    /// </summary>
+    public string GetItemNames()
+    {
+        var strToRet = "";
+        
+        foreach (CustomFolder execItem in _ExecutableQueriesList)
+        {
+            strToRet = strToRet + execItem.Caption + Environment.NewLine;
+        }
+
+        return strToRet;
+    }
+}

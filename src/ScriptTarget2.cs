@@ -1,0 +1,60 @@
+internal sealed class ScriptTarget2
+{
+	private int position;
+	private string name;
+	private string label;
+
+	/// <summary>
+	/// Arguments come in the order position, label, name, which differs from the field order, so
+	/// callers must pass the label second.
+	/// </summary>
+	public ScriptTarget2(int position, string label, string name)
+	{
+		SetPosition(position);
+		SetLabel(label);
+		SetName(name);
+	}
+
+	public int GetPosition()
+	{
+		return position;
+	}
+
+	private void SetPosition(int value)
+	{
+		position = value;
+	}
+
+	public string GetName()
+	{
+		return name;
+	}
+
+	private void SetName(string value)
+	{
+		name = value;
+	}
+
+	public string GetLabel()
+	{
+		return label;
+	}
+
+	private void SetLabel(string value)
+	{
+		label = value;
+	}
+
+	public override string ToString()
+	{
+		// Any slot of parts left unset stays null, and string.Concat treats a null element as an
+		// empty string.
+		string[] parts = new string[EmbeddedResourceReader.GetIntValue(25)];
+		parts[EmbeddedResourceReader.GetIntValue(0)] = ResourceStrings.GetString(42893);
+		parts[EmbeddedResourceReader.GetIntValue(1)] = GetLabel();
+		parts[EmbeddedResourceReader.GetIntValue(4)] = ResourceStrings.GetString(42891);
+		parts[EmbeddedResourceReader.GetIntValue(8)] = GetName();
+		parts[EmbeddedResourceReader.GetIntValue(7)] = ResourceStrings.GetString(42935);
+		return string.Concat(parts);
+	}
+}

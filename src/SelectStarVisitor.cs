@@ -1,0 +1,90 @@
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+
+/// <summary>
+/// Records the innermost statement, query specification and star expression that ContainsPosition
+/// accepts; each stays null when nothing matches.
+/// </summary>
+internal sealed class SelectStarVisitor : PositionFilterVisitor
+{
+    private StatementWithCtesAndXmlNamespaces _StatementWithCtesAndXmlNamespacesClass;
+    private QuerySpecification _QuerySpecificationClass;
+    private SelectStarExpression _SelectStarExpressionClass;
+
+    public SelectStarVisitor(int startOffset, int endOffset)
+        : base(startOffset, endOffset)
+    {
+    }
+
+    public StatementWithCtesAndXmlNamespaces GetStatement()
+    {
+        return this._StatementWithCtesAndXmlNamespacesClass;
+    }
+
+    private void SetStatement(StatementWithCtesAndXmlNamespaces value)
+    {
+        this._StatementWithCtesAndXmlNamespacesClass = value;
+    }
+
+    public QuerySpecification GetQuerySpecification()
+    {
+        return this._QuerySpecificationClass;
+    }
+
+    private void SetQuerySpecification(QuerySpecification value)
+    {
+        this._QuerySpecificationClass = value;
+    }
+
+    public SelectStarExpression GetSelectStar()
+    {
+        return this._SelectStarExpressionClass;
+    }
+
+    private void SetSelectStar(SelectStarExpression value)
+    {
+        this._SelectStarExpressionClass = value;
+    }
+
+    /// <summary>
+    /// Null when no query specification matched, and also when the matched query has no FROM
+    /// clause.
+    /// </summary>
+    public FromClause GetFromClause()
+    {
+        if (GetQuerySpecification() != null)
+        {
+            return GetQuerySpecification().FromClause;
+        }
+        return null;
+    }
+
+    public override void Visit(SelectStarExpression node)
+    {
+        if (ContainsPosition(node))
+        {
+            // Nodes are visited parent before child, so a nested match found later overwrites an
+            // outer one and the innermost wins.
+            SetSelectStar(node);
+        }
+        // Calling the base keeps the overload chain for the node's base types intact.
+        base.Visit(node);
+    }
+
+    public override void Visit(StatementWithCtesAndXmlNamespaces node)
+    {
+        if (ContainsPosition(node))
+        {
+            SetStatement(node);
+        }
+        base.Visit(node);
+    }
+
+    public override void Visit(QuerySpecification node)
+    {
+        if (ContainsPosition(node))
+        {
+            SetQuerySpecification(node);
+        }
+        base.Visit(node);
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+internal sealed class ServerListParser : CheckBase
+{
+  /// <summary>
+  /// Returns at most one row, and an empty list when the lookup lacks the key or no option matches.
+  /// </summary>
+  public IList<SummaryRow> ParseServers(CacheState state)
+  {
+    List<SummaryRow> summaryRowList = new List<SummaryRow>();
+    if (state.GetLookup().ContainsKey(ResourceStrings.GetString(2710)))
+    {
+      string str1 = state.GetLookup()[ResourceStrings.GetString(2710)].Replace(ResourceStrings.GetString(2690), "");
+      string[] separators = new string[EmbeddedResourceReader.GetIntValue(1)];
+      separators[EmbeddedResourceReader.GetIntValue(0)] = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
+      string text = "";
+      // Entries are split on the current culture's list separator, so a stored list only parses
+      // under a culture using the same separator.
+      foreach (string str2 in str1.Split(separators, (StringSplitOptions) EmbeddedResourceReader.GetIntValue(1)))
+      {
+        char[] valueSeparators = new char[EmbeddedResourceReader.GetIntValue(1)];
+        valueSeparators[EmbeddedResourceReader.GetIntValue(0)] = (char) EmbeddedResourceReader.GetIntValue(354);
+        string[] strArray = str2.Split(valueSeparators);
+        // Each entry must hold a name and a flag after splitting; a missing flag throws, and a
+        // flag not reading as true or false throws FormatException.
+        bool flag = Convert.ToBoolean(strArray[EmbeddedResourceReader.GetIntValue(1)]);
+        // One named option adds its message when on; every other option adds a message naming it
+        // when off.
+        if (strArray[EmbeddedResourceReader.GetIntValue(0)] == ResourceStrings.GetString(2688) & flag)
+          text += ResourceStrings.GetString(2751);
+        if (strArray[EmbeddedResourceReader.GetIntValue(0)] != ResourceStrings.GetString(2688) && !flag)
+          text += string.Format(ResourceStrings.GetString(2804), (object) strArray[EmbeddedResourceReader.GetIntValue(0)]);
+      }
+      // Findings are concatenated into one text, so the row appears only when something was found.
+      if (text != "")
+      {
+        SummaryRow summaryRow = new SummaryRow();
+        summaryRow.SetAmount(EmbeddedResourceReader.GetDoubleValue(12));
+        summaryRow.SetText(text);
+        summaryRow.SetTitle(ResourceStrings.GetString(2842));
+        summaryRowList.Add(summaryRow);
+      }
+    }
+    return (IList<SummaryRow>) summaryRowList;
+  }
+}

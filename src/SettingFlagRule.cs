@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+
+internal sealed class SettingFlagRule : CheckBase
+{
+  /// <summary>
+  /// Reports when the flag key exists and its value parses as true; text that isn't a boolean makes
+  /// Convert.ToBoolean throw.
+  /// </summary>
+  public IList<SummaryRow> Evaluate(CacheState a)
+  {
+    List<SummaryRow> bmList = new List<SummaryRow>();
+    if (a.GetLookup().ContainsKey(ResourceStrings.GetString(4587)) && Convert.ToBoolean(a.GetLookup()[ResourceStrings.GetString(4587)]))
+    {
+      SummaryRow row = new SummaryRow();
+      row.SetAmount(EmbeddedResourceReader.GetDoubleValue(14));
+      row.SetText(ResourceStrings.GetString(4626));
+      row.SetTitle(ResourceStrings.GetString(4670));
+      bmList.Add(row);
+    }
+    return bmList;
+  }
+}

@@ -1,0 +1,396 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
+using PostSharp.Aspects;
+using PostSharp.Aspects.Internals;
+using GraphNode = Microsoft.AnalysisServices.Graphing.Node;
+
+/// <summary>
+///     Maps show plan nodes to their property values.
+/// </summary>
+internal sealed class ShowPlanNodeMapper
+{
+    private HostContext hostContext;
+
+    private TextPreviewControl storedItem;
+
+    [DebuggerAspectGeneratedCode]
+    static ShowPlanNodeMapper()
+    {
+        // Aspect handles must exist before any method of this class runs, because every method
+        // calls OnEntry on them.
+        AspectHandleSet22.Initialize();
+    }
+
+    /// <summary>
+    ///     Gets the stored preview control.
+    /// </summary>
+    internal TextPreviewControl GetStoredItem()
+    {
+        // Stays null if the aspect swallows an exception, so callers must accept a null result.
+        TextPreviewControl result = null;
+        Arguments arguments = Arguments.Empty;
+        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectHandleSet22.l.OnEntry(methodExecutionArgs);
+        try
+        {
+            result = this.storedItem;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            AspectHandleSet22.l.OnException(methodExecutionArgs);
+            // Continue and Return swallow the exception and fall through to return the default
+            // result; ThrowException rethrows whatever exception the aspect put in the arguments;
+            // any other behavior rethrows the original.
+            switch (methodExecutionArgs.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    methodExecutionArgs.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw methodExecutionArgs.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            // Runs on every path, including swallowed and rethrown exceptions.
+            AspectHandleSet22.l.OnExit(methodExecutionArgs);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    ///     Sets the stored preview control.
+    /// </summary>
+    private void SetStoredItem(TextPreviewControl item)
+    {
+        Arguments<TextPreviewControl> arguments = new Arguments<TextPreviewControl>();
+        arguments.Arg0 = item;
+        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectHandleSet22.n.OnEntry(methodExecutionArgs);
+        try
+        {
+            this.storedItem = item;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            AspectHandleSet22.n.OnException(methodExecutionArgs);
+            switch (methodExecutionArgs.FlowBehavior)
+            {
+                // A swallowed exception leaves the stored item unchanged.
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    methodExecutionArgs.Exception = null;
+                    return;
+                case FlowBehavior.ThrowException:
+                    throw methodExecutionArgs.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectHandleSet22.n.OnExit(methodExecutionArgs);
+        }
+    }
+
+    /// <summary>
+    ///     Collects the properties of a plan node into a name/value table.
+    /// </summary>
+    private CacheState BuildNodeData(NodeDisplay node)
+    {
+        // Null is returned when the aspect swallows an exception, so no partial table escapes.
+        CacheState result = null;
+        Arguments<NodeDisplay> arguments = new Arguments<NodeDisplay>();
+        arguments.Arg0 = node;
+        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectHandleSet22.t.OnEntry(methodExecutionArgs);
+        try
+        {
+            CacheState data = new CacheState();
+            // Capacity matches the property count; the cost entry added later may grow it by one.
+            data.SetLookup(
+                new Dictionary<string, string>(
+                    node.NodeOriginal.Properties.Count));
+            data.SetVersion(((GraphNode) node).ID);
+            data.SetTag(((GraphNode) node).Name);
+            // The counter advances for every property, not only duplicates, so a suffix reflects
+            // the property's position in the list rather than how many duplicates came before it.
+            int counter = EmbeddedResourceReader.GetIntValue(0);
+
+            foreach (PropertyDescriptor prop in node.NodeOriginal.Properties.OfType<PropertyDescriptor>())
+            {
+                // Repeated property names get the counter appended so both values are kept; Add
+                // still throws if the suffixed name is itself already present.
+                string name = data.GetLookup().ContainsKey(prop.Name)
+                    ? prop.Name + ResourceStrings.GetString(11841) + counter
+                    : prop.Name;
+                data.GetLookup().Add(name, this.FormatValue(prop.GetValue(node.NodeOriginal)));
+                counter += EmbeddedResourceReader.GetIntValue(1);
+            }
+
+            // Written through the indexer after the loop, so it overwrites a property of the same
+            // name instead of throwing on a duplicate key.
+            data.GetLookup()[ResourceStrings.GetString(11855)] =
+                node.NodeOriginal.RelativeCost.ToString();
+            result = data;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            AspectHandleSet22.t.OnException(methodExecutionArgs);
+            switch (methodExecutionArgs.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    methodExecutionArgs.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw methodExecutionArgs.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectHandleSet22.t.OnExit(methodExecutionArgs);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    ///     Converts object to string.
+    /// </summary>
+    /// <param name="objectValue">
+    ///     object to convert to string.
+    /// </param>
+    /// <returns>
+    ///     string representation of object.
+    /// </returns>
+    private string FormatValue(object objectValue)
+    {
+        string result = null;
+        Arguments<object> arguments = new Arguments<object>();
+        arguments.Arg0 = objectValue;
+        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectHandleSet22.v.OnEntry(methodExecutionArgs);
+        try
+        {
+            // A null value becomes an empty string so every table entry has a string value.
+            if (objectValue == null)
+            {
+                result = "";
+            }
+            else if (objectValue.GetType() == typeof(string)
+                     || objectValue.GetType() == typeof(int)
+                     || objectValue.GetType() == typeof(long)
+                     || objectValue.GetType() == typeof(short))
+            {
+                result = objectValue.ToString();
+            }
+            else
+            {
+                double doubleValue;
+                // Values whose text parses as a number in the current culture are reformatted by
+                // double, so precision beyond what double holds is lost.
+                if (double.TryParse(objectValue.ToString(),
+                    (NumberStyles) EmbeddedResourceReader.GetIntValue(103),
+                    NumberFormatInfo.CurrentInfo,
+                    out doubleValue))
+                {
+                    result = doubleValue.ToString(CultureInfo.CurrentCulture);
+                }
+                else
+                {
+                    // Values that do not parse keep their own text.
+                    result = objectValue.ToString();
+                }
+            }
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            AspectHandleSet22.v.OnException(methodExecutionArgs);
+            switch (methodExecutionArgs.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    methodExecutionArgs.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw methodExecutionArgs.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectHandleSet22.v.OnExit(methodExecutionArgs);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    ///     Gets the <see cref="DraggablePanel" /> for the specified <paramref name="targetControl" />. Creates one if
+    ///     <paramref name="createIfMissing" /> is set.
+    /// </summary>
+    /// <param name="targetControl">Control to get the panel out of.</param>
+    /// <param name="createIfMissing">If set and the <paramref name="targetControl" /> doesn't have one, create an instance of it.</param>
+    /// <returns>
+    ///     The panel, or null when there is none and none was created.
+    /// </returns>
+    private DraggablePanel GetOrCreatePanel(
+        Control targetControl,
+        bool createIfMissing)
+    {
+        DraggablePanel result = null;
+        Arguments<Control, bool> arguments =
+            new Arguments<Control, bool>();
+        arguments.Arg0 = targetControl;
+        arguments.Arg1 = createIfMissing;
+        MethodExecutionArgs methodExecutionArgs =
+            new MethodExecutionArgs(null, arguments);
+        AspectHandleSet22.ad.OnEntry(methodExecutionArgs);
+        try
+        {
+            DraggablePanel tempResult;
+            // The panel is found by name; a missing name gives null, and a control of another type
+            // with that name also gives null.
+            tempResult = targetControl.Controls[ResourceStrings.GetString(12045)] as DraggablePanel;
+            // Without createIfMissing nothing is added and null can come back.
+            if (tempResult == null && createIfMissing)
+            {
+                tempResult = new DraggablePanel();
+                tempResult.Name = ResourceStrings.GetString(12045);
+                // The name set just above is what later lookups rely on to find this same panel.
+                targetControl.Controls.Add(tempResult);
+            }
+
+            if (tempResult != null)
+            {
+                // The location is reset on every call, including for a panel that already existed,
+                // so any earlier move of the panel is undone.
+                tempResult.Location = new Point(EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(235));
+            }
+
+            // Stays null if the aspect swallows an exception, even when createIfMissing is set.
+            result = tempResult;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            AspectHandleSet22.ad.OnException(methodExecutionArgs);
+            switch (methodExecutionArgs.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    methodExecutionArgs.Exception = null;
+                    break;
+                case FlowBehavior.ThrowException:
+                    throw methodExecutionArgs.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            AspectHandleSet22.ad.OnExit(methodExecutionArgs);
+        }
+
+        return result;
+    }
+
+    /// <summary>
+    /// Holds the projection from a plan node to its property descriptors and to node/property
+    /// pairs.
+    /// </summary>
+    [Serializable]
+    private sealed class NodePropertySelectors
+    {
+        public static Func<NodeDisplay, IEnumerable<PropertyDescriptor>> PropertySelector;
+
+        public static Func<NodeDisplay, PropertyDescriptor,
+            NodePropertyPair<NodeDisplay, PropertyDescriptor>>
+            PairSelector;
+
+        public static readonly NodePropertySelectors Instance = new NodePropertySelectors();
+
+        internal IEnumerable<PropertyDescriptor> GetProperties(NodeDisplay node)
+        {
+            // Casts every entry of the property collection to PropertyDescriptor; an entry of
+            // another type throws when enumerated, unlike the OfType filter used in BuildNodeData.
+            return from PropertyDescriptor prop in node.NodeOriginal.Properties
+                select prop;
+        }
+
+        internal NodePropertyPair<NodeDisplay, PropertyDescriptor> CreatePair(NodeDisplay node, PropertyDescriptor prop)
+        {
+            return new NodePropertyPair<NodeDisplay, PropertyDescriptor>(node, prop);
+        }
+    }
+
+    /// <summary>
+    /// Carries the expected key and the owning mapper into filter and builder delegates.
+    /// </summary>
+    private sealed class ValueFilter
+    {
+        public CacheEntryArgs Expected;
+
+        public ShowPlanNodeMapper Owner;
+
+        public Func<SettingEntry2, bool> Predicate;
+
+        public Func<NodeDisplay, CacheState> Builder;
+
+        internal bool MatchesKey(SettingEntry2 prop)
+        {
+            // A setting entry matches when its pattern equals the expected key.
+            return prop.GetPattern() == Expected.GetKey();
+        }
+
+        internal CacheState BuildNode(NodeDisplay node)
+        {
+            // Delegates to the owner so the built table follows the same duplicate-naming and cost
+            // rules.
+            return Owner.BuildNodeData(node);
+        }
+    }
+
+    /// <summary>
+    /// Matches node/property pairs by the property's name against the entry's name.
+    /// </summary>
+    private sealed class NameFilter
+    {
+        public SettingEntry2 Key;
+
+        internal bool MatchesName(NodePropertyPair<NodeDisplay, PropertyDescriptor> prs)
+        {
+            // The comparison is case-sensitive and ordinal.
+            return prs.b().Name == Key.GetName();
+        }
+    }
+
+    private sealed class IdFilter
+    {
+        public ExpiringEntryArgs Id;
+
+        internal bool MatchesId(NodeDisplay node)
+        {
+            // The node ID is compared against the expiry value of the arguments.
+            return ((GraphNode) node.NodeOriginal).ID == Id.GetExpiry();
+        }
+    }
+}

@@ -1,0 +1,421 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Linq;
+using EnvDTE;
+using EnvDTE80;
+using Microsoft.VisualStudio.CommandBars;
+using Microsoft.VisualStudio.TextManager.Interop;
+using SSMSToolsPackFeatures.SqlSnippet;
+
+[System.Runtime.InteropServices.ComVisible(false)]
+public class SnippetManager : PackageBase
+{
+    private Dictionary<string, SettingEntry> snippets;
+    private ReplacementTextsProvider replacementTexts;
+
+    static SnippetManager()
+    {
+        try
+        {
+            // Any failure here is swallowed, so type initialization never throws.
+            SqlSnippetSettings.GetInstance().Context[ResourceStrings.GetString(25441)] = ResourceStrings.GetString(25495);
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    #region Methods
+    private void LoadSnippets()
+    {
+        try
+        {
+            // The dictionary is replaced before parsing, so a parse failure leaves it holding only
+            // the entries read before the error.
+            snippets = new Dictionary<string, SettingEntry>();
+            var xDocument = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets);
+            var num = 0;
+            foreach (var item in xDocument.Root.Elements("snippet"))
+            {
+                var value = item.Element("shortcut").Value;
+                var text = item.Element("text").Value;
+                // An empty text is stored as "0" rather than "".
+                if (text == "")
+                {
+                    text = "0";
+                }
+                var ignorecase = bool.Parse(item.Element("ignorecase").Value);
+                var text2 = item.Element("date").Value;
+                XElement xElement = item.Element("datemodified");
+                DateTime? dateModified = null;
+                if (xElement != null)
+                {
+                    long result = 0L;
+                    // "datemodified" holds DateTime ticks. It is optional, and an unparsable value
+                    // leaves the date null instead of failing the load.
+                    if (long.TryParse(xElement.Value, out result))
+                    {
+                        dateModified = new DateTime(result);
+                    }
+                }
+
+                // Keys are upper-cased, so shortcuts that differ only by case collide. A later
+                // duplicate is stored under key plus "_" plus its position, for example the third
+                // element "sel" after "SEL" becomes "SEL_2". The first entry keeps the plain key.
+                string key = value.ToUpper();
+                if (snippets.ContainsKey(key))
+                {
+                    snippets.Add(key + "_" + num.ToString(), new SettingEntry(value, text, ignorecase, text2, dateModified));
+                }
+                else
+                {
+                    snippets.Add(key, new SettingEntry(value, text, ignorecase, text2, dateModified));
+                }
+                num++;
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    private void UpdateModifiedDate(SettingEntry datum)
+    {
+        try
+        {
+            var obj = new ShortcutFilter();
+            obj.snippet = datum;
+            if (obj.snippet != null && obj.snippet.GetExpiry() != null)
+            {
+                var item = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets);
+                // The match is on the exact shortcut text compared with GetKey. Only the first
+                // match is updated.
+                var xElement = item.Root.Elements("snippet").Where(obj.MatchesShortcut).FirstOrDefault();
+                if (xElement != null)
+                {
+                    if (xElement.Element("datemodified") != null)
+                    {
+                        // The expiry is written as ticks, the same format LoadSnippets parses back
+                        // into dateModified.
+                        xElement.Element("datemodified").Value = obj.snippet.GetExpiry().Value.Ticks.ToString();
+                    }
+                    else
+                    {
+                        xElement.Add(new XElement("datemodified")
+                        {
+                            Value = obj.snippet.GetExpiry().Value.Ticks.ToString()
+                        });
+                    }
+                    SqlSnippetSettings.GetInstance().SqlSnippets = item.ToString();
+                    SqlSnippetSettings.GetInstance().Save();
+                }
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    private void AddCommands()
+    {
+        try
+        {
+            if (base.b.z.h != null)
+            {
+                CommandBar commandBar = base.b.z.m.m(base.b.z.h, "Query").CommandBar;
+                CommandControl hVar = base.b.z.m.d(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQuerySnippet", "クエリーテキストの変換", "クエリーテキストの変換", 0, "", vsCommandStyle.vsCommandStyleText);
+                hVar.a(AddSnippetFromQuery);
+                // Each command is appended after the current last control, so its position depends
+                // on the order of these calls.
+                hVar.d(base.b.z.j, base.b.z.j.Controls.Count + 1, true);
+                CommandControl hVar2 = base.b.z.m.e(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQueryInsertSnippet", "テキストにクエリーを挿入（行末に挿入）", "テキストにクエリーを挿入（行末に挿入）", 57, "");
+                hVar2.c(commandBar);
+                hVar2.a(EditSnippets);
+                CommandControl hVar3 = base.b.z.m.d(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoInsertSnippet", "テキストにクエリーを挿入（下の行に挿入）", "テキストにクエリーを挿入（下の行に挿入）", 0, "", vsCommandStyle.vsCommandStyleText);
+                hVar3.a(EditSnippetForSelection);
+                hVar3.d(base.b.z.j, base.b.z.j.Controls.Count + 1, false);
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    public override ApplicationSettingsBase Settings
+    {
+        get
+        {
+            try
+            {
+                return SqlSnippetSettings.GetInstance();
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+    }
+
+    private bool HandleTextView(IVsTextView pView)
+    {
+        try
+        {
+            return base.b.x.a(pView);
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
+
+    private bool HandleTextViewAlternate(IVsTextView pView)
+    {
+        try
+        {
+            return base.b.x.b(pView);
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
+
+    private string InsertLineBreaks(string text, string indent)
+    {
+        try
+        {
+            // Lone CR or LF characters in the indent are turned into CRLF so they match the
+            // newlines inserted below.
+            indent = Regex.Replace(indent, "\r(?!\n)|(?<!\r)\n", "\r\n");
+            // A backslash marks a line break. The double backslash is first collapsed to a single
+            // one, then an existing newline, with or without a preceding backslash, is reduced to
+            // one backslash. Every backslash then becomes a newline plus the indent, so "a\b" with
+            // indent "  " gives "a", newline, "  b".
+            text = text.Replace("\\\\", "\\");
+            text = text.Replace("\\" + Environment.NewLine, "\\");
+            text = text.Replace(Environment.NewLine, "\\");
+            text = text.Replace("\\", Environment.NewLine + indent);
+            return text;
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+    }
+
+    private bool EditSnippets()
+    {
+        try
+        {
+            using (SnippetDialog dialog = new SnippetDialog(base.b, replacementTexts))
+            {
+                if (dialog.ShowDialog() != DialogResult.Cancel)
+                {
+                    // An empty store after the dialog closes is rebuilt from the legacy lists
+                    // before reloading.
+                    if (SqlSnippetSettings.GetInstance().SqlSnippets == "")
+                    {
+                        SaveSnippetsToSettings();
+                    }
+                    LoadSnippets();
+                }
+            }
+            return true;
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
+
+    private bool EditSnippetForSelection()
+    {
+        try
+        {
+            TextDocument textDocument = ActiveDocumentLocator.a(base.b.p.ActiveWindow);
+            if (textDocument != null && !string.IsNullOrWhiteSpace(textDocument.Selection.Text))
+            {
+                SnippetDialog dialog = new SnippetDialog(base.b, replacementTexts);
+                try
+                {
+                    // If h returns false for the selected text, an information box is shown and
+                    // the dialog never opens.
+                    if (!dialog.h(textDocument.Selection.Text))
+                    {
+                        MessageBox.Show("選択されているクエリーに対応するスニペットがない", "情報", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        return false;
+                    }
+                    if (dialog.ShowDialog() != DialogResult.Cancel)
+                    {
+                        LoadSnippets();
+                    }
+                    return true;
+                }
+                finally
+                {
+                    if (dialog != null)
+                    {
+                        dialog.Dispose();
+                    }
+                }
+            }
+            return false;
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
+
+    private bool AddSnippetFromQuery()
+    {
+        try
+        {
+            TextDocument textDocument = ActiveDocumentLocator.a(base.b.p.ActiveWindow);
+            if (textDocument != null)
+            {
+                string queryText = string.Empty;
+                // With no selection the whole document is used, from its first line through the
+                // last.
+                if (textDocument.Selection.Text == string.Empty)
+                {
+                    EditPoint editPoint = textDocument.StartPoint.CreateEditPoint();
+                    EditPoint editPoint2 = textDocument.EndPoint.CreateEditPoint();
+                    queryText = editPoint.GetLines(editPoint.Line, editPoint2.Line + 1);
+                }
+                else
+                {
+                    queryText = textDocument.Selection.Text;
+                }
+                // An empty query opens no dialog and returns false.
+                if (queryText != string.Empty)
+                {
+                    using (SnippetDialog dialog = new SnippetDialog(base.b, replacementTexts))
+                    {
+                        dialog.g("追加スニペット", queryText);
+                        if (dialog.ShowDialog() != DialogResult.Cancel)
+                        {
+                            LoadSnippets();
+                        }
+                    }
+                    return true;
+                }
+            }
+            return false;
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
+
+    public void SaveSnippetsToSettings()
+    {
+        try
+        {
+            // The "Date" attribute on the root marks the store as already migrated. An empty
+            // store, or a root without it, is rebuilt from the three legacy lists. A populated
+            // store without "Date" is therefore overwritten by the lists.
+            if (SqlSnippetSettings.GetInstance().SqlSnippets == "" || XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Attribute("Date") == null)
+            {
+                var stringBuilder = new System.Text.StringBuilder();
+                stringBuilder.Append("<SnippetCollection Date=\"").Append(DateTime.UtcNow.Ticks).Append("\">");
+                // Only the shortcut list sets the entry count. A missing text defaults to "" and a
+                // missing ignore-case flag to true. An unparsable flag becomes false, because
+                // TryParse writes false on failure.
+                var num = SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Count;
+                for (var i = 0; i < num; i++)
+                {
+                    var text = SqlSnippetSettings.GetInstance().SqlSnippetShortCut[i];
+                    var sqlSnippetText = "";
+                    if (SqlSnippetSettings.GetInstance().SqlSnippetText.Count > i)
+                    {
+                        sqlSnippetText = SqlSnippetSettings.GetInstance().SqlSnippetText[i];
+                    }
+                    var ignoreCase = true;
+                    if (SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Count > i)
+                    {
+                        bool.TryParse(SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase[i], out ignoreCase);
+                    }
+                    var datum = new SettingEntry(text, sqlSnippetText, ignoreCase);
+                    stringBuilder.Append(datum.ToXml());
+                }
+                stringBuilder.Append("</SnippetCollection>");
+                SqlSnippetSettings.GetInstance().SqlSnippets = stringBuilder.ToString();
+                SqlSnippetSettings.GetInstance().Save();
+                // The legacy lists are cleared only after Save, so a failed save leaves them in
+                // place for the next migration attempt.
+                SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Clear();
+                SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Clear();
+                SqlSnippetSettings.GetInstance().SqlSnippetText.Clear();
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    public override void ImportFromXml(System.Xml.XmlDocument doc)
+    {
+        try
+        {
+            // Clearing the store first forces SaveSnippetsToSettings to rebuild it from the lists
+            // as they stand before the base import runs.
+            SqlSnippetSettings.GetInstance().SqlSnippets = "";
+            this.SaveSnippetsToSettings();
+            base.ImportFromXml(doc);
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    public override void ExportToXml(XmlTextWriter writer)
+    {
+        try
+        {
+            SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Clear();
+            SqlSnippetSettings.GetInstance().SqlSnippetText.Clear();
+            SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Clear();
+            // Only "Snippet" elements are read here, while the XML that LoadSnippets reads and
+            // SaveSnippetsToSettings builds uses "snippet". XML names are case-sensitive, so a
+            // store that holds only "snippet" elements leaves the three lists empty.
+            foreach (XElement current in XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Elements("Snippet"))
+            {
+                string text = current.Element("shortcut").Value;
+                string text2 = current.Element("text").Value;
+                bool ignorecase = bool.Parse(current.Element("ignorecase").Value);
+                SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Add(text);
+                SqlSnippetSettings.GetInstance().SqlSnippetText.Add(text2);
+                SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Add(ignorecase.ToString());
+            }
+            // The lists are filled from the XML store only for the duration of the base export and
+            // are cleared again afterwards. This keeps them empty between calls so they don't
+            // trigger a migration later.
+            base.ExportToXml(writer);
+            SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Clear();
+            SqlSnippetSettings.GetInstance().SqlSnippetText.Clear();
+            SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Clear();
+        }
+        catch (Exception)
+        {
+        }
+    }
+    #endregion
+
+    private sealed class ShortcutFilter
+    {
+        public SettingEntry snippet;
+
+        internal bool MatchesShortcut(XElement x)
+        {
+            return x.Element("shortcut").Value == snippet.GetKey();
+        }
+    }
+
+}

@@ -1,0 +1,244 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.TextManager.Interop;
+using Microsoft.VisualStudio.Text;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using SSMSToolsPackFeatures.EdPlus;
+using Window = EnvDTE.Window;
+using TextSelection = EnvDTE.TextSelection;
+using PostSharp.Extensibility;
+
+/// <summary>
+/// Expands the star of a select list into the columns of its tables
+/// </summary>
+internal sealed partial class StarExpandCommand
+{
+    /// <summary>
+    /// Closes every open CountdownForm on any command and always returns false, so the key press is
+    /// never consumed here.
+    /// </summary>
+    private bool CheckShortcuts(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
+    {
+        try
+        {
+            // ToList copies the matches first, because closing a form removes it from
+            // Application.OpenForms while it is being walked.
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(item => item is CountdownForm).ToList())
+                form.Close();
+        }
+        catch { }
+
+        return false;
+    }
+
+    /// <summary>
+    /// Returns true only when the star was expanded; every early false lets the editor handle the
+    /// key as usual.
+    /// </summary>
+    private bool SaveDocument(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
+    {
+        if (EdPlusSettings.Default().Enabled == false)
+            return false;
+
+        if (EdPlusSettings.Default().EnableExpandStar == 0)
+            return false;
+
+        // EnableExpandStar picks the trigger key: 0 disables the feature, 1 expands on TAB, 2 on
+        // RETURN.
+        if (EdPlusSettings.Default().EnableExpandStar == 1 && nCmdID != VSConstants.VSStd2KCmdID.TAB)
+            return false;
+
+        if (EdPlusSettings.Default().EnableExpandStar == 2 && nCmdID != VSConstants.VSStd2KCmdID.RETURN)
+            return false;
+
+        int lLine;
+        int lLineCharOffset;
+
+        pvaIn.GetCaretPos(out lLine, out lLineCharOffset);
+
+        string strLineText = null;
+
+        IVsTextLines pLines;
+        pvaIn.GetBuffer(out pLines);
+
+        // With at least two characters before the caret, the two characters just before it are
+        // read and the second one, nearest the caret, is checked; otherwise only the single
+        // character before it is read.
+        if (lLineCharOffset > 1)
+        {
+            pLines.GetLineText(lLine, lLineCharOffset - 2, lLine, lLineCharOffset, out strLineText);
+
+            if (strLineText == null || strLineText == ResourceStrings.GetString(75931) || strLineText[1] != EmbeddedResourceReader.GetIntValue(100))
+                return false;
+        }
+        else
+        {
+            pLines.GetLineText(lLine, lLineCharOffset - 1, lLine, lLineCharOffset, out strLineText);
+
+            if (strLineText != ResourceStrings.GetString(75910))
+                return false;
+        }
+
+        int nLineCount;
+        pLines.GetLineCount(out nLineCount);
+
+        int nLineLength;
+        // The last line's length marks the end of the buffer, so the whole document is parsed and
+        // not just the current statement.
+        pLines.GetLengthOfLine(nLineCount - 1, out nLineLength);
+
+        object startTextPoint;
+        object endTextPoint;
+
+        pLines.CreateEditPoint(nLineCount - 1, nLineLength, out endTextPoint);
+
+        pLines.CreateEditPoint(0, 0, out startTextPoint);
+
+        // The caret position is passed 1-based, while GetCaretPos reports 0-based line and column.
+        var edLocation = PostSharpAspectHost.GetEditLocation(startTextPoint as EnvDTE.EditPoint, endTextPoint as EnvDTE.EditPoint, lLine + 1, lLineCharOffset + 1);
+
+        // Should never hit this unless there is no content typed
+        if (edLocation.GetFragment() == null)
+        {
+            var strErrorMessage = "";
+
+            if (edLocation.GetParseError() == null)
+                strErrorMessage = ResourceStrings.GetString(75908) + Environment.NewLine;
+            else
+                strErrorMessage = ResourceStrings.GetString(75988) + Environment.NewLine +
+                ResourceStrings.GetString(76007) + edLocation.GetParseError().Message +
+                ResourceStrings.GetString(76012) + edLocation.GetParseError().Line +
+                ResourceStrings.GetString(76050) + edLocation.GetParseError().Column +
+                ResourceStrings.GetString(76058) + Environment.NewLine;
+
+            // The true flag and the resource duration separate this error window from the
+            // information window in ShowColumnDetails.
+            var errorForm = new CountdownForm(EmbeddedResourceReader.GetIntValue(392), true);
+            errorForm.SetMessageText(strErrorMessage);
+            errorForm.Show(ActiveDocumentLocator.ActiveWindow);
+
+            return false;
+        }
+
+        var cVisitor = new SelectStarVisitor(lLine, lLineCharOffset);
+
+        edLocation.GetFragment().Accept(cVisitor);
+
+        // Both the star and its enclosing statement must be found at the caret, because the CTE
+        // pass walks the statement.
+        if (cVisitor.GetSelectStar() == null || cVisitor.GetStatement() == null)
+            return false;
+
+        var fromClause = cVisitor.GetFromClause();
+
+        if (fromClause == null)
+            return false;
+
+        var fromCollector = new FromClauseCollector(lLine, lLineCharOffset, edLocation.GetMessages());
+        fromClause.Accept(fromCollector);
+
+        // The CTE pass runs after the FROM pass, because it works on the sources that pass
+        // collected.
+        var cteCollector = new CteColumnCollector(fromCollector.GetSources(), lLine, lLineCharOffset);
+        cVisitor.GetStatement().Accept(cteCollector);
+
+        return ExpandStar(pvaIn, pLines, cVisitor.GetSelectStar(), fromCollector.GetSources());
+    }
+
+    /// <summary>
+    /// With several tables columns always get an alias, since the same column name may exist in
+    /// more than one table; a single table follows the setting.
+    /// </summary>
+    private bool IncludeTableAlias(int nTableCount)
+    {
+        if (nTableCount == 0)
+            return false;
+
+        if (nTableCount == 1)
+            return EdPlusSettings.Default().IncludeTableAliasForSingleTable;
+
+        if (nTableCount > 1)
+            return true;
+
+        return false;
+    }
+
+    /// <summary>
+    /// Empty Prefix and SourceName fall back to the defaults passed in, so each numbered line keeps
+    /// the same layout.
+    /// </summary>
+    private void ShowColumnDetails(List<ColumnInfo> columns, string strDefaultPrefix, string strDefaultSource)
+    {
+        if (columns.Count == 0)
+            return;
+
+        string strText = ResourceStrings.GetString(76089) + Environment.NewLine + Environment.NewLine;
+        int nIndex = 1;
+
+        foreach (var column in columns)
+        {
+            strText += nIndex.ToString() + ResourceStrings.GetString(76098);
+
+            if (column.Prefix != "")
+                strText += column.Prefix + ResourceStrings.GetString(76110);
+            else
+                strText += strDefaultPrefix + ResourceStrings.GetString(76110);
+
+            if (column.SourceName != "")
+                strText += column.SourceName + ResourceStrings.GetString(76110);
+            else
+                strText += strDefaultSource + ResourceStrings.GetString(76110);
+
+            if (column.TableName != "")
+                strText += column.TableName + ResourceStrings.GetString(76110);
+            else
+                strText += ResourceStrings.GetString(76108);
+
+            if (column.Expression != "")
+                strText += column.Expression;
+
+            if (column.Definition != "")
+                strText += column.Definition;
+
+            strText += Environment.NewLine;
+            nIndex++;
+        }
+
+        strText += Environment.NewLine + ResourceStrings.GetString(76105) + Environment.NewLine +
+            ResourceStrings.GetString(76177) + Environment.NewLine + ResourceStrings.GetString(76192);
+
+        var infoForm = new CountdownForm(EmbeddedResourceReader.GetIntValue(586));
+        infoForm.SetMessageText(strText);
+        infoForm.Show(ActiveDocumentLocator.ActiveWindow);
+    }
+
+    /// <summary>
+    /// A name is left as is only when it starts with a letter or one of two allowed symbols and
+    /// every character is a letter, digit or one of four allowed symbols; any other name is wrapped
+    /// in delimiters. An empty name is returned unchanged.
+    /// </summary>
+    private string WrapIdentifier(string strName)
+    {
+        if (strName == "")
+            return strName;
+
+        char chFirst = strName.First();
+
+        bool blValidStart = char.IsLetter(chFirst) || chFirst == EmbeddedResourceReader.GetIntValue(186) || chFirst == EmbeddedResourceReader.GetIntValue(86);
+
+        bool blValidChars = strName.All(ch =>
+            char.IsLetterOrDigit(ch) ||
+            ch == EmbeddedResourceReader.GetIntValue(86) ||
+            ch == EmbeddedResourceReader.GetIntValue(186) ||
+            ch == EmbeddedResourceReader.GetIntValue(46) ||
+            ch == EmbeddedResourceReader.GetIntValue(107));
+
+        if (blValidStart && blValidChars)
+            return strName;
+
+        return ResourceStrings.GetString(76264) + strName + ResourceStrings.GetString(76310);
+    }
+}

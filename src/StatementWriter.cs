@@ -1,0 +1,81 @@
+using System.IO;
+using System.Text;
+
+internal class StatementWriter
+{
+	protected int Offset;
+
+	public virtual void ApplyOffset(int offset)
+	{
+	}
+
+	protected void InsertText(string text)
+	{
+		EnvDTE.Window window = DiagnosticsHost.ActiveDocumentSource.n();
+		// With no active window or text document, nothing is inserted and no error is raised.
+		if (window == null)
+		{
+			return;
+		}
+
+		EnvDTE.TextDocument textDocument = ActiveDocumentLocator.a(window);
+		if (textDocument == null)
+		{
+			return;
+		}
+
+		// Text always goes at the document start, ahead of existing content.
+		textDocument.StartPoint.CreateEditPoint().Insert(text);
+	}
+
+	protected void WriteText(string text, TextWriter writer)
+	{
+		writer.Write(text);
+		// Flushing after each write keeps the file current.
+		writer.Flush();
+	}
+
+	protected void WriteLineText(string text, TextWriter writer)
+	{
+		writer.WriteLine(text);
+		writer.Flush();
+	}
+
+	protected TextWriter CreateWriter(string path)
+	{
+		// UTF-8 is used unless the setting exactly matches one of these EncodingName values; an
+		// unknown or null setting keeps UTF-8.
+		Encoding encoding = Encoding.UTF8;
+		string configured = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().Encoding;
+
+		if (configured == Encoding.ASCII.EncodingName)
+		{
+			encoding = Encoding.ASCII;
+		}
+		else if (configured == Encoding.BigEndianUnicode.EncodingName)
+		{
+			encoding = Encoding.BigEndianUnicode;
+		}
+		else if (configured == Encoding.Unicode.EncodingName)
+		{
+			encoding = Encoding.Unicode;
+		}
+		else if (configured == Encoding.UTF32.EncodingName)
+		{
+			encoding = Encoding.UTF32;
+		}
+		else if (configured == Encoding.UTF7.EncodingName)
+		{
+			encoding = Encoding.UTF7;
+		}
+
+		// The append flag comes from GetIntValue(0): nonzero appends to an existing file, zero
+		// overwrites it.
+		return new StreamWriter(path, EmbeddedResourceReader.GetIntValue(0) != 0, encoding);
+	}
+
+	static StatementWriter()
+	{
+		AspectHandles38.Initialize();
+	}
+}

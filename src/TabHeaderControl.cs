@@ -1,0 +1,761 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Microsoft.VisualStudio.PlatformUI.Shell.Controls;
+using PostSharp.Aspects;
+using PostSharp.Aspects.Internals;
+
+/// <summary>
+/// Header strip for one tab. It paints a band whose shape depends on Dock and shows a caption label
+/// only when docked Top or None. Every member except Dispose runs between OnEntry and OnExit hooks
+/// of its own cached aspect, and the OnException handler decides what a failure does.
+/// </summary>
+internal sealed class TabHeaderControl : UserControl
+{
+    private Color baseColor = Color.Empty;
+    private bool drawFlat;
+    private GroupControlTabItem tabItem;
+    private bool active;
+    private Color accentColor;
+    private IContainer components;
+    private Label label;
+
+    static TabHeaderControl()
+    {
+        // Creates the shared aspect instances before any constructor or member can call their
+        // hooks.
+        AspectCacheTen.Initialize();
+    }
+
+    /// <summary>
+    /// Getter wrapped in aspect hooks. If OnException asks for Continue or Return, the method
+    /// returns null, because result keeps its initial value.
+    /// </summary>
+    public GroupControlTabItem GetTabItem()
+    {
+        GroupControlTabItem result = null;
+        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectCacheTen.GetTabItemAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            result = this.tabItem;
+        }
+        catch (Exception exception)
+        {
+            // The aspect reads and may replace this exception. The FlowBehavior it sets picks one
+            // of three outcomes below.
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.GetTabItemAspect.OnException(methodExecutionArgs1);
+            FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
+            // RethrowException and Default rethrow the original exception and keep its stack
+            // trace.
+            if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
+            {
+                throw;
+            }
+            else if (flowBehavior != FlowBehavior.Continue && flowBehavior != FlowBehavior.Return)
+            {
+                // Any other behavior throws whatever exception the aspect left in the arguments,
+                // which may be a replacement.
+                throw methodExecutionArgs1.Exception;
+            }
+            else
+            {
+                // Continue and Return swallow the failure, and the caller gets the default value.
+                methodExecutionArgs1.Exception = null;
+            }
+        }
+        finally
+        {
+            // OnExit runs on every path, including rethrows, so each OnEntry is always paired with
+            // one OnExit.
+            AspectCacheTen.GetTabItemAspect.OnExit(methodExecutionArgs);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Stores the owning tab item. Null is accepted and not checked.
+    /// </summary>
+    public void SetTabItem(GroupControlTabItem value)
+    {
+        MethodExecutionArgs methodExecutionArgs;
+        Arguments<GroupControlTabItem> arguments = new Arguments<GroupControlTabItem>();
+        arguments.Arg0 = value;
+        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectCacheTen.SetTabItemAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            this.tabItem = value;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.SetTabItemAspect.OnException(methodExecutionArgs1);
+            switch (methodExecutionArgs1.FlowBehavior)
+            {
+                case FlowBehavior.RethrowException:
+                case FlowBehavior.Default:
+                {
+                    throw;
+                }
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                {
+                    methodExecutionArgs1.Exception = null;
+                    return;
+                }
+                default:
+                {
+                    throw methodExecutionArgs1.Exception;
+                }
+            }
+        }
+        finally
+        {
+            AspectCacheTen.SetTabItemAspect.OnExit(methodExecutionArgs);
+        }
+    }
+
+    /// <summary>
+    /// Returns the active flag. If the aspect swallows a failure, this returns false.
+    /// </summary>
+    public bool IsActive()
+    {
+        bool result = false;
+        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectCacheTen.IsActiveAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            result = this.active;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.IsActiveAspect.OnException(methodExecutionArgs1);
+            switch (methodExecutionArgs1.FlowBehavior)
+            {
+                case FlowBehavior.RethrowException:
+                case FlowBehavior.Default:
+                {
+                    throw;
+                }
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                {
+                    methodExecutionArgs1.Exception = null;
+                    break;
+                }
+                default:
+                {
+                    throw methodExecutionArgs1.Exception;
+                }
+            }
+        }
+        finally
+        {
+            AspectCacheTen.IsActiveAspect.OnExit(methodExecutionArgs);
+        }
+        return result;
+    }
+
+    public void SetActive(bool value)
+    {
+        MethodExecutionArgs methodExecutionArgs;
+        Arguments<bool> arguments = new Arguments<bool>();
+        arguments.Arg0 = value;
+        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectCacheTen.SetActiveAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            this.active = value;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.SetActiveAspect.OnException(methodExecutionArgs1);
+            switch (methodExecutionArgs1.FlowBehavior)
+            {
+                case FlowBehavior.RethrowException:
+                case FlowBehavior.Default:
+                {
+                    throw;
+                }
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                {
+                    methodExecutionArgs1.Exception = null;
+                    return;
+                }
+                default:
+                {
+                    throw methodExecutionArgs1.Exception;
+                }
+            }
+        }
+        finally
+        {
+            AspectCacheTen.SetActiveAspect.OnExit(methodExecutionArgs);
+        }
+    }
+
+    /// <summary>
+    /// drawFlat only affects the Top-docked look. It drops the dark border and bottom line.
+    /// </summary>
+    public TabHeaderControl(bool drawFlat) : base()
+    {
+        MethodExecutionArgs methodExecutionArgs;
+        Arguments<bool> arguments = new Arguments<bool>();
+        arguments.Arg0 = drawFlat;
+        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectCacheTen.ConstructorAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            int num = 0;
+            // Must run first, because the label used below is created there.
+            this.InitializeComponent();
+            // UserPaint lets OnPaintBackground draw the band. ResizeRedraw repaints the whole
+            // control after a resize, not just the newly exposed part.
+            this.SetStyle(ControlStyles.DoubleBuffer, true);
+            this.SetStyle(ControlStyles.UserPaint, true);
+            this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            this.SetStyle(ControlStyles.ResizeRedraw, true);
+            // Sizes the caption font from the label's height. With the 33-pixel height set in
+            // InitializeComponent, this gives a 33-point font until the first paint replaces it.
+            num = this.label.Height;
+            // Falls back to 15 when the label has no height yet, so the Font constructor never
+            // gets a size of zero.
+            if (num <= 0)
+            {
+                num = 15;
+            }
+            this.label.Font = new Font(this.label.Font.Name, Convert.ToSingle(num * 1));
+            this.drawFlat = drawFlat;
+            // No accent or base color has been set yet, so this assigns Color.Empty. The label
+            // then shows its parent's back color until colors are set.
+            this.label.BackColor = this.GetBackColor();
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.ConstructorAspect.OnException(methodExecutionArgs1);
+            switch (methodExecutionArgs1.FlowBehavior)
+            {
+                case FlowBehavior.RethrowException:
+                case FlowBehavior.Default:
+                {
+                    throw;
+                }
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                {
+                    methodExecutionArgs1.Exception = null;
+                    return;
+                }
+                default:
+                {
+                    throw methodExecutionArgs1.Exception;
+                }
+            }
+        }
+        finally
+        {
+            AspectCacheTen.ConstructorAspect.OnExit(methodExecutionArgs);
+        }
+    }
+
+    /// <summary>
+    /// Effective band color. A non-empty accent overrides the base color, and Color.Empty counts as
+    /// no override. If both are Empty, the result is Empty, and the brushes then paint fully
+    /// transparent.
+    /// </summary>
+    public Color GetBackColor()
+    {
+        Color result = Color.Empty;
+        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectCacheTen.GetBackColorAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            if (this.GetAccentColor() != Color.Empty)
+            {
+                result = this.GetAccentColor();
+            }
+            else
+            {
+                result = this.baseColor;
+            }
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.GetBackColorAspect.OnException(methodExecutionArgs1);
+            switch (methodExecutionArgs1.FlowBehavior)
+            {
+                case FlowBehavior.RethrowException:
+                case FlowBehavior.Default:
+                {
+                    throw;
+                }
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                {
+                    methodExecutionArgs1.Exception = null;
+                    break;
+                }
+                default:
+                {
+                    throw methodExecutionArgs1.Exception;
+                }
+            }
+        }
+        finally
+        {
+            AspectCacheTen.GetBackColorAspect.OnExit(methodExecutionArgs);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Setting a color does not repaint. The new value shows on the next paint.
+    /// </summary>
+    public void SetBaseColor(Color value)
+    {
+        MethodExecutionArgs methodExecutionArgs;
+        Arguments<Color> arguments = new Arguments<Color>();
+        arguments.Arg0 = value;
+        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectCacheTen.SetBaseColorAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            this.baseColor = value;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.SetBaseColorAspect.OnException(methodExecutionArgs1);
+            switch (methodExecutionArgs1.FlowBehavior)
+            {
+                case FlowBehavior.RethrowException:
+                case FlowBehavior.Default:
+                {
+                    throw;
+                }
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                {
+                    methodExecutionArgs1.Exception = null;
+                    return;
+                }
+                default:
+                {
+                    throw methodExecutionArgs1.Exception;
+                }
+            }
+        }
+        finally
+        {
+            AspectCacheTen.SetBaseColorAspect.OnExit(methodExecutionArgs);
+        }
+    }
+
+    public Color GetAccentColor()
+    {
+        Color result = Color.Empty;
+        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectCacheTen.GetAccentColorAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            result = this.accentColor;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.GetAccentColorAspect.OnException(methodExecutionArgs1);
+            FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
+            if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
+            {
+                throw;
+            }
+            else if (flowBehavior != FlowBehavior.Continue && flowBehavior != FlowBehavior.Return)
+            {
+                throw methodExecutionArgs1.Exception;
+            }
+            else
+            {
+                methodExecutionArgs1.Exception = null;
+            }
+        }
+        finally
+        {
+            AspectCacheTen.GetAccentColorAspect.OnExit(methodExecutionArgs);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Pass Color.Empty to clear the override and fall back to the base color.
+    /// </summary>
+    public void SetAccentColor(Color value)
+    {
+        MethodExecutionArgs methodExecutionArgs;
+        Arguments<Color> arguments = new Arguments<Color>();
+        arguments.Arg0 = value;
+        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectCacheTen.SetAccentColorAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            this.accentColor = value;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.SetAccentColorAspect.OnException(methodExecutionArgs1);
+            FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
+            if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
+            {
+                throw;
+            }
+            else if (flowBehavior != FlowBehavior.Continue && flowBehavior != FlowBehavior.Return)
+            {
+                throw methodExecutionArgs1.Exception;
+            }
+            else
+            {
+                methodExecutionArgs1.Exception = null;
+                return;
+            }
+        }
+        finally
+        {
+            AspectCacheTen.SetAccentColorAspect.OnExit(methodExecutionArgs);
+        }
+    }
+
+    /// <summary>
+    /// Draws the whole band here, so there is no separate OnPaint drawing. It also syncs the
+    /// label's font and back color on every paint.
+    /// </summary>
+    protected override void OnPaintBackground(PaintEventArgs e)
+    {
+        MethodExecutionArgs methodExecutionArgs;
+        Arguments<PaintEventArgs> arguments = new Arguments<PaintEventArgs>();
+        arguments.Arg0 = e;
+        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectCacheTen.PaintBackgroundAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            // The pixel font is 1.05 times the label height, with a floor of 15. For example, a
+            // height of 20 gives 21 px, and a height of 10 gives 15.75 px.
+            float fontSize = Convert.ToSingle(Math.Max(15, this.label.Height) * 1.05f);
+            // Assigns a new font only when the unit or size differs. Setting Font on every paint
+            // would create a new Font each time and re-lay out the label.
+            if (this.label.Font.Unit != GraphicsUnit.Pixel || this.label.Font.Size != fontSize)
+            {
+                this.label.Font = new Font(this.label.Font.Name, fontSize, GraphicsUnit.Pixel);
+            }
+            // Keeps the label background in step with accent and base color changes, which do not
+            // repaint by themselves.
+            if (this.label.BackColor != this.GetBackColor())
+            {
+                this.label.BackColor = this.GetBackColor();
+            }
+            // Top is the only dock style besides None that shows the caption.
+            if (this.Dock == DockStyle.Top)
+            {
+                this.label.Visible = true;
+                if (this.drawFlat)
+                {
+                    // The band is shifted up by one pixel and made two pixels shorter, which
+                    // leaves a system-colored strip along the bottom edge.
+                    Rectangle clientRectangle = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y - 1, this.ClientRectangle.Width, this.ClientRectangle.Height - 2);
+                    // Filling with SystemColors.Control first makes any strip the band does not
+                    // cover match the surrounding chrome.
+                    using (Brush solidBrush = new SolidBrush(SystemColors.Control))
+                    {
+                        e.Graphics.FillRectangle(solidBrush, this.ClientRectangle);
+                    }
+                    using (Brush brush = new SolidBrush(this.GetBackColor()))
+                    {
+                        e.Graphics.FillRectangle(brush, clientRectangle);
+                    }
+                }
+                else
+                {
+                    // The non-flat band is one pixel narrower, which leaves room for the right
+                    // edge of the border drawn below.
+                    Rectangle rectangle = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y - 1, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 2);
+                    using (Brush solidBrush1 = new SolidBrush(SystemColors.Control))
+                    {
+                        e.Graphics.FillRectangle(solidBrush1, this.ClientRectangle);
+                    }
+                    using (Brush brush1 = new SolidBrush(this.GetBackColor()))
+                    {
+                        e.Graphics.FillRectangle(brush1, rectangle);
+                    }
+                    using (Pen pen = new Pen(SystemColors.ControlDark))
+                    {
+                        // The dark line on the bottom row and the outline, which starts one pixel
+                        // above the top, frame the band. They are drawn after the fills so they
+                        // stay on top.
+                        e.Graphics.DrawLine(pen, this.ClientRectangle.Left, this.ClientRectangle.Bottom - 1, this.ClientRectangle.Right, this.ClientRectangle.Bottom - 1);
+                        e.Graphics.DrawRectangle(pen, this.ClientRectangle.X, this.ClientRectangle.Y - 1, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 2);
+                    }
+                }
+            }
+            else if (this.Dock == DockStyle.Bottom)
+            {
+                // Bottom and Fill docks paint only the colored shape, with no caption.
+                this.label.Visible = false;
+                // Starts one pixel down. The bottom of the band extends past the client area and
+                // is clipped.
+                Rectangle rectangle1 = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y + 1, this.ClientRectangle.Width - 1, this.ClientRectangle.Height);
+                using (Brush brush2 = new SolidBrush(SystemColors.Control))
+                {
+                    e.Graphics.FillRectangle(brush2, this.ClientRectangle);
+                }
+                using (Brush solidBrush2 = new SolidBrush(this.GetBackColor()))
+                {
+                    e.Graphics.FillRectangle(solidBrush2, rectangle1);
+                }
+                using (Pen pen1 = new Pen(SystemColors.ControlDark))
+                {
+                    e.Graphics.DrawRectangle(pen1, this.ClientRectangle.X, this.ClientRectangle.Y + 1, this.ClientRectangle.Width - 2, this.ClientRectangle.Height - 1);
+                }
+                // A white line along the bottom row, drawn after the outline so it sits over it.
+                e.Graphics.DrawLine(Pens.White, this.ClientRectangle.X, this.ClientRectangle.Bottom - 1, this.ClientRectangle.Width - 2, this.ClientRectangle.Bottom - 1);
+            }
+            else if (this.Dock == DockStyle.Fill)
+            {
+                this.label.Visible = false;
+                // Inset two pixels from the top and left, inside the one-pixel outline drawn
+                // below.
+                Rectangle clientRectangle1 = new Rectangle(this.ClientRectangle.X + 2, this.ClientRectangle.Y + 2, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1);
+                using (Brush solidBrush3 = new SolidBrush(SystemColors.Control))
+                {
+                    e.Graphics.FillRectangle(solidBrush3, this.ClientRectangle);
+                }
+                using (Brush brush3 = new SolidBrush(this.GetBackColor()))
+                {
+                    e.Graphics.FillRectangle(brush3, clientRectangle1);
+                }
+                using (Pen pen2 = new Pen(SystemColors.ControlDark))
+                {
+                    e.Graphics.DrawRectangle(pen2, this.ClientRectangle.X + 1, this.ClientRectangle.Y + 1, this.ClientRectangle.Width - 2, this.ClientRectangle.Height - 2);
+                }
+                e.Graphics.DrawLine(Pens.White, this.ClientRectangle.X + 1, this.ClientRectangle.Bottom - 1, this.ClientRectangle.Width - 1, this.ClientRectangle.Bottom - 1);
+            }
+            else
+            {
+                // Left, Right and None docks fill the entire client area with the band color, with
+                // no border.
+                this.label.Visible = true;
+                using (Brush solidBrush4 = new SolidBrush(this.GetBackColor()))
+                {
+                    e.Graphics.FillRectangle(solidBrush4, this.ClientRectangle);
+                }
+            }
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.PaintBackgroundAspect.OnException(methodExecutionArgs1);
+            FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
+            if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
+            {
+                throw;
+            }
+            else if (flowBehavior != FlowBehavior.Continue && flowBehavior != FlowBehavior.Return)
+            {
+                throw methodExecutionArgs1.Exception;
+            }
+            else
+            {
+                methodExecutionArgs1.Exception = null;
+                return;
+            }
+        }
+        finally
+        {
+            AspectCacheTen.PaintBackgroundAspect.OnExit(methodExecutionArgs);
+        }
+    }
+
+    /// <summary>
+    /// Text and ForeColor are applied straight to the label. A null caption is passed through to
+    /// Label.Text unchanged.
+    /// </summary>
+    public void SetCaption(string caption, Color color)
+    {
+        MethodExecutionArgs methodExecutionArgs;
+        Arguments<string, Color> arguments = new Arguments<string, Color>();
+        arguments.Arg0 = caption;
+        arguments.Arg1 = color;
+        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectCacheTen.SetCaptionAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            this.label.Text = caption;
+            this.label.ForeColor = color;
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.SetCaptionAspect.OnException(methodExecutionArgs1);
+            switch (methodExecutionArgs1.FlowBehavior)
+            {
+                case FlowBehavior.RethrowException:
+                case FlowBehavior.Default:
+                {
+                    throw;
+                }
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                {
+                    methodExecutionArgs1.Exception = null;
+                    return;
+                }
+                default:
+                {
+                    throw methodExecutionArgs1.Exception;
+                }
+            }
+        }
+        finally
+        {
+            AspectCacheTen.SetCaptionAspect.OnExit(methodExecutionArgs);
+        }
+    }
+
+    /// <summary>
+    /// Forces an immediate synchronous repaint on every size change, rather than waiting for the
+    /// queued invalidation.
+    /// </summary>
+    private void HandleSizeChanged(object sender, EventArgs e)
+    {
+        MethodExecutionArgs methodExecutionArgs;
+        Arguments<object, EventArgs> arguments = new Arguments<object, EventArgs>();
+        arguments.Arg0 = sender;
+        arguments.Arg1 = e;
+        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
+        AspectCacheTen.SizeChangedAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            // Refresh also repaints the child label, so its font and color stay consistent with
+            // the band.
+            this.Refresh();
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.SizeChangedAspect.OnException(methodExecutionArgs1);
+            switch (methodExecutionArgs1.FlowBehavior)
+            {
+                case FlowBehavior.RethrowException:
+                case FlowBehavior.Default:
+                {
+                    throw;
+                }
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                {
+                    methodExecutionArgs1.Exception = null;
+                    return;
+                }
+                default:
+                {
+                    throw methodExecutionArgs1.Exception;
+                }
+            }
+        }
+        finally
+        {
+            AspectCacheTen.SizeChangedAspect.OnExit(methodExecutionArgs);
+        }
+    }
+
+    /// <summary>
+    /// Components are released only on an explicit Dispose, not on the finalizer path, because
+    /// other managed objects may already be gone at that point.
+    /// </summary>
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            if (this.components != null)
+            {
+                this.components.Dispose();
+            }
+        }
+        base.Dispose(disposing);
+    }
+
+    /// <summary>
+    /// Layout is suspended while the label is configured, so the control lays out once when it
+    /// resumes. The SizeChanged handler is attached here, so resizes repaint from construction
+    /// onward.
+    /// </summary>
+    private void InitializeComponent()
+    {
+        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
+        AspectCacheTen.InitializeComponentAspect.OnEntry(methodExecutionArgs);
+        try
+        {
+            this.label = new Label();
+            this.SuspendLayout();
+            this.label.Anchor = (AnchorStyles.Left | AnchorStyles.Right);
+            this.label.FlatStyle = FlatStyle.Flat;
+            this.label.Location = new Point(31, -1);
+            this.label.Margin = new Padding(0);
+            this.label.Name = "label";
+            this.label.Size = new Size(32, 33);
+            this.label.TabIndex = 0;
+            this.DoubleBuffered = true;
+            this.Controls.Add(this.label);
+            this.Name = "HorizontalGroupControl";
+            this.Size = new Size(34, 35);
+            this.SizeChanged += new EventHandler(this.HandleSizeChanged);
+            this.ResumeLayout(false);
+        }
+        catch (Exception exception)
+        {
+            methodExecutionArgs.Exception = exception;
+            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
+            AspectCacheTen.InitializeComponentAspect.OnException(methodExecutionArgs1);
+            switch (methodExecutionArgs1.FlowBehavior)
+            {
+                case FlowBehavior.RethrowException:
+                case FlowBehavior.Default:
+                {
+                    throw;
+                }
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                {
+                    methodExecutionArgs1.Exception = null;
+                    return;
+                }
+                default:
+                {
+                    throw methodExecutionArgs1.Exception;
+                }
+            }
+        }
+        finally
+        {
+            AspectCacheTen.InitializeComponentAspect.OnExit(methodExecutionArgs);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+
+internal sealed class TextContainsRule : CheckBase
+{
+  /// <summary>
+  /// Reports when the text property contains the resource substring; the ordinal match is case
+  /// sensitive.
+  /// </summary>
+  public IList<SummaryRow> Evaluate(CacheState a)
+  {
+    List<SummaryRow> bmList = new List<SummaryRow>();
+    if (a.GetLookup().ContainsKey(ResourceStrings.GetString(4736)) && a.GetLookup()[ResourceStrings.GetString(4736)].Contains(ResourceStrings.GetString(4790)))
+    {
+      SummaryRow row = new SummaryRow();
+      row.SetAmount(EmbeddedResourceReader.GetDoubleValue(15));
+      row.SetText(ResourceStrings.GetString(4775));
+      row.SetTitle(ResourceStrings.GetString(4956));
+      bmList.Add(row);
+    }
+    return bmList;
+  }
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Holds only plain public fields with no behaviour; callers set and read them directly.
+/// </summary>
+internal sealed class TraceScope
+{
+    public string Label;
+    public string Hint;
+    public string Tag;
+    public bool Flag;
+    public int Counter;
+}

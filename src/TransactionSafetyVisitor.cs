@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using SSMSToolsPackFeatures.EdPlus;
+
+/// <summary>
+/// Walks a parsed script and collects warnings for transactions left open, truncates, unfiltered
+/// updates or deletes, and drops. Each check is skipped when its setting is off.
+/// </summary>
+sealed class TransactionSafetyVisitor : PositionFilterVisitor
+{
+    private List<TraceScope> Warnings;
+    private int openTxCount;
+    private TransactionStatement startStatement;
+
+    public TransactionSafetyVisitor(int selectionStartOffset, int lineNumberOffset)
+        : base(selectionStartOffset, lineNumberOffset)
+    {
+        Warnings = new List<TraceScope>();
+    }
+
+    public List<TraceScope> CollectIssues()
+    {
+        if (EdPlusSettings.Default().CheckForOpenTx && openTxCount > 0)
+        {
+            if (startStatement != null)
+            {
+                // A count above zero at the end means some BEGIN or SAVE had no matching COMMIT or
+                // unnamed ROLLBACK.
+                var result = Warning(startStatement, StartLine);
+
+                Warnings.Add(result);
+            }
+        }
+        // The open-transaction warning is appended last, so sorting by start offset puts every
+        // warning back in script order.
+        return Warnings.OrderBy(e => e.Counter).ToList();
+    }
+
+    #region TransactionStatement
+
+    public override void Visit(BeginTransactionStatement node)
+    {
+        if (EdPlusSettings.Default().CheckForOpenTx == false)
+            return;
+        
+        // Only the first BEGIN or SAVE is kept, so the open-transaction warning points at where
+        // the nesting started.
+        if (startStatement == null)
+            startStatement = node;
+
+        openTxCount += 1;
+    }
+
+    public override void Visit(SaveTransactionStatement node)
+    {
+        if (EdPlusSettings.Default().CheckForOpenTx == false)
+            return;
+
+        if (startStatement == null)
+            startStatement = node;
+
+        openTxCount += 1;
+    }
+
+    public override void Visit(CommitTransactionStatement node)
+    {
+        if (EdPlusSettings.Default().CheckForOpenTx == false)
+            return;
+        openTxCount -= 1;
+    }
+
+    public override void Visit(RollbackTransactionStatement node)
+    {
+        if (EdPlusSettings.Default().CheckForOpenTx == false)
+            return;
+
+        // A ROLLBACK with no name undoes the whole nesting, so the count and the remembered start
+        // both reset. A named rollback only unwinds one level.
+        if (node.Name == null)
+        {
+            openTxCount = 0;
+            startStatement = null;
+        }
+        else
+            openTxCount -= 1;
+    }
+
+    #endregion TransactionStatement
+
+    #region Checks
+
+    public override void Visit(TruncateTableStatement node)
+    {
+        if (EdPlusSettings.Default().CheckForTruncate == false)
+            return;
+        // With temp tables not ignored, every truncate warns. Otherwise only names not starting
+        // with "#" warn.
+        if (!EdPlusSettings.Default().IgnoreTempTables || !node.TableName.BaseIdentifier.Value.StartsWith("#"))
+        {
+            TraceScope Warning = this.Warning(node, StartLine);
+            Warnings.Add(Warning);
+        }
+    }
+
+    public override void Visit(UpdateStatement node)
+    {
+        if (EdPlusSettings.Default().CheckForUpdateNoWhere == false)
+            return;
+        // If the FROM clause holds joins or other non-table sources, rows may be limited there, so
+        // a missing WHERE is not reported.
+        if (((UpdateDeleteSpecificationBase)node.UpdateSpecification).FromClause != null && ((UpdateDeleteSpecificationBase)node.UpdateSpecification).FromClause.TableReferences.Any(r => !(r is NamedTableReference)))
+            return;
+        if (((UpdateDeleteSpecificationBase)node.UpdateSpecification).WhereClause != null)
+            return;
+        if (EdPlusSettings.Default().IgnoreTempTables && IsTempTableReference((node.UpdateSpecification).Target))
+            return;
+
+        TraceScope Warning = this.Warning(node, StartLine);
+        Warnings.Add(Warning);
+    }
+
+    public override void Visit(DeleteStatement node)
+    {
+        if (EdPlusSettings.Default().CheckForDeleteNoWhere == false)
+            return;
+        if (((UpdateDeleteSpecificationBase)node.DeleteSpecification).FromClause != null && ((UpdateDeleteSpecificationBase)node.DeleteSpecification).FromClause.TableReferences.Any(r => !(r is NamedTableReference)))
+            return;
+        if (((UpdateDeleteSpecificationBase)node.DeleteSpecification).WhereClause != null)
+            return;
+        if (EdPlusSettings.Default().IgnoreTempTables && IsTempTableReference((node.DeleteSpecification).Target))
+            return;
+
+        TraceScope Warning = this.Warning(node, StartLine);
+        Warnings.Add(Warning);
+    }
+
+    public override void Visit(DropTableStatement node)
+    {
+        if (EdPlusSettings.Default().CheckForDropTable == false)
+            return;
+        // The drop is skipped only when every listed table is temporary. One permanent table in
+        // the list still warns.
+        if (EdPlusSettings.Default().IgnoreTempTables && node.Objects.All(n => n.BaseIdentifier.Value.StartsWith("#")))
+            return;
+
+        TraceScope Warning = this.Warning(node, StartLine);
+        Warnings.Add(Warning);
+    }
+
+    public override void Visit(DropDatabaseStatement node)
+    {
+        if (EdPlusSettings.Default().CheckForDropTable == false)
+            return;
+
+        TraceScope Warning = this.Warning(node, StartLine);
+        Warnings.Add(Warning);
+    }
+
+    #endregion
+
+    private bool IsTempTableReference(TableReference table)
+    {
+        if (table is NamedTableReference)
+            return (table as NamedTableReference).SchemaObject.BaseIdentifier.Value.StartsWith("#");
+
+        if (table is VariableTableReference)
+            return (table as VariableTableReference).Variable.Name.StartsWith("@#");
+
+        return false;
+    }
+
+    private TraceScope Warning(TSqlStatement Statement, int lineNumberOffset)
+    {
+        TraceScope Result = new TraceScope();
+        // This default label is kept only when the statement matches none of the types below.
+        Result.Label = Resources.ExPlanDataModQuery;
+
+        // The token range is inclusive, hence the +1. For example, indexes 4 to 9 take 6 tokens.
+        var tokens = Statement.ScriptTokenStream.Skip(Statement.FirstTokenIndex).Take(Statement.LastTokenIndex - Statement.FirstTokenIndex + 1);
+        // Newlines become spaces so the hint shows the statement on one line.
+        Result.Hint = string.Join("", tokens.Select(e => e.Text.Replace('\n', ' ')).ToList());
+
+        Result.Counter = Statement.StartOffset;
+        // Statement lines are relative to the parsed text, so the offset shifts them to editor
+        // lines.
+        Result.Tag = string.Format(Resources.ExecutionPlanWarningLocation, Statement.StartLine + lineNumberOffset, Statement.StartColumn);
+        //set message depending on statement type
+        if (Statement is DeleteStatement)
+            Result.Label = Resources.ExPlanDeleteWhere;
+        else if (Statement is TruncateTableStatement)
+            Result.Label = Resources.ExPlanTruncateTable;
+        else if (Statement is UpdateStatement)
+            Result.Label = Resources.ExPlanNoWhereClause;
+        else if (Statement is DropTableStatement)
+            Result.Label = Resources.ExPlanDropTable;
+        else if (Statement is DropDatabaseStatement)
+            Result.Label = Resources.ExPlanDropTable;
+        else if (Statement is TransactionStatement)
+        {
+            Result.Label = Resources.ExPlanNotClosedTx;
+            Result.Hint = Resources.ExPlanNotClosedTxHint;
+        }
+
+        return (Result);
+    }
+}

@@ -1,0 +1,135 @@
+using EnvDTE;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.VisualStudio.Platform.WindowManagement;
+using SSMSToolsPackFeatures.EdPlus;
+using SSMSToolsPackFeatures.TextFormat;
+using SSMSToolsPackFeatures.WindowColoring;
+using System;
+using System.Drawing;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using UIConnectionInfoUtil = Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil;
+
+internal sealed class WindowColoringHelper
+{
+	public static string GetText()
+	{
+		string result = ResourceStrings.GetString(31773);
+		return result;
+	}
+
+	public static bool IsServerTreeNode(TreeNode node)
+	{
+		return node is ExplorerNode;
+	}
+
+	public static Color FindControlColor(System.Windows.Forms.Control parent)
+	{
+		if (parent == null)
+		{
+			return Color.Empty;
+		}
+		// Walks the children from last to first, so if several tab headers are visible, the one
+		// with the highest index in Controls decides the colour.
+		for (int i = parent.Controls.Count - EmbeddedResourceReader.GetIntValue(1); i >= EmbeddedResourceReader.GetIntValue(0); i = i - EmbeddedResourceReader.GetIntValue(1))
+		{
+			System.Windows.Forms.Control control = parent.Controls[i];
+			if (control is TabHeaderControl)
+			{
+				if (control.Visible)
+				{
+					Color result = (control as TabHeaderControl).GetBackColor();
+					return result;
+				}
+			}
+		}
+		// With a parent but no visible tab header the result is White, not Empty, so callers can
+		// tell "no parent" from "no header shown".
+		return Color.White;
+	}
+
+	public static Color GetWindowColor(UIConnectionInfo connectionInfo)
+	{
+		if (connectionInfo == null || !WindowColoringSettings.a().Enabled)
+		{
+			return Color.Empty;
+		}
+		// Server and database names are upper-cased before matching, so exact-match rules only hit
+		// when stored in upper case.
+		string text = connectionInfo.ServerName.ToUpper();
+		string text2 = UIConnectionInfoUtil.GetDatabaseName(connectionInfo).ToUpper();
+		DisplayStyle q2 = null;
+		for (int i = EmbeddedResourceReader.GetIntValue(0); i < WindowColoringSettings.a().ServerName.Count; i = i + EmbeddedResourceReader.GetIntValue(1))
+		{
+			DisplayStyle q3 = new DisplayStyle(WindowColoringSettings.a().ServerName[i], Convert.ToBoolean(WindowColoringSettings.a().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.a().ColoringEnabled[i]), EmbeddedResourceReader.GetIntValue(0), Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[i])), "", Color.Empty);
+			// The IsDefault branch treats Code and Alias as regular expressions; the other branch
+			// compares them as exact strings.
+			if (q3.IsEnabled() && q3.IsDefault())
+			{
+				if (Regex.IsMatch(text, q3.Code()) && (Regex.IsMatch(text2, q3.Alias()) || q3.Alias() == ""))
+				{
+					q2 = q3;
+					// A rule with an empty Alias matches any database and only holds as a
+					// fallback: the loop goes on, and a later match replaces it. A rule with a
+					// database pattern ends the search.
+					if (q3.Alias() == "")
+					{
+						continue;
+					}
+					break;
+				}
+			}
+			else if (q3.IsEnabled() && text == q3.Code() && (text2 == q3.Alias() || q3.Alias() == ""))
+			{
+				q2 = q3;
+				if (q3.Alias() != "")
+				{
+					break;
+				}
+			}
+		}
+		// No enabled rule matched, or there are no rules at all.
+		if (q2 == null)
+		{
+			return Color.Empty;
+		}
+		Color result = q2.BackColor();
+		return result;
+	}
+
+	public static bool ShouldFormatText()
+	{
+		bool result;
+		if (TextFormatSettings.a().Enabled && TextFormatSettings.a().FormatDatabaseObjects)
+		{
+			result = EmbeddedResourceReader.GetIntValue(1) != 0;
+		}
+		else if (EdPlusSettings.Default().Enabled)
+		{
+			if (EdPlusSettings.Default().EnableExpandStar > EmbeddedResourceReader.GetIntValue(0))
+			{
+				result = EmbeddedResourceReader.GetIntValue(1) != 0;
+			}
+			else
+			{
+				result = EdPlusSettings.Default().EnableFindInOE;
+			}
+		}
+		else
+		{
+			result = EmbeddedResourceReader.GetIntValue(0) != 0;
+		}
+		return result;
+	}
+
+	public static void SetFrameCaption(WindowFrame frame, string caption)
+	{
+		PostSharpAspectHost.SetFrameCaption(frame, caption);
+	}
+
+	public WindowColoringHelper()
+	{
+	}
+}
