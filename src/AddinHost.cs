@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using EnvDTE;
+using EnvDTE80;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.VisualStudio.CommandBars;
+
+/// <summary>
+/// What the add-in knows of its host: the DTE object and the add-in instance the host handed to
+/// the start, the menus and the command builder over them, the key-binding prefix, the editor
+/// state and the registered feature packages. The static facades read Current.
+/// </summary>
+public class AddinHost
+{
+    public AddinHost(DTE2 dte, AddIn addInInstance)
+    {
+        Dte = dte;
+        AddInInstance = addInInstance;
+        Menus = new HostMenus(this);
+        Shortcuts = new HostShortcuts();
+        EditorState = new EditorState();
+        Connection = new ConnectionService();
+        Workbench = new Workbench();
+        QueryEditor = new QueryEditorService();
+        RegisteredFeatures = new List<PackageBase>();
+        Commands = new Dictionary<string, CommandControl>();
+        Current = this;
+    }
+
+    public static AddinHost Current { get; private set; }
+
+    public DTE2 Dte { get; }
+    public AddIn AddInInstance { get; }
+    public HostMenus Menus { get; }
+    public HostShortcuts Shortcuts { get; }
+    public EditorState EditorState { get; }
+    public ConnectionService Connection { get; }
+    public Workbench Workbench { get; }
+    public QueryEditorService QueryEditor { get; }
+    public List<PackageBase> RegisteredFeatures { get; }
+
+    /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
+    public Dictionary<string, CommandControl> Commands { get; }
+
+    /// <summary>Runs the add-in command of that full name; false when there is none or it did not run.</summary>
+    public bool Execute(string commandName)
+    {
+        CommandControl command;
+        return Commands.TryGetValue(commandName, out command) && command.Run();
+    }
+}
+
+/// <summary>The host's menus and bars, and the builder that adds the add-in's commands to them.</summary>
+public class HostMenus
+{
+    private readonly AddinHost host;
+
+    public HostMenus(AddinHost host)
+    {
+        this.host = host;
+        Builder = new CommandBuilder(host);
+    }
+
+    public CommandBuilder Builder { get; }
+
+    private CommandBars Bars
+    {
+        get { return (CommandBars)host.Dte.CommandBars; }
+    }
+
+    public CommandBar MenuBar
+    {
+        get { return Bars["MenuBar"]; }
+    }
+
+    public CommandBar ToolsMenu
+    {
+        get { return Builder.GetPopup(MenuBar, "Tools").CommandBar; }
+    }
+
+    /// <summary>The query editor's context menu.</summary>
+    public CommandBar BaseMenu
+    {
+        get { return Bars["SQL Files Editor Context"]; }
+    }
+
+    public CommandBar Toolbar
+    {
+        get { return Bars["Standard"]; }
+    }
+
+    /// <summary>The script context menu.</summary>
+    public CommandBar Script
+    {
+        get { return Bars["Script Context"]; }
+    }
+
+    public CommandBar ResultsGridMenu
+    {
+        get { return Bars["Results Grid Context"]; }
+    }
+
+    public CommandBar TabCommandsMenu
+    {
+        get { return Bars["Tab Commands"]; }
+    }
+}
+
+/// <summary>The text put in front of a key setting to make a key binding.</summary>
+public class HostShortcuts
+{
+    public string Prefix
+    {
+        get { return "Global::"; }
+    }
+}
+
+/// <summary>
+/// Whether the add-in's editor handlers listen to the editor: switched off around a programmatic
+/// text insert and set after a settings dialog from whether an editor feature is on.
+/// </summary>
+public class EditorState
+{
+    public bool Listening { get; private set; } = true;
+    public bool Suspended { get; private set; }
+
+    public void Update(bool listening, bool suspended)
+    {
+        Listening = listening;
+        Suspended = suspended;
+    }
+}
+
+/// <summary>The connection of the active query window.</summary>
+public class ConnectionService
+{
+    public UIConnectionInfo CurrentConnectionInfo
+    {
+        get { return StudioServices.Current.CurrentConnection; }
+    }
+}
+
+public class Workbench
+{
+    public System.Windows.Forms.StatusStrip StatusStrip
+    {
+        get { return StudioServices.Current.StatusStrip; }
+    }
+}
+
+public class QueryEditorService
+{
+    public void Open(UIConnectionInfo connection, string caption, string text)
+    {
+        StudioServices.Current.OpenQueryEditor(connection, caption, text);
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>The host's editor services, for the classes that hold no reference to the host.</summary>
+public static class DiagnosticsHost
+{
+    public static EditorState EditorState
+    {
+        get { return AddinHost.Current.EditorState; }
+    }
+}

@@ -1,0 +1,10 @@
+using EnvDTE80;
+
+/// <summary>The host's DTE object, for the classes that hold no reference to the host.</summary>
+public static class ShellServices
+{
+    public static DTE2 Dte
+    {
+        get { return AddinHost.Current.Dte; }
+    }
+}
