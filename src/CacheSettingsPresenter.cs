@@ -15,7 +15,7 @@ public partial class CacheSettingsPresenter : PackageBase
 
 	private bool OnCurrentConnection()
 	{
-		UIConnectionInfo connection = base.Host.ConnectionService.CurrentConnection;
+		UIConnectionInfo connection = base.Host.Connection.CurrentConnectionInfo;
 		base.Host.QueryEditor.Open(connection, "", "");
 		return true;
 	}

@@ -16,7 +16,7 @@ internal sealed partial class ColumnNameCopier : FormatterBase
 
     public void CopyFocusedValue(int methodIndex, bool option)
     {
-        if (!InsertStatementsSettings.Settings.Enabled)
+        if (!InsertStatementsSettings.Default.Enabled)
         {
             MessageBox.Show("Must enable Insert Statement feature and restart", "TSQL Smart Complete", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;

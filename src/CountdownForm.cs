@@ -49,8 +49,8 @@ public class CountdownForm : Form
     {
         if (e.Button == MouseButtons.Left)
         {
-            OperatorPair.e();
-            OperatorPair.c(Handle, 161, 2, 0);
+            OperatorPair.ReleaseCapture();
+            OperatorPair.SendMessage(Handle, 161, 2, 0);
         }
     }
 

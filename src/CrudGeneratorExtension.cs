@@ -42,11 +42,11 @@ public partial class CrudGeneratorExtension : PackageBase
 
     public bool InsertIntoDocument(SearchWorker worker)
     {
-        Window window = this.b.y.n();
+        Window window = this.Host.ActiveDocumentSource.n();
 
         if (window == null)
             return false;
-        TextDocument activeTextView = ActiveDocumentLocator.a(window);
+        TextDocument activeTextView = ActiveDocumentLocator.GetTextDocument(window);
 
         if (activeTextView == null)
             return false;
@@ -59,15 +59,15 @@ public partial class CrudGeneratorExtension : PackageBase
     private void AddMenuCommand()
     {
         // The button is only added when h is set, so the menu may lack it.
-        if (this.b.z.h != null)
+        if (this.Host.Menus.MenuBar != null)
         {
-            CommandBar commandBar = this.b.z.m.m(this.b.z.h, "CRUD").CommandBar;
+            CommandBar commandBar = this.Host.Menus.Builder.GetPopup(this.Host.Menus.MenuBar, "CRUD").CommandBar;
 
-            CommandControl commandControl = this.b.z.m.e(vsCommandControlType.vsCommandControlTypeButton, "CRUD Generator", "CRUD Generator", "SSMSToolsPack_CRUDGenerator_ConfigureCRUDSP", 255, "");
+            CommandControl commandControl = this.Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "CRUD Generator", "CRUD Generator", "SSMSToolsPack_CRUDGenerator_ConfigureCRUDSP", 255, "");
 
-            commandControl.c(commandBar);
+            commandControl.AddToCommandBar(commandBar);
 
-            commandControl.a(new CommandControl.ClickHandler(this.ShowSettingsDialog));
+            commandControl.AddClickHandler(new CommandControl.ClickHandler(this.ShowSettingsDialog));
         }
     }
 

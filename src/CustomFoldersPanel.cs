@@ -33,7 +33,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
     }
 
-    public override ApplicationSettingsBase CustomFoldersSettings
+    public override ApplicationSettingsBase Settings
     {
         get
         {
@@ -47,12 +47,12 @@ public partial class CustomFoldersPanel : PackageBase
         {
             // The command is added only when this value is present; otherwise no menu entry is
             // created.
-            if (base.b.z.h != null)
+            if (base.Host.Menus.MenuBar != null)
             {
-                Microsoft.VisualStudio.CommandBars.CommandBar commandBar = base.b.z.m.m(base.b.z.h, ResourceStrings.GetString(47798)).CommandBar;
-                CommandControl control = base.b.z.m.e(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, ResourceStrings.GetString(47785), "cf", ResourceStrings.GetString(47862), 41, "");
-                control.c(commandBar);
-                control.a(new CommandControl.ClickHandler(this.ShowAddFolderDialog));
+                Microsoft.VisualStudio.CommandBars.CommandBar commandBar = base.Host.Menus.Builder.GetPopup(base.Host.Menus.MenuBar, ResourceStrings.GetString(47798)).CommandBar;
+                CommandControl control = base.Host.Menus.Builder.AddCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, ResourceStrings.GetString(47785), "cf", ResourceStrings.GetString(47862), 41, "");
+                control.AddToCommandBar(commandBar);
+                control.AddClickHandler(new CommandControl.ClickHandler(this.ShowAddFolderDialog));
             }
         }
         catch (Exception ex)
@@ -131,7 +131,7 @@ public partial class CustomFoldersPanel : PackageBase
             List<int> list = (from folderGroup in this.folders.Values
                               from folder in folderGroup.GetItems()
                               select folder.GetCount()).Distinct<int>().ToList<int>();
-            TreeView n = base.b.t.n;
+            TreeView n = base.Host.ObjectExplorer.TreeView;
             RefreshFolderNodes(list, n);
         }
         catch (Exception ex)
@@ -173,7 +173,7 @@ public partial class CustomFoldersPanel : PackageBase
         {
             if (OeCustomFoldersSettings.GetDefaultInstance().Enabled)
             {
-                TreeNode selectedNode = base.b.t.n.SelectedNode;
+                TreeNode selectedNode = base.Host.ObjectExplorer.TreeView.SelectedNode;
                 if (selectedNode != null)
                 {
                     using (FolderEditorForm editor = new FolderEditorForm(base.b, "Edit", selectedNode))

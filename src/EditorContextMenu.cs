@@ -73,7 +73,7 @@ internal sealed class EditorContextMenu:
             text = this.GetSelectedText();
             // The target window comes from a member that is not shown here; when it gives null,
             // nothing is replaced and no error is raised.
-            window = global::aex.y.n();
+            window = global::DiagnosticsHost.ActiveDocumentSource.n();
             if(window != null)
             {
                 // The whole text of the window's document is overwritten, not only the current
@@ -123,7 +123,7 @@ internal sealed class EditorContextMenu:
             {
                 // Only documents that ActiveDocumentLocator.b can turn into a TextDocument are
                 // edited; for any other kind of document the click does nothing.
-                textDocument = global::ActiveDocumentLocator.b(global::aex.p.ActiveDocument);
+                textDocument = global::ActiveDocumentLocator.GetTextDocument(global::ShellServices.Dte.ActiveDocument);
                 if(textDocument != null)
                 {
                     // The text is read only after a text document is found, so nothing is read
@@ -176,7 +176,7 @@ internal sealed class EditorContextMenu:
         {
             try
             {
-                textDocument = global::ActiveDocumentLocator.b(global::aex.p.ActiveDocument);
+                textDocument = global::ActiveDocumentLocator.GetTextDocument(global::ShellServices.Dte.ActiveDocument);
                 if(textDocument != null)
                 {
                     text = this.GetSelectedText();
@@ -227,7 +227,7 @@ internal sealed class EditorContextMenu:
         {
             try
             {
-                textDocument = global::ActiveDocumentLocator.b(global::aex.p.ActiveDocument);
+                textDocument = global::ActiveDocumentLocator.GetTextDocument(global::ShellServices.Dte.ActiveDocument);
                 if(textDocument != null)
                 {
                     text = this.GetSelectedText();
@@ -285,7 +285,7 @@ internal sealed class EditorContextMenu:
                 text = this.GetSelectedText();
                 // Unlike ReplaceWindowTextClick, this targets the application's active document;
                 // ReplaceDocumentText deals with a null document.
-                this.ReplaceDocumentText(text, global::aex.p.ActiveDocument);
+                this.ReplaceDocumentText(text, global::ShellServices.Dte.ActiveDocument);
             }
             catch(global::System.Exception exception_0)
             {
@@ -329,7 +329,7 @@ internal sealed class EditorContextMenu:
             // no open editor does nothing.
             if (document != null)
             {
-                textDocument = global::ActiveDocumentLocator.b(document);
+                textDocument = global::ActiveDocumentLocator.GetTextDocument(document);
                 if (textDocument != null)
                 {
                     // The range runs from StartPoint to EndPoint, so the whole buffer is replaced;

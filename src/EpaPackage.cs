@@ -26,22 +26,22 @@ public partial class EpaPackage : PackageBase
     {
         CommandControl command;
 
-        command = Host.ApplicationObject.Commands.AddButton(vsCommandControlType.vsCommandControlTypeButton, "SsmsToolsPack.SqlEPASetupButton", "&Setup SQl Index Analyzer", "Setup SQL Index Analyzer", 0, "", vsCommandStyle.vsCommandStyleText);
+        command = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "SsmsToolsPack.SqlEPASetupButton", "&Setup SQl Index Analyzer", "Setup SQL Index Analyzer", 0, "", vsCommandStyle.vsCommandStyleText);
 
-        command.AddToCommandBar(Host.ApplicationObject.StandardCommandBar);
+        command.AddToCommandBar(Host.Menus.Toolbar);
         // The menu copy is added at position 2 and starts disabled; the toolbar copy added just
         // above keeps its default state.
-        command.AddControl(Host.ApplicationObject.MenuCommandBar, 2, true).Enabled = false;
+        command.InsertIntoCommandBar(Host.Menus.MenuBar, 2, true).Enabled = false;
 
-        command.AddEvent(new CommandControl.ClickHandler(CheckSqlEpaSetup));
+        command.AddClickHandler(new CommandControl.ClickHandler(CheckSqlEpaSetup));
 
         //create a menu:
-        if (Host.ApplicationObject.ActiveWindow != null)
+        if (Host.Dte.ActiveWindow != null)
         {
-            var commandBar = Host.ApplicationObject.Commands.SsmsCommandBarButtonFor(Host.ApplicationObject.ActiveWindow, "New Query").CommandBar;
-            var mycmd = Host.ApplicationObject.Commands.AddButton(vsCommandControlType.vsCommandControlTypeButton, "SsmsToolsPack.SqlEPALaunchButton", "Missing Indexes", "Missing Indexes", 0, "");
+            var commandBar = Host.Menus.Builder.SsmsCommandBarButtonFor(Host.Dte.ActiveWindow, "New Query").CommandBar;
+            var mycmd = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "SsmsToolsPack.SqlEPALaunchButton", "Missing Indexes", "Missing Indexes", 0, "");
             mycmd.AddToCommandBar(commandBar);
-            mycmd.AddEvent(new CommandControl.ClickHandler(ShowSetupForm));
+            mycmd.AddClickHandler(new CommandControl.ClickHandler(ShowSetupForm));
 
             // The same setup command also goes on the bar that holds the "New Query" button, so
             // setup sits beside Missing Indexes; this runs only when a window is active at

@@ -12,10 +12,10 @@ internal sealed partial class FindInOeCommands
         // non-empty value gets the prefix joined in front.
         if (shortcutValue != "")
         {
-            shortcutValue = string.Concat(btc.aa.d, shortcutValue);
+            shortcutValue = string.Concat(Host.Shortcuts.Prefix, shortcutValue);
         }
 
-        CommandControl cmd = btc.z.m.d(
+        CommandControl cmd = Host.Menus.Builder.AddStyledCommand(
             (vsCommandControlType)EmbeddedResourceReader.GetIntValue(4),
             ResourceStrings.GetString(79406),
             ResourceStrings.GetString(79449),
@@ -23,13 +23,13 @@ internal sealed partial class FindInOeCommands
             EmbeddedResourceReader.GetIntValue(0),
             shortcutValue,
             (vsCommandStyle)EmbeddedResourceReader.GetIntValue(4));
-        cmd.a(new CommandControl.ClickHandler(this.FindInActiveWindow));
-        cmd.d(btc.z.j, btc.z.j.Controls.Count + EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(0) != 0);
+        cmd.AddClickHandler(new CommandControl.ClickHandler(this.FindInActiveWindow));
+        cmd.InsertIntoCommandBar(Host.Menus.BaseMenu, Host.Menus.BaseMenu.Controls.Count + EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(0) != 0);
     }
 
     private void AddFindInSelectionCommand()
     {
-        CommandControl cmd = btc.z.m.d(
+        CommandControl cmd = Host.Menus.Builder.AddStyledCommand(
             (vsCommandControlType)EmbeddedResourceReader.GetIntValue(4),
             ResourceStrings.GetString(79473),
             ResourceStrings.GetString(79515),
@@ -37,8 +37,8 @@ internal sealed partial class FindInOeCommands
             EmbeddedResourceReader.GetIntValue(0),
             "",
             (vsCommandStyle)EmbeddedResourceReader.GetIntValue(4));
-        cmd.a(new CommandControl.ClickHandler(this.FindInSelection));
-        cmd.c(btc.z.m.g);
+        cmd.AddClickHandler(new CommandControl.ClickHandler(this.FindInSelection));
+        cmd.AddToCommandBar(Host.Menus.Builder.MainMenu);
     }
 
     internal bool CanFindInActiveWindow()
@@ -50,7 +50,7 @@ internal sealed partial class FindInOeCommands
             return EmbeddedResourceReader.GetIntValue(0) != 0;
         }
 
-        return this.CanFindInGrid(PostSharpAspectHost.l(btc.p.ActiveWindow));
+        return this.CanFindInGrid(PostSharpAspectHost.l(Host.Dte.ActiveWindow));
     }
 
     internal bool CanFindInSelection()

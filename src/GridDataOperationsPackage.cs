@@ -54,15 +54,15 @@ public class GridDataOperationsPackage : PackageBase
     /// </summary>
     private void RegisterButtons()
     {
-        if (Host.Commands.ResultsGridMenu != null)
+        if (Host.Menus.ResultsGridMenu != null)
         {
             CommandBar gridMenuBar =
-                Host.Commands.Builder.GetPopup(Host.Commands.ResultsGridMenu, ResourceStrings.GetString(35169)).CommandBar;
+                Host.Menus.Builder.GetPopup(Host.Menus.ResultsGridMenu, ResourceStrings.GetString(35169)).CommandBar;
 
-            CommandBar menuBar = Host.Commands.Builder.MenuBar;
+            CommandBar menuBar = Host.Menus.MenuBar;
             // Position is 1-based, so Count + 1 appends the new popup after every existing menu.
             CommandBar mainCommandBar =
-                Host.Commands.Builder.AddPopup(menuBar, ResourceStrings.GetString(35169),
+                Host.Menus.Builder.AddPopup(menuBar, ResourceStrings.GetString(35169),
                                                menuBar.Controls.Count + 1, false).CommandBar;
 
             Type toolwinType = typeof(ResultsToolWindowHost);
@@ -77,7 +77,7 @@ public class GridDataOperationsPackage : PackageBase
                                                                         ref _resultsCtlHandle);
 
             CommandControl showButton =
-                Host.Commands.Builder.CreateStyledButton(vsCommandControlType.vsCommandControlTypeButton,
+                Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton,
                                                          ResourceStrings.GetString(35273),
                                                          ResourceStrings.GetString(35296),
                                                          ResourceStrings.GetString(35330),
@@ -86,7 +86,7 @@ public class GridDataOperationsPackage : PackageBase
             showButton.InsertIntoCommandBar(mainCommandBar, mainCommandBar.Controls.Count + 1, false);
 
             CommandControl addButton =
-                Host.Commands.Builder.CreateStyledButton(vsCommandControlType.vsCommandControlTypeButton,
+                Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton,
                                                          ResourceStrings.GetString(35421),
                                                          ResourceStrings.GetString(35441),
                                                          ResourceStrings.GetString(35484),
@@ -95,7 +95,7 @@ public class GridDataOperationsPackage : PackageBase
             addButton.InsertIntoCommandBar(mainCommandBar, mainCommandBar.Controls.Count + 1, false);
 
             CommandControl toggleButton =
-                Host.Commands.Builder.CreateStyledButton(vsCommandControlType.vsCommandControlTypeButton,
+                Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton,
                                                          ResourceStrings.GetString(35536),
                                                          ResourceStrings.GetString(35581),
                                                          ResourceStrings.GetString(35584),
@@ -107,7 +107,7 @@ public class GridDataOperationsPackage : PackageBase
             toggleButton.AddToCommandBar(gridMenuBar);
 
             CommandControl settingsButton =
-                Host.Commands.Builder.CreateButton(vsCommandControlType.vsCommandControlTypeButton,
+                Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
                                                    ResourceStrings.GetString(35224),
                                                    ResourceStrings.GetString(35260),
                                                    ResourceStrings.GetString(35232),
@@ -228,8 +228,8 @@ public class GridDataOperationsPackage : PackageBase
         if (!CanGridContentCommand())
             return false;
 
-        Host.Grids.UpdateDefaultSettings();
-        IList<GridControl> gridControls = Host.Grids.Observer.Tracker.ConnectedControls;
+        Host.GridFinder.PopulateCollections();
+        IList<GridControl> gridControls = Host.GridFinder.Collections.Focus.ControlOrAncestorFocused;
         // Counts 1-based position in the connected-controls list; it advances once per unfocused
         // grid passed before the focused one.
         int viewIndex = 1;
@@ -237,7 +237,7 @@ public class GridDataOperationsPackage : PackageBase
         foreach (GridControl gridCtl in gridControls)
             if (gridCtl.Focused)
             {
-                Color col = WindowColoringHelper.FindControlColor(Host.WindowTracker.ActiveControl);
+                Color col = WindowColoringHelper.FindControlColor(Host.QueryEditor.EditorControl);
 
                 string caption = Host.Dte.ActiveWindow.Caption;
                 _resultsToolWin.Caption = ResourceStrings.GetString(35785) + caption;
@@ -265,14 +265,14 @@ public class GridDataOperationsPackage : PackageBase
         if (!CanGridContentCommand())
             return false;
 
-        Host.Grids.UpdateDefaultSettings();
-        IList<GridControl> gridControls = Host.Grids.Observer.Tracker.ConnectedControls;
+        Host.GridFinder.PopulateCollections();
+        IList<GridControl> gridControls = Host.GridFinder.Collections.Focus.ControlOrAncestorFocused;
         int viewIndex = 1;
 
         foreach (GridControl gridCtl in gridControls)
             if (gridCtl.Focused)
             {
-                Color col = WindowColoringHelper.FindControlColor(Host.WindowTracker.ActiveControl);
+                Color col = WindowColoringHelper.FindControlColor(Host.QueryEditor.EditorControl);
 
                 string caption = Host.Dte.ActiveWindow.Caption;
                 _resultsToolWin.Caption = ResourceStrings.GetString(35822) + caption;

@@ -26,7 +26,7 @@ public partial class HistoryPackageController : PackageBase
     {
         // This runs once, before any instance, so the tracking file name is set before settings
         // are used.
-        ActionLoggerSettings.Current.Context["XmlTrackingFile"] = "Security.Log";
+        ActionLoggerSettings.GetInstance().Context["XmlTrackingFile"] = "Security.Log";
     }
 
     public static string QuoteIdentifier(string s)
@@ -57,7 +57,7 @@ public partial class HistoryPackageController : PackageBase
         m_pendingEntryWriter.ResetTimer();
         m_queryMonitor.SaveState();
         m_historyWindow.SaveStartupVisibility();
-        ActionLoggerSettings.Current.Save();
+        ActionLoggerSettings.GetInstance().Save();
     }
 
     private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
@@ -71,51 +71,51 @@ public partial class HistoryPackageController : PackageBase
         {
             // The menu and its commands are created only when a menu bar exists. Otherwise the
             // method does nothing.
-            CommandBar commandBar = Host.Menus.Commands.AddPopup(Host.Menus.MenuBar, "Query History").CommandBar;
+            CommandBar commandBar = Host.Menus.Builder.GetPopup(Host.Menus.MenuBar, "Query History").CommandBar;
 
-            CommandControl optionsCommand = Host.Menus.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
+            CommandControl optionsCommand = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
                 "SqlToolsHistoryOptions", "Options", "Sets the query history options.", 1950, "");
-            optionsCommand.AddTo(commandBar);
-            optionsCommand.SetClickHandler(new CommandControl.ClickHandler(PreHandlerOptionsWindow));
+            optionsCommand.AddToCommandBar(commandBar);
+            optionsCommand.AddClickHandler(new CommandControl.ClickHandler(PreHandlerOptionsWindow));
 
-            CommandControl historyCommand = Host.Menus.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
+            CommandControl historyCommand = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
                 "SqlToolsOpenHistory", "History Window", "Displays the history of the executed queries.", 0,
-                "Global::" + ActionLoggerSettings.Current.OpenHistoryShortCut);
-            historyCommand.AddTo(commandBar);
-            historyCommand.SetClickHandler(new CommandControl.ClickHandler(PreHandlerOpenDisplayHistory));
+                "Global::" + ActionLoggerSettings.GetInstance().OpenHistoryShortCut);
+            historyCommand.AddToCommandBar(commandBar);
+            historyCommand.AddClickHandler(new CommandControl.ClickHandler(PreHandlerOpenDisplayHistory));
 
-            CommandControl currentWindowCommand = Host.Menus.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
+            CommandControl currentWindowCommand = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
                 "SqlCurrentWindowHistoryTab", "Current Window History", "Current Window History", 0,
-                "Global::" + ActionLoggerSettings.Current.CurrentWindowHistoryShortCut);
-            currentWindowCommand.AddTo(commandBar);
-            currentWindowCommand.SetClickHandler(new CommandControl.ClickHandler(PreHandlerOpenCurrentWindowHistoryTab));
+                "Global::" + ActionLoggerSettings.GetInstance().CurrentWindowHistoryShortCut);
+            currentWindowCommand.AddToCommandBar(commandBar);
+            currentWindowCommand.AddClickHandler(new CommandControl.ClickHandler(PreHandlerOpenCurrentWindowHistoryTab));
 
-            CommandControl sessionCommand = Host.Menus.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
+            CommandControl sessionCommand = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
                 "SqlToolsOpenCurrentConnection", "Current Window Session", "Displays all actions within the current window.  ", 0,
-                "Global::" + ActionLoggerSettings.Current.TabSessionsWindowShortCut);
-            sessionCommand.AddTo(commandBar);
-            sessionCommand.SetClickHandler(new CommandControl.ClickHandler(PreHandlerTabSessionsWindow));
+                "Global::" + ActionLoggerSettings.GetInstance().TabSessionsWindowShortCut);
+            sessionCommand.AddToCommandBar(commandBar);
+            sessionCommand.AddClickHandler(new CommandControl.ClickHandler(PreHandlerTabSessionsWindow));
 
-            CommandControl monitorCommand = Host.Menus.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
+            CommandControl monitorCommand = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
                 "SqlToolsHistoryStatus", "History Status", "Shows the state of the query monitor.", 0, "");
-            monitorCommand.AddTo(commandBar);
-            monitorCommand.SetClickHandler(new CommandControl.ClickHandler(PreHandlerQueryMonitor));
+            monitorCommand.AddToCommandBar(commandBar);
+            monitorCommand.AddClickHandler(new CommandControl.ClickHandler(PreHandlerQueryMonitor));
         }
     }
 
     private void CreateToolbarButton()
     {
-        CommandControl toolbarCommand = Host.Menus.Commands.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton,
+        CommandControl toolbarCommand = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton,
             "SqlToolsHistoryToolbarButton", "Query History", "Turns the query monitor on or off.", 1952, "",
             vsCommandStyle.vsCommandStylePict);
-        toolbarCommand.SetClickHandler(new CommandControl.ClickHandler(m_queryMonitor.ToggleMonitoring));
+        toolbarCommand.AddClickHandler(new CommandControl.ClickHandler(m_queryMonitor.ToggleMonitoring));
         // The toolbar button is inserted at position 1 of the host toolbar.
-        toolbarCommand.InsertInto(Host.Menus.Toolbar, 1, true);
+        toolbarCommand.InsertIntoCommandBar(Host.Menus.Toolbar, 1, true);
     }
 
     public override ApplicationSettingsBase Settings
     {
-        get { return ActionLoggerSettings.Current; }
+        get { return ActionLoggerSettings.GetInstance(); }
     }
 
     #region UI Methods
@@ -135,14 +135,14 @@ public partial class HistoryPackageController : PackageBase
     private bool PreHandlerOpenDisplayHistory()
     {
         var searchForm = new SearchForm(Host, new Action<string>(m_queryMonitor.OpenQuery));
-        searchForm.Show(ActiveDocumentLocator.OwnerWindow);
+        searchForm.Show(ActiveDocumentLocator.MainWindow);
         return true;
     }
 
     private bool PreHandlerTabSessionsWindow()
     {
         var mainForm = new MainForm(Host, new Action<string>(m_queryMonitor.OpenQuery));
-        mainForm.Show(ActiveDocumentLocator.OwnerWindow);
+        mainForm.Show(ActiveDocumentLocator.MainWindow);
         return true;
     }
 
@@ -178,8 +178,8 @@ public partial class HistoryPackageController : PackageBase
             return;
 
         // Nothing is recorded when file, database and current-window history are all disabled.
-        if (!ActionLoggerSettings.Current.FileSaveEnabled && !ActionLoggerSettings.Current.DbSaveEnabled &&
-            !ActionLoggerSettings.Current.CurrentWindowHistoryEnabled)
+        if (!ActionLoggerSettings.GetInstance().FileSaveEnabled && !ActionLoggerSettings.GetInstance().DbSaveEnabled &&
+            !ActionLoggerSettings.GetInstance().CurrentWindowHistoryEnabled)
             return;
 
         TextDocument document = ActiveDocumentLocator.GetTextDocument(window);
@@ -196,7 +196,7 @@ public partial class HistoryPackageController : PackageBase
         }
         else
         {
-            if (ActionLoggerSettings.Current.EnableExclusions)
+            if (ActionLoggerSettings.GetInstance().EnableExclusions)
                 checkExclusion = true;
             start = document.Selection.TopPoint.CreateEditPoint();
             end = document.Selection.BottomPoint.CreateEditPoint();
@@ -205,7 +205,7 @@ public partial class HistoryPackageController : PackageBase
         // Selection size guard: the char span is doubled to approximate UTF-16 bytes and compared
         // with MaxLOC megabytes. Example: 600,000 chars is 1,200,000 bytes, which exceeds MaxLOC 1
         // (1,048,576), so nothing is recorded.
-        if ((decimal)((end.AbsoluteCharOffset - start.AbsoluteCharOffset) * 2) > ActionLoggerSettings.Current.MaxLOC * 1024 * 1024)
+        if ((decimal)((end.AbsoluteCharOffset - start.AbsoluteCharOffset) * 2) > ActionLoggerSettings.GetInstance().MaxLOC * 1024 * 1024)
             return;
 
         // With no selected text the whole lines from start to end are taken. start.Line and
@@ -241,13 +241,13 @@ public partial class HistoryPackageController : PackageBase
             Query = query,
             UserName = WindowsIdentity.GetCurrent().Name,
             Source = System.Environment.MachineName + " / " + serverInfo,
-            WindowColor = WindowColoringHelper.FindControlColor(Host.Connection.EditorControl),
+            WindowColor = WindowColoringHelper.FindControlColor(Host.QueryEditor.EditorControl),
             WindowHandle = window.HWnd
         };
 
         // The current-window pane receives the entry before the exclusion check, so excluded
         // queries still appear there but never reach the session history or the writer.
-        if (ActionLoggerSettings.Current.CurrentWindowHistoryEnabled)
+        if (ActionLoggerSettings.GetInstance().CurrentWindowHistoryEnabled)
             m_historyWindow.AddEntry(action);
 
         // The exclusion marker is honoured only for a non-empty selection with exclusions enabled.
@@ -257,8 +257,8 @@ public partial class HistoryPackageController : PackageBase
             string head = query.TrimStart();
             // Clamping to the query length keeps Substring from throwing when the query is shorter
             // than the marker. Comparison is case-insensitive after leading whitespace is trimmed.
-            head = head.Substring(0, Math.Min(ActionLoggerSettings.Current.ExclusionIdentifier.Length, head.Length)).ToLower();
-            if (head == ActionLoggerSettings.Current.ExclusionIdentifier.ToLower())
+            head = head.Substring(0, Math.Min(ActionLoggerSettings.GetInstance().ExclusionIdentifier.Length, head.Length)).ToLower();
+            if (head == ActionLoggerSettings.GetInstance().ExclusionIdentifier.ToLower())
                 return;
         }
 

@@ -11,20 +11,20 @@ public partial class ImageExportCommands : PackageBase
     private void CreateMenus()
     {
         // Without a Tools menu, the method returns before adding any popup or command.
-        if (this.Core.Menu.ToolsMenu == null)
+        if (this.Host.Menus.ToolsMenu == null)
         {
             return;
         }
 
         // The popup goes after the last control already on the menu bar: with 7 controls it is
         // placed at position 8.
-        CommandBarPopup jpegPopup = this.Core.Menu.Commands.AddPopup(
-            this.Core.Menu.MenuBar,
+        CommandBarPopup jpegPopup = this.Host.Menus.Builder.AddPopup(
+            this.Host.Menus.MenuBar,
             ResourceStrings.GetString(52523),
-            this.Core.Menu.MenuBar.Controls.Count + 1,
+            this.Host.Menus.MenuBar.Controls.Count + 1,
             true);
 
-        CommandControl clipToJpeg = this.Core.Menu.Commands.AddCommand(
+        CommandControl clipToJpeg = this.Host.Menus.Builder.AddStyledCommand(
             vsCommandControlType.vsCommandControlTypeButton,
             ResourceStrings.GetString(52738),
             ResourceStrings.GetString(52786),
@@ -34,9 +34,9 @@ public partial class ImageExportCommands : PackageBase
             vsCommandStyle.vsCommandStyleText);
         // Each button gets its click handler before it is added to a popup's command bar.
         clipToJpeg.AddClickHandler(new CommandControl.ClickHandler(this.ClipToJpeg));
-        clipToJpeg.AddTo(jpegPopup.CommandBar);
+        clipToJpeg.AddToCommandBar(jpegPopup.CommandBar);
 
-        CommandControl saveAsJpeg = this.Core.Menu.Commands.AddCommand(
+        CommandControl saveAsJpeg = this.Host.Menus.Builder.AddStyledCommand(
             vsCommandControlType.vsCommandControlTypeButton,
             ResourceStrings.GetString(52699),
             ResourceStrings.GetString(52685),
@@ -45,13 +45,13 @@ public partial class ImageExportCommands : PackageBase
             "",
             vsCommandStyle.vsCommandStyleText);
         saveAsJpeg.AddClickHandler(new CommandControl.ClickHandler(this.SaveAsJpeg));
-        saveAsJpeg.AddTo(jpegPopup.CommandBar);
+        saveAsJpeg.AddToCommandBar(jpegPopup.CommandBar);
 
-        CommandBarPopup pngPopup = this.Core.Menu.Commands.GetPopup(
-            this.Core.Menu.MenuBar,
+        CommandBarPopup pngPopup = this.Host.Menus.Builder.GetPopup(
+            this.Host.Menus.MenuBar,
             ResourceStrings.GetString(52655));
 
-        CommandControl clipToPng = this.Core.Menu.Commands.AddCommand(
+        CommandControl clipToPng = this.Host.Menus.Builder.AddStyledCommand(
             vsCommandControlType.vsCommandControlTypeButton,
             ResourceStrings.GetString(52547),
             ResourceStrings.GetString(52607),
@@ -60,9 +60,9 @@ public partial class ImageExportCommands : PackageBase
             "",
             vsCommandStyle.vsCommandStyleText);
         clipToPng.AddClickHandler(new CommandControl.ClickHandler(this.ClipToPng));
-        clipToPng.AddTo(pngPopup.CommandBar);
+        clipToPng.AddToCommandBar(pngPopup.CommandBar);
 
-        CommandControl saveAsPng = this.Core.Menu.Commands.AddCommand(
+        CommandControl saveAsPng = this.Host.Menus.Builder.AddStyledCommand(
             vsCommandControlType.vsCommandControlTypeButton,
             ResourceStrings.GetString(52850),
             ResourceStrings.GetString(52832),
@@ -71,7 +71,7 @@ public partial class ImageExportCommands : PackageBase
             "",
             vsCommandStyle.vsCommandStyleText);
         saveAsPng.AddClickHandler(new CommandControl.ClickHandler(this.SaveAsPng));
-        saveAsPng.AddTo(pngPopup.CommandBar);
+        saveAsPng.AddToCommandBar(pngPopup.CommandBar);
     }
 
     /// <summary>

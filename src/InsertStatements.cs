@@ -263,7 +263,7 @@ internal sealed partial class GridInserter : FormatterBase
         {
             // When the feature is disabled, only a message is shown. Offset and the grid list stay
             // untouched.
-            if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().Enabled)
+            if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default.Enabled)
             {
                 System.Windows.Forms.MessageBox.Show(ResourceStrings.GetString(40542), ResourceStrings.GetString(40573), (System.Windows.Forms.MessageBoxButtons)EmbeddedResourceReader.GetIntValue(0), (System.Windows.Forms.MessageBoxIcon)EmbeddedResourceReader.GetIntValue(46));
                 return;
@@ -271,8 +271,8 @@ internal sealed partial class GridInserter : FormatterBase
             // Offset is stored before any work. flushToBufferOrClipbourd reads it later to pick
             // the output target.
             Offset = offset;
-            DiagnosticsHost.ac.a();
-            gridControls = DiagnosticsHost.ac.c.e.c;
+            DiagnosticsHost.GridFinder.PopulateCollections();
+            gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
             System.Collections.Generic.IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> list = gridControls;
             // Only the focused grid is used. If no grid has focus, nothing is generated and
             // nothing is shown.
@@ -325,12 +325,12 @@ internal sealed partial class GridInserter : FormatterBase
                 {
                     // The two calls form a pair around the insert. The finally makes sure the
                     // second call runs even if InsertText throws.
-                    DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+                    DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
                     base.InsertText(istmts);
                 }
                 finally
                 {
-                    DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+                    DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
                 }
             }
             else if (Offset == EmbeddedResourceReader.GetIntValue(7))
@@ -481,12 +481,12 @@ internal sealed partial class GridRowExporter : FormatterBase
                 {
                     // The same paired calls as the single-grid path. The finally keeps them
                     // balanced if InsertText throws.
-                    DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+                    DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
                     base.InsertText(e.f.ToString());
                 }
                 finally
                 {
-                    DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+                    DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
                 }
             }
             else if (Offset == EmbeddedResourceReader.GetIntValue(7))

@@ -23,15 +23,15 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		AspectHandles47.d.OnEntry(args);
 		try
 		{
-			if (!InsertStatementsSettings.a().Enabled)
+			if (!InsertStatementsSettings.Default.Enabled)
 			{
 				MessageBox.Show(ResourceStrings.GetString(37634), ResourceStrings.GetString(37665), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
 			// Set before output so OutputStatements sees the current choice.
 			Offset = a;
-			DiagnosticsHost.ac.a();
-			gridControls = DiagnosticsHost.ac.c.e.c;
+			DiagnosticsHost.GridFinder.PopulateCollections();
+			gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
 			GridControl focusedGrid = gridControls.Where(grid => grid.Focused).FirstOrDefault();
 			// No focused grid means nothing to script, so the command silently does nothing.
 			if (focusedGrid == null)
@@ -79,12 +79,12 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 				// The finally call always runs after InsertText, even when it throws.
 				try
 				{
-					DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+					DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
 					base.InsertText(a);
 				}
 				finally
 				{
-					DiagnosticsHost.ab.e(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
+					DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
 				}
 			}
 			else if (Offset == EmbeddedResourceReader.GetIntValue(7))

@@ -44,9 +44,9 @@ public class InsertStatementsPackage : PackageBase
     /// </summary>
     void InitMenu()
     {
-        if (ssmsToolsPackConnector.Addin.SSMSApplication == null) return;
+        if (Host.Menus.MenuBar == null) return;
 
-        var commands = ssmsToolsPackConnector.Addin.Commands;
+        var commands = Host.Menus.Builder;
         // The control type and style are read once and reused, so every command below is created
         // the same way.
         var controlType = (vsCommandControlType)EmbeddedResourceReader.GetIntValue(4);
@@ -61,68 +61,68 @@ public class InsertStatementsPackage : PackageBase
 
         // The options command goes onto an existing host menu found by name, not onto the
         // package's own popup.
-        CommandBar bar = commands.FindMenu(ssmsToolsPackConnector.Addin.SSMSApplication, ResourceStrings.GetString(48833)).CommandBar;
+        CommandBar bar = commands.GetPopup(Host.Menus.MenuBar, ResourceStrings.GetString(48833)).CommandBar;
 
-        CommandControl showOptions = commands.CreateCommand(controlType, ResourceStrings.GetString(48891), ResourceStrings.GetString(48926), ResourceStrings.GetString(48898), EmbeddedResourceReader.GetIntValue(39), "");
-        showOptions.AddToBar(bar);
-        showOptions.SetHandler(new CommandControl.ClickHandler(ShowOptions));
+        CommandControl showOptions = commands.AddCommand(controlType, ResourceStrings.GetString(48891), ResourceStrings.GetString(48926), ResourceStrings.GetString(48898), EmbeddedResourceReader.GetIntValue(39), "");
+        showOptions.AddToCommandBar(bar);
+        showOptions.AddClickHandler(new CommandControl.ClickHandler(ShowOptions));
 
-        CommandBar menuBar = commands.MenuBar;
+        CommandBar menuBar = Host.Menus.MenuBar;
         // The position is computed from the current control count, so the popup is appended after
         // whatever the menu bar already holds.
         mainBar = commands.AddPopup(menuBar, ResourceStrings.GetString(48932), menuBar.Controls.Count + nextPosition, sameGroup).CommandBar;
 
-        CommandControl exportRows = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(48976), ResourceStrings.GetString(49022), ResourceStrings.GetString(49039), noIcon, "", style);
-        CommandControl exportRowsSecondary = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(49095), ResourceStrings.GetString(49120), ResourceStrings.GetString(45065), noIcon, "", style);
-        exportRows.SetHandler(new CommandControl.ClickHandler(ExportGridRows));
+        CommandControl exportRows = commands.AddStyledCommand(controlType, ResourceStrings.GetString(48976), ResourceStrings.GetString(49022), ResourceStrings.GetString(49039), noIcon, "", style);
+        CommandControl exportRowsSecondary = commands.AddStyledCommand(controlType, ResourceStrings.GetString(49095), ResourceStrings.GetString(49120), ResourceStrings.GetString(45065), noIcon, "", style);
+        exportRows.AddClickHandler(new CommandControl.ClickHandler(ExportGridRows));
         // The position is recomputed from Controls.Count before each add, so controls appear in
         // the order these calls run. Moving a call reorders the menu.
-        exportRows.AddControl(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
-        exportRowsSecondary.SetHandler(new CommandControl.ClickHandler(ExportGridRowsSecondary));
-        exportRowsSecondary.AddControl(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
+        exportRows.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
+        exportRowsSecondary.AddClickHandler(new CommandControl.ClickHandler(ExportGridRowsSecondary));
+        exportRowsSecondary.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
 
-        CommandControl copyFocusedValue = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(45155), ResourceStrings.GetString(45195), ResourceStrings.GetString(45276), noIcon, "", style);
-        CommandControl copyColumnNames = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(45360), ResourceStrings.GetString(45397), ResourceStrings.GetString(45430), noIcon, "", style);
-        CommandControl copyColumnNamesSecondary = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(45501), ResourceStrings.GetString(45533), ResourceStrings.GetString(45565), noIcon, "", style);
-        copyFocusedValue.SetHandler(new CommandControl.ClickHandler(CopyFocusedColumnValue));
+        CommandControl copyFocusedValue = commands.AddStyledCommand(controlType, ResourceStrings.GetString(45155), ResourceStrings.GetString(45195), ResourceStrings.GetString(45276), noIcon, "", style);
+        CommandControl copyColumnNames = commands.AddStyledCommand(controlType, ResourceStrings.GetString(45360), ResourceStrings.GetString(45397), ResourceStrings.GetString(45430), noIcon, "", style);
+        CommandControl copyColumnNamesSecondary = commands.AddStyledCommand(controlType, ResourceStrings.GetString(45501), ResourceStrings.GetString(45533), ResourceStrings.GetString(45565), noIcon, "", style);
+        copyFocusedValue.AddClickHandler(new CommandControl.ClickHandler(CopyFocusedColumnValue));
         // beginGroup starts a new group here; the two column-name commands that follow stay in it.
-        copyFocusedValue.AddControl(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
-        copyColumnNames.SetHandler(new CommandControl.ClickHandler(CopyColumnNames));
-        copyColumnNames.AddControl(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
-        copyColumnNamesSecondary.SetHandler(new CommandControl.ClickHandler(CopyColumnNamesSecondary));
-        copyColumnNamesSecondary.AddControl(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
+        copyFocusedValue.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
+        copyColumnNames.AddClickHandler(new CommandControl.ClickHandler(CopyColumnNames));
+        copyColumnNames.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
+        copyColumnNamesSecondary.AddClickHandler(new CommandControl.ClickHandler(CopyColumnNamesSecondary));
+        copyColumnNamesSecondary.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
 
-        CommandControl insertStatements = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(45615), ResourceStrings.GetString(45646), ResourceStrings.GetString(45672), noIcon, "", style);
-        CommandControl insertStatementsSecondary = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(45740), ResourceStrings.GetString(45770), ResourceStrings.GetString(45843), noIcon, "", style);
-        insertStatements.SetHandler(new CommandControl.ClickHandler(RunInsertStatements));
-        insertStatements.AddControl(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
-        insertStatementsSecondary.SetHandler(new CommandControl.ClickHandler(RunInsertStatementsSecondary));
-        insertStatementsSecondary.AddControl(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
+        CommandControl insertStatements = commands.AddStyledCommand(controlType, ResourceStrings.GetString(45615), ResourceStrings.GetString(45646), ResourceStrings.GetString(45672), noIcon, "", style);
+        CommandControl insertStatementsSecondary = commands.AddStyledCommand(controlType, ResourceStrings.GetString(45740), ResourceStrings.GetString(45770), ResourceStrings.GetString(45843), noIcon, "", style);
+        insertStatements.AddClickHandler(new CommandControl.ClickHandler(RunInsertStatements));
+        insertStatements.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
+        insertStatementsSecondary.AddClickHandler(new CommandControl.ClickHandler(RunInsertStatementsSecondary));
+        insertStatementsSecondary.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
 
-        CommandControl copyLiterals = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(45906), ResourceStrings.GetString(45940), ResourceStrings.GetString(45974), noIcon, "", style);
-        CommandControl copyLiteralsSecondary = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(45997), ResourceStrings.GetString(46026), ResourceStrings.GetString(46059), noIcon, "", style);
-        copyLiterals.SetHandler(new CommandControl.ClickHandler(CopySqlLiterals));
-        copyLiterals.AddControl(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
-        copyLiteralsSecondary.SetHandler(new CommandControl.ClickHandler(CopySqlLiteralsSecondary));
-        copyLiteralsSecondary.AddControl(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
+        CommandControl copyLiterals = commands.AddStyledCommand(controlType, ResourceStrings.GetString(45906), ResourceStrings.GetString(45940), ResourceStrings.GetString(45974), noIcon, "", style);
+        CommandControl copyLiteralsSecondary = commands.AddStyledCommand(controlType, ResourceStrings.GetString(45997), ResourceStrings.GetString(46026), ResourceStrings.GetString(46059), noIcon, "", style);
+        copyLiterals.AddClickHandler(new CommandControl.ClickHandler(CopySqlLiterals));
+        copyLiterals.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
+        copyLiteralsSecondary.AddClickHandler(new CommandControl.ClickHandler(CopySqlLiteralsSecondary));
+        copyLiteralsSecondary.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
 
-        CommandControl insertFromGrid = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(46125), ResourceStrings.GetString(46157), ResourceStrings.GetString(46228), noIcon, "", style);
-        CommandControl insertFromGridSecondary = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(46249), ResourceStrings.GetString(46324), ResourceStrings.GetString(46362), noIcon, "", style);
-        insertFromGrid.SetHandler(new CommandControl.ClickHandler(InsertFromGrid));
-        insertFromGrid.AddControl(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
-        insertFromGridSecondary.SetHandler(new CommandControl.ClickHandler(InsertFromGridSecondary));
-        insertFromGridSecondary.AddControl(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
+        CommandControl insertFromGrid = commands.AddStyledCommand(controlType, ResourceStrings.GetString(46125), ResourceStrings.GetString(46157), ResourceStrings.GetString(46228), noIcon, "", style);
+        CommandControl insertFromGridSecondary = commands.AddStyledCommand(controlType, ResourceStrings.GetString(46249), ResourceStrings.GetString(46324), ResourceStrings.GetString(46362), noIcon, "", style);
+        insertFromGrid.AddClickHandler(new CommandControl.ClickHandler(InsertFromGrid));
+        insertFromGrid.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
+        insertFromGridSecondary.AddClickHandler(new CommandControl.ClickHandler(InsertFromGridSecondary));
+        insertFromGridSecondary.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
 
         // The second popup is added after the first, because the control count has already grown
         // by one.
         mainBaseBar = commands.AddPopup(menuBar, ResourceStrings.GetString(46426), menuBar.Controls.Count + nextPosition, sameGroup).CommandBar;
 
-        CommandControl gridFocusFirst = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(46448), ResourceStrings.GetString(46484), ResourceStrings.GetString(46517), noIcon, "", style);
-        CommandControl gridFocusSecond = commands.CreateStyledCommand(controlType, ResourceStrings.GetString(46575), ResourceStrings.GetString(46595), ResourceStrings.GetString(46624), noIcon, "", style);
-        gridFocusFirst.SetHandler(new CommandControl.ClickHandler(GridFocusFirst));
-        gridFocusFirst.AddControl(mainBaseBar, mainBaseBar.Controls.Count + nextPosition, sameGroup);
-        gridFocusSecond.SetHandler(new CommandControl.ClickHandler(GridFocusSecond));
-        gridFocusSecond.AddControl(mainBaseBar, mainBaseBar.Controls.Count + nextPosition, sameGroup);
+        CommandControl gridFocusFirst = commands.AddStyledCommand(controlType, ResourceStrings.GetString(46448), ResourceStrings.GetString(46484), ResourceStrings.GetString(46517), noIcon, "", style);
+        CommandControl gridFocusSecond = commands.AddStyledCommand(controlType, ResourceStrings.GetString(46575), ResourceStrings.GetString(46595), ResourceStrings.GetString(46624), noIcon, "", style);
+        gridFocusFirst.AddClickHandler(new CommandControl.ClickHandler(GridFocusFirst));
+        gridFocusFirst.InsertIntoCommandBar(mainBaseBar, mainBaseBar.Controls.Count + nextPosition, sameGroup);
+        gridFocusSecond.AddClickHandler(new CommandControl.ClickHandler(GridFocusSecond));
+        gridFocusSecond.InsertIntoCommandBar(mainBaseBar, mainBaseBar.Controls.Count + nextPosition, sameGroup);
     }
     #endregion
 
@@ -143,7 +143,7 @@ public class InsertStatementsPackage : PackageBase
 
     void InsertStatements(string arg)
     {
-        new StatementInserter(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(0));
+        new StatementInserter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(0));
     }
 
     /// <summary>
@@ -153,49 +153,49 @@ public class InsertStatementsPackage : PackageBase
     /// </summary>
     bool ExportGridRows()
     {
-        new GridRowExporter(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new GridRowExporter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool ExportGridRowsSecondary()
     {
-        new GridRowExporter(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new GridRowExporter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool CopyColumnNames()
     {
-        new ColumnNameCopier(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new ColumnNameCopier(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool CopyColumnNamesSecondary()
     {
-        new ColumnNameCopier(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new ColumnNameCopier(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool RunInsertStatements()
     {
-        new InsertStatementsCommand(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new InsertStatementsCommand(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool RunInsertStatementsSecondary()
     {
-        new InsertStatementsCommand(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new InsertStatementsCommand(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool InsertFromGrid()
     {
-        new GridInserter(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new GridInserter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool InsertFromGridSecondary()
     {
-        new GridInserter(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new GridInserter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
@@ -205,19 +205,19 @@ public class InsertStatementsPackage : PackageBase
     /// </summary>
     bool CopyFocusedColumnValue()
     {
-        new ColumnNameCopier(this.ssmsToolsPackConnector).CopyFocusedValue(EmbeddedResourceReader.GetIntValue(7), EmbeddedResourceReader.GetIntValue(1) != 0);
+        new ColumnNameCopier(this.Host).CopyFocusedValue(EmbeddedResourceReader.GetIntValue(7), EmbeddedResourceReader.GetIntValue(1) != 0);
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool CopySqlLiterals()
     {
-        new SqlLiteralCopier(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new SqlLiteralCopier(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool CopySqlLiteralsSecondary()
     {
-        new SqlLiteralCopier(this.ssmsToolsPackConnector).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new SqlLiteralCopier(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
@@ -226,13 +226,13 @@ public class InsertStatementsPackage : PackageBase
     /// </summary>
     bool GridFocusFirst()
     {
-        new GridFocusHelpers(this.ssmsToolsPackConnector).RunFirst();
+        new GridFocusHelpers(this.Host).RunFirst();
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool GridFocusSecond()
     {
-        new GridFocusHelpers(this.ssmsToolsPackConnector).RunSecond();
+        new GridFocusHelpers(this.Host).RunSecond();
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
     #endregion

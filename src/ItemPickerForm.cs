@@ -71,11 +71,11 @@ internal sealed class ItemPickerForm: System.Windows.Forms.Form
     {
         if (e.Button == MouseButtons.Left)
         {
-            OperatorPair.e();
+            OperatorPair.ReleaseCapture();
             // OperatorPair is called with the form handle and the numbers 161, 2, 0; together with
             // the preceding call this is how the borderless form is dragged by its text box,
             // status strip or own surface.
-            OperatorPair.c(this.Handle, 161, 2, 0);
+            OperatorPair.SendMessage(this.Handle, 161, 2, 0);
         }
     }
 

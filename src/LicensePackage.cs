@@ -87,17 +87,17 @@ public class LicensePackage : PackageBase
     /// </summary>
     public void AddMenuCommand()
     {
-        CommandBar commandBar = base.b.z.h;
+        CommandBar commandBar = base.Host.Menus.MenuBar;
         // Without this command bar no menu command is added.
         if (commandBar == null)
         {
             return;
         }
 
-        CommandBar item = base.b.z.m.m(base.b.z.h, ResourceStrings.GetString(54753)).CommandBar;
-        CommandControl commandControl = base.b.z.m.e(vsCommandControlType.vsCommandControlTypeButton, ResourceStrings.GetString(54807), ResourceStrings.GetString(54788), ResourceStrings.GetString(54792), EmbeddedResourceReader.GetIntValue(39), "");
-        commandControl.c(item);
-        commandControl.a(new CommandControl.ClickHandler(ShowActivationDialog));
+        CommandBar item = base.Host.Menus.Builder.GetPopup(base.Host.Menus.MenuBar, ResourceStrings.GetString(54753)).CommandBar;
+        CommandControl commandControl = base.Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, ResourceStrings.GetString(54807), ResourceStrings.GetString(54788), ResourceStrings.GetString(54792), EmbeddedResourceReader.GetIntValue(39), "");
+        commandControl.AddToCommandBar(item);
+        commandControl.AddClickHandler(new CommandControl.ClickHandler(ShowActivationDialog));
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public class NewQueryTemplateHandler : PackageBase
         NewQueryTemplateSettings.GetInstance().Context[ResourceStrings.GetString(56207)] = ResourceStrings.GetString(56245);
     }
 
-    public override System.Configuration.ApplicationSettingsBase CurrentSettings
+    public override System.Configuration.ApplicationSettingsBase Settings
     {
         get { return NewQueryTemplateSettings.GetInstance(); }
     }
@@ -30,12 +30,12 @@ public class NewQueryTemplateHandler : PackageBase
     {
         // Skip when there is no active document, when the feature is off, or when the template is
         // empty.
-        if (base.b.p.ActiveDocument == null || base.b.p.ActiveDocument.Windows == null || !NewQueryTemplateSettings.GetInstance().Enabled || NewQueryTemplateSettings.GetInstance().NewQueryTemplate == "")
+        if (base.Host.Dte.ActiveDocument == null || base.Host.Dte.ActiveDocument.Windows == null || !NewQueryTemplateSettings.GetInstance().Enabled || NewQueryTemplateSettings.GetInstance().NewQueryTemplate == "")
             return;
         // Activate the window before resolving the document from the active window.
-        base.b.p.ActiveDocument.ActiveWindow.Activate();
+        base.Host.Dte.ActiveDocument.ActiveWindow.Activate();
 
-        var document = ActiveDocumentLocator.a(base.b.p.ActiveWindow);
+        var document = ActiveDocumentLocator.GetTextDocument(base.Host.Dte.ActiveWindow);
 
         if (document == null) return;
 
@@ -51,7 +51,7 @@ public class NewQueryTemplateHandler : PackageBase
         var point1 = document.StartPoint.CreateEditPoint();
 
         string template = NewQueryTemplateSettings.GetInstance().NewQueryTemplate;
-        var connection = base.b.y.f;
+        var connection = base.Host.Connection.CurrentConnectionInfo;
 
         // Placeholders are filled from the current connection before the text is inserted.
         template = this.replacementTexts.ReplaceText(template, connection);

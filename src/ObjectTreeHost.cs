@@ -59,7 +59,7 @@ internal sealed partial class ObjectTreeHost
             panel = null;
         }
 
-        var tv2 = _controller.Package.ObjectExplorer.TreeView;
+        var tv2 = _controller.Host.ObjectExplorer.TreeView;
         if (tv2 != null)
         {
             panel = new FilteredTreePanel(_controller);

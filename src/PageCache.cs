@@ -41,25 +41,25 @@ public partial class PageCache : PackageBase
 
     #region Overrides
 
-    public override System.Configuration.ApplicationSettingsBase FeatureConfig
+    public override System.Configuration.ApplicationSettingsBase Settings
     {
         get { return GeneralSettings.GetInstance(); }
     }
 
     private void AddCommandBarControls()
     {
-        if (base.Host.DTEContextMenus.Script != null)
+        if (base.Host.Menus.Script != null)
         {
-            CommandControl vp = base.Host.DTEContextMenus.CommandFactory.AddCommandBarPopupControl((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94886), ResourceStrings.GetString(94889), ResourceStrings.GetString(94941), EmbeddedResourceReader.GetIntValue(39), "");
-            vp.InsertIntoCbc(base.Host.DTEContextMenus.Script, base.Host.DTEContextMenus.Script.Controls.Count + EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(1) != 0);
+            CommandControl vp = base.Host.Menus.Builder.AddCommand((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94886), ResourceStrings.GetString(94889), ResourceStrings.GetString(94941), EmbeddedResourceReader.GetIntValue(39), "");
+            vp.InsertIntoCommandBar(base.Host.Menus.Script, base.Host.Menus.Script.Controls.Count + EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(1) != 0);
             vp.AddClickHandler(new CommandControl.ClickHandler(this.OnShowSettingsDialog));
 
-            CommandControl vp2 = base.Host.DTEContextMenus.CommandFactory.AddCommandBarPopupControl((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94970), ResourceStrings.GetString(94959), ResourceStrings.GetString(94959), EmbeddedResourceReader.GetIntValue(0), "");
-            vp2.AddToCbc(base.Host.DTEContextMenus.Script);
+            CommandControl vp2 = base.Host.Menus.Builder.AddCommand((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94970), ResourceStrings.GetString(94959), ResourceStrings.GetString(94959), EmbeddedResourceReader.GetIntValue(0), "");
+            vp2.AddToCommandBar(base.Host.Menus.Script);
             vp2.AddClickHandler(new CommandControl.ClickHandler(this.OnAboutDialogCmd));
 
-            CommandControl vb = base.Host.DTEContextMenus.CommandFactory.AddCommandBarButtonControl((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94993), ResourceStrings.GetString(94977));
-            vb.AddToCbc(base.Host.DTEContextMenus.Script);
+            CommandControl vb = base.Host.Menus.Builder.AddCommandBarButtonControl((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94993), ResourceStrings.GetString(94977));
+            vb.AddToCommandBar(base.Host.Menus.Script);
             vb.AddClickHandler(new CommandControl.ClickHandler(this.CheckRegistrationStatus));
         }
     }
@@ -169,7 +169,7 @@ public partial class PageCache : PackageBase
 
             foreach (PackageBase feature in base.Host.RegisteredFeatures)
             {
-                feature.WriteSettings(w);
+                feature.ExportToXml(w);
             }
 
             w.WriteEndElement();
@@ -234,16 +234,16 @@ public partial class PageCache : PackageBase
         // during loading stops the import before anything is saved.
         foreach (PackageBase feature in base.Host.RegisteredFeatures)
         {
-            feature.LoadSettings(doc);
+            feature.ImportFromXml(doc);
         }
 
         foreach (PackageBase feature in base.Host.RegisteredFeatures)
         {
             // Features without a configuration object are skipped. For the others, saving persists
             // the loaded values and the refresh makes the feature pick them up.
-            if (feature.FeatureConfig != null)
+            if (feature.Settings != null)
             {
-                feature.FeatureConfig.Save();
+                feature.Settings.Save();
                 feature.RefreshFeatureConfig();
             }
         }

@@ -52,18 +52,18 @@ public class RegionsSettingsPage : PackageBase
 
 	bool ProcessActiveDocument()
 	{
-		return ProcessDocument(BaseDocument.ActiveDocument);
+		return ProcessDocument(Host.Dte.ActiveDocument);
 	}
 
 	bool ProcessDocument(EnvDTE.Document doc)
 	{
-		var ep = doc.ToTextDocument();
+		var ep = ActiveDocumentLocator.GetTextDocument(doc);
 		if (ep == null) return false;
 
 		// So that we only make a single entry for undo
-		if (BaseDocument.UndoContext.IsOpen) BaseDocument.UndoContext.Close();
+		if (Host.Dte.UndoContext.IsOpen) Host.Dte.UndoContext.Close();
 		// Opening one named context groups every fold into a single undo entry.
-		BaseDocument.UndoContext.Open("RegionsAndConditionalPragmas_ProcessDocument", false);
+		Host.Dte.UndoContext.Open("RegionsAndConditionalPragmas_ProcessDocument", false);
 
 		var _ = DebugReleaseAndRegionSettings.GetInstance().Enabled;
 
@@ -87,7 +87,7 @@ public class RegionsSettingsPage : PackageBase
 		} while (true);
 
 		// So that we only make a single entry for undo
-		if (BaseDocument.UndoContext.IsOpen) BaseDocument.UndoContext.Close();
+		if (Host.Dte.UndoContext.IsOpen) Host.Dte.UndoContext.Close();
 
 		return true;
 	}
@@ -120,7 +120,7 @@ public class RegionsSettingsPage : PackageBase
 	bool AddRegionAtSelection(string regionStart, string regionEnd)
 	{
 		if (!DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled) return false;
-		var doc = BaseDocument.ActiveWindow.ToTextDocument();
+		var doc = ActiveDocumentLocator.GetTextDocument(Host.Dte.ActiveWindow);
 		if (doc == null || doc.Language.ToUpper() != "TSQL") return false;
 		var point = doc.Selection;
 		// Equal top and bottom points mean nothing is selected, so no markers are added.
@@ -130,8 +130,8 @@ public class RegionsSettingsPage : PackageBase
 		var top = point.TopPoint.CreateEditPoint() as EditPoint2;
 
 		// So that we only generate 1 undo record
-		if (BaseDocument.UndoContext.IsOpen) BaseDocument.UndoContext.Close();
-		BaseDocument.UndoContext.Open("RegionsAndConditionalPragmas_AddRegion", false);
+		if (Host.Dte.UndoContext.IsOpen) Host.Dte.UndoContext.Close();
+		Host.Dte.UndoContext.Open("RegionsAndConditionalPragmas_AddRegion", false);
 
 		// The start marker goes in first, then topLine is read, so topLine is the line after the
 		// inserted marker.
@@ -147,10 +147,10 @@ public class RegionsSettingsPage : PackageBase
 		top.OutlineSection(bottom);
 		point.EndOfLine(true);
 
-		if (BaseDocument.UndoContext.IsOpen)
+		if (Host.Dte.UndoContext.IsOpen)
 		{
 			point.MoveToLineAndOffset((int)topLine, regionStart.Length + 10, false);
-			BaseDocument.UndoContext.Close();
+			Host.Dte.UndoContext.Close();
 		}
 
 		return true;

@@ -39,7 +39,7 @@ public partial class ReplacementTextsProvider : PackageBase
 		}
 	}
 
-	public override void Refresh()
+	public override void RefreshFeatureConfig()
 	{
 		LoadReplacements();
 	}

@@ -18,13 +18,13 @@ public partial class RunScriptSettings : PackageBase {
 
     private void CreateToolbarButton() {
         // Without the main form there is no toolbar to attach to, so no button is created.
-        if (Plugin.CommandBarPlugin.m_mainForm == null) {
+        if (ActiveDocumentLocator.MainWindow == null) {
             return;
         }
 
-        CommandControl helper = Plugin.CommandBarPlugin.Commands.CreateToolBarButton(vsCommandControlType.vsCommandControlTypeButton, "RunScriptforId", "RscriptonMultipleTargets", "Run Script On Multiple Targets", 0, "", vsCommandStyle.vsCommandStyleText);
-        helper.SetCommandOnclick(new CommandControl.ClickHandler(Run));
+        CommandControl helper = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "RunScriptforId", "RscriptonMultipleTargets", "Run Script On Multiple Targets", 0, "", vsCommandStyle.vsCommandStyleText);
+        helper.AddClickHandler(new CommandControl.ClickHandler(Run));
         // Positions the button after the toolbar's existing controls.
-        helper.SetControlParent(Plugin.CommandBarPlugin.m_mainFormToolBar, Plugin.CommandBarPlugin.m_mainFormToolBar.Controls.Count + 1, true);
+        helper.InsertIntoCommandBar(Host.Menus.Toolbar, Host.Menus.Toolbar.Controls.Count + 1, true);
     }
 }

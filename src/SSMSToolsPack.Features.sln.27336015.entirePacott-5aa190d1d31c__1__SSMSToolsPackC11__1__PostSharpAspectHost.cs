@@ -21,7 +21,7 @@ public class PostSharpAspectHost : PackageBase
     {
         // Set once in the static constructor, before any instance reads the settings, so every
         // later load and save of EdPlusSettings sees this context value.
-        EdPlusSettings.Default.Context[ResourceStrings.GetString(84458)] = ResourceStrings.GetString(84496);
+        EdPlusSettings.Default().Context[ResourceStrings.GetString(84458)] = ResourceStrings.GetString(84496);
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ public class PostSharpAspectHost : PackageBase
     {
         get
         {
-            return EdPlusSettings.Default;
+            return EdPlusSettings.Default();
         }
     }
 
@@ -47,13 +47,13 @@ public class PostSharpAspectHost : PackageBase
 
     private void ConnectionLost(string serverName, int connectionState, ref object result, ref object dialogParams, ref bool cancel)
     {
-        if (!EdPlusSettings.Default.Enabled || !EdPlusSettings.Default.SwitchDbAutomatically)
+        if (!EdPlusSettings.Default().Enabled || !EdPlusSettings.Default().SwitchDbAutomatically)
             return;
 
         // Cleared before any early return, so a lost connection with no server info or no database
         // never leaves the previous server and database behind.
         _dbChangeInfo = null;
-        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo ci = base.Host.Workbench.CurrentConnectionInfo;
+        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo ci = base.Host.Connection.CurrentConnectionInfo;
         if (ci == null)
             return;
 
@@ -77,21 +77,21 @@ public class PostSharpAspectHost : PackageBase
             // This caption is also the prefix of the Settings item's command path, so both must
             // change together.
             string subMenuCaption = "Editor+";
-            CommandBar cmdMainMenu = base.Host.Menus.Builder.FindSubMenu(base.Host.Menus.ToolsMenu, subMenuCaption).CommandBar;
+            CommandBar cmdMainMenu = base.Host.Menus.Builder.GetPopup(base.Host.Menus.ToolsMenu, subMenuCaption).CommandBar;
 
-            CommandControl settingsMenu = base.Host.Menus.Builder.NewMenuItem(
+            CommandControl settingsMenu = base.Host.Menus.Builder.AddCommand(
                 vsCommandControlType.vsCommandControlTypeButton,
                 "JumpEdPlusSettings",
                 "Settings...",
                 subMenuCaption + "⚬Settings",
                 1, 
                 "");
-            settingsMenu.AddTo(cmdMainMenu);
-            settingsMenu.AddExecHandler(new CommandControl.ClickHandler(ShowSettings));
+            settingsMenu.AddToCommandBar(cmdMainMenu);
+            settingsMenu.AddClickHandler(new CommandControl.ClickHandler(ShowSettings));
         }
 
 
-        CommandControl newMenu = base.Host.Menus.Builder.NewMenu(
+        CommandControl newMenu = base.Host.Menus.Builder.AddStyledCommand(
             vsCommandControlType.vsCommandControlTypeButton,
             "InvokeCopyAsSqlCmd",
             "Find SQL Source Code in Object Explorer",
@@ -99,15 +99,15 @@ public class PostSharpAspectHost : PackageBase
             0,
             "",
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddExecHandler(new CommandControl.ClickHandler(_findInOe.CanFindInSelection));
-        newMenu.AddTo(base.Host.Menus.Builder.MainMenu);
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_findInOe.CanFindInSelection));
+        newMenu.AddToCommandBar(base.Host.Menus.Builder.MainMenu);
 
-        string keystroke = EdPlusSettings.Default.FindInOEShortCut.Trim();
+        string keystroke = EdPlusSettings.Default().FindInOEShortCut.Trim();
         // An empty shortcut setting stays empty and is not given the prefix, so the command gets
         // no key binding. A bare prefix is never bound on its own.
         if (keystroke != "")
             keystroke = base.Host.Shortcuts.Prefix + keystroke;
-        newMenu = base.Host.Menus.Builder.NewMenu(
+        newMenu = base.Host.Menus.Builder.AddStyledCommand(
             vsCommandControlType.vsCommandControlTypeButton,
             "FindInOE",
             "Find SQL Source Code in Object Explorer",
@@ -115,10 +115,10 @@ public class PostSharpAspectHost : PackageBase
             0,
             keystroke,
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddExecHandler(new CommandControl.ClickHandler(_findInOe.CanFindInActiveWindow));
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_findInOe.CanFindInActiveWindow));
         // Count + 1 appends after the existing items, so the order of the AddTo calls below is the
         // order the user sees.
-        newMenu.AddTo(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
+        newMenu.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
 
         CommandBar tabCntx = base.Host.Menus.Builder.TabContextMenu;
         if (tabCntx != null)
@@ -128,19 +128,19 @@ public class PostSharpAspectHost : PackageBase
             CommandBar miCommandLine = base.Host.Menus.TabCommandsMenu;
 
             {
-                newMenu = base.Host.Menus.Builder.NewMenu(
+                newMenu = base.Host.Menus.Builder.AddStyledCommand(
                     vsCommandControlType.vsCommandControlTypeButton,
                     "SortTabs",
                     "Sort Tabs",
                     "Sort Tabs",
                     0,
-                    base.Host.Shortcuts.Prefix + EdPlusSettings.Default.SortTabsShortCut,
+                    base.Host.Shortcuts.Prefix + EdPlusSettings.Default().SortTabsShortCut,
                     vsCommandStyle.vsCommandStylePictAndText);
-                newMenu.AddExecHandler(new CommandControl.ClickHandler(_tabRename.SortTabs));
-                newMenu.AddTo(tabCntx, tabCntx.Controls.Count + 1, false);
+                newMenu.AddClickHandler(new CommandControl.ClickHandler(_tabRename.SortTabs));
+                newMenu.InsertIntoCommandBar(tabCntx, tabCntx.Controls.Count + 1, false);
             }
             {
-                CommandControl ms = base.Host.Menus.Builder.NewMenu(
+                CommandControl ms = base.Host.Menus.Builder.AddStyledCommand(
                     vsCommandControlType.vsCommandControlTypeButton,
                     "UnlockSortFor",
                     "Unlock Sorting for This Script",
@@ -148,11 +148,11 @@ public class PostSharpAspectHost : PackageBase
                     0,
                     "",
                     vsCommandStyle.vsCommandStyleText);
-                ms.AddExecHandler(new CommandControl.ClickHandler(_tabRename.RefreshActiveWindowTitle));
-                ms.AddTo(miCommandLine, miCommandLine.Controls.Count + 1, false);
+                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.RefreshActiveWindowTitle));
+                ms.InsertIntoCommandBar(miCommandLine, miCommandLine.Controls.Count + 1, false);
             }
             {
-                CommandControl ms = base.Host.Menus.Builder.NewMenu(
+                CommandControl ms = base.Host.Menus.Builder.AddStyledCommand(
                     vsCommandControlType.vsCommandControlTypeButton,
                     "LockSortFor",
                     "Lock Sorting for This Script",
@@ -160,40 +160,40 @@ public class PostSharpAspectHost : PackageBase
                     0,
                     "",
                     vsCommandStyle.vsCommandStyleText);
-                ms.AddExecHandler(new CommandControl.ClickHandler(_tabRename.RefreshAllWindowTitles));
-                ms.AddTo(miCommandLine, miCommandLine.Controls.Count + 1, false);
+                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.RefreshAllWindowTitles));
+                ms.InsertIntoCommandBar(miCommandLine, miCommandLine.Controls.Count + 1, false);
             }
             {
-                CommandControl ms = base.Host.Menus.Builder.NewMenu(
+                CommandControl ms = base.Host.Menus.Builder.AddStyledCommand(
                     vsCommandControlType.vsCommandControlTypeButton,
                     "RenameTab",
                     "Rename Editor Tab",
                     "Rename Editor Tab",
                     0,
-                    base.Host.Shortcuts.Prefix + EdPlusSettings.Default.RenameTab,
+                    base.Host.Shortcuts.Prefix + EdPlusSettings.Default().RenameTab,
                     vsCommandStyle.vsCommandStyleText);
-                ms.AddExecHandler(new CommandControl.ClickHandler(_tabRename.RenameTabWithDialog));
-                ms.AddTo(miCommandLine, miCommandLine.Controls.Count + 1, false);
+                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.RenameTabWithDialog));
+                ms.InsertIntoCommandBar(miCommandLine, miCommandLine.Controls.Count + 1, false);
             }
             {
-                CommandControl ms = base.Host.Menus.Builder.NewMenu(
+                CommandControl ms = base.Host.Menus.Builder.AddStyledCommand(
                     vsCommandControlType.vsCommandControlTypeButton,
                     "FindTab",
                     "Select Editor Tab",
                     "Select Editor Tab",
                     0,
-                    base.Host.Shortcuts.Prefix + EdPlusSettings.Default.FindTabShortCut,
+                    base.Host.Shortcuts.Prefix + EdPlusSettings.Default().FindTabShortCut,
                     vsCommandStyle.vsCommandStylePictAndText);
-                ms.AddExecHandler(new CommandControl.ClickHandler(_tabRename.ShowTabSwitcher));
-                ms.AddTo(tabCntx, tabCntx.Controls.Count + 1, false);
+                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.ShowTabSwitcher));
+                ms.InsertIntoCommandBar(tabCntx, tabCntx.Controls.Count + 1, false);
             }
         }
 
         // Same rule as the Find shortcut: a blank or whitespace setting gives no key binding.
-        keystroke = EdPlusSettings.Default.ShowObjectDefinitionShortCut.Trim();
+        keystroke = EdPlusSettings.Default().ShowObjectDefinitionShortCut.Trim();
         if (keystroke != "")
             keystroke = base.Host.Shortcuts.Prefix + keystroke;
-        newMenu = base.Host.Menus.Builder.NewMenu(
+        newMenu = base.Host.Menus.Builder.AddStyledCommand(
             vsCommandControlType.vsCommandControlTypeButton,
             "ShowObjectDefinition",
             "Show Object Definition",
@@ -201,30 +201,30 @@ public class PostSharpAspectHost : PackageBase
             0,
             keystroke,
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddExecHandler(new CommandControl.ClickHandler(_aspectBootstrapHost.ShowObjectDefinition));
-        newMenu.AddTo(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_aspectBootstrapHost.ShowObjectDefinition));
+        newMenu.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
 
-        newMenu = base.Host.Menus.Builder.NewMenu(
+        newMenu = base.Host.Menus.Builder.AddStyledCommand(
             vsCommandControlType.vsCommandControlTypeButton,
             "RunStatementAtCursor",
             "Run Statement at Cursor",
             "Run Statement at Cursor",
             0,
-            base.Host.Shortcuts.Prefix + EdPlusSettings.Default.RunStatementAtCursorShortcut,
+            base.Host.Shortcuts.Prefix + EdPlusSettings.Default().RunStatementAtCursorShortcut,
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddExecHandler(new CommandControl.ClickHandler(_aspectSetupHost.RunStatementAtCursor));
-        newMenu.AddTo(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, true);
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_aspectSetupHost.RunStatementAtCursor));
+        newMenu.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, true);
 
-        newMenu = base.Host.Menus.Builder.NewMenu(
+        newMenu = base.Host.Menus.Builder.AddStyledCommand(
             vsCommandControlType.vsCommandControlTypeButton,
             "ExecuteRestStatement",
             "Execute up to Cursor",
             "Execute up to Cursor",
             0,
-            base.Host.Shortcuts.Prefix + EdPlusSettings.Default.RunStatementUpToCursorShortcut,
+            base.Host.Shortcuts.Prefix + EdPlusSettings.Default().RunStatementUpToCursorShortcut,
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddExecHandler(new CommandControl.ClickHandler(_aspectSetupHost.ExecuteUpToCursor));
-        newMenu.AddTo(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_aspectSetupHost.ExecuteUpToCursor));
+        newMenu.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
     }
 
     private bool ShowSettings()
@@ -239,7 +239,7 @@ public class PostSharpAspectHost : PackageBase
                 bool success = WindowColoringHelper.ShouldFormatText();
                 // The two flags passed to SaveTo are always opposite values, both taken from one
                 // ShouldFormatText result.
-                base.Host.Settings.SaveTo(success, !success);
+                base.Host.EditorState.Update(success, !success);
             }
         }
         // Always reports the command as handled, whatever the dialog result.
@@ -250,7 +250,7 @@ public class PostSharpAspectHost : PackageBase
     private void AfterExecute(
         string sname, int winID, ref object result, ref object info, ref bool cancel)
     {
-        if (EdPlusSettings.Default.Enabled)
+        if (EdPlusSettings.Default().Enabled)
             cancel = _itemFilter.ShouldCancel();
     }
 
@@ -262,7 +262,7 @@ public class PostSharpAspectHost : PackageBase
         SetStatusBarTime();
         // With auto rename set to Never, the title is built from the script's first characters.
         // Any other choice uses the regex-based title.
-        if (EdPlusSettings.Default.AutoRenameTabsChoice == EdPlusSettings.AutoRenameChoiceAs.Never)
+        if (EdPlusSettings.Default().AutoRenameTabsChoice == EdPlusSettings.AutoRenameChoiceAs.Never)
             _tabRename.ApplyFirstCharsTabTitle();
         else
             _tabRename.ApplyRegexTabTitle();
@@ -270,7 +270,7 @@ public class PostSharpAspectHost : PackageBase
 
     private void SetStatusBarTime()
     {
-        if (!EdPlusSettings.Default.Enabled)
+        if (!EdPlusSettings.Default().Enabled)
             return;
 
         StatusStrip status = base.Host.Workbench.StatusStrip;
@@ -278,7 +278,7 @@ public class PostSharpAspectHost : PackageBase
             return;
 
         string out_string = ResourceStrings.GetString(85520);
-        if (EdPlusSettings.Default.ShowStartTime == EdPlusSettings.ShowStartTimeAs.None)
+        if (EdPlusSettings.Default().ShowStartTime == EdPlusSettings.ShowStartTimeAs.None)
         {
             // With ShowStartTime set to None the label is removed, not blanked. The next run with
             // another choice re-creates it through the insert branch below.
@@ -287,7 +287,7 @@ public class PostSharpAspectHost : PackageBase
             return;
         }
 
-        if (EdPlusSettings.Default.ShowStartTime == EdPlusSettings.ShowStartTimeAs.Hours)
+        if (EdPlusSettings.Default().ShowStartTime == EdPlusSettings.ShowStartTimeAs.Hours)
             out_string = out_string + DateTime.Now.ToString(" hh:mm:ss");
         else
             out_string = out_string + DateTime.Now.ToString();

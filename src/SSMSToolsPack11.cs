@@ -96,8 +96,8 @@ internal sealed class SelectionDialog : Form
 		// Only this mouse button starts dragging the borderless form from its header label.
 		if ((int)e.Button == EmbeddedResourceReader.GetIntValue(214))
 		{
-			OperatorPair.e();
-			OperatorPair.c(this.Handle, EmbeddedResourceReader.GetIntValue(144), EmbeddedResourceReader.GetIntValue(4), EmbeddedResourceReader.GetIntValue(0));
+			OperatorPair.ReleaseCapture();
+			OperatorPair.SendMessage(this.Handle, EmbeddedResourceReader.GetIntValue(144), EmbeddedResourceReader.GetIntValue(4), EmbeddedResourceReader.GetIntValue(0));
 		}
 	}
 

@@ -28,24 +28,24 @@ internal sealed class ScriptEntry
         query = string.Empty;
         execute = true;
         title = lpCaption;
-        LoadSettings(RunCustomScriptSettings.Settings().ScriptNames.IndexOf(lpCaption));
+        LoadSettings(RunCustomScriptSettings.Default.ScriptNames.IndexOf(lpCaption));
     }
 
     private void LoadSettings(int index)
     {
         // Any index outside one of the five parallel setting lists, including -1 for an unknown
         // caption, keeps the defaults: run enabled, not external, empty SQL, node 0, position 0.
-        if (index < 0 || RunCustomScriptSettings.Settings().ScriptNames.Count <= index
-            || RunCustomScriptSettings.Settings().RunScript.Count <= index
-            || RunCustomScriptSettings.Settings().External.Count <= index
-            || RunCustomScriptSettings.Settings().ScriptNodes.Count <= index
-            || RunCustomScriptSettings.Settings().ScriptSQL.Count <= index)
+        if (index < 0 || RunCustomScriptSettings.Default.ScriptNames.Count <= index
+            || RunCustomScriptSettings.Default.RunScript.Count <= index
+            || RunCustomScriptSettings.Default.External.Count <= index
+            || RunCustomScriptSettings.Default.ScriptNodes.Count <= index
+            || RunCustomScriptSettings.Default.ScriptSQL.Count <= index)
         {
             return;
         }
-        title = RunCustomScriptSettings.Settings().ScriptNames[index];
+        title = RunCustomScriptSettings.Default.ScriptNames[index];
         // A missing or malformed flag defaults to running the script.
-        if (!bool.TryParse(RunCustomScriptSettings.Settings().RunScript[index], out bool tempExecute))
+        if (!bool.TryParse(RunCustomScriptSettings.Default.RunScript[index], out bool tempExecute))
         {
             execute = true;
         }
@@ -53,7 +53,7 @@ internal sealed class ScriptEntry
         {
             execute = tempExecute;
         }
-        if (!bool.TryParse(RunCustomScriptSettings.Settings().External[index], out bool extemp))
+        if (!bool.TryParse(RunCustomScriptSettings.Default.External[index], out bool extemp))
         {
             getnode = false;
         }
@@ -61,7 +61,7 @@ internal sealed class ScriptEntry
         {
             getnode = extemp;
         }
-        if (!long.TryParse(RunCustomScriptSettings.Settings().ScriptNodes[index], out long tempnode))
+        if (!long.TryParse(RunCustomScriptSettings.Default.ScriptNodes[index], out long tempnode))
         {
             node = 0;
         }
@@ -70,14 +70,14 @@ internal sealed class ScriptEntry
             node = tempnode;
         }
 
-        query = RunCustomScriptSettings.Settings().ScriptSQL[index];
+        query = RunCustomScriptSettings.Default.ScriptSQL[index];
 
         // A script saved before positions were stored has no entry at its index; one past the
         // highest stored position is appended so it sorts last. Example: stored "1","3" gives "4".
         // This assumes the missing entries are filled in index order.
-        if (index >= RunCustomScriptSettings.Settings().ScriptPosition.Count)
+        if (index >= RunCustomScriptSettings.Default.ScriptPosition.Count)
         {
-            List<int> currentPositions = RunCustomScriptSettings.Settings().ScriptPosition
+            List<int> currentPositions = RunCustomScriptSettings.Default.ScriptPosition
                 .OfType<string>()
                 .Select(p =>
                 {
@@ -93,11 +93,11 @@ internal sealed class ScriptEntry
             {
                 maxPosition = currentPositions.Max();
             }
-            RunCustomScriptSettings.Settings().ScriptPosition.Add((maxPosition + 1).ToString());
+            RunCustomScriptSettings.Default.ScriptPosition.Add((maxPosition + 1).ToString());
         }
 
         // A stored position that is not a number falls back to 1.
-        if (!int.TryParse(RunCustomScriptSettings.Settings().ScriptPosition[index], out int currentpos))
+        if (!int.TryParse(RunCustomScriptSettings.Default.ScriptPosition[index], out int currentpos))
         {
             position = 1;
         }

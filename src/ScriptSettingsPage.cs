@@ -102,18 +102,18 @@ public partial class ScriptSettingsPage : PackageBase
     {
         // Without a parent menu no command is added and the settings dialog can't be opened from
         // the menu.
-        if (base.Host.Menus.ParentMenu != null)
+        if (base.Host.Menus.MenuBar != null)
         {
-            CommandBar commandBar = base.Host.Menus.Commands.GetPopup(base.Host.Menus.ParentMenu, ResourceStrings.GetString(57445)).CommandBar;
-            CommandControl command = base.Host.Menus.Commands.AddCommand(
+            CommandBar commandBar = base.Host.Menus.Builder.GetPopup(base.Host.Menus.MenuBar, ResourceStrings.GetString(57445)).CommandBar;
+            CommandControl command = base.Host.Menus.Builder.AddCommand(
                 EnvDTE80.vsCommandControlType.vsCommandControlTypeButton,
                 ResourceStrings.GetString(57488),
                 ResourceStrings.GetString(57483),
                 ResourceStrings.GetString(57535),
                 EmbeddedResourceReader.GetIntValue(39),
                 "");
-            command.AddToBar(commandBar);
-            command.SetClickHandler(new CommandControl.ClickHandler(this.EditSettings));
+            command.AddToCommandBar(commandBar);
+            command.AddClickHandler(new CommandControl.ClickHandler(this.EditSettings));
         }
     }
 
@@ -123,7 +123,7 @@ public partial class ScriptSettingsPage : PackageBase
         {
             settingsForm.ShowDialog();
             // Settings are reloaded after the dialog closes, whichever button closed it.
-            this.Config();
+            this.RefreshFeatureConfig();
         }
         return true;
     }

@@ -50,15 +50,15 @@ internal sealed partial class SearchDialog : Form
 	{
 		InitializeComponent();
 		this.searchHistory = new AutoCompleteStringCollection();
-		foreach (string current in SearchTabPageSettings.a().SearchItems)
+		foreach (string current in SearchTabPageSettings.GetDefault().SearchItems)
 		{
 			this.searchHistory.Add(current);
 		}
 		this.searchTextBox.AutoCompleteCustomSource = this.searchHistory;
 		// A blank or whitespace-only setting keeps the designer's shortcut text.
-		if (SearchTabPageSettings.a().RunSearchShortCut.Trim() != string.Empty)
+		if (SearchTabPageSettings.GetDefault().RunSearchShortCut.Trim() != string.Empty)
 		{
-			this.shortcutLinkLabel.Text = SearchTabPageSettings.a().RunSearchShortCut;
+			this.shortcutLinkLabel.Text = SearchTabPageSettings.GetDefault().RunSearchShortCut;
 		}
 	}
 
@@ -222,7 +222,7 @@ internal sealed partial class SearchDialog : Form
 			this.searchHistory.Add(this.searchTextBox.Text);
 		}
 		this.DialogResult = DialogResult.OK;
-		SearchTabPageSettings.a().LastSearchTypeIndex = this.searchTypeComboBox.SelectedIndex;
+		SearchTabPageSettings.GetDefault().LastSearchTypeIndex = this.searchTypeComboBox.SelectedIndex;
 		if (this.searchRequested != null)
 		{
 			this.searchRequested(this, new EventArgs());
@@ -237,7 +237,7 @@ internal sealed partial class SearchDialog : Form
 		this.searchTextBox.Focus();
 		// The stored index must lie within the five search types; an out-of-range SelectedIndex
 		// throws.
-		this.searchTypeComboBox.SelectedIndex = SearchTabPageSettings.a().LastSearchTypeIndex;
+		this.searchTypeComboBox.SelectedIndex = SearchTabPageSettings.GetDefault().LastSearchTypeIndex;
 		this.useTypeComboBox.SelectedIndex = 0;
 	}
 
@@ -285,12 +285,12 @@ internal sealed partial class SearchDialog : Form
 	{
 		// The stored list is replaced, not merged, so entries removed from the history during this
 		// session are also dropped from the settings.
-		SearchTabPageSettings.a().SearchItems.Clear();
+		SearchTabPageSettings.GetDefault().SearchItems.Clear();
 		foreach (object current in this.searchHistory)
 		{
-			SearchTabPageSettings.a().SearchItems.Add(current.ToString());
+			SearchTabPageSettings.GetDefault().SearchItems.Add(current.ToString());
 		}
-		SearchTabPageSettings.a().Save();
+		SearchTabPageSettings.GetDefault().Save();
 	}
 
 	private void PreviousButton_Click(object sender, EventArgs e)

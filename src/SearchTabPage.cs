@@ -24,7 +24,7 @@ public partial class SearchTabPage : PackageBase
     {
         get
         {
-            return SearchTabPageSettings.Default;
+            return SearchTabPageSettings.GetDefault();
         }
     }
 
@@ -32,21 +32,21 @@ public partial class SearchTabPage : PackageBase
     {
         // Runs once per type, before any settings are read, so every settings access uses this
         // context value.
-        SearchTabPageSettings.Default.Context["vsversion"] = "vs11";
+        SearchTabPageSettings.GetDefault().Context["vsversion"] = "vs11";
     }
 
     private void AddSearchToolbarButton()
     {
-        CommandControl control = base.b.z.m.d(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Search", "Search tabpage", "Search tabpage", true, string.Concat(base.b.aa.d, SSMSToolsPackFeatures.Search.SearchTabPageSettings.Default.RunSearchShortCut), EnvDTE80.vsCommandStyle.vsCommandStylePictAndText);
-        control.a(new CommandControl.ClickHandler(this.OnSearchButtonClick));
-        this.searchButton = (CommandBarButton)control.c(base.b.z.m.g);
+        CommandControl control = base.Host.Menus.Builder.AddStyledCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Search", "Search tabpage", "Search tabpage", true, string.Concat(base.Host.Shortcuts.Prefix, SSMSToolsPackFeatures.Search.SearchTabPageSettings.GetDefault().RunSearchShortCut), EnvDTE80.vsCommandStyle.vsCommandStylePictAndText);
+        control.AddClickHandler(new CommandControl.ClickHandler(this.OnSearchButtonClick));
+        this.searchButton = (CommandBarButton)control.AddToCommandBar(base.Host.Menus.Builder.MainMenu);
     }
 
     private bool ShowSearchDialog()
     {
         // Without an active document there is no query window to search, so no dialog is shown and
         // false is returned.
-        if (base.b.p.ActiveDocument == null)
+        if (base.Host.Dte.ActiveDocument == null)
             return false;
 
         var frm = new SearchDialog();
@@ -55,7 +55,7 @@ public partial class SearchTabPage : PackageBase
         frm.AddConfirmRequested(new EventHandler(this.OnConfirmRequested));
         // The dialog is modeless, so this method returns before any search, confirm or cancel is
         // raised.
-        frm.Show(ActiveDocumentLocator.e);
+        frm.Show(ActiveDocumentLocator.MainWindow);
 
         return true;
     }
@@ -66,8 +66,8 @@ public partial class SearchTabPage : PackageBase
         // into the host.
         try
         {
-            if (base.b.ac.c != null && base.b.ac.c.e != null)
-                base.b.ac.c.e.b();
+            if (base.Host.GridFinder.Collections != null && base.Host.GridFinder.Collections.Focus != null)
+                base.Host.GridFinder.Collections.Focus.b();
         }
         catch 
         {

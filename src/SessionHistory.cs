@@ -44,7 +44,7 @@ internal sealed class SessionHistory
 
         // When saving is disabled no timer is created, so timer stays null and every use of it
         // must check for that.
-        if (!ActionLoggerSettings.Default.FileSaveEnabled)
+        if (!ActionLoggerSettings.GetInstance().FileSaveEnabled)
             return;
 
         this.timer = new Timer();
@@ -52,10 +52,10 @@ internal sealed class SessionHistory
         this.timer.Elapsed += this.HandleQueueTimerElapsedEvent;
         this.timer.AutoReset = true;
 
-        if (ActionLoggerSettings.Default.FileSaveInterval > 0)
+        if (ActionLoggerSettings.GetInstance().FileSaveInterval > 0)
         {
             // The setting is in seconds and the timer uses milliseconds, so 30 becomes 30000.
-            this.timer.Interval = ActionLoggerSettings.Default.FileSaveInterval * 1000;
+            this.timer.Interval = ActionLoggerSettings.GetInstance().FileSaveInterval * 1000;
 
             this.timer.Start();
         }
@@ -74,7 +74,7 @@ internal sealed class SessionHistory
     {
         // Saving was switched off after entries were queued, so the queue is drained once and the
         // new entry is not stored.
-        if (!ActionLoggerSettings.Default.FileSaveEnabled)
+        if (!ActionLoggerSettings.GetInstance().FileSaveEnabled)
         {
             // Saving is disabled: flush what is queued
             // and do not add to the queue
@@ -91,12 +91,12 @@ internal sealed class SessionHistory
             this.sqlHistoryCommands.Enqueue(commandToAdd);
 
             // If no interval set, callhandle every time
-            if (ActionLoggerSettings.Default.FileSaveInterval > 0)
+            if (ActionLoggerSettings.GetInstance().FileSaveInterval > 0)
             {
                 // If necessary - reinitialize timer
-                if (this.timer.Interval != ActionLoggerSettings.Default.FileSaveInterval * 1000)
+                if (this.timer.Interval != ActionLoggerSettings.GetInstance().FileSaveInterval * 1000)
                 {
-                    this.timer.Interval = ActionLoggerSettings.Default.FileSaveInterval * 1000;
+                    this.timer.Interval = ActionLoggerSettings.GetInstance().FileSaveInterval * 1000;
                 }
 
                 // Discard the previous interval and start a new one
@@ -161,7 +161,7 @@ internal sealed class SessionHistory
         {
             // File name format
             // < dir >\ [date] \ [server]. xml
-            string mainFolder = ActionLoggerSettings.Default.FileSaveMainPath;
+            string mainFolder = ActionLoggerSettings.GetInstance().FileSaveMainPath;
 
             // The folder comes from the day of writing, not from the entry's StartDateTime, so an
             // entry queued before midnight can land in the next day's folder.

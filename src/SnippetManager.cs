@@ -125,20 +125,20 @@ public class SnippetManager : PackageBase
     {
         try
         {
-            if (base.b.z.h != null)
+            if (base.Host.Menus.MenuBar != null)
             {
-                CommandBar commandBar = base.b.z.m.m(base.b.z.h, "Query").CommandBar;
-                CommandControl hVar = base.b.z.m.d(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQuerySnippet", "クエリーテキストの変換", "クエリーテキストの変換", 0, "", vsCommandStyle.vsCommandStyleText);
-                hVar.a(AddSnippetFromQuery);
+                CommandBar commandBar = base.Host.Menus.Builder.GetPopup(base.Host.Menus.MenuBar, "Query").CommandBar;
+                CommandControl hVar = base.Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQuerySnippet", "クエリーテキストの変換", "クエリーテキストの変換", 0, "", vsCommandStyle.vsCommandStyleText);
+                hVar.AddClickHandler(AddSnippetFromQuery);
                 // Each command is appended after the current last control, so its position depends
                 // on the order of these calls.
-                hVar.d(base.b.z.j, base.b.z.j.Controls.Count + 1, true);
-                CommandControl hVar2 = base.b.z.m.e(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQueryInsertSnippet", "テキストにクエリーを挿入（行末に挿入）", "テキストにクエリーを挿入（行末に挿入）", 57, "");
-                hVar2.c(commandBar);
-                hVar2.a(EditSnippets);
-                CommandControl hVar3 = base.b.z.m.d(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoInsertSnippet", "テキストにクエリーを挿入（下の行に挿入）", "テキストにクエリーを挿入（下の行に挿入）", 0, "", vsCommandStyle.vsCommandStyleText);
-                hVar3.a(EditSnippetForSelection);
-                hVar3.d(base.b.z.j, base.b.z.j.Controls.Count + 1, false);
+                hVar.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, true);
+                CommandControl hVar2 = base.Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQueryInsertSnippet", "テキストにクエリーを挿入（行末に挿入）", "テキストにクエリーを挿入（行末に挿入）", 57, "");
+                hVar2.AddToCommandBar(commandBar);
+                hVar2.AddClickHandler(EditSnippets);
+                CommandControl hVar3 = base.Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoInsertSnippet", "テキストにクエリーを挿入（下の行に挿入）", "テキストにクエリーを挿入（下の行に挿入）", 0, "", vsCommandStyle.vsCommandStyleText);
+                hVar3.AddClickHandler(EditSnippetForSelection);
+                hVar3.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
             }
         }
         catch (Exception)
@@ -165,7 +165,7 @@ public class SnippetManager : PackageBase
     {
         try
         {
-            return base.b.x.a(pView);
+            return base.Host.TextViewEvents.a(pView);
         }
         catch (Exception)
         {
@@ -177,7 +177,7 @@ public class SnippetManager : PackageBase
     {
         try
         {
-            return base.b.x.b(pView);
+            return base.Host.TextViewEvents.b(pView);
         }
         catch (Exception)
         {
@@ -237,7 +237,7 @@ public class SnippetManager : PackageBase
     {
         try
         {
-            TextDocument textDocument = ActiveDocumentLocator.a(base.b.p.ActiveWindow);
+            TextDocument textDocument = ActiveDocumentLocator.GetTextDocument(base.Host.Dte.ActiveWindow);
             if (textDocument != null && !string.IsNullOrWhiteSpace(textDocument.Selection.Text))
             {
                 SnippetDialog dialog = new SnippetDialog(base.b, replacementTexts);
@@ -276,7 +276,7 @@ public class SnippetManager : PackageBase
     {
         try
         {
-            TextDocument textDocument = ActiveDocumentLocator.a(base.b.p.ActiveWindow);
+            TextDocument textDocument = ActiveDocumentLocator.GetTextDocument(base.Host.Dte.ActiveWindow);
             if (textDocument != null)
             {
                 string queryText = string.Empty;

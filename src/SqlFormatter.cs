@@ -68,19 +68,19 @@ public partial class SqlFormatter : PackageBase
     }
     private void AddSettingsCommand()
     {
-        if (b.z.h != null)
+        if (Host.Menus.MenuBar != null)
         {
-            var commandBar = b.z.m.m(b.z.h, "Tools").CommandBar;
-            var control = b.z.m.e(vsCommandControlType.vsCommandControlTypeButton, "Format T-SQL Settings", "Format Settings", "Format Settings", 39, "");
-            control.c(commandBar);
-            control.a(new CommandControl.ClickHandler(this.ShowSettings));
+            var commandBar = Host.Menus.Builder.GetPopup(Host.Menus.MenuBar, "Tools").CommandBar;
+            var control = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Format T-SQL Settings", "Format Settings", "Format Settings", 39, "");
+            control.AddToCommandBar(commandBar);
+            control.AddClickHandler(new CommandControl.ClickHandler(this.ShowSettings));
         }
     }
     private void AddFormatCommand()
     {
-        var control = b.z.m.d(vsCommandControlType.vsCommandControlTypeButton, "Edit.Format T-SQL Code", "&Format T-SQL Code", "Format T-SQL Code", 0, b.aa.d + SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut, vsCommandStyle.vsCommandStyleText);
-        control.a(new CommandControl.ClickHandler(this.FormatCode));
-        control.d(b.z.j, b.z.j.Controls.Count + 1, true);
+        var control = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Edit.Format T-SQL Code", "&Format T-SQL Code", "Format T-SQL Code", 0, Host.Shortcuts.Prefix + SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut, vsCommandStyle.vsCommandStyleText);
+        control.AddClickHandler(new CommandControl.ClickHandler(this.FormatCode));
+        control.InsertIntoCommandBar(Host.Menus.BaseMenu, Host.Menus.BaseMenu.Controls.Count + 1, true);
     }
     /// <summary>
     /// Returns true however the dialog is closed. The formatting state is only updated when the
@@ -93,7 +93,7 @@ public partial class SqlFormatter : PackageBase
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 var flag = WindowColoringHelper.ShouldFormatText();
-                b.ab.e(flag, flag == false);
+                Host.EditorState.Update(flag, flag == false);
             }
 
         result = true;
@@ -105,9 +105,9 @@ public partial class SqlFormatter : PackageBase
         // names and semicolons are all switched off, or when there is no active document.
         if ((!SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Enabled || !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatDatabaseObjects
             && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywords
-            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().AddSemicolonsToStatements) || b.p.ActiveDocument == null)
+            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().AddSemicolonsToStatements) || Host.Dte.ActiveDocument == null)
             return false;
-        var textDocument = ActiveDocumentLocator.a(b.p.ActiveWindow);
+        var textDocument = ActiveDocumentLocator.GetTextDocument(Host.Dte.ActiveWindow);
         if (textDocument == null)
             return false;
         // Both bounds are set from the selection when one exists, otherwise from the start and end
@@ -155,15 +155,15 @@ public partial class SqlFormatter : PackageBase
         }
         // An undo context left open by another action is closed first, so this replacement gets
         // its own undo step and one undo reverts the whole format.
-        if (b.p.UndoContext.IsOpen)
-            b.p.UndoContext.Close();
-        b.p.UndoContext.Open("_Format T-SQL Code_", false);
+        if (Host.Dte.UndoContext.IsOpen)
+            Host.Dte.UndoContext.Close();
+        Host.Dte.UndoContext.Open("_Format T-SQL Code_", false);
         textDocument.Selection.MoveToLineAndOffset(line, lineCharOffset, false);
         // The formatted text replaces the range between the two edit points in a single call,
         // inside the open undo context.
         editPoint.ReplaceText(editPoint1, text, (int)vsEPReplaceTextOptions.vsEPReplaceTextAutoformat);
-        if (b.p.UndoContext.IsOpen)
-            b.p.UndoContext.Close();
+        if (Host.Dte.UndoContext.IsOpen)
+            Host.Dte.UndoContext.Close();
         return true;
     }
     /// <summary>

@@ -10,7 +10,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
 {
     public override void ApplyOffset(int methodIndex)
     {
-        if (!InsertStatementsSettings.Settings.Enabled)
+        if (!InsertStatementsSettings.Default.Enabled)
         {
             MessageBox.Show("Must enable Insert Statement feature and restart", "TSQL Smart Complete", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;

@@ -118,7 +118,7 @@ internal sealed partial class StarExpandCommand
             // information window in ShowColumnDetails.
             var errorForm = new CountdownForm(EmbeddedResourceReader.GetIntValue(392), true);
             errorForm.SetMessageText(strErrorMessage);
-            errorForm.Show(ActiveDocumentLocator.ActiveWindow);
+            errorForm.Show(ActiveDocumentLocator.MainWindow);
 
             return false;
         }
@@ -212,7 +212,7 @@ internal sealed partial class StarExpandCommand
 
         var infoForm = new CountdownForm(EmbeddedResourceReader.GetIntValue(586));
         infoForm.SetMessageText(strText);
-        infoForm.Show(ActiveDocumentLocator.ActiveWindow);
+        infoForm.Show(ActiveDocumentLocator.MainWindow);
     }
 
     /// <summary>

@@ -39,12 +39,12 @@ internal sealed partial class StatementInserter : StatementWriter
             // The finally block restores the status indicator even if inserting the text throws.
             try
             {
-                DiagnosticsHost.Package.StatusBluePop(false, false);
+                DiagnosticsHost.EditorState.Update(false, false);
                 InsertText(worker.Query.ToString());
             }
             finally
             {
-                DiagnosticsHost.Package.StatusBluePop(true, false);
+                DiagnosticsHost.EditorState.Update(true, false);
             }
         }
         else if (Offset == 4)

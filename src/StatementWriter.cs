@@ -18,7 +18,7 @@ internal class StatementWriter
 			return;
 		}
 
-		EnvDTE.TextDocument textDocument = ActiveDocumentLocator.a(window);
+		EnvDTE.TextDocument textDocument = ActiveDocumentLocator.GetTextDocument(window);
 		if (textDocument == null)
 		{
 			return;
@@ -46,7 +46,7 @@ internal class StatementWriter
 		// UTF-8 is used unless the setting exactly matches one of these EncodingName values; an
 		// unknown or null setting keeps UTF-8.
 		Encoding encoding = Encoding.UTF8;
-		string configured = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.a().Encoding;
+		string configured = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default.Encoding;
 
 		if (configured == Encoding.ASCII.EncodingName)
 		{

@@ -32,7 +32,7 @@ public partial class WindowColoringController : PackageBase
 
     private ObjectTreeHost objectTreeHost;
 
-    public override ApplicationSettingsBase CurrentSettings => WindowColoringSettings.a();
+    public override ApplicationSettingsBase Settings => WindowColoringSettings.a();
 
     static WindowColoringController()
     {
@@ -57,7 +57,7 @@ public partial class WindowColoringController : PackageBase
         {
             if (WindowColoringSettings.a().ShowExecAnimationOnTab)
             {
-                Control control = base.b.y.j;
+                Control control = base.Host.QueryEditor.EditorControl;
                 if (control != null)
                 {
                     TabHeaderControl tab = FindTabHeader(control);
@@ -81,10 +81,10 @@ public partial class WindowColoringController : PackageBase
             {
                 return;
             }
-            Document document = base.b.y.o(textView);
+            Document document = base.Host.ActiveDocumentSource.o(textView);
             if (!(document == null))
             {
-                Control control = base.b.y.p(document);
+                Control control = base.Host.ActiveDocumentSource.p(document);
                 if (!(control == null))
                 {
                     TabHeaderControl tab = FindTabHeader(control);
@@ -213,7 +213,7 @@ public partial class WindowColoringController : PackageBase
         {
             return;
         }
-        if (base.b.y.q(document) == null)
+        if (base.Host.ActiveDocumentSource.q(document) == null)
         {
             return;
         }
@@ -221,7 +221,7 @@ public partial class WindowColoringController : PackageBase
         {
             return;
         }
-        WindowFrame windowFrame = base.b.y.d(document.ActiveWindow) as WindowFrame;
+        WindowFrame windowFrame = base.Host.QueryEditor.FindCurrentWindowFrame(document.ActiveWindow) as WindowFrame;
         View view = windowFrame.FrameView;
         if (view == null)
         {
@@ -344,12 +344,12 @@ public partial class WindowColoringController : PackageBase
     {
         try
         {
-            if (base.b.z.h != null)
+            if (base.Host.Menus.MenuBar != null)
             {
-                CommandBar commandBar = base.b.z.m.m(base.b.z.h, "EXTENSIONS").CommandBar;
-                CommandControl commandControl = base.b.z.m.e(vsCommandControlType.vsCommandControlTypeButton, "Gaffer", "Settings...", "Tool_Window_Coloring_Settings", 39, "");
-                commandControl.c(commandBar);
-                commandControl.a(new CommandControl.ClickHandler(ShowSettingsDialog));
+                CommandBar commandBar = base.Host.Menus.Builder.GetPopup(base.Host.Menus.MenuBar, "EXTENSIONS").CommandBar;
+                CommandControl commandControl = base.Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Gaffer", "Settings...", "Tool_Window_Coloring_Settings", 39, "");
+                commandControl.AddToCommandBar(commandBar);
+                commandControl.AddClickHandler(new CommandControl.ClickHandler(ShowSettingsDialog));
             }
         }
         catch (Exception)
