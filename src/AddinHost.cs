@@ -22,6 +22,7 @@ public class AddinHost
         Connection = new ConnectionService();
         Workbench = new Workbench();
         QueryEditor = new QueryEditorService();
+        ActiveDocumentSource = new ActiveDocumentSource(this);
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -37,6 +38,7 @@ public class AddinHost
     public ConnectionService Connection { get; }
     public Workbench Workbench { get; }
     public QueryEditorService QueryEditor { get; }
+    public ActiveDocumentSource ActiveDocumentSource { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
@@ -153,5 +155,23 @@ public class QueryEditorService
     public void Open(UIConnectionInfo connection, string caption, string text)
     {
         StudioServices.Current.OpenQueryEditor(connection, caption, text);
+    }
+}
+
+/// <summary>The windows of the documents open in the editor.</summary>
+public class ActiveDocumentSource
+{
+    private readonly AddinHost host;
+
+    public ActiveDocumentSource(AddinHost host)
+    {
+        this.host = host;
+    }
+
+    /// <summary>The window of the active document, even while a tool window has the focus; null when none is open.</summary>
+    public Window n()
+    {
+        Document document = host.Dte.ActiveDocument;
+        return document == null ? null : document.ActiveWindow;
     }
 }

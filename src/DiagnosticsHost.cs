@@ -5,4 +5,9 @@ public static class DiagnosticsHost
     {
         get { return AddinHost.Current.EditorState; }
     }
+
+    public static ActiveDocumentSource ActiveDocumentSource
+    {
+        get { return AddinHost.Current.ActiveDocumentSource; }
+    }
 }
