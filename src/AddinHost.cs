@@ -44,6 +44,16 @@ public class AddinHost
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
     public Dictionary<string, CommandControl> Commands { get; }
 
+    /// <summary>The events around the host command of that name ("Query.Execute"); null names every command.</summary>
+    public HostCommandEvents CommandEvents(string commandName)
+    {
+        if (commandName == null)
+            return new HostCommandEvents(Dte.Events.CommandEvents["{00000000-0000-0000-0000-000000000000}", 0]);
+
+        Command command = Dte.Commands.Item(commandName, -1);
+        return new HostCommandEvents(Dte.Events.CommandEvents[command.Guid, command.ID]);
+    }
+
     /// <summary>Runs the add-in command of that full name; false when there is none or it did not run.</summary>
     public bool Execute(string commandName)
     {
@@ -173,5 +183,38 @@ public class ActiveDocumentSource
     {
         Document document = host.Dte.ActiveDocument;
         return document == null ? null : document.ActiveWindow;
+    }
+}
+
+/// <summary>
+/// The host's events before and after one command runs, with the argument shapes the add-in's
+/// handlers take.
+/// </summary>
+public class HostCommandEvents
+{
+    public delegate void ExecuteHandler(string guid, int id, ref object customIn, ref object customOut);
+    public delegate void CancelableExecuteHandler(string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault);
+
+    // Held so that the host goes on raising the events for as long as the add-in listens.
+    private readonly CommandEvents events;
+
+    public HostCommandEvents(CommandEvents events)
+    {
+        this.events = events;
+        events.BeforeExecute += OnBeforeExecute;
+        events.AfterExecute += OnAfterExecute;
+    }
+
+    public event CancelableExecuteHandler BeforeExecute;
+    public event ExecuteHandler AfterExecute;
+
+    private void OnBeforeExecute(string guid, int id, object customIn, object customOut, ref bool cancelDefault)
+    {
+        BeforeExecute?.Invoke(guid, id, ref customIn, ref customOut, ref cancelDefault);
+    }
+
+    private void OnAfterExecute(string guid, int id, object customIn, object customOut)
+    {
+        AfterExecute?.Invoke(guid, id, ref customIn, ref customOut);
     }
 }
