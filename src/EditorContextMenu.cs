@@ -8,6 +8,10 @@ internal sealed class EditorContextMenu:
     private global::System.Windows.Forms.ToolStripMenuItem insertAtCursorMenuItem;
     private global::System.Windows.Forms.ToolStripMenuItem replaceActiveDocumentMenuItem;
     private global::System.ComponentModel.IContainer components;
+    public EditorContextMenu()
+    {
+        InitializeComponent();
+    }
     private void CopyToClipboardClick(
         object sender,
         global::System.EventArgs e)
@@ -467,6 +471,14 @@ internal sealed class EditorContextMenu:
         try
         {
             components = new global::System.ComponentModel.Container();
+            copyToClipboardMenuItem = new global::System.Windows.Forms.ToolStripMenuItem("Copy", null, CopyToClipboardClick);
+            replaceWindowTextMenuItem = new global::System.Windows.Forms.ToolStripMenuItem("Replace Window Text", null, ReplaceWindowTextClick);
+            insertAtStartMenuItem = new global::System.Windows.Forms.ToolStripMenuItem("Insert at Start", null, InsertAtStartClick);
+            insertAtEndMenuItem = new global::System.Windows.Forms.ToolStripMenuItem("Insert at End", null, InsertAtEndClick);
+            insertAtCursorMenuItem = new global::System.Windows.Forms.ToolStripMenuItem("Insert at Cursor", null, InsertAtCursorClick);
+            replaceActiveDocumentMenuItem = new global::System.Windows.Forms.ToolStripMenuItem("Replace Active Document", null, ReplaceActiveDocumentClick);
+            Items.AddRange(new global::System.Windows.Forms.ToolStripItem[] { copyToClipboardMenuItem, replaceWindowTextMenuItem,
+                insertAtStartMenuItem, insertAtEndMenuItem, insertAtCursorMenuItem, replaceActiveDocumentMenuItem });
         }
         catch(global::System.Exception exception_0)
         {
