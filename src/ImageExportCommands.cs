@@ -8,7 +8,7 @@ using Microsoft.VisualStudio.CommandBars;
 [ComVisible(false)]
 public partial class ImageExportCommands : PackageBase
 {
-    private void CreateMenus()
+    internal void CreateMenus()
     {
         // Without a Tools menu, the method returns before adding any popup or command.
         if (this.Host.Menus.ToolsMenu == null)
@@ -123,17 +123,17 @@ public partial class ImageExportCommands : PackageBase
             return;
         }
 
-        var filename = this.SaveFile();
+        var filename = this.SaveFile(asPng);
         // An empty name means the dialog was not confirmed, so nothing is saved.
         if (filename == "")
         {
             return;
         }
 
-        image.Save(filename, ImageFormat.Jpeg);
+        image.Save(filename, asPng ? ImageFormat.Png : ImageFormat.Jpeg);
     }
 
-    private string SaveFile()
+    private string SaveFile(bool asPng)
     {
         // This stays empty unless the user confirms with OK, which the caller reads as a cancel.
         var filename = "";
@@ -142,7 +142,7 @@ public partial class ImageExportCommands : PackageBase
             Title = "Save",
             OverwritePrompt = true,
             RestoreDirectory = false,
-            Filter = "Jpeg (*.jpeg)|*.jpeg"
+            Filter = asPng ? "Png (*.png)|*.png" : "Jpeg (*.jpeg)|*.jpeg"
         })
         {
             // FileName is read while the dialog still exists, before the using block disposes it.

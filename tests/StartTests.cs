@@ -31,4 +31,14 @@ public class StartTests
 
         Assert.Equal(2, runs);
     }
+
+    [Fact]
+    public void StartRegistersEveryPackageInTheBuildAndItsCommandsShowInTheMenus()
+    {
+        var studio = StudioHost.Start();
+
+        var packages = typeof(PackageBase).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(PackageBase)) && !t.IsAbstract);
+        Assert.Equal(packages.OrderBy(t => t.Name), AddinHost.Current.RegisteredFeatures.Select(p => p.GetType()).OrderBy(t => t.Name));
+        Assert.NotNull(MenuItem(studio, ResourceStrings.GetString(52655), ResourceStrings.GetString(52607)));
+    }
 }

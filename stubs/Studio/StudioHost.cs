@@ -62,10 +62,12 @@ namespace Studio
             var newQuery = Builtin("File.NewQuery", "New Query", 2, cancel => { if (!cancel) Open(ActiveQueryWindow?.Connection?.Copy() ?? lastConnection?.Copy(), null, null); });
             var connect = Builtin("File.Connect", "Connect...", 0, cancel => ShowConnectDialog());
             var execute = Builtin("Query.Execute", "Execute", 1, ExecuteQuery);
+            var openImage = Builtin("File.OpenImage", "Open Image...", 0, cancel => ShowOpenImageDialog());
             newQuery.Bindings = new object[] { "Global::Ctrl+N" };
             execute.Bindings = new object[] { "Global::F5" };
             newQuery.AddControl(Bar("File"), 1);
             connect.AddControl(Bar("File"), 2);
+            openImage.AddControl(Bar("File"), 3);
             execute.AddControl(Bar("Query"), 1);
             newQuery.AddControl(standard, 1);
             execute.AddControl(standard, 2);
@@ -211,6 +213,11 @@ namespace Studio
         {
             var w = new StudioWindow(this, string.IsNullOrEmpty(caption) ? $"SQLQuery{++queryCount}.sql" : caption, connection ?? new UIConnectionInfo());
             w.Editor.Text = (text ?? "").Replace("\r\n", "\n").Replace("\n", "\r\n");
+            return Show(w);
+        }
+
+        private StudioWindow Show(StudioWindow w)
+        {
             w.View.Parent = group;
             group.Children.Add(w.View);
             Tabs.TabPages.Add(w.Page);
@@ -218,11 +225,20 @@ namespace Studio
             return w;
         }
 
+        /// <summary>Opens the image file in design view, in a tab of its own.</summary>
+        public StudioWindow OpenImage(string path) => Show(new StudioWindow(this, Path.GetFileName(path), Image.FromFile(path)));
+
+        private void ShowOpenImageDialog()
+        {
+            using (var dialog = new OpenFileDialog { Filter = "Bitmap (*.bmp)|*.bmp" })
+                if (dialog.ShowDialog(MainForm) == DialogResult.OK) OpenImage(dialog.FileName);
+        }
+
         internal void Activate(StudioWindow w)
         {
             Tabs.SelectedTab = w.Page;
             SyncActive();
-            if (MainForm.Visible) w.Editor.Focus();
+            if (MainForm.Visible) w.Editor?.Focus();
         }
 
         private StudioCommandBar AddBar(string name, ToolStrip strip)
@@ -244,7 +260,7 @@ namespace Studio
         private void ExecuteQuery(bool cancelled)
         {
             var w = ActiveQueryWindow;
-            var sel = w?.TextDocument.Selection;
+            var sel = w?.TextDocument?.Selection;
             var text = sel == null ? "" : sel.IsEmpty ? w.Editor.Text : sel.Text;
             StatusLabel.Text = cancelled ? "Query cancelled" : $"Query executed: {text.Split('\n').Length} lines";
         }

@@ -48,6 +48,21 @@ namespace Studio
             UpdateCaption();
         }
 
+        /// <summary>An image file open in design view: a tab page showing the bitmap, which Object gives.</summary>
+        internal StudioWindow(StudioHost host, string name, System.Drawing.Image image)
+        {
+            this.host = host;
+            Name = name;
+            Object = image;
+            Page = new Forms.TabPage { Tag = this, Text = name };
+            Page.Controls.Add(new Forms.PictureBox { Image = image, Dock = Forms.DockStyle.Fill });
+            Document = new StudioDocument(this);
+            FrameTitle = new WindowFrameTitle { Title = name };
+            FrameTitle.TitleChanged += (s, e) => Page.Text = FrameTitle.Title;
+            View = new View { Title = FrameTitle, Content = Page };
+            Frame = new WindowFrame(View);
+        }
+
         /// <summary>The file name of the query, e.g. "SQLQuery1.sql".</summary>
         public string Name { get; }
         public Forms.TabPage Page { get; }
@@ -93,7 +108,7 @@ namespace Studio
         public vsWindowState WindowState { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public LinkedWindows LinkedWindows => throw new NotImplementedException();
         public Window LinkedWindowFrame => throw new NotImplementedException();
-        public object Object => throw new NotImplementedException();
+        public object Object { get; }
         public object get_DocumentData(string bstrWhichData) => throw new NotImplementedException();
         public ProjectItem ProjectItem => throw new NotImplementedException();
         public Project Project => throw new NotImplementedException();

@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+/// <summary>Answers the next modal window that the code under test opens, from a timer on the test's thread.</summary>
+internal static class Dialogs
+{
+    public static void Answer(Action<Form> answer)
+    {
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+            if (form == null)
+                return;
+            timer.Dispose();
+            answer(form);
+        };
+        timer.Start();
+    }
+
+    public static IEnumerable<Control> All(Control parent)
+    {
+        foreach (Control child in parent.Controls)
+        {
+            yield return child;
+            foreach (var grandchild in All(child))
+                yield return grandchild;
+        }
+    }
+
+    /// <summary>Types the file name into a save or open dialog and confirms it.</summary>
+    public static void AnswerFile(string path)
+    {
+        Answer(form =>
+        {
+            All(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            All(form).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+        });
+    }
+
+    /// <summary>Closes the next message box and hands back its text.</summary>
+    public static Func<string> AnswerMessage()
+    {
+        string text = null;
+        Answer(form =>
+        {
+            text = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            form.Close();
+        });
+        return () => text;
+    }
+}
