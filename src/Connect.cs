@@ -16,6 +16,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         host = new AddinHost((DTE2)application, (AddIn)addInInst);
 
         Register(new ImageExportCommands()).CreateMenus();
+        Register(new RegionsSettingsPage()).AddCommands();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -17,8 +17,8 @@ using SSMSToolsPackFeatures.Regions;
 [ComVisible(false)]
 public class RegionsSettingsPage : PackageBase
 {
-	private string _startRegionText;
-	private string _endRegionText;
+	private string _startRegionText = "--#region";
+	private string _endRegionText = "--#endregion";
 
 	static RegionsSettingsPage()
 	{
@@ -29,6 +29,20 @@ public class RegionsSettingsPage : PackageBase
 	/// <summary>Gets the settings that are applicable to this Package.</summary>
 	/// <value>The settings that are applicable to this Package..</value>
 	public override System.Configuration.ApplicationSettingsBase Settings { get => DebugReleaseAndRegionSettings.GetInstance(); }
+
+	internal void AddCommands()
+	{
+		var settings = DebugReleaseAndRegionSettings.GetInstance();
+		var addRegion = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "AddRegion", "Add Region", "Add Region", 0, Host.Shortcuts.Prefix + settings.CreateRegionShortCut);
+		addRegion.AddClickHandler(AddRegion);
+		addRegion.AddToCommandBar(Host.Menus.BaseMenu);
+		var foldRegions = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "FoldRegions", "Fold Regions", "Fold Regions", 0, Host.Shortcuts.Prefix + settings.ParseRegionsShortCut);
+		foldRegions.AddClickHandler(ProcessActiveDocument);
+		foldRegions.AddToCommandBar(Host.Menus.BaseMenu);
+		var showSettings = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "RegionsSettings", "Regions Settings...", "Regions Settings", 0, "");
+		showSettings.AddClickHandler(MakeAppSettingsVisible);
+		showSettings.AddToCommandBar(Host.Menus.ToolsMenu);
+	}
 
 	bool MakeAppSettingsVisible()
 	{
@@ -121,10 +135,10 @@ public class RegionsSettingsPage : PackageBase
 	{
 		if (!DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled) return false;
 		var doc = ActiveDocumentLocator.GetTextDocument(Host.Dte.ActiveWindow);
-		if (doc == null || doc.Language.ToUpper() != "TSQL") return false;
+		if (doc == null || doc.Language.ToUpper() != "SQL") return false;
 		var point = doc.Selection;
 		// Equal top and bottom points mean nothing is selected, so no markers are added.
-		if (point.TopPoint == point.BottomPoint) return false; // No selection
+		if (point.TopPoint.EqualTo(point.BottomPoint)) return false; // No selection
 
 		// Create our edit points
 		var top = point.TopPoint.CreateEditPoint() as EditPoint2;

@@ -94,7 +94,7 @@ namespace Studio
         };
 
         /// <summary>"Ctrl+Shift+K" → Keys.Control | Keys.Shift | Keys.K.</summary>
-        internal static Keys ParseKey(string text)
+        public static Keys ParseKey(string text)
         {
             var k = Keys.None;
             foreach (var part in text.Trim().Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries))

@@ -57,12 +57,25 @@ namespace Studio
         internal int Edit(int start, int length, string text)
         {
             text = (text ?? "").Replace("\r\n", "\n").Replace('\r', '\n');
+            int anchor = FromBox(Box.SelectionStart), active = FromBox(Box.SelectionStart + Box.SelectionLength);
+            // The selection moves with the text as in the editor: a point at or after the edit shifts with it.
+            int Shift(int p) => p >= start + length ? p - length + text.Length : p > start ? start + text.Length : p;
             Box.Text = Text.Remove(start, length).Insert(start, text).Replace("\n", "\r\n");
-            Box.Select(ToBox(start + text.Length), 0);
+            Box.Select(ToBox(Shift(anchor)), ToBox(Shift(active)) - ToBox(Shift(anchor)));
             editPoints.RemoveAll(w => !w.TryGetTarget(out _));
             foreach (var w in editPoints)
                 if (w.TryGetTarget(out var p) && p.Pos > start) p.Pos = p.Pos >= start + length ? p.Pos - length + text.Length : start;
             return text.Length;
+        }
+
+        /// <summary>The sections outlined (folded) so far, as their text.</summary>
+        public List<string> Outlines { get; } = new List<string>();
+
+        /// <summary>Keeps the section and names its lines in the status strip, the plain form of a fold.</summary>
+        internal void Outline(int a, int b)
+        {
+            Outlines.Add(Range(a, b));
+            window.Host.StatusLabel.Text = $"Outlined lines {LineOf(Math.Min(a, b))}-{LineOf(Math.Max(a, b))}";
         }
 
         internal StudioTextPoint Point(int pos) => new StudioTextPoint(this, Math.Max(0, Math.Min(pos, Text.Length)));
@@ -229,7 +242,7 @@ namespace Studio
         public void EndOfLine() => Pos = doc.LineEnd(Pos);
         public EditPoint CreateEditPoint() => doc.NewEditPoint(Pos);
         public bool EqualTo(TextPoint Point) => Point.AbsoluteCharOffset == AbsoluteCharOffset;
-        public void OutlineSection(object PointOrCount) { }
+        public void OutlineSection(object PointOrCount) => doc.Outline(Pos, End(PointOrCount));
         public bool LessThan(TextPoint Point) => throw new NotImplementedException();
         public bool GreaterThan(TextPoint Point) => throw new NotImplementedException();
         public bool TryToShow(vsPaneShowHow How, object PointOrCount) => throw new NotImplementedException();

@@ -63,6 +63,8 @@ namespace Studio
             Frame = new WindowFrame(View);
         }
 
+        internal StudioHost Host => host;
+
         /// <summary>The file name of the query, e.g. "SQLQuery1.sql".</summary>
         public string Name { get; }
         public Forms.TabPage Page { get; }
