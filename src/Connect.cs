@@ -1,7 +1,9 @@
 using System;
+using System.ComponentModel;
 using EnvDTE;
 using EnvDTE80;
 using Extensibility;
+using SSMSToolsPackFeatures.General;
 
 /// <summary>
 /// The add-in's start: the host creates it when it loads the add-in, hands it the DTE object and
@@ -14,6 +16,17 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
     public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
     {
         host = new AddinHost((DTE2)application, (AddIn)addInInst);
+
+        // General: settings, About and the update check on the script context menu; the update check
+        // also runs in the background at start-up when the settings ask for it.
+        var general = Register(new PageCache());
+        general.AddCommandBarControls();
+        if (GeneralSettings.GetInstance().CheckForUpdatesAtStartup)
+        {
+            BackgroundWorker updateCheck = new BackgroundWorker();
+            updateCheck.DoWork += general.DoWorkaround;
+            updateCheck.RunWorkerAsync();
+        }
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

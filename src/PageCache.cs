@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Microsoft.VisualStudio.CommandBars;
 using System.IO;
+using System.Net;
 using EnvDTE80;
 using SSMSToolsPackFeatures.General;
 
@@ -46,7 +47,7 @@ public partial class PageCache : PackageBase
         get { return GeneralSettings.GetInstance(); }
     }
 
-    private void AddCommandBarControls()
+    internal void AddCommandBarControls()
     {
         if (base.Host.Menus.Script != null)
         {
@@ -69,7 +70,7 @@ public partial class PageCache : PackageBase
     /// nothing. This runs off the UI thread, yet the newer-release prompt can still show a
     /// MessageBox here.
     /// </summary>
-    private void DoWorkaround(object sender, DoWorkEventArgs e)
+    internal void DoWorkaround(object sender, DoWorkEventArgs e)
     {
         CheckRegistrationStatus(EmbeddedResourceReader.GetIntValue(1) != 0);
     }
@@ -135,6 +136,28 @@ public partial class PageCache : PackageBase
         }
 
         return result;
+    }
+
+    /// <summary>
+    /// Asks the address in the settings for the latest released version, answered as plain text.
+    /// A failed request gives null; outside silent mode it is also reported.
+    /// </summary>
+    private string GetLatestVersion(bool silentMode)
+    {
+        try
+        {
+            using (WebClient client = new WebClient())
+            {
+                return client.DownloadString(GeneralSettings.GetInstance().LatestVersionUrl).Trim();
+            }
+        }
+        catch (Exception ex)
+        {
+            if (!silentMode)
+                MessageBox.Show(ex.Message, ResourceStrings.GetString(95219), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+
+            return null;
+        }
     }
 
     private bool OnShowSettingsDialog()

@@ -58,6 +58,8 @@ namespace Studio
             foreach (var name in new[] { "SQL Files Editor Context", "Script Context", "Easy MDI Document Window", "Results Grid Context" }) AddBar(name, contextMenus[name] = new ContextMenuStrip());
             Bars.Named.Add((StudioCommandBar)Bar("Easy MDI Document Window").AddPopup("Tab Commands", int.MaxValue).CommandBar);
             Tabs.ContextMenuStrip = ContextMenu("Easy MDI Document Window");
+            // The script context menu opens on the standard toolbar.
+            Toolbar.ContextMenuStrip = ContextMenu("Script Context");
 
             var newQuery = Builtin("File.NewQuery", "New Query", 2, cancel => { if (!cancel) Open(ActiveQueryWindow?.Connection?.Copy() ?? lastConnection?.Copy(), null, null); });
             var connect = Builtin("File.Connect", "Connect...", 0, cancel => ShowConnectDialog());

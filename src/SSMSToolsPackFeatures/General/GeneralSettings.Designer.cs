@@ -156,5 +156,16 @@ namespace SSMSToolsPackFeatures.General
                 this["PrependScript"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string LatestVersionUrl {
+            get {
+                return ((string)(this["LatestVersionUrl"]));
+            }
+            set {
+                this["LatestVersionUrl"] = value;
+            }
+        }
     }
 }

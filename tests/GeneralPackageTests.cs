@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using SSMSToolsPackFeatures.General;
+using Studio;
+using Xunit;
+
+public class GeneralPackageTests
+{
+    private const string SettingsCommand = "Connect.s94886", AboutCommand = "Connect.s94970", UpdateCommand = "Connect.s94993";
+
+    /// <summary>Runs the action; each form that opens meanwhile is handed in turn to the next answer, which closes it.</summary>
+    internal static void Answering(Action action, params Action<Form>[] answers)
+    {
+        var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        int next = 0;
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !seen.Contains(f));
+            if (form == null || next == answers.Length) return;
+            seen.Add(form);
+            var answer = answers[next++];
+            form.BeginInvoke(new Action(() => answer(form)));
+        };
+        timer.Start();
+        try { action(); }
+        finally { timer.Dispose(); }
+        Assert.Equal(answers.Length, next);
+    }
+
+    /// <summary>The text of a message box, else the form's caption.</summary>
+    internal static string TextOf(Form form) =>
+        form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form) as string ?? form.Text;
+
+    internal static T Find<T>(Control parent) where T : Control =>
+        parent.Controls.OfType<T>().Concat(parent.Controls.Cast<Control>().Select(Find<T>)).FirstOrDefault(c => c != null);
+
+    internal static Button ButtonOf(Form form, string text) =>
+        Find<FlowLayoutPanel>(form)?.Controls.OfType<Button>().SingleOrDefault(b => b.Text == text) ?? form.Controls.OfType<Button>().Single(b => b.Text == text);
+
+    /// <summary>Serves the text to every request on a local port; counts the requests.</summary>
+    private sealed class VersionServer : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        public int Requests;
+
+        public VersionServer(string version)
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+            probe.Stop();
+            listener.Prefixes.Add(Url);
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                    try
+                    {
+                        var context = listener.GetContext();
+                        Interlocked.Increment(ref Requests);
+                        var body = Encoding.UTF8.GetBytes(version);
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                    catch (Exception) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        public string Url { get; }
+        public void Dispose() => listener.Close();
+    }
+
+    private static string CheckForUpdates(string latest)
+    {
+        var settings = GeneralSettings.GetInstance();
+        settings.CheckForUpdatesAtStartup = false;
+        var studio = StudioHost.Start();
+        string message = null;
+        using (var server = new VersionServer(latest))
+            try
+            {
+                settings.LatestVersionUrl = server.Url;
+                Answering(() => studio.RunCommand(UpdateCommand), box => { message = TextOf(box); box.DialogResult = DialogResult.Cancel; });
+            }
+            finally
+            {
+                settings.LatestVersionUrl = "";
+                settings.CheckForUpdatesAtStartup = true;
+            }
+        return message;
+    }
+
+    [Fact]
+    public void SettingsDialogShowsTheGeneralSettingsSavesThemOnOkAndReadsThemBackOnCancel()
+    {
+        var studio = StudioHost.Start();
+        var settings = GeneralSettings.GetInstance();
+        string saved = settings.UserEmail;
+        try
+        {
+            Answering(() => studio.RunCommand(SettingsCommand), form =>
+            {
+                Assert.Same(settings, Find<PropertyGrid>(form).SelectedObject);
+                settings.UserEmail = "dba@example.org";
+                ButtonOf(form, "OK").PerformClick();
+            });
+            Answering(() => studio.RunCommand(SettingsCommand), form =>
+            {
+                settings.UserEmail = "nobody@example.org";
+                ButtonOf(form, "Cancel").PerformClick();
+            });
+            Assert.Equal("dba@example.org", settings.UserEmail);
+            settings.Reload();
+            Assert.Equal("dba@example.org", settings.UserEmail);
+        }
+        finally
+        {
+            settings.UserEmail = saved;
+            settings.Save();
+        }
+    }
+
+    [Fact]
+    public void AboutShowsTheAddinsNameAndVersion()
+    {
+        var studio = StudioHost.Start();
+        string text = null;
+        Answering(() => studio.RunCommand(AboutCommand), form => { text = Find<Label>(form).Text; form.Close(); });
+        Assert.Equal("Addin " + typeof(PageCache).Assembly.GetName().Version, text);
+    }
+
+    [Fact]
+    public void UpdateCheckReportsANewerMajorVersion()
+    {
+        Assert.Equal(string.Join(Environment.NewLine, "s95103", "s95112", "s95174"), CheckForUpdates("99.0"));
+    }
+
+    [Fact]
+    public void UpdateCheckGivesAShorterNoticeForANewerMinorVersionAndSaysUpToDateOtherwise()
+    {
+        var current = typeof(PageCache).Assembly.GetName().Version;
+        Assert.Equal("s95010" + Environment.NewLine + "s95174", CheckForUpdates(current.Major + "." + (current.Minor + 1)));
+        Assert.Equal("s95291", CheckForUpdates(current.ToString()));
+    }
+
+    [Fact]
+    public void StartUpChecksForUpdatesInTheBackgroundAndStaysSilentWithoutANewerVersion()
+    {
+        var settings = GeneralSettings.GetInstance();
+        using (var server = new VersionServer("0.1"))
+            try
+            {
+                settings.LatestVersionUrl = server.Url;
+                StudioHost.Start();
+                for (int i = 0; i < 50 && server.Requests == 0; i++) Thread.Sleep(100);
+                Thread.Sleep(300);
+                Assert.NotEqual(0, server.Requests);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible);
+            }
+            finally
+            {
+                settings.LatestVersionUrl = "";
+            }
+    }
+
+    [Fact]
+    public void SettingsDialogMakesAndShowsTheLogFolderWhenLoggingIsOn()
+    {
+        var studio = StudioHost.Start();
+        var settings = GeneralSettings.GetInstance();
+        string folder = Path.Combine(Path.GetTempPath(), "addin-logs-" + Guid.NewGuid().ToString("N"));
+        settings.LoggingEnabled = true;
+        settings.LogDirectory = folder;
+        try
+        {
+            string shown = null;
+            Answering(() => studio.RunCommand(SettingsCommand), form => { shown = Find<Label>(form).Text; form.Close(); });
+            Assert.Equal(folder, shown);
+            Assert.True(Directory.Exists(folder));
+        }
+        finally
+        {
+            settings.LoggingEnabled = false;
+            settings.LogDirectory = "";
+            Directory.Delete(folder);
+        }
+    }
+}
