@@ -7,9 +7,8 @@ using Xunit;
 
 public class EditorContextMenuTests
 {
-    private static EditorContextMenu MenuOver(Control source)
+    private static EditorContextMenu MenuOver(Form form, Control source)
     {
-        var form = new Form();
         form.Controls.Add(source);
         form.Show();
         var menu = new EditorContextMenu();
@@ -31,7 +30,9 @@ public class EditorContextMenuTests
         var studio = StudioHost.Start();
         studio.NewQuery();
         studio.SetQueryText("SELECT 1" + "\r\n" + "SELECT 2");
-        var menu = MenuOver(new TextBox { Text = "-- note" });
+        using (var form = new Form())
+        {
+        var menu = MenuOver(form, new TextBox { Text = "-- note" });
 
         Click(menu, "Insert at Start");
         Click(menu, "Insert at End");
@@ -39,6 +40,7 @@ public class EditorContextMenuTests
 
         Click(menu, "Replace Window Text");
         Assert.Equal("-- note", studio.ActiveQueryWindow.Editor.Text);
+        }
     }
 
     [Fact]
@@ -51,7 +53,9 @@ public class EditorContextMenuTests
         var grid = new DataGridView { ColumnCount = 2, AllowUserToAddRows = false };
         grid.Rows.Add("a", "x");
         grid.Rows.Add("b", "y");
-        var menu = MenuOver(grid);
+        using (var form = new Form())
+        {
+        var menu = MenuOver(form, grid);
         grid.CurrentCell = grid[1, 1];
 
         Click(menu, "Copy");
@@ -62,5 +66,6 @@ public class EditorContextMenuTests
         grid.ClearSelection();
         Click(menu, "Replace Active Document");
         Assert.Equal(ResourceStrings.GetString(22057), studio.ActiveQueryWindow.Editor.Text);
+        }
     }
 }
