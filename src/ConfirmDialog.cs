@@ -30,7 +30,7 @@ internal sealed class ConfirmDialog : Form
         InitializeComponent();
         // For example, day 5 and month 3 give "Your license expires on 5.3.".
         TextPart1.Text = string.Format(TextPart1.Text, expDay, expMonth);
-        ctrlPapplet.Text = string.Format(ctrlPapplet.Text, numDays);
+        ExpInfo.Text = string.Format(ExpInfo.Text, numDays);
     }
 
     private void DownloadAction(object sender, EventArgs e)
@@ -167,7 +167,7 @@ internal sealed class ConfirmDialog : Form
         panel2.Dock = DockStyle.Left;
         panel2.Location = new Point(0, 0);
         panel2.Name = "panel2";
-        panel2.Size = new Size(155, 444);
+        panel2.Size = new Size(580, 490);
         panel2.TabIndex = 80;
         panel2.MouseDown += LicenseFormParts_MouseDown;
         //
@@ -203,7 +203,7 @@ internal sealed class ConfirmDialog : Form
         AutoScaleMode = AutoScaleMode.Font;
         BackColor = SystemColors.Control;
         CancelButton = DownloadButton;
-        ClientSize = new Size(155, 444);
+        ClientSize = new Size(580, 490);
         Controls.Add(panel2);
         FormBorderStyle = FormBorderStyle.None;
         Name = "LicenseExpirationForm";

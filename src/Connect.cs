@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using EnvDTE;
 using EnvDTE80;
 using Extensibility;
@@ -27,6 +28,20 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             updateCheck.DoWork += general.DoWorkaround;
             updateCheck.RunWorkerAsync();
         }
+
+        // Licensing: the licence menu; the licence data of the key file, which the licence machinery
+        // checks (refused, the add-in runs unlicensed); then the expiry notice when one is due.
+        var licensing = Register(new LicensePackage());
+        licensing.AddMenuCommand();
+        try
+        {
+            licensing.LoadKeyFile();
+        }
+        catch (Exception ex)
+        {
+            Trace.WriteLine(ex);
+        }
+        licensing.CheckTrialExpiry();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -72,6 +72,27 @@ public class LicensePackage : PackageBase
         }
     }
 
+    /// <summary>
+    /// Start-up: the installed version, and the licence data of the key file beside the settings
+    /// when there is one.
+    /// </summary>
+    internal void LoadKeyFile()
+    {
+        installedVersion = Assembly.GetExecutingAssembly().GetName().Version;
+        keyFilePath = Path.Combine(Path.GetDirectoryName(CfgPath), "License.key");
+        if (File.Exists(keyFilePath))
+            LoadLicense(File.ReadAllText(keyFilePath));
+    }
+
+    /// <summary>
+    /// The licence machinery checks the key and reads the licence data from it; it throws when it
+    /// refuses the key.
+    /// </summary>
+    internal void LoadLicense(string key)
+    {
+        metadata = new ManifestReader().LoadSettings(key, installedVersion, keyFilePath);
+    }
+
     internal IDictionary<string, string> GetMetadata()
     {
         return metadata;
@@ -139,7 +160,7 @@ public class LicensePackage : PackageBase
 
         if (flag)
         {
-            using (ConfirmDialog dialog = new ConfirmDialog(major, installedVersion.Major, days, this))
+            using (ConfirmDialog dialog = new ConfirmDialog(days, startTime.Day, startTime.Month, this))
             {
                 // Saved before the dialog opens, so closing or failing inside it still counts as
                 // shown.

@@ -3,6 +3,11 @@ internal sealed class LookupProxy
     private string text;
     private string errorText;
 
+    public LookupProxy(string text)
+    {
+        this.text = text;
+    }
+
     /// <summary>
     /// Each member hands the call to Dispatcher.q with a fixed numeric id and this instance.
     /// </summary>
