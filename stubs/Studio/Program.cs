@@ -13,6 +13,9 @@ namespace Studio
         {
             string Arg(string name) { var i = Array.IndexOf(args, name); return i >= 0 && i + 1 < args.Length ? args[i + 1] : null; }
             Application.EnableVisualStyles();
+            // As the studio does, an add-in command that fails is reported, and the studio goes on.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Add-in error");
             var host = StudioHost.Start(Arg("--addin"), Arg("--class") ?? "Connect", Arg("--server"), Arg("--database"), Arg("--user"));
             Application.Run(host.MainForm);
         }
