@@ -14,6 +14,16 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
     public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
     {
         host = new AddinHost((DTE2)application, (AddIn)addInInst);
+
+        // Replacement texts, shared by the template, snippets, custom scripts and the CRUD generator.
+        var replacementTexts = Register(new ReplacementTextsProvider());
+        replacementTexts.InitializePlaceholders();
+        replacementTexts.LoadReplacements();
+        replacementTexts.AddMenuCommand();
+        var newQueryTemplate = Register(new NewQueryTemplateHandler());
+        newQueryTemplate.replacementTexts = replacementTexts;
+        newQueryTemplate.AddMenuCommand();
+        host.CommandEvents("File.NewQuery").AfterExecute += newQueryTemplate.HandleNewQueryCommand;
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -3,11 +3,12 @@ using System.Runtime.InteropServices;
 using SSMSToolsPackFeatures.NewQueryTemplate;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using EnvDTE;
+using EnvDTE80;
 
 [ComVisible(false)]
 public class NewQueryTemplateHandler : PackageBase
 {
-    private ReplacementTextsProvider replacementTexts;
+    internal ReplacementTextsProvider replacementTexts;
 
     static NewQueryTemplateHandler()
     {
@@ -19,6 +20,13 @@ public class NewQueryTemplateHandler : PackageBase
         get { return NewQueryTemplateSettings.GetInstance(); }
     }
 
+    internal void AddMenuCommand()
+    {
+        CommandControl command = base.Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "NewQueryTemplate", "New Query Template...", "New Query Template", 0, "");
+        command.AddToCommandBar(base.Host.Menus.ToolsMenu);
+        command.AddClickHandler(ShowTemplateDialog);
+    }
+
     private bool ShowTemplateDialog()
     {
         using (var d = new TemplateDialog(this.replacementTexts))
@@ -26,7 +34,7 @@ public class NewQueryTemplateHandler : PackageBase
         return true;
     }
 
-    private void HandleNewQueryCommand(string caption, int commandID, ref object customIn, ref object customOut)
+    internal void HandleNewQueryCommand(string caption, int commandID, ref object customIn, ref object customOut)
     {
         // Skip when there is no active document, when the feature is off, or when the template is
         // empty.
@@ -60,20 +68,25 @@ public class NewQueryTemplateHandler : PackageBase
 
         // Set the caret position
         var point2 = document.EndPoint.CreateEditPoint();
+        var savedLine = document.StartPoint.CreateEditPoint();
 
         try
         {
-            // Move only when the inserted text reaches the saved line and its end column is at
-            // least the saved column; otherwise the caret stays at the end of the template.
-            if (point2.Line >= NewQueryTemplateSettings.GetInstance().CaretLine && point2.LineCharOffset >= NewQueryTemplateSettings.GetInstance().CaretColumn)
-                point2.MoveToLineAndOffset(NewQueryTemplateSettings.GetInstance().CaretLine, NewQueryTemplateSettings.GetInstance().CaretColumn);
+            // Move only when the inserted text reaches the saved line and that line's end column is
+            // at least the saved column; otherwise the caret stays at the end of the template.
+            if (point2.Line >= NewQueryTemplateSettings.GetInstance().CaretLine)
+            {
+                savedLine.MoveToLineAndOffset(NewQueryTemplateSettings.GetInstance().CaretLine, 1);
+                if (savedLine.LineLength + 1 >= NewQueryTemplateSettings.GetInstance().CaretColumn)
+                    point2.MoveToLineAndOffset(NewQueryTemplateSettings.GetInstance().CaretLine, NewQueryTemplateSettings.GetInstance().CaretColumn);
+            }
         }
         catch (System.Exception ex)
         {
-            // Reset the saved caret to 0,0 and persist it before rethrowing, so the next new query
+            // Reset the saved caret to 1,1 and persist it before rethrowing, so the next new query
             // does not fail on the same position again.
-            NewQueryTemplateSettings.GetInstance().CaretLine = 0;
-            NewQueryTemplateSettings.GetInstance().CaretColumn = 0;
+            NewQueryTemplateSettings.GetInstance().CaretLine = 1;
+            NewQueryTemplateSettings.GetInstance().CaretColumn = 1;
             NewQueryTemplateSettings.GetInstance().Save();
 
             // Record the template and the caret values after the reset, so the rethrown exception

@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 using System.Text;
+using EnvDTE80;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using SSMSToolsPackFeatures.ReplacementTexts;
 
 /// <summary>
@@ -44,6 +47,13 @@ public partial class ReplacementTextsProvider : PackageBase
 		LoadReplacements();
 	}
 
+	internal void AddMenuCommand()
+	{
+		CommandControl command = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "ReplacementTexts", "Replacement Texts...", "Replacement Texts", 0, "");
+		command.AddToCommandBar(Host.Menus.ToolsMenu);
+		command.AddClickHandler(ShowReplacementsDialog);
+	}
+
 	private bool ShowReplacementsDialog()
 	{
 		using (ReplacementTextsDialog dlg = new ReplacementTextsDialog(this))
@@ -54,7 +64,7 @@ public partial class ReplacementTextsProvider : PackageBase
 		return true;
 	}
 
-	private void InitializePlaceholders()
+	internal void InitializePlaceholders()
 	{
 		placeholders = new Dictionary<string, Func<string>>();
 		placeholders.Add(ResourceStrings.GetString(58725), GetDateStamp);
@@ -143,6 +153,53 @@ public partial class ReplacementTextsProvider : PackageBase
 		}
 	}
 
+	// A value can hold keys of its own, which are replaced too, down to the tenth level, so that two
+	// values that name each other end.
+	private string ReplaceEntriesInLine(string line, List<ReplacementEntry> entries, UIConnectionInfo connectionInfo, int level)
+	{
+		foreach (ReplacementEntry entry in entries)
+		{
+			if (!line.Contains(entry.Key))
+			{
+				continue;
+			}
+			string value = entry.IsSql ? RunSql(entry.Value, connectionInfo) : entry.Value;
+			if (level < 10)
+			{
+				value = ReplaceEntriesInLine(value, entries, connectionInfo, level + 1);
+			}
+			line = line.Replace(entry.Key, value);
+		}
+		return line;
+	}
+
+	// The value of a SQL entry is the first column of the first row its query returns on the connection.
+	private static string RunSql(string sql, UIConnectionInfo connectionInfo)
+	{
+		using (SqlConnection connection = OpenConnection(connectionInfo))
+		using (SqlCommand command = new SqlCommand(sql, connection))
+		{
+			return Convert.ToString(command.ExecuteScalar());
+		}
+	}
+
+	internal static SqlConnection OpenConnection(UIConnectionInfo connectionInfo)
+	{
+		SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
+		builder.DataSource = connectionInfo.ServerName;
+		builder.InitialCatalog = UIConnectionInfoUtil.GetDatabaseName(connectionInfo);
+		// Authentication type 0 is Windows authentication; the others log in with user and password.
+		builder.IntegratedSecurity = connectionInfo.AuthenticationType == 0;
+		if (!builder.IntegratedSecurity)
+		{
+			builder.UserID = connectionInfo.UserName;
+			builder.Password = connectionInfo.Password;
+		}
+		SqlConnection connection = new SqlConnection(builder.ConnectionString);
+		connection.Open();
+		return connection;
+	}
+
 	internal string ReplaceText(string text, UIConnectionInfo connectionInfo)
 	{
 		return ApplyReplacements(text, connectionInfo, new Dictionary<string, string>());
@@ -167,10 +224,9 @@ public partial class ReplacementTextsProvider : PackageBase
 
 	internal string GetConnectionUser()
 	{
-		if (ActiveDocumentLocator.ScriptFactory.CurrentlyActiveWndConnectionInfo != null
-			&& ActiveDocumentLocator.ScriptFactory.CurrentlyActiveWndConnectionInfo.UIConnectionInfo != null)
+		if (Host.Connection.CurrentConnectionInfo != null)
 		{
-			return ActiveDocumentLocator.ScriptFactory.CurrentlyActiveWndConnectionInfo.UIConnectionInfo.UserName;
+			return Host.Connection.CurrentConnectionInfo.UserName;
 		}
 		// Used when the active window has no connection info.
 		return ResourceStrings.GetString(58902);
