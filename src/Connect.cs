@@ -24,6 +24,13 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         newQueryTemplate.replacementTexts = replacementTexts;
         newQueryTemplate.AddMenuCommand();
         host.CommandEvents("File.NewQuery").AfterExecute += newQueryTemplate.HandleNewQueryCommand;
+
+        // Custom scripts: the settings command, the tokens and one command per saved script.
+        var customScripts = Register(new ScriptSettingsPage());
+        customScripts.replacementTexts = replacementTexts;
+        customScripts.AddMenuCommand();
+        customScripts.FillTokens();
+        customScripts.RefreshFeatureConfig();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

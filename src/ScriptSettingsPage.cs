@@ -2,14 +2,19 @@ using System;
 
 using System.Collections.Generic;
 using System.Windows.Forms;
+using EnvDTE;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.VisualStudio.CommandBars;
 using SSMSToolsPackFeatures.RunCustomScript;
 
 [System.Runtime.InteropServices.ComVisible(false)]
 public partial class ScriptSettingsPage : PackageBase
 {
-    private ReplacementTextsProvider replacementTexts;
+    internal ReplacementTextsProvider replacementTexts;
     internal static List<TokenDefinition> Tokens;
+    private CommandBar scriptsBar;
+    private readonly List<CommandBarControl> scriptControls = new List<CommandBarControl>();
 
     public override System.Configuration.ApplicationSettingsBase Settings
     {
@@ -61,8 +66,11 @@ public partial class ScriptSettingsPage : PackageBase
 
     private void RunCustomSqlExecution(string scriptId)
     {
-        // When the feature is off, the user gets a message and no script is built or executed.
-        if (!RunCustomScriptSettings.Default.Enabled)
+        ScriptEntry runCustomScript = new ScriptEntry(scriptId);
+
+        // When the feature is off, or the script works on a selection and nothing is selected, the
+        // user gets a message and no script is built or executed.
+        if (!RunCustomScriptSettings.Default.Enabled || (runCustomScript.IsExternal() && SelectedText() == ""))
         {
             MessageBox.Show(ActiveDocumentLocator.MainWindow,
                 SSMSToolsPackShared.SSMSToolsFeature.NOTHING_SELECTED_MSGBOX_MESSAGE,
@@ -71,8 +79,6 @@ public partial class ScriptSettingsPage : PackageBase
                 MessageBoxIcon.Information);
             return;
         }
-
-        ScriptEntry runCustomScript = new ScriptEntry(scriptId);
 
         SubstituteCustomReplacements(runCustomScript);
         Execute(runCustomScript);
@@ -98,7 +104,54 @@ public partial class ScriptSettingsPage : PackageBase
         }
     }
 
-    private void AddMenuCommand()
+    // The tokens a script can hold: the text selected in the query window, and the database and
+    // server of its connection. They are read when a script runs.
+    internal void FillTokens()
+    {
+        Tokens = new List<TokenDefinition>
+        {
+            new TokenDefinition("$(Selection)", "The text selected in the query window", SelectedText),
+            new TokenDefinition("$(Database)", "The database of the query window", () => UIConnectionInfoUtil.GetDatabaseName(base.Host.Connection.CurrentConnectionInfo)),
+            new TokenDefinition("$(Server)", "The server of the query window", () => base.Host.Connection.CurrentConnectionInfo?.ServerName)
+        };
+    }
+
+    private string SelectedText()
+    {
+        TextDocument document = ActiveDocumentLocator.GetTextDocument(base.Host.Dte.ActiveWindow);
+        return document == null ? "" : document.Selection.Text;
+    }
+
+    // Opens a query window on the active window's connection with the script, its replacement texts
+    // filled in, and runs it when the script says so.
+    private void Execute(ScriptEntry script)
+    {
+        UIConnectionInfo connection = base.Host.Connection.CurrentConnectionInfo;
+        base.Host.QueryEditor.Open(connection, "", replacementTexts.ReplaceText(script.GetScriptSql(), connection));
+        if (script.RunsScript())
+            base.Host.Dte.ExecuteCommand("Query.Execute", "");
+    }
+
+    // One command per saved script under the package's popup, each running the script saved at its
+    // place; commands beyond the saved scripts are hidden.
+    public override void RefreshFeatureConfig()
+    {
+        var names = RunCustomScriptSettings.Default.ScriptNames;
+        for (int i = scriptControls.Count; i < names.Count; i++)
+        {
+            int index = i;
+            CommandControl command = base.Host.Menus.Builder.AddCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "RunCustomScript" + (i + 1), names[i], names[i], 0, "");
+            command.AddClickHandler(() => { RunCustomSqlExecution(RunCustomScriptSettings.Default.ScriptNames[index]); return true; });
+            scriptControls.Add(command.AddToCommandBar(scriptsBar));
+        }
+        for (int i = 0; i < scriptControls.Count; i++)
+        {
+            scriptControls[i].Visible = i < names.Count;
+            scriptControls[i].Caption = i < names.Count ? names[i] : "";
+        }
+    }
+
+    internal void AddMenuCommand()
     {
         // Without a parent menu no command is added and the settings dialog can't be opened from
         // the menu.
@@ -114,6 +167,7 @@ public partial class ScriptSettingsPage : PackageBase
                 "");
             command.AddToCommandBar(commandBar);
             command.AddClickHandler(new CommandControl.ClickHandler(this.EditSettings));
+            scriptsBar = commandBar;
         }
     }
 

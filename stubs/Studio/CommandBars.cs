@@ -229,7 +229,7 @@ namespace Studio
         public string TooltipText { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public int Top => throw new NotImplementedException();
         public MsoControlType Type => throw new NotImplementedException();
-        public bool Visible { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
+        public bool Visible { get => Item.Available; set => Item.Available = value; }
         public int Width { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public bool IsPriorityDropped => throw new NotImplementedException();
     }
