@@ -31,6 +31,16 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         customScripts.AddMenuCommand();
         customScripts.FillTokens();
         customScripts.RefreshFeatureConfig();
+
+        // SQL snippets: the store (migrated from the old lists), the commands, and the shortcuts
+        // expanded in every query window.
+        var snippets = Register(new SnippetManager());
+        snippets.replacementTexts = replacementTexts;
+        snippets.SaveSnippetsToSettings();
+        snippets.LoadSnippets();
+        snippets.AddCommands();
+        host.TextViewEvents.ViewCreated += snippets.HandleTextView;
+        host.TextViewEvents.KeyTyped += snippets.ExpandShortcut;
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -93,10 +93,11 @@ internal sealed class SettingEntry
     [SettingsException]
     public string ToXml()
     {
-        // SecurityElement.Escape turns &, <, >, " and ' into entities so user text cannot break
-        // the fragment. The flag is written as True or False, and LastUsed as DateTime.Ticks, for
-        // example 635000000000000000, or as an empty element when unset.
-        return String.Format("<tbSearchString>{0}</tbSearchString><tbTag>{1}</tbTag><NoDialogPopup>{2}</NoDialogPopup><UserName>{3}</UserName><LastUsed>{4}</LastUsed>",
+        // One snippet element of the store. SecurityElement.Escape turns &, <, >, " and ' into
+        // entities so user text cannot break the fragment. The flag is written as True or False,
+        // and LastUsed as DateTime.Ticks, for example 635000000000000000, or as an empty element
+        // when unset.
+        return String.Format("<snippet><shortcut>{0}</shortcut><text>{1}</text><ignorecase>{2}</ignorecase><date>{3}</date><datemodified>{4}</datemodified></snippet>",
             SecurityElement.Escape(GetKey()),
             SecurityElement.Escape(GetPath()),
             IsEnabled(),

@@ -33,6 +33,12 @@ public class SnippetImportForm : Form
     private Panel separatorPanel;
     private TextBox descriptionTextBox;
 
+    public SnippetImportForm()
+    {
+        this.InitializeComponent();
+        this.LoadSnippets();
+    }
+
     /// <summary>
     /// Builds a table with one row per snippet element, every row checked at first, and binds it to
     /// the grid and the two preview boxes. Parsing throws if the stored XML is malformed, lacks one

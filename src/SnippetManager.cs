@@ -16,7 +16,7 @@ using SSMSToolsPackFeatures.SqlSnippet;
 public class SnippetManager : PackageBase
 {
     private Dictionary<string, SettingEntry> snippets;
-    private ReplacementTextsProvider replacementTexts;
+    internal ReplacementTextsProvider replacementTexts;
 
     static SnippetManager()
     {
@@ -31,7 +31,7 @@ public class SnippetManager : PackageBase
     }
 
     #region Methods
-    private void LoadSnippets()
+    internal void LoadSnippets()
     {
         try
         {
@@ -121,7 +121,7 @@ public class SnippetManager : PackageBase
         }
     }
 
-    private void AddCommands()
+    internal void AddCommands()
     {
         try
         {
@@ -161,7 +161,7 @@ public class SnippetManager : PackageBase
         }
     }
 
-    private bool HandleTextView(IVsTextView pView)
+    internal bool HandleTextView(IVsTextView pView)
     {
         try
         {
@@ -178,6 +178,39 @@ public class SnippetManager : PackageBase
         try
         {
             return base.Host.TextViewEvents.b(pView);
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
+
+    // The completion key typed after a shortcut replaces the shortcut with its snippet, each line
+    // indented like the shortcut's; completion key 0 is Tab, any other Enter.
+    internal bool ExpandShortcut(uint command, IVsTextView view)
+    {
+        try
+        {
+            if (!SqlSnippetSettings.GetInstance().Enabled || command != (SqlSnippetSettings.GetInstance().CompletionKey == 0 ? 4u : 3u))
+            {
+                return false;
+            }
+            TextSelection selection = ActiveDocumentLocator.GetTextDocument(base.Host.Dte.ActiveWindow).Selection;
+            EditPoint start = selection.ActivePoint.CreateEditPoint();
+            start.StartOfLine();
+            string line = start.GetText(selection.ActivePoint);
+            string shortcut = Regex.Match(line, "\\S*$").Value;
+            SettingEntry snippet = snippets.Values.FirstOrDefault(entry => string.Equals(entry.GetKey(), shortcut, entry.IsEnabled() ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal));
+            if (shortcut == "" || snippet == null)
+            {
+                return false;
+            }
+            string text = InsertLineBreaks(snippet.GetPath(), Regex.Match(line, "^\\s*").Value);
+            start.MoveToLineAndOffset(start.Line, line.Length - shortcut.Length + 1);
+            start.ReplaceText(selection.ActivePoint, replacementTexts.ReplaceText(text, base.Host.Connection.CurrentConnectionInfo), 0);
+            snippet.SetExpiry(DateTime.Now);
+            UpdateModifiedDate(snippet);
+            return true;
         }
         catch (Exception)
         {
@@ -212,7 +245,7 @@ public class SnippetManager : PackageBase
     {
         try
         {
-            using (SnippetDialog dialog = new SnippetDialog(base.b, replacementTexts))
+            using (SnippetDialog dialog = new SnippetDialog(base.Host, replacementTexts))
             {
                 if (dialog.ShowDialog() != DialogResult.Cancel)
                 {
@@ -240,7 +273,7 @@ public class SnippetManager : PackageBase
             TextDocument textDocument = ActiveDocumentLocator.GetTextDocument(base.Host.Dte.ActiveWindow);
             if (textDocument != null && !string.IsNullOrWhiteSpace(textDocument.Selection.Text))
             {
-                SnippetDialog dialog = new SnippetDialog(base.b, replacementTexts);
+                SnippetDialog dialog = new SnippetDialog(base.Host, replacementTexts);
                 try
                 {
                     // If h returns false for the selected text, an information box is shown and
@@ -295,7 +328,7 @@ public class SnippetManager : PackageBase
                 // An empty query opens no dialog and returns false.
                 if (queryText != string.Empty)
                 {
-                    using (SnippetDialog dialog = new SnippetDialog(base.b, replacementTexts))
+                    using (SnippetDialog dialog = new SnippetDialog(base.Host, replacementTexts))
                     {
                         dialog.g("追加スニペット", queryText);
                         if (dialog.ShowDialog() != DialogResult.Cancel)
@@ -382,10 +415,7 @@ public class SnippetManager : PackageBase
             SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Clear();
             SqlSnippetSettings.GetInstance().SqlSnippetText.Clear();
             SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Clear();
-            // Only "Snippet" elements are read here, while the XML that LoadSnippets reads and
-            // SaveSnippetsToSettings builds uses "snippet". XML names are case-sensitive, so a
-            // store that holds only "snippet" elements leaves the three lists empty.
-            foreach (XElement current in XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Elements("Snippet"))
+            foreach (XElement current in XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Elements("snippet"))
             {
                 string text = current.Element("shortcut").Value;
                 string text2 = current.Element("text").Value;

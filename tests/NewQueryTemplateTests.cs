@@ -12,16 +12,17 @@ using Xunit;
 /// <summary>Drives the add-in's modal dialogs from a timer, as a user would.</summary>
 internal static class Dialogs
 {
-    /// <summary>Runs the action on the dialog of that type once it is open.</summary>
+    /// <summary>Runs the action on the dialog of that type once it is open, within two seconds.</summary>
     internal static void When<T>(Action<T> act) where T : Form
     {
         var timer = new Timer { Interval = 50 };
+        var until = DateTime.Now.AddSeconds(2);
         timer.Tick += (s, e) =>
         {
-            var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-            if (form == null) return;
+            var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+            if (form == null && DateTime.Now < until) return;
             timer.Stop();
-            act(form);
+            if (form != null) act(form);
         };
         timer.Start();
     }

@@ -1,9 +1,11 @@
 // Stand-in for the management studio's own services that an add-in reaches beside the DTE
 // object (the studio is not available here): the connection of the active query window, the
-// workbench status strip and the opening of a query editor. The studio stand-in in
-// stubs/Studio sets Current before it loads the add-in.
+// workbench status strip, the opening of a query editor and the text views of its windows. The
+// studio stand-in in stubs/Studio sets Current before it loads the add-in.
+using System;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 namespace Microsoft.SqlServer.Management.UI.VSIntegration
 {
@@ -17,6 +19,9 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
         /// <summary>Opens a new query window on the connection, with the caption and text given (empty for defaults).</summary>
         void OpenQueryEditor(UIConnectionInfo connection, string caption, string text);
+
+        /// <summary>Raised with the text view of each query window the studio opens.</summary>
+        event Action<IVsTextView> TextViewCreated;
     }
 
     public static class StudioServices

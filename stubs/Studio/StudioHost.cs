@@ -16,6 +16,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.VisualStudio.PlatformUI.Shell;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 namespace Studio
 {
@@ -100,6 +101,8 @@ namespace Studio
         public StudioWindow ActiveQueryWindow => Tabs.SelectedTab?.Tag as StudioWindow;
 
         public UIConnectionInfo CurrentConnection => ActiveQueryWindow?.Connection;
+
+        public event Action<IVsTextView> TextViewCreated;
 
         /// <summary>Creates the studio, connects when a server is given, loads the add-in (by default Addin.dll beside
         /// Studio.exe, when there) and then, with a server, opens a connected query window.</summary>
@@ -215,6 +218,7 @@ namespace Studio
             group.Children.Add(w.View);
             Tabs.TabPages.Add(w.Page);
             Activate(w);
+            TextViewCreated?.Invoke(w.TextView);
             return w;
         }
 

@@ -40,6 +40,7 @@ namespace Studio
             Page = new Forms.TabPage { Tag = this };
             Page.Controls.Add(Editor);
             TextDocument = new StudioTextDocument(this);
+            TextView = new StudioTextView(Editor);
             Document = new StudioDocument(this);
             FrameTitle = new WindowFrameTitle();
             FrameTitle.TitleChanged += (s, e) => Page.Text = FrameTitle.Title;
@@ -54,6 +55,7 @@ namespace Studio
         public Forms.TextBox Editor { get; }
         public UIConnectionInfo Connection { get; set; }
         public StudioTextDocument TextDocument { get; }
+        public StudioTextView TextView { get; }
         public Document Document { get; }
         public View View { get; }
         public WindowFrame Frame { get; }

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.VisualStudio.OLE.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
+
+/// <summary>
+/// The host's text views: the views the studio opens, and the editor commands typed in the views
+/// the add-in listens to (a starts listening to a view, b stops).
+/// </summary>
+public class TextViewEvents
+{
+    public delegate bool ViewHandler(IVsTextView view);
+    public delegate bool KeyHandler(uint command, IVsTextView view);
+
+    /// <summary>The group of the editor's typing commands (VSStd2K); TAB is 4, RETURN is 3.</summary>
+    public static readonly Guid EditorCommands = new Guid("1496A755-94DE-11D0-8C3F-00C04FC2AAE2");
+
+    private readonly Dictionary<IVsTextView, KeyFilter> filters = new Dictionary<IVsTextView, KeyFilter>();
+
+    public TextViewEvents()
+    {
+        StudioServices.Current.TextViewCreated += view => ViewCreated?.Invoke(view);
+    }
+
+    public event ViewHandler ViewCreated;
+
+    /// <summary>An editor command typed in a view listened to; a handler that returns true has taken it.</summary>
+    public event KeyHandler KeyTyped;
+
+    public bool a(IVsTextView view)
+    {
+        if (filters.ContainsKey(view))
+            return false;
+        KeyFilter filter = new KeyFilter(this, view);
+        view.AddCommandFilter(filter, out filter.Next);
+        filters.Add(view, filter);
+        return true;
+    }
+
+    public bool b(IVsTextView view)
+    {
+        if (!filters.ContainsKey(view))
+            return false;
+        view.RemoveCommandFilter(filters[view]);
+        return filters.Remove(view);
+    }
+
+    private class KeyFilter : IOleCommandTarget
+    {
+        private readonly TextViewEvents events;
+        private readonly IVsTextView view;
+        public IOleCommandTarget Next;
+
+        public KeyFilter(TextViewEvents events, IVsTextView view)
+        {
+            this.events = events;
+            this.view = view;
+        }
+
+        public int Exec(ref Guid pguidCmdGroup, uint nCmdID, uint nCmdexecopt, IntPtr pvaIn, IntPtr pvaOut)
+        {
+            if (pguidCmdGroup == EditorCommands && events.KeyTyped != null
+                && events.KeyTyped.GetInvocationList().Cast<KeyHandler>().Any(handler => handler(nCmdID, view)))
+                return 0;
+            return Next.Exec(ref pguidCmdGroup, nCmdID, nCmdexecopt, pvaIn, pvaOut);
+        }
+
+        public int QueryStatus(ref Guid pguidCmdGroup, uint cCmds, OLECMD[] prgCmds, IntPtr pCmdText)
+        {
+            return Next.QueryStatus(ref pguidCmdGroup, cCmds, prgCmds, pCmdText);
+        }
+    }
+}
