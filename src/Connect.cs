@@ -45,6 +45,32 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             Trace.WriteLine(ex);
         }
         licensing.CheckTrialExpiry();
+        // Replacement texts, shared by the template, snippets, custom scripts and the CRUD generator.
+        var replacementTexts = Register(new ReplacementTextsProvider());
+        replacementTexts.InitializePlaceholders();
+        replacementTexts.LoadReplacements();
+        replacementTexts.AddMenuCommand();
+        var newQueryTemplate = Register(new NewQueryTemplateHandler());
+        newQueryTemplate.replacementTexts = replacementTexts;
+        newQueryTemplate.AddMenuCommand();
+        host.CommandEvents("File.NewQuery").AfterExecute += newQueryTemplate.HandleNewQueryCommand;
+
+        // Custom scripts: the settings command, the tokens and one command per saved script.
+        var customScripts = Register(new ScriptSettingsPage());
+        customScripts.replacementTexts = replacementTexts;
+        customScripts.AddMenuCommand();
+        customScripts.FillTokens();
+        customScripts.RefreshFeatureConfig();
+
+        // SQL snippets: the store (migrated from the old lists), the commands, and the shortcuts
+        // expanded in every query window.
+        var snippets = Register(new SnippetManager());
+        snippets.replacementTexts = replacementTexts;
+        snippets.SaveSnippetsToSettings();
+        snippets.LoadSnippets();
+        snippets.AddCommands();
+        host.TextViewEvents.ViewCreated += snippets.HandleTextView;
+        host.TextViewEvents.KeyTyped += snippets.ExpandShortcut;
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -21,6 +21,25 @@ internal static class Dialogs
         timer.Start();
     }
 
+    /// <summary>Runs the action on the dialog of that type once it is open, within two seconds.</summary>
+    internal static void When<T>(Action<T> act) where T : Form
+    {
+        var timer = new Timer { Interval = 50 };
+        var until = DateTime.Now.AddSeconds(2);
+        timer.Tick += (s, e) =>
+        {
+            var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+            if (form == null && DateTime.Now < until) return;
+            timer.Stop();
+            if (form != null) act(form);
+        };
+        timer.Start();
+    }
+
+    internal static T Find<T>(Control parent) => All(parent).OfType<T>().First();
+
+    internal static void Click(Form form, string text) => All(form).OfType<Button>().First(b => b.Text == text).PerformClick();
+
     public static IEnumerable<Control> All(Control parent)
     {
         foreach (Control child in parent.Controls)
