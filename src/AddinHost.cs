@@ -23,6 +23,7 @@ public class AddinHost
         Workbench = new Workbench();
         QueryEditor = new QueryEditorService();
         ActiveDocumentSource = new ActiveDocumentSource(this);
+        TextViewEvents = new TextViewEvents();
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -39,6 +40,7 @@ public class AddinHost
     public Workbench Workbench { get; }
     public QueryEditorService QueryEditor { get; }
     public ActiveDocumentSource ActiveDocumentSource { get; }
+    public TextViewEvents TextViewEvents { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
@@ -165,6 +167,46 @@ public class QueryEditorService
     public void Open(UIConnectionInfo connection, string caption, string text)
     {
         StudioServices.Current.OpenQueryEditor(connection, caption, text);
+    }
+
+    /// <summary>The frame of the window's editor tab (a WindowFrame); null for a window that is no query editor.</summary>
+    public object FindCurrentWindowFrame(Window window)
+    {
+        return StudioServices.Current.GetWindowFrame(window);
+    }
+
+    public UIConnectionInfo GetUiConnectionInfo(object frame)
+    {
+        return StudioServices.Current.GetFrameConnection(frame);
+    }
+
+    /// <summary>The text editor control of the active query editor; null when none is open.</summary>
+    public System.Windows.Forms.Control EditorControl
+    {
+        get { return StudioServices.Current.ActiveEditorControl; }
+    }
+
+    /// <summary>The frame of the active query editor.</summary>
+    public object VsSqlFrame
+    {
+        get { return FindCurrentWindowFrame(AddinHost.Current.Dte.ActiveWindow); }
+    }
+}
+
+/// <summary>
+/// The host's own handling of the editor's text view events, which the add-in's view event
+/// handlers pass the event on to; true when the host took the event.
+/// </summary>
+public class TextViewEvents
+{
+    public bool OnChangeScrollInfo(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
+    {
+        return false;
+    }
+
+    public bool OnKillFocus(Microsoft.VisualStudio.TextManager.Interop.IVsTextView view)
+    {
+        return false;
     }
 }
 

@@ -19,6 +19,12 @@ public class CommandBuilder
         get { return ((CommandBars)host.Dte.CommandBars)["Easy MDI Document Window"]; }
     }
 
+    /// <summary>The main menu bar.</summary>
+    public CommandBar MainMenu
+    {
+        get { return ((CommandBars)host.Dte.CommandBars)["MenuBar"]; }
+    }
+
     public CommandControl AddCommand(vsCommandControlType type, string name, string caption, string tooltip, int iconId, string keyBinding)
     {
         return AddStyledCommand(type, name, caption, tooltip, iconId, keyBinding, vsCommandStyle.vsCommandStylePictAndText);

@@ -1,4 +1,6 @@
 using System;
+using System.Configuration;
+using System.Diagnostics;
 using EnvDTE;
 using EnvDTE80;
 using Extensibility;
@@ -14,6 +16,25 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
     public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
     {
         host = new AddinHost((DTE2)application, (AddIn)addInInst);
+
+        var edPlus = Register(new PostSharpAspectHost());
+        edPlus._findInOe = new FindInOeCommands { Host = host };
+        edPlus._tabRename = new TabManager();
+        edPlus._aspectBootstrapHost = new AspectBootstrapHost();
+        edPlus._aspectSetupHost = new AspectSetupHost();
+        edPlus._itemFilter = new ItemFilter();
+        try
+        {
+            edPlus.AddMenu();
+            HostCommandEvents execute = host.CommandEvents("Query.Execute");
+            execute.AfterExecute += edPlus.AfterExecute;
+        }
+        catch (SettingsPropertyNotFoundException e)
+        {
+            // The Editor+ settings read their values under hidden keys, which this build cannot
+            // answer: the package keeps the commands added so far and does not listen.
+            Trace.WriteLine(e);
+        }
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -1,3 +1,4 @@
+using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

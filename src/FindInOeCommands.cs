@@ -3,6 +3,8 @@ using SSMSToolsPackFeatures.EdPlus;
 
 internal sealed partial class FindInOeCommands
 {
+    internal AddinHost Host;
+
     private void AddFindInOECommand()
     {
         // Trimming first means a setting of only spaces counts as no shortcut.
@@ -62,5 +64,25 @@ internal sealed partial class FindInOeCommands
 
         // Unlike the active-window check, this one tests the grid that currently has focus.
         return this.CanFindInGrid(this.GetFocusedGridControl());
+    }
+
+    internal bool FindInActiveWindow()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    internal bool FindInSelection()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    private bool CanFindInGrid(object grid)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    private object GetFocusedGridControl()
+    {
+        throw new System.NotImplementedException();
     }
 }

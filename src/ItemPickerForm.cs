@@ -140,11 +140,11 @@ internal sealed class ItemPickerForm: System.Windows.Forms.Form
         }
     }
     /// <summary>
-    /// The cancel button does the same as Enter and closes with OK, not Cancel.
+    /// The cancel button does the same as Escape.
     /// </summary>
     private void OnCancelButtonClick(object sender, EventArgs e)
     {
-        this.HandleKey(new System.Windows.Forms.KeyEventArgs(Keys.Enter));
+        this.OnFormKeyUp(sender, new System.Windows.Forms.KeyEventArgs(Keys.Escape));
     }
     private void OnGridCellDoubleClick(object sender, DataGridViewCellEventArgs e)
     {

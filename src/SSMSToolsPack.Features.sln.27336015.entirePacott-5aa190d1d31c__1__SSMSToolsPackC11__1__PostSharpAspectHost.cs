@@ -10,11 +10,11 @@ public class PostSharpAspectHost : PackageBase
 {
     private string _MenuItemStatusBarTimeName;
     private StarExpandCommand _starExpand;
-    private FindInOeCommands _findInOe;
-    private ItemFilter _itemFilter;
-    private AspectSetupHost _aspectSetupHost;
-    private TabManager _tabRename;
-    private AspectBootstrapHost _aspectBootstrapHost;
+    internal FindInOeCommands _findInOe;
+    internal ItemFilter _itemFilter;
+    internal AspectSetupHost _aspectSetupHost;
+    internal TabManager _tabRename;
+    internal AspectBootstrapHost _aspectBootstrapHost;
     private ConnectionInfoHolder _dbChangeInfo;
 
     static PostSharpAspectHost()
@@ -45,7 +45,7 @@ public class PostSharpAspectHost : PackageBase
         return base.Host.TextViewEvents.OnKillFocus(sender);
     }
 
-    private void ConnectionLost(string serverName, int connectionState, ref object result, ref object dialogParams, ref bool cancel)
+    internal void ConnectionLost(string serverName, int connectionState, ref object result, ref object dialogParams, ref bool cancel)
     {
         if (!EdPlusSettings.Default().Enabled || !EdPlusSettings.Default().SwitchDbAutomatically)
             return;
@@ -68,7 +68,7 @@ public class PostSharpAspectHost : PackageBase
         _dbChangeInfo.DatabaseName = db;
     }
 
-    private void AddMenu()
+    internal void AddMenu()
     {
         // The Settings entry is added only when a Tools menu exists. The other commands are added
         // either way.
@@ -148,7 +148,7 @@ public class PostSharpAspectHost : PackageBase
                     0,
                     "",
                     vsCommandStyle.vsCommandStyleText);
-                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.RefreshActiveWindowTitle));
+                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.UnlockSorting));
                 ms.InsertIntoCommandBar(miCommandLine, miCommandLine.Controls.Count + 1, false);
             }
             {
@@ -160,7 +160,7 @@ public class PostSharpAspectHost : PackageBase
                     0,
                     "",
                     vsCommandStyle.vsCommandStyleText);
-                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.RefreshAllWindowTitles));
+                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.LockSorting));
                 ms.InsertIntoCommandBar(miCommandLine, miCommandLine.Controls.Count + 1, false);
             }
             {
@@ -247,14 +247,14 @@ public class PostSharpAspectHost : PackageBase
         return result;
     }
 
-    private void AfterExecute(
+    internal void BeforeExecute(
         string sname, int winID, ref object result, ref object info, ref bool cancel)
     {
         if (EdPlusSettings.Default().Enabled)
             cancel = _itemFilter.ShouldCancel();
     }
 
-    private void BeforeExecute(
+    internal void AfterExecute(
         string sname, int winID, ref object result, ref object info)
     {
         // The status bar time is set before the tab title is changed, so the time reflects when
@@ -262,7 +262,7 @@ public class PostSharpAspectHost : PackageBase
         SetStatusBarTime();
         // With auto rename set to Never, the title is built from the script's first characters.
         // Any other choice uses the regex-based title.
-        if (EdPlusSettings.Default().AutoRenameTabsChoice == EdPlusSettings.AutoRenameChoiceAs.Never)
+        if ((EdPlusSettings.AutoRenameChoiceAs)EdPlusSettings.Default().AutoRenameTabsChoice == EdPlusSettings.AutoRenameChoiceAs.Never)
             _tabRename.ApplyFirstCharsTabTitle();
         else
             _tabRename.ApplyRegexTabTitle();
@@ -278,7 +278,7 @@ public class PostSharpAspectHost : PackageBase
             return;
 
         string out_string = ResourceStrings.GetString(85520);
-        if (EdPlusSettings.Default().ShowStartTime == EdPlusSettings.ShowStartTimeAs.None)
+        if ((EdPlusSettings.ShowStartTimeAs)EdPlusSettings.Default().ShowStartTime == EdPlusSettings.ShowStartTimeAs.None)
         {
             // With ShowStartTime set to None the label is removed, not blanked. The next run with
             // another choice re-creates it through the insert branch below.
@@ -287,7 +287,7 @@ public class PostSharpAspectHost : PackageBase
             return;
         }
 
-        if (EdPlusSettings.Default().ShowStartTime == EdPlusSettings.ShowStartTimeAs.Hours)
+        if ((EdPlusSettings.ShowStartTimeAs)EdPlusSettings.Default().ShowStartTime == EdPlusSettings.ShowStartTimeAs.Hours)
             out_string = out_string + DateTime.Now.ToString(" hh:mm:ss");
         else
             out_string = out_string + DateTime.Now.ToString();
@@ -309,6 +309,14 @@ public class PostSharpAspectHost : PackageBase
 
     public static void SetFrameCaption(Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame frame, string caller)
     {
+        var title = frame == null ? null : frame.FrameView.Title as Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
+        if (title != null)
+            title.Title = caller;
+    }
+
+    public static object l(EnvDTE.Window window)
+    {
+        throw new NotImplementedException();
     }
 
     /// <summary>

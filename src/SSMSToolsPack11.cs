@@ -17,10 +17,23 @@ internal sealed class ConnectionViewModel
 
 internal sealed class AspectBootstrapHost
 {
+	internal bool ShowObjectDefinition()
+	{
+		throw new NotImplementedException();
+	}
 }
 
 internal sealed class AspectSetupHost
 {
+	internal bool RunStatementAtCursor()
+	{
+		throw new NotImplementedException();
+	}
+
+	internal bool ExecuteUpToCursor()
+	{
+		throw new NotImplementedException();
+	}
 }
 
 internal sealed class SelectionDialog : Form
@@ -308,4 +321,8 @@ internal sealed class SelectionDialog : Form
 
 internal sealed class ItemFilter
 {
+	internal bool ShouldCancel()
+	{
+		throw new NotImplementedException();
+	}
 }

@@ -17,6 +17,9 @@ using WindowFrameTitle = Microsoft.VisualStudio.Platform.WindowManagement.Window
 
 internal sealed partial class TabManager
 {
+	// The tabs whose sorting is locked: Sort Tabs leaves them out.
+	private readonly HashSet<ViewElement> sortLockedViews = new HashSet<ViewElement>();
+
 	internal bool ShowTabSwitcher()
 	{
 		if (EdPlusSettings.Default().Enabled)
@@ -79,9 +82,9 @@ internal sealed partial class TabManager
 				var connectionInfo = ShellServices.QueryEditor.GetUiConnectionInfo(vsWindowFrame2);
 
 				var frame = vsWindowFrame2 as WindowFrame;
-				// Windows whose frame is not a WindowFrame have no view to move, so they are
-				// skipped.
-				if (frame != null)
+				// Windows whose frame is not a WindowFrame have no view to move, and locked ones
+				// stay out of the sort, so they are skipped.
+				if (frame != null && !sortLockedViews.Contains(frame.FrameView))
 				{
 					wins.Add(new ConnectionViewModel { 
 						Label = qtw.Caption, 
@@ -107,7 +110,8 @@ internal sealed partial class TabManager
 			// The tab moves can change the selection, so the view that was active before sorting
 			// is selected again.
 			Microsoft.VisualStudio.PlatformUI.Shell.ViewElement ve = v;
-			ve.Parent.SelectedElement = ve;
+			if (ve != null)
+				ve.Parent.SelectedElement = ve;
 
 			return true;
 		}
@@ -338,5 +342,22 @@ internal sealed partial class TabManager
 	{
 		FindAndActivateTab(ShellServices.Dte.ActiveWindow);
 		return true;
+	}
+
+	private void FindAndActivateTab(Window window)
+	{
+		window.Activate();
+	}
+
+	internal bool LockSorting()
+	{
+		var v = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
+		return v != null && sortLockedViews.Add(v);
+	}
+
+	internal bool UnlockSorting()
+	{
+		var v = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
+		return v != null && sortLockedViews.Remove(v);
 	}
 }

@@ -63,3 +63,11 @@ namespace Microsoft.VisualStudio.PlatformUI.Shell
         }
     }
 }
+
+namespace Microsoft.VisualStudio.PlatformUI.Shell.Controls
+{
+    /// <summary>The tab item of a document tab in a tab group.</summary>
+    public class GroupControlTabItem
+    {
+    }
+}

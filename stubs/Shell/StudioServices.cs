@@ -17,6 +17,15 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
         /// <summary>Opens a new query window on the connection, with the caption and text given (empty for defaults).</summary>
         void OpenQueryEditor(UIConnectionInfo connection, string caption, string text);
+
+        /// <summary>The frame (a WindowFrame) of a query window's tab; null for any other window.</summary>
+        object GetWindowFrame(EnvDTE.Window window);
+
+        /// <summary>The connection of the query window of that frame.</summary>
+        UIConnectionInfo GetFrameConnection(object frame);
+
+        /// <summary>The text editor control of the active query window; null when none is open.</summary>
+        Control ActiveEditorControl { get; }
     }
 
     public static class StudioServices

@@ -19,7 +19,7 @@ using Microsoft.VisualStudio.PlatformUI.Shell;
 
 namespace Studio
 {
-    public class StudioHost : IStudioServices
+    public partial class StudioHost : IStudioServices
     {
         /// <summary>Command group of the studio's commands in the command events: id 1 Query.Execute, id 2 File.NewQuery.</summary>
         public const string CommandGuid = "{52692960-56BC-4989-B5D3-94C47A513E8D}";
@@ -267,9 +267,13 @@ namespace Studio
             var windows = QueryWindows;
             var selected = Tabs.SelectedTab;
             moving = true;
+            var focused = MainForm.ActiveControl;
+            Tabs.Enabled = false; // else Mono moves the focus into the emptying tab control and fails
             Tabs.TabPages.Clear();
             Tabs.TabPages.AddRange(group.Children.Select(v => windows.First(w => w.View == v).Page).ToArray());
             Tabs.SelectedTab = selected;
+            Tabs.Enabled = true;
+            if (focused != null && MainForm.Visible) focused.Focus();
             moving = false;
             SyncActive();
         }

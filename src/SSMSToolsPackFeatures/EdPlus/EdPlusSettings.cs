@@ -23,6 +23,21 @@ namespace SSMSToolsPackFeatures.EdPlus
 
     public static EdPlusSettings Default() => EdPlusSettings.defaultInstance;
 
+    /// <summary>AutoRenameTabsChoice: the title from the first characters of a line, or from the regex match.</summary>
+    public enum AutoRenameChoiceAs
+    {
+      Never,
+      Regex,
+    }
+
+    /// <summary>ShowStartTime: no start time in the status bar, the date and time, or the time alone.</summary>
+    public enum ShowStartTimeAs
+    {
+      None,
+      DateTime,
+      Hours,
+    }
+
     [UserScopedSetting]
     [DefaultSettingValue("True")]
     [DebuggerNonUserCode]
@@ -204,7 +219,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     }
 
     [DebuggerNonUserCode]
-    [DefaultSettingValue("0:0;1:0;2:0")]
+    [DefaultSettingValue("Database;Name;Server")]
     [UserScopedSetting]
     public string TabSortingOrder
     {
