@@ -168,6 +168,29 @@ public class QueryEditorService
     {
         StudioServices.Current.OpenQueryEditor(connection, caption, text);
     }
+
+    /// <summary>The frame of the window's editor tab (a WindowFrame); null for a window that is no query editor.</summary>
+    public object FindCurrentWindowFrame(Window window)
+    {
+        return StudioServices.Current.GetWindowFrame(window);
+    }
+
+    public UIConnectionInfo GetUiConnectionInfo(object frame)
+    {
+        return StudioServices.Current.GetFrameConnection(frame);
+    }
+
+    /// <summary>The text editor control of the active query editor; null when none is open.</summary>
+    public System.Windows.Forms.Control EditorControl
+    {
+        get { return StudioServices.Current.ActiveEditorControl; }
+    }
+
+    /// <summary>The frame of the active query editor.</summary>
+    public object VsSqlFrame
+    {
+        get { return FindCurrentWindowFrame(AddinHost.Current.Dte.ActiveWindow); }
+    }
 }
 
 /// <summary>The windows of the documents open in the editor.</summary>

@@ -165,7 +165,7 @@ public class SnippetManager : PackageBase
     {
         try
         {
-            return base.Host.TextViewEvents.a(pView);
+            return base.Host.TextViewEvents.OnChangeScrollInfo(pView);
         }
         catch (Exception)
         {
@@ -177,7 +177,7 @@ public class SnippetManager : PackageBase
     {
         try
         {
-            return base.Host.TextViewEvents.b(pView);
+            return base.Host.TextViewEvents.OnKillFocus(pView);
         }
         catch (Exception)
         {

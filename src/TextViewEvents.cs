@@ -7,7 +7,8 @@ using Microsoft.VisualStudio.TextManager.Interop;
 
 /// <summary>
 /// The host's text views: the views the studio opens, and the editor commands typed in the views
-/// the add-in listens to (a starts listening to a view, b stops).
+/// the add-in listens to: a view whose scroll info changes is listened to, one that loses the
+/// focus no longer.
 /// </summary>
 public class TextViewEvents
 {
@@ -29,7 +30,7 @@ public class TextViewEvents
     /// <summary>An editor command typed in a view listened to; a handler that returns true has taken it.</summary>
     public event KeyHandler KeyTyped;
 
-    public bool a(IVsTextView view)
+    public bool OnChangeScrollInfo(IVsTextView view)
     {
         if (filters.ContainsKey(view))
             return false;
@@ -39,7 +40,7 @@ public class TextViewEvents
         return true;
     }
 
-    public bool b(IVsTextView view)
+    public bool OnKillFocus(IVsTextView view)
     {
         if (!filters.ContainsKey(view))
             return false;

@@ -22,6 +22,14 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
         /// <summary>Raised with the text view of each query window the studio opens.</summary>
         event Action<IVsTextView> TextViewCreated;
+        /// <summary>The frame (a WindowFrame) of a query window's tab; null for any other window.</summary>
+        object GetWindowFrame(EnvDTE.Window window);
+
+        /// <summary>The connection of the query window of that frame.</summary>
+        UIConnectionInfo GetFrameConnection(object frame);
+
+        /// <summary>The text editor control of the active query window; null when none is open.</summary>
+        Control ActiveEditorControl { get; }
     }
 
     public static class StudioServices
