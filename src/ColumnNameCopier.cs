@@ -1,10 +1,17 @@
 using Microsoft.SqlServer.Management.UI.Grid;
 using SSMSToolsPackFeatures.InsertStatements;
+using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
 internal sealed partial class ColumnNameCopier : FormatterBase
 {
+    public ColumnNameCopier(AddinHost host)
+        : base(host)
+    {
+    }
+
     /// <summary>
     /// The base entry point always copies plain column names; CopyFocusedValue with option set is
     /// the way to request the other form.
@@ -37,6 +44,25 @@ internal sealed partial class ColumnNameCopier : FormatterBase
 
         string data = BuildColumnNames(grid, option);
         CopyCellNameToClipboard(data);
+    }
+
+    /// <summary>
+    /// With option set, the text of the grid's current cell ("NULL" for null); otherwise the
+    /// grid's column names, comma separated.
+    /// </summary>
+    private string BuildColumnNames(GridControl grid, bool option)
+    {
+        StorageViewBase storage = grid.GridStorage;
+        if (!option)
+            return string.Join(", ", Enumerable.Range(0, storage.NumColumns()).Select(c => QuoteName(storage.GetColumnInfo(c).GetName())));
+
+        long row;
+        int column;
+        grid.GetCurrentCell(out row, out column);
+        if (row < 0 || column < 1)
+            return "";
+        object value = storage.GetCellData(row, column - 1);
+        return value is DBNull ? "NULL" : Convert.ToString(value, CultureInfo.InvariantCulture);
     }
 
     private void CopyCellNameToClipboard(string data)

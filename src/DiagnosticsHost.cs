@@ -10,4 +10,9 @@ public static class DiagnosticsHost
     {
         get { return AddinHost.Current.ActiveDocumentSource; }
     }
+
+    public static GridFinder GridFinder
+    {
+        get { return AddinHost.Current.GridFinder; }
+    }
 }

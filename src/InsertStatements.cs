@@ -4,6 +4,53 @@ internal class FormatterBase : StatementWriter
 {
     protected System.Collections.Generic.IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> gridControls;
 
+    public FormatterBase(AddinHost host)
+        : base(host)
+    {
+    }
+
+    /// <summary>The name in brackets, a closing bracket in it doubled.</summary>
+    protected static string QuoteName(string name)
+    {
+        return "[" + name.Replace("]", "]]") + "]";
+    }
+
+    /// <summary>The value as a T-SQL literal; NULL for DBNull.</summary>
+    protected string Literal(object value, string type_name, bool trim_text)
+    {
+        return value is System.DBNull ? "NULL" : FormatValue(value.GetType(), value, trim_text, type_name);
+    }
+
+    protected string CellLiteral(Microsoft.SqlServer.Management.UI.Grid.StorageViewBase storage, long row, int column)
+    {
+        return Literal(storage.GetCellData(row, column), storage.GetColumnInfo(column).GetDataTypeName(), SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default.TrimGridValues);
+    }
+
+    /// <summary>
+    /// One INSERT a row of the grid, into a table named after the grid's place among the results
+    /// ("Table1" for the first).
+    /// </summary>
+    protected string BuildStatements(Microsoft.SqlServer.Management.UI.Grid.GridControl grid)
+    {
+        System.Text.StringBuilder collector = new System.Text.StringBuilder();
+        AppendStatements(grid, gridControls.IndexOf(grid) + 1, collector, row => { });
+        return collector.ToString();
+    }
+
+    /// <summary>Appends the grid's INSERTs, calling rowDone after each row.</summary>
+    protected void AppendStatements(Microsoft.SqlServer.Management.UI.Grid.GridControl grid, int tableIndex, System.Text.StringBuilder collector, System.Action<long> rowDone)
+    {
+        Microsoft.SqlServer.Management.UI.Grid.StorageViewBase storage = grid.GridStorage;
+        System.Collections.Generic.IEnumerable<int> columns = Enumerable.Range(0, storage.NumColumns());
+        string names = string.Join(", ", columns.Select(c => QuoteName(storage.GetColumnInfo(c).GetName())));
+        for (long row = 0; row < storage.NumRows(); row++)
+        {
+            collector.AppendLine("INSERT INTO [Table" + tableIndex + "] (" + names + ") VALUES ("
+                + string.Join(", ", columns.Select(c => CellLiteral(storage, row, c))) + ")");
+            rowDone(row);
+        }
+    }
+
     protected virtual string FormatValue(System.Type value_type, object value, bool trim_text, string type_name)
     {
         string result = null;
@@ -249,6 +296,11 @@ internal class FormatterBase : StatementWriter
 /// </summary>
 internal sealed partial class GridInserter : FormatterBase
 {
+    public GridInserter(AddinHost host)
+        : base(host)
+    {
+    }
+
     /// <summary>
     /// Generates 'INSERT' statements from <see cref="T:Microsoft.SqlServer.Management.UI.Grid.GridControl"/> instance data for the focused result grid (if any).
     /// </summary>
@@ -377,6 +429,36 @@ internal sealed partial class GridInserter : FormatterBase
 /// </summary>
 internal sealed partial class GridRowExporter : FormatterBase
 {
+    public GridRowExporter(AddinHost host)
+        : base(host)
+    {
+    }
+
+    /// <summary>
+    /// Builds the statements of every grid of the active query window on a worker, then sends
+    /// them to the editor or the clipboard.
+    /// </summary>
+    public override void ApplyOffset(int offset)
+    {
+        if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default.Enabled)
+        {
+            System.Windows.Forms.MessageBox.Show("Must enable Insert Statement feature and restart", "Insert Statements", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+            return;
+        }
+        Offset = offset;
+        DiagnosticsHost.GridFinder.PopulateCollections();
+        gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
+        SearchWorker worker = new SearchWorker();
+        worker.f = gridControls.Sum(grid => grid.GridStorage.NumRows());
+        RunWorker(worker, TryGetAllStatements, TryCopyToBuffer);
+    }
+
+    /// <summary>Appends the grid's statements, reporting the share of all rows done.</summary>
+    private void AppendGridRows(Microsoft.SqlServer.Management.UI.Grid.GridControl grid, int tableIndex, System.Text.StringBuilder collector, SearchWorker e, long rowOffset, long totalRows)
+    {
+        AppendStatements(grid, tableIndex, collector, row => e.ReportProgress((int)((rowOffset + row + 1) * 100 / totalRows)));
+    }
+
     /// <summary>
     /// Generates 'INSERT' statements from all <see cref="T:Microsoft.SqlServer.Management.UI.Grid.GridControl"/> result grids.
     /// </summary>

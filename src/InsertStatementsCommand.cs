@@ -8,6 +8,11 @@ using SSMSToolsPackFeatures.InsertStatements;
 
 internal sealed partial class InsertStatementsCommand : FormatterBase
 {
+	public InsertStatementsCommand(AddinHost host)
+		: base(host)
+	{
+	}
+
 	/// <summary>
 	/// Entry point for the command; the int both selects the output target and is kept in Offset
 	/// for OutputStatements to read.
@@ -38,7 +43,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 			{
 				return;
 			}
-			string statements = this.a(focusedGrid);
+			string statements = BuildStatements(focusedGrid);
 			OutputStatements(statements);
 		}
 		catch (Exception ex)

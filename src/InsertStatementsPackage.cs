@@ -42,7 +42,7 @@ public class InsertStatementsPackage : PackageBase
     /// available it returns at once, mainBar and mainBaseBar stay null, and no command is
     /// registered.
     /// </summary>
-    void InitMenu()
+    internal void InitMenu()
     {
         if (Host.Menus.MenuBar == null) return;
 
@@ -112,6 +112,10 @@ public class InsertStatementsPackage : PackageBase
         insertFromGrid.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
         insertFromGridSecondary.AddClickHandler(new CommandControl.ClickHandler(InsertFromGridSecondary));
         insertFromGridSecondary.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, sameGroup);
+
+        CommandControl scriptTableData = commands.AddStyledCommand(controlType, "ScriptTableData", "Script Table Data...", "INSERT statements of the rows of tables", noIcon, "", style);
+        scriptTableData.AddClickHandler(() => { InsertStatements(null); return true; });
+        scriptTableData.InsertIntoCommandBar(mainBar, mainBar.Controls.Count + nextPosition, beginGroup);
 
         // The second popup is added after the first, because the control count has already grown
         // by one.

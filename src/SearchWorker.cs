@@ -8,4 +8,13 @@ public class SearchWorker : BackgroundWorker
         WorkerReportsProgress = true;
         WorkerSupportsCancellation = true;
     }
+
+    /// <summary>What the job hands from one step to the next: its input, then its result.</summary>
+    public object f { get; set; }
+
+    /// <summary>The text the job built, to be delivered.</summary>
+    public object Query { get; set; }
+
+    public string ProgressText { get; set; }
+    public int ExportedRowCount { get; set; }
 }

@@ -10,6 +10,25 @@ internal sealed partial class SelectionForm : Form
 {
 	#region Methods
 
+	/// <summary>
+	/// With objects, the form offers them to choose from; without, it asks for the text, which
+	/// starts as the text given.
+	/// </summary>
+	public SelectionForm(List<ScriptTarget2> objects, string text)
+	{
+		InitializeComponent();
+		KeyDown += SelectionForm_KeyDown;
+		this.objects = objects;
+		isObjectMode = objects != null;
+		inputTextBox.Text = text;
+		InitializeMode();
+	}
+
+	private void FillObjectList()
+	{
+		objectsListBox.Items.AddRange(objects.ToArray());
+	}
+
 	private void InitializeMode()
 	{
 		selectedItems = new List<ScriptTarget2>();
@@ -553,6 +572,7 @@ internal sealed partial class SelectionForm : Form
 	#region Fields
 
 	private bool isObjectMode;
+	private List<ScriptTarget2> objects;
 	private List<ScriptTarget2> selectedItems;
 	private IContainer components;
 	private Panel pathPanel;

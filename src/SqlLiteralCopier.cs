@@ -8,6 +8,11 @@ using System.Windows.Forms;
 
 internal sealed partial class SqlLiteralCopier : FormatterBase
 {
+    public SqlLiteralCopier(AddinHost host)
+        : base(host)
+    {
+    }
+
     public override void ApplyOffset(int methodIndex)
     {
         if (!InsertStatementsSettings.Default.Enabled)
@@ -29,6 +34,13 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
 
         string data = BuildFocusedText(grid);
         CopySelectedCellRowAndHeader(data);
+    }
+
+    /// <summary>The selected cells as literals: a row's cells comma separated, one line a row.</summary>
+    private string BuildFocusedText(GridControl grid)
+    {
+        return string.Join(Environment.NewLine, GridFinder.SelectedCells(grid).GroupBy(cell => cell.RowNumber)
+            .Select(row => string.Join(", ", row.Select(cell => CellLiteral(grid.GridStorage, cell.RowNumber, cell.ColumnNumber - 1)))));
     }
 
     /// <summary>

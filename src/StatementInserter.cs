@@ -1,14 +1,177 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.Common;
+using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using PostSharp.Patterns.Diagnostics;
 using SSMSToolsPackFeatures.InsertStatements;
 
-internal sealed partial class StatementInserter : StatementWriter
+internal sealed partial class StatementInserter : FormatterBase
 {
+    /// <summary>
+    /// Reads the chosen table's rows, at most @count, of the columns that can be inserted: not
+    /// computed nor rowversion, and identity columns only when @identity is 1.
+    /// </summary>
+    private const string TableQuery = @"DECLARE @id int = OBJECT_ID(@name);
+IF @id IS NULL RAISERROR(N'Invalid object name ''%s''.', 16, 1, @name);
+DECLARE @columns nvarchar(max) = STUFF((SELECT N', ' + QUOTENAME(name) FROM sys.columns
+    WHERE object_id = @id AND is_computed = 0 AND TYPE_NAME(system_type_id) <> N'timestamp' AND (is_identity = 0 OR @identity = 1)
+    ORDER BY column_id FOR XML PATH(''), TYPE).value('.', 'nvarchar(max)'), 1, 2, N'');
+DECLARE @sql nvarchar(max) = N'SELECT TOP (@count) ' + @columns + N' FROM ' + QUOTENAME(OBJECT_SCHEMA_NAME(@id)) + N'.' + QUOTENAME(OBJECT_NAME(@id));
+EXEC sp_executesql @sql, N'@count bigint', @count;";
+
+    public StatementInserter(AddinHost host)
+        : base(host)
+    {
+    }
+
+    /// <summary>
+    /// Asks for the tables (the text selected in the editor, one a line, or else a choice of the
+    /// database's tables), the row count and the target, then scripts the rows on a worker. The
+    /// target is the form's: 3 the editor, 4 the clipboard, else a file a table in the folder.
+    /// </summary>
+    public override void ApplyOffset(int offset)
+    {
+        InsertRequest request = new InsertRequest();
+        request.ServerConnection = Host.Connection.CurrentConnectionInfo;
+        TextDocument document = ActiveDocumentLocator.GetTextDocument(DiagnosticsHost.ActiveDocumentSource.n());
+        string text = document == null ? "" : document.Selection.Text.Trim();
+        List<ScriptTarget2> tables = null;
+        if (text == "")
+        {
+            try
+            {
+                tables = ReadTables(request.ServerConnection);
+            }
+            catch (DbException ex)
+            {
+                MessageBox.Show(ex.Message, "Script Table Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+        }
+        using (SelectionForm form = new SelectionForm(tables, text))
+        {
+            if (form.ShowDialog(ActiveDocumentLocator.MainWindow) != DialogResult.OK)
+            {
+                return;
+            }
+            Offset = form.GetSelectedMode();
+            request.Items = form.GetSelectedItems();
+            request.ScriptText = form.GetInputText();
+            request.RowCount = form.GetPageCount();
+            request.FolderPath = form.GetFolderPath();
+        }
+        SearchWorker worker = new SearchWorker();
+        worker.f = request;
+        RunWorker(worker, DoProgress, DoWork);
+    }
+
+    /// <summary>Scripts the rows of each table into one script, or into a file a table.</summary>
+    private void ExportTheResult(SearchWorker worker)
+    {
+        InsertRequest request = (InsertRequest)worker.f;
+        bool toFiles = Offset != 3 && Offset != 4;
+        IEnumerable<string> tables = request.Items.Count > 0
+            ? request.Items.Select(item => QuoteName(item.GetLabel()) + "." + QuoteName(item.GetName()))
+            : request.ScriptText.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(line => line.Trim());
+        StringWriter script = new StringWriter();
+        using (SqlConnection connection = new SqlConnection(ConnectionString(request.ServerConnection)))
+        {
+            connection.Open();
+            foreach (string table in tables)
+            {
+                SqlCommand command = new SqlCommand(TableQuery, connection);
+                command.Parameters.AddWithValue("@name", table);
+                command.Parameters.AddWithValue("@count", (long)request.RowCount);
+                command.Parameters.AddWithValue("@identity", InsertStatementsSettings.Default.IncludeIdentityColumns);
+                using (SqlDataReader reader = command.ExecuteReader())
+                using (TextWriter file = toFiles ? CreateWriter(Path.Combine(request.FolderPath, string.Join("_", table.Split(Path.GetInvalidFileNameChars())) + ".sql")) : null)
+                {
+                    ExportReader(reader, file ?? script, table, worker);
+                }
+            }
+        }
+        worker.Query = toFiles ? null : script.ToString();
+    }
+
+    /// <summary>
+    /// Scripts the reader's rows as INSERTs into the table, BatchSize rows a statement; identity
+    /// values go in between SET IDENTITY_INSERT ON and OFF.
+    /// </summary>
+    internal void ExportReader(DbDataReader r, TextWriter tw, string table, SearchWorker worker)
+    {
+        ItemTracker ec = new ItemTracker(r.FieldCount, table);
+        DataTable schema = r.GetSchemaTable();
+        for (int i = 0; i < r.FieldCount; i++)
+        {
+            ec.AddItem(QuoteName(r.GetName(i)), (bool)schema.Rows[i]["IsAutoIncrement"]);
+        }
+        if (ec.IsEnabled())
+        {
+            WriteLineText("SET IDENTITY_INSERT " + table + " ON", tw);
+        }
+        ulong portion = 0;
+        if (r.Read())
+        {
+            while (ExportTohandler(r, tw, ec, InsertStatementsSettings.Default.BatchSize, ++portion, worker) && !r.IsClosed)
+            {
+            }
+        }
+        if (ec.IsEnabled())
+        {
+            WriteLineText("SET IDENTITY_INSERT " + table + " OFF", tw);
+        }
+    }
+
+    /// <summary>Writes the values of the reader's current row as literals, comma separated.</summary>
+    private void ExportDataToBatchesAux(DbDataReader r, TextWriter tw)
+    {
+        for (int i = 0; i < r.FieldCount; i++)
+        {
+            WriteText((i == 0 ? "" : ", ") + Literal(r.GetValue(i), r.GetDataTypeName(i), false), tw);
+        }
+    }
+
+    /// <summary>The user tables of the connection's database, by schema and name.</summary>
+    private static List<ScriptTarget2> ReadTables(UIConnectionInfo connectionInfo)
+    {
+        List<ScriptTarget2> tables = new List<ScriptTarget2>();
+        using (SqlConnection connection = new SqlConnection(ConnectionString(connectionInfo)))
+        {
+            connection.Open();
+            SqlCommand command = new SqlCommand("SELECT SCHEMA_NAME(schema_id), name FROM sys.tables ORDER BY 1, 2", connection);
+            using (SqlDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    tables.Add(new ScriptTarget2(tables.Count, reader.GetString(0), reader.GetString(1)));
+                }
+            }
+        }
+        return tables;
+    }
+
+    /// <summary>Windows authentication when the connection names no user.</summary>
+    private static string ConnectionString(UIConnectionInfo connectionInfo)
+    {
+        SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
+        builder.DataSource = connectionInfo.ServerName;
+        builder.InitialCatalog = UIConnectionInfoUtil.GetDatabaseName(connectionInfo);
+        builder.IntegratedSecurity = string.IsNullOrEmpty(connectionInfo.UserName);
+        if (!builder.IntegratedSecurity)
+        {
+            builder.UserID = connectionInfo.UserName;
+            builder.Password = connectionInfo.Password ?? "";
+        }
+        return builder.ConnectionString;
+    }
+
     #region execution
 
     [Log]
@@ -95,7 +258,7 @@ internal sealed partial class StatementInserter : StatementWriter
             if ((rowsWritten % notifyProgressOnEachX) == 0)
             {
                 // After every 100 iterations
-                worker.ProgressText = "Generated" + rowsWritten;
+                worker.ProgressText = "Generated " + rowsWritten;
                 worker.ReportProgress(worker.ExportedRowCount);
             }
 
@@ -126,7 +289,7 @@ internal sealed partial class StatementInserter : StatementWriter
             }
             else
             {
-                WriteLineText(rowIterator < rowsInPortion - 1 ? "UNION ALL" : "", tw);
+                WriteLineText(rowIterator < rowsInPortion - 1 ? " UNION ALL" : "", tw);
             }
 
             // Cancellation returns before COMMIT and GO are written, so a cancelled script may
@@ -144,8 +307,8 @@ internal sealed partial class StatementInserter : StatementWriter
 
         if (InsertStatementsSettings.Default.NotifyClientAfterBatchEnd)
         {
-            // The client notice reports totalRows, not the rows in this portion.
-            WriteLineText("SELECT 'INSERT " + ec.GetLabel() + "' as \"batch\", " + totalRows + " as \"inserted\"", tw);
+            // The client notice reports the rows in this portion.
+            WriteLineText("SELECT 'INSERT " + ec.GetLabel() + "' as \"batch\", " + (rowsWritten - rowsInPortion * (totalRows - 1)) + " as \"inserted\"", tw);
         }
         if (InsertStatementsSettings.Default.AddGO)
         {
@@ -158,7 +321,7 @@ internal sealed partial class StatementInserter : StatementWriter
             return false;
         }
 
-        worker.ProgressText = "Generated" + rowsWritten;
+        worker.ProgressText = "Generated " + rowsWritten;
 
         return true;
     }
@@ -179,6 +342,8 @@ internal sealed partial class StatementInserter : StatementWriter
         public ulong RowsWritten;
         public bool IsCompleted;
         public List<ScriptTarget2> Items;
+        public ulong RowCount;
+        public string FolderPath;
 
         [Log]
         public InsertRequest()

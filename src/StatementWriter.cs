@@ -4,6 +4,12 @@ using System.Text;
 internal class StatementWriter
 {
 	protected int Offset;
+	protected readonly AddinHost Host;
+
+	public StatementWriter(AddinHost host)
+	{
+		Host = host;
+	}
 
 	public virtual void ApplyOffset(int offset)
 	{
@@ -72,6 +78,27 @@ internal class StatementWriter
 		// The append flag comes from GetIntValue(0): nonzero appends to an existing file, zero
 		// overwrites it.
 		return new StreamWriter(path, EmbeddedResourceReader.GetIntValue(0) != 0, encoding);
+	}
+
+	/// <summary>
+	/// Runs work on the worker, then on this thread deliver when work returned true; an error is
+	/// shown instead.
+	/// </summary>
+	protected void RunWorker(SearchWorker worker, System.Func<SearchWorker, bool> work, System.Func<SearchWorker, bool> deliver)
+	{
+		worker.DoWork += (sender, e) => e.Result = work(worker);
+		worker.RunWorkerCompleted += (sender, e) =>
+		{
+			if (e.Error != null)
+			{
+				System.Windows.Forms.MessageBox.Show(e.Error.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+			}
+			else if ((bool)e.Result)
+			{
+				deliver(worker);
+			}
+		};
+		worker.RunWorkerAsync();
 	}
 
 	static StatementWriter()

@@ -1,5 +1,5 @@
 // Stand-in for the management studio's program entry: parses
-// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U], starts the studio with the
+// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U] [--results FILE], starts the studio with the
 // add-in and runs the main window.
 using System;
 using System.Windows.Forms;
@@ -14,6 +14,7 @@ namespace Studio
             string Arg(string name) { var i = Array.IndexOf(args, name); return i >= 0 && i + 1 < args.Length ? args[i + 1] : null; }
             Application.EnableVisualStyles();
             var host = StudioHost.Start(Arg("--addin"), Arg("--class") ?? "Connect", Arg("--server"), Arg("--database"), Arg("--user"));
+            if (Arg("--results") != null) host.Results = System.IO.File.ReadAllText(Arg("--results"));
             Application.Run(host.MainForm);
         }
     }

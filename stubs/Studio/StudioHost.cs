@@ -19,7 +19,7 @@ using Microsoft.VisualStudio.PlatformUI.Shell;
 
 namespace Studio
 {
-    public class StudioHost : IStudioServices
+    public partial class StudioHost : IStudioServices
     {
         /// <summary>Command group of the studio's commands in the command events: id 1 Query.Execute, id 2 File.NewQuery.</summary>
         public const string CommandGuid = "{52692960-56BC-4989-B5D3-94C47A513E8D}";
@@ -247,6 +247,7 @@ namespace Studio
             var sel = w?.TextDocument.Selection;
             var text = sel == null ? "" : sel.IsEmpty ? w.Editor.Text : sel.Text;
             StatusLabel.Text = cancelled ? "Query cancelled" : $"Query executed: {text.Split('\n').Length} lines";
+            if (!cancelled) ShowResults(w);
         }
 
         /// <summary>Follows the selected tab: the view group, the active view and the WindowActivated event.</summary>
