@@ -24,6 +24,7 @@ public class AddinHost
         QueryEditor = new QueryEditorService();
         ActiveDocumentSource = new ActiveDocumentSource(this);
         TextViewEvents = new TextViewEvents();
+        GridFinder = new GridFinder(this);
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -41,6 +42,7 @@ public class AddinHost
     public QueryEditorService QueryEditor { get; }
     public ActiveDocumentSource ActiveDocumentSource { get; }
     public TextViewEvents TextViewEvents { get; }
+    public GridFinder GridFinder { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>

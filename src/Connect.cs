@@ -90,6 +90,8 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             // answer: the package keeps the commands added so far and does not listen.
             Trace.WriteLine(e);
         }
+        var insertStatements = Register(new InsertStatementsPackage());
+        insertStatements.InitMenu();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

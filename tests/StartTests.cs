@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using EnvDTE80;
 using Studio;
@@ -13,6 +15,19 @@ public class StartTests
     {
         var popup = studio.MenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu);
         return popup.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == caption);
+    }
+
+    /// <summary>The add-in's types that load here (those with WPF fields do not, under Mono).</summary>
+    internal static Type[] AddinTypes()
+    {
+        try
+        {
+            return typeof(PackageBase).Assembly.GetTypes();
+        }
+        catch (ReflectionTypeLoadException e)
+        {
+            return e.Types.Where(t => t != null).ToArray();
+        }
     }
 
     [Fact]
@@ -37,7 +52,7 @@ public class StartTests
     {
         var studio = StudioHost.Start();
 
-        var packages = typeof(PackageBase).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(PackageBase)) && !t.IsAbstract);
+        var packages = AddinTypes().Where(t => t.IsSubclassOf(typeof(PackageBase)) && !t.IsAbstract);
         Assert.Equal(packages.OrderBy(t => t.Name), AddinHost.Current.RegisteredFeatures.Select(p => p.GetType()).OrderBy(t => t.Name));
         Assert.NotNull(MenuItem(studio, ResourceStrings.GetString(52655), ResourceStrings.GetString(52607)));
     }

@@ -1,5 +1,5 @@
 // Stand-in for the management studio's program entry: parses
-// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U], starts the studio with the
+// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U] [--results FILE], starts the studio with the
 // add-in and runs the main window.
 using System;
 using System.Windows.Forms;
@@ -17,6 +17,7 @@ namespace Studio
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Add-in error");
             var host = StudioHost.Start(Arg("--addin"), Arg("--class") ?? "Connect", Arg("--server"), Arg("--database"), Arg("--user"));
+            if (Arg("--results") != null) host.Results = System.IO.File.ReadAllText(Arg("--results"));
             Application.Run(host.MainForm);
         }
     }

@@ -269,6 +269,7 @@ namespace Studio
             var sel = w?.TextDocument?.Selection;
             var text = sel == null ? "" : sel.IsEmpty ? w.Editor.Text : sel.Text;
             StatusLabel.Text = cancelled ? "Query cancelled" : $"Query executed: {text.Split('\n').Length} lines";
+            if (!cancelled) ShowResults(w);
         }
 
         /// <summary>Follows the selected tab: the view group, the active view and the WindowActivated event.</summary>
