@@ -116,6 +116,12 @@ public class HostMenus
     {
         get { return Bars["Tab Commands"]; }
     }
+
+    /// <summary>The context menu of a group in the Registered Servers window.</summary>
+    public CommandBar ServerGroupMenu
+    {
+        get { return Bars["Server Group Context"]; }
+    }
 }
 
 /// <summary>The text put in front of a key setting to make a key binding.</summary>
@@ -149,6 +155,12 @@ public class ConnectionService
     public UIConnectionInfo CurrentConnectionInfo
     {
         get { return StudioServices.Current.CurrentConnection; }
+    }
+
+    /// <summary>The group selected in the Registered Servers window, with the connections of its servers; null when none is.</summary>
+    public UIConnectionGroupInfo SelectedServerGroup
+    {
+        get { return StudioServices.Current.SelectedServerGroup; }
     }
 }
 

@@ -8,4 +8,12 @@ public class SearchWorker : BackgroundWorker
         WorkerReportsProgress = true;
         WorkerSupportsCancellation = true;
     }
+
+    /// <summary>What the job works on; the job may put its result here when it is done.</summary>
+    public object State { get; set; }
+
+    /// <summary>The step the job is at, for the progress display.</summary>
+    public string Message { get; set; }
+
+    public string Status { get; set; }
 }

@@ -24,7 +24,7 @@ public partial class TableExportWorker : PackageBase
         // string. The group's list is changed for good, not just for this run.
         if (settings.Group.Servers.Count == 0)
         {
-            foreach (string serverName in this.GetServerNames(settings.Group.ConnectionString))
+            foreach (string serverName in this.GetServerNames(settings.Group.ConnectionInfo))
             {
                 RegisteredServer newServer = new RegisteredServer { Name = serverName, Group = settings.Group };
                 settings.Group.Servers.Add(newServer);
@@ -79,7 +79,7 @@ public partial class TableExportWorker : PackageBase
             index++;
         }
 
-        ConnectionInfoBuilder result = new ConnectionInfoBuilder { ConnectionInfo = settings.Group.ConnectionString };
+        ConnectionInfoBuilder result = new ConnectionInfoBuilder { ConnectionInfo = settings.Group.ConnectionInfo };
         if (worker.CancellationPending)
         {
             return false;
@@ -139,11 +139,10 @@ public partial class TableExportWorker : PackageBase
                     }
 
                     parentTable.Rows.RemoveAt(i);
+                    continue;
                 }
             }
 
-            // This block also runs for a row that the branch above has just removed, so it reads
-            // the child rows of a detached row.
             if (Convert.ToInt32(server.Group.Settings.SortOrder) != EmbeddedResourceReader.GetIntValue(190))
             {
                 DataRow[] childRows = row.GetChildRows(ResourceStrings.GetString(3445));
@@ -232,7 +231,7 @@ public partial class TableExportWorker : PackageBase
         // run again on rows that were already filtered.
         if (server.Data == null)
         {
-            server.Data = this.LoadData(worker, server.Group.ConnectionString, server.Name, server.ServerName, server.Description, server.Group.Settings.IsHidden);
+            server.Data = this.LoadData(worker, server.Group.ConnectionInfo, server.Name, server.ServerName, server.Description, server.Group.Settings.IsHidden);
         }
 
         if (!server.Group.Settings.IsDefault)

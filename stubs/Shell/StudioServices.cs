@@ -17,6 +17,9 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
         /// <summary>Opens a new query window on the connection, with the caption and text given (empty for defaults).</summary>
         void OpenQueryEditor(UIConnectionInfo connection, string caption, string text);
+
+        /// <summary>The group selected in the Registered Servers window; null when no group is selected.</summary>
+        UIConnectionGroupInfo SelectedServerGroup { get; }
     }
 
     public static class StudioServices

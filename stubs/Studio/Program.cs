@@ -1,6 +1,6 @@
 // Stand-in for the management studio's program entry: parses
-// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U], starts the studio with the
-// add-in and runs the main window.
+// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U] [--group NAME:S1,S2], starts
+// the studio with the add-in and runs the main window.
 using System;
 using System.Windows.Forms;
 
@@ -14,6 +14,8 @@ namespace Studio
             string Arg(string name) { var i = Array.IndexOf(args, name); return i >= 0 && i + 1 < args.Length ? args[i + 1] : null; }
             Application.EnableVisualStyles();
             var host = StudioHost.Start(Arg("--addin"), Arg("--class") ?? "Connect", Arg("--server"), Arg("--database"), Arg("--user"));
+            var group = Arg("--group")?.Split(':');
+            if (group != null) host.AddServerGroup(group[0], group[1].Split(','));
             Application.Run(host.MainForm);
         }
     }

@@ -19,7 +19,7 @@ using Microsoft.VisualStudio.PlatformUI.Shell;
 
 namespace Studio
 {
-    public class StudioHost : IStudioServices
+    public partial class StudioHost : IStudioServices
     {
         /// <summary>Command group of the studio's commands in the command events: id 1 Query.Execute, id 2 File.NewQuery.</summary>
         public const string CommandGuid = "{52692960-56BC-4989-B5D3-94C47A513E8D}";
@@ -58,6 +58,7 @@ namespace Studio
             foreach (var name in new[] { "SQL Files Editor Context", "Script Context", "Easy MDI Document Window", "Results Grid Context" }) AddBar(name, contextMenus[name] = new ContextMenuStrip());
             Bars.Named.Add((StudioCommandBar)Bar("Easy MDI Document Window").AddPopup("Tab Commands", int.MaxValue).CommandBar);
             Tabs.ContextMenuStrip = ContextMenu("Easy MDI Document Window");
+            AddRegisteredServersWindow();
 
             var newQuery = Builtin("File.NewQuery", "New Query", 2, cancel => { if (!cancel) Open(ActiveQueryWindow?.Connection?.Copy() ?? lastConnection?.Copy(), null, null); });
             var connect = Builtin("File.Connect", "Connect...", 0, cancel => ShowConnectDialog());
