@@ -23,6 +23,7 @@ public class AddinHost
         Workbench = new Workbench();
         QueryEditor = new QueryEditorService();
         ActiveDocumentSource = new ActiveDocumentSource(this);
+        GridFinder = new GridFinder();
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -39,6 +40,7 @@ public class AddinHost
     public Workbench Workbench { get; }
     public QueryEditorService QueryEditor { get; }
     public ActiveDocumentSource ActiveDocumentSource { get; }
+    public GridFinder GridFinder { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>

@@ -19,6 +19,12 @@ public class CommandBuilder
         get { return ((CommandBars)host.Dte.CommandBars)["Easy MDI Document Window"]; }
     }
 
+    /// <summary>The bar of the add-in's own buttons: the standard toolbar.</summary>
+    public CommandBar MainMenu
+    {
+        get { return host.Menus.Toolbar; }
+    }
+
     public CommandControl AddCommand(vsCommandControlType type, string name, string caption, string tooltip, int iconId, string keyBinding)
     {
         return AddStyledCommand(type, name, caption, tooltip, iconId, keyBinding, vsCommandStyle.vsCommandStylePictAndText);

@@ -17,6 +17,10 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
 
         var tableExportWorker = Register(new TableExportWorker());
         tableExportWorker.AddGroupCommand();
+
+        var searchTabPage = Register(new SearchTabPage());
+        searchTabPage.objectsRepository = tableExportWorker;
+        searchTabPage.AddSearchToolbarButton();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

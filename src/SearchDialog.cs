@@ -24,6 +24,9 @@ internal sealed partial class SearchDialog : Form
 
 	private long lastValue = 0L;
 
+	/// <summary>The options dialog: the loaded objects the search looks in, and its filters.</summary>
+	internal SearchForm2 Options;
+
 	/// <summary>
 	/// Required designer variable.
 	/// </summary>
@@ -153,25 +156,25 @@ internal sealed partial class SearchDialog : Form
 	public ItemValuePair GetSearchType()
 	{
 		ItemValuePair result;
-		if (this.searchTypeComboBox.Text == "RegEx")
+		if (this.searchTypeComboBox.Text == "Objects (2005+)")
 		{
 			result = ItemValuePair.Objects;
 		}
 		else
 		{
-			if (this.searchTypeComboBox.Text == "Text")
+			if (this.searchTypeComboBox.Text == "Text (2005+)")
 			{
-				result = ItemValuePair.Both;
+				result = ItemValuePair.Text;
 			}
 			else
 			{
-				if (this.searchTypeComboBox.Text == "Queries")
+				if (this.searchTypeComboBox.Text == "Both (2005+)")
 				{
-					result = ItemValuePair.Text;
+					result = ItemValuePair.Both;
 				}
 				else
 				{
-					if (this.searchTypeComboBox.Text == "Extended Char Regex")
+					if (this.searchTypeComboBox.Text == "Extended Char Regex (2008+)")
 					{
 						result = ItemValuePair.Unset;
 					}
@@ -342,6 +345,11 @@ internal sealed partial class SearchDialog : Form
 		{
 			this.cancelRequested(this, new EventArgs());
 		}
+	}
+
+	private void ShortcutLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	{
+		this.Options.ShowDialog(this);
 	}
 
 	private void SearchDialog_KeyDown(object sender, KeyEventArgs e)
@@ -540,7 +548,7 @@ internal sealed partial class SearchDialog : Form
 		this.useTypeComboBox.TabIndex = 178;
 		base.AutoScaleDimensions = new SizeF(7f, 18f);
 		base.AutoScaleMode = AutoScaleMode.Font;
-		this.ClientSize = new Size(383, 193);
+		this.ClientSize = new Size(660, 420);
 		base.Controls.Add(this.useTypeComboBox);
 		base.Controls.Add(this.useTypeLabel);
 		base.Controls.Add(this.charTypeLabel);

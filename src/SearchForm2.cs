@@ -1,4 +1,5 @@
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using SSMSToolsPackFeatures.Search;
 using System;
 using System.Collections.Generic;
@@ -21,6 +22,46 @@ internal sealed partial class SearchForm2 : Form
     private Size big;
     private DataSet objectToSearchInNames;
     private bool dataLoaded;
+
+    /// <summary>
+    /// The options of the search over the server of the connection: its databases, the objects to
+    /// search in, the object types and how the text is matched. Load fills the database list first,
+    /// then the objects.
+    /// </summary>
+    public SearchForm2(TableExportWorker objectsRepository, UIConnectionInfo connection)
+    {
+        InitializeComponent();
+        this.objectsRepository = objectsRepository;
+        this.big = Size;
+        this.small = MinimumSize;
+        this.dbsBindingSource = new BindingSource();
+        this.objectsBindingSource = new BindingSource();
+        this.databyBindingSource = new BindingSource();
+        Bind(dataGridViewByDB, dbsBindingSource);
+        Bind(dataGridViewByObject, objectsBindingSource);
+        Bind(dataGridViewByDetail, databyBindingSource);
+        this.bgWorkerGridFiller = new SearchWorker();
+        bgWorkerGridFiller.State = new ConnectionTarget { connection = connection, serverName = "", databaseName = UIConnectionInfoUtil.GetDatabaseName(connection), userName = connection.UserName, useWindowsAuth = connection.AuthenticationType == 0 };
+        bgWorkerGridFiller.DoWork += new DoWorkEventHandler(this.bgWorkerGridFiller_DoWork);
+        bgWorkerGridFiller.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.bgWorkerGridFiller_RunWorkerCompleted);
+        FillSavedSearches();
+    }
+
+    /// <summary>
+    /// Binds the grid to the source, again each time the source's data changes: the grid of the
+    /// studio stand-in's runtime (Mono) makes no new columns otherwise.
+    /// </summary>
+    private static void Bind(DataGridView grid, BindingSource source)
+    {
+        EventHandler rebind = (sender, e) =>
+        {
+            grid.DataSource = null;
+            grid.DataSource = source;
+        };
+        source.DataSourceChanged += rebind;
+        source.DataMemberChanged += rebind;
+        grid.DataSource = source;
+    }
 
     public DataSet GetDataSet()
     {
@@ -226,6 +267,36 @@ internal sealed partial class SearchForm2 : Form
     }
 
     /// <summary>
+    /// After the database list, the next Load asks for the objects; the options are shown at full
+    /// size, with the object grids over the database list once the objects are there.
+    /// </summary>
+    private void bgWorkerGridFiller_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+    {
+        ConnectionTarget target = bgWorkerGridFiller.State as ConnectionTarget;
+        searchOptionsPanel.Visible = true;
+        Size = big;
+        if (target.serverName == "")
+        {
+            FillDatabases(e);
+            if (e.Error == null)
+                target.serverName = target.connection.ServerName;
+        }
+        else
+        {
+            FillObjects(e, target);
+            if (e.Error == null)
+            {
+                dataGridViewByObject.Columns[4].Visible = false;
+                dataGridViewByObject.Columns[5].Visible = false;
+                objectsFrame.BringToFront();
+            }
+        }
+
+        buttonLoad.Enabled = true;
+        searchButton.Enabled = true;
+    }
+
+    /// <summary>
     /// Sets dataLoaded before the worker starts, so GetDataLoaded reports true even while loading
     /// is still in progress or if it later fails. The buttons stay disabled here.
     /// </summary>
@@ -252,6 +323,18 @@ internal sealed partial class SearchForm2 : Form
         checkBoxFunctions.Checked = allIsChecked;
         checkBoxTriggers.Checked = allIsChecked;
         checkBoxIndexes.Checked = allIsChecked;
+    }
+
+    /// <summary>Ticks or unticks the loaded objects of the type (a bit of GetSearchFlags).</summary>
+    private void FilterObjectType(bool isChecked, int objectType)
+    {
+        if (GetDataSet() == null) return;
+
+        foreach (DataRow row in GetDataSet().Tables[ResourceStrings.GetString(64766)].Rows)
+        {
+            if (Convert.ToInt32(row[4]) == objectType)
+                row[0] = isChecked;
+        }
     }
 
     private void CheckBoxIndexes_CheckedChanged(object sender, EventArgs e)
@@ -420,6 +503,43 @@ internal sealed partial class SearchForm2 : Form
     }
 
     /// <summary>
+    /// Saves the options under the name typed in the saved-search box, in the form ApplySavedSearch
+    /// reads: with Windows authentication the ticked databases, otherwise the ticked objects, each
+    /// with its ticked detail rows.
+    /// </summary>
+    private void ButtonSaveSearch_Click(object sender, EventArgs e)
+    {
+        ConnectionTarget target = bgWorkerGridFiller.State as ConnectionTarget;
+        string listSeparator = ((char)EmbeddedResourceReader.GetIntValue(101)).ToString();
+        IEnumerable<string> items = target.useWindowsAuth ? GetPageNames()
+            : GetDataSet().Tables[ResourceStrings.GetString(65416)].Rows.Cast<DataRow>()
+                .Where(row => Convert.ToBoolean(row[ResourceStrings.GetString(65420)]))
+                .Select(row => string.Join(((char)EmbeddedResourceReader.GetIntValue(303)).ToString(), new[] { row[ResourceStrings.GetString(65459)].ToString(), row[ResourceStrings.GetString(65444)].ToString() }
+                    .Concat(row.GetChildRows(ResourceStrings.GetString(65451)).Where(child => Convert.ToBoolean(child[ResourceStrings.GetString(65420)])).Select(child => child[ResourceStrings.GetString(65499)].ToString()))));
+        string value = string.Join(((char)EmbeddedResourceReader.GetIntValue(252)).ToString(), new[]
+        {
+            textBoxSearch.Text,
+            checkBoxRegex.Checked ? "1" : "0",
+            checkBoxWholeWord.Checked ? "1" : "0",
+            comboBoxComparisonMode.SelectedIndex.ToString(),
+            GetSearchFlags().ToString(),
+            target.useWindowsAuth ? ResourceStrings.GetString(65204) : target.userName,
+            string.Join(listSeparator, items)
+        });
+
+        SearchTabPageSettings.GetDefault().SavedSearchValues.Add(comboBoxSavedSearches.Text + (char)EmbeddedResourceReader.GetIntValue(354) + value);
+        SearchTabPageSettings.GetDefault().Save();
+        FillSavedSearches();
+    }
+
+    private void ButtonLoadSearch_Click(object sender, EventArgs e)
+    {
+        SavedSearch savedSearch = comboBoxSavedSearches.SelectedItem as SavedSearch;
+        if (savedSearch != null)
+            ApplySavedSearch(savedSearch.GetValue());
+    }
+
+    /// <summary>
     /// Restores a saved search. The string splits into at least seven fields: text, regex flag (0
     /// or 1), whole-word flag (0 or 1), comparison mode index, object-type bit mask, scope, and the
     /// list of ticked items. Fewer fields throw IndexOutOfRangeException, and non-numeric flags
@@ -465,9 +585,11 @@ internal sealed partial class SearchForm2 : Form
         // Settings applied before this line remain in place.
         comboBoxComparisonMode.SelectedIndex = index;
 
-        // The bit values match GetSearchFlags. For example, a mask of 5 ticks tables (1) and
-        // stored procedures (4) and clears the rest. Each assignment raises CheckedChanged and so
-        // runs FilterObjectType.
+        // Clearing the "all types" box first unticks every type box through
+        // CheckBoxAllTypes_CheckedChanged. The bit values match GetSearchFlags. For example, a mask
+        // of 5 then ticks tables (1) and stored procedures (4) and leaves the rest clear. Each
+        // assignment raises CheckedChanged and so runs FilterObjectType.
+        checkBoxAllTypes.Checked = false;
         checkBoxTables.Checked = (objectTypes & 1) == 1;
         checkBoxViews.Checked = (objectTypes & 2) == 2;
         checkBoxStoredProcedures.Checked = (objectTypes & 4) == 4;
@@ -499,9 +621,6 @@ internal sealed partial class SearchForm2 : Form
             // objects must already be loaded.
             checkBoxAllObjects.Checked = false;
             string[] objectEntries = tokens[6].Split(new char[] { (char)EmbeddedResourceReader.GetIntValue(101) }, StringSplitOptions.RemoveEmptyEntries);
-            // Setting this to false runs CheckBoxAllTypes_CheckedChanged, which clears every type
-            // box. That overrides the type flags restored from the mask above.
-            checkBoxAllTypes.Checked = false;
 
             foreach (string entry in objectEntries)
             {

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using EnvDTE;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.VisualStudio.CommandBars;
@@ -17,6 +20,9 @@ using System.Security.Cryptography.X509Certificates;
 public partial class SearchTabPage : PackageBase
 {
     private CommandBarButton searchButton;
+    internal TableExportWorker objectsRepository;
+    private IList<DataRow> foundObjects = new List<DataRow>();
+    private int foundIndex;
     private IList<KeyValuePair<IntPtr, BlockOfCells>> gridBlocks;
     private int gridBlockIndex;
 
@@ -35,10 +41,10 @@ public partial class SearchTabPage : PackageBase
         SearchTabPageSettings.GetDefault().Context["vsversion"] = "vs11";
     }
 
-    private void AddSearchToolbarButton()
+    internal void AddSearchToolbarButton()
     {
-        CommandControl control = base.Host.Menus.Builder.AddStyledCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Search", "Search tabpage", "Search tabpage", true, string.Concat(base.Host.Shortcuts.Prefix, SSMSToolsPackFeatures.Search.SearchTabPageSettings.GetDefault().RunSearchShortCut), EnvDTE80.vsCommandStyle.vsCommandStylePictAndText);
-        control.AddClickHandler(new CommandControl.ClickHandler(this.OnSearchButtonClick));
+        CommandControl control = base.Host.Menus.Builder.AddStyledCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Search", "Search tabpage", "Search tabpage", 0, string.Concat(base.Host.Shortcuts.Prefix, SSMSToolsPackFeatures.Search.SearchTabPageSettings.GetDefault().RunSearchShortCut), EnvDTE80.vsCommandStyle.vsCommandStylePictAndText);
+        control.AddClickHandler(new CommandControl.ClickHandler(this.ShowSearchDialog));
         this.searchButton = (CommandBarButton)control.AddToCommandBar(base.Host.Menus.Builder.MainMenu);
     }
 
@@ -50,9 +56,11 @@ public partial class SearchTabPage : PackageBase
             return false;
 
         var frm = new SearchDialog();
+        frm.Options = new SearchForm2(this.objectsRepository, base.Host.Connection.CurrentConnectionInfo);
         frm.AddSearchRequested(new EventHandler(this.OnSearchRequested));
         frm.AddCancelRequested(new EventHandler(this.OnCancelRequested));
         frm.AddConfirmRequested(new EventHandler(this.OnConfirmRequested));
+        frm.FormClosed += new FormClosedEventHandler(this.OnSearchDialogClosed);
         // The dialog is modeless, so this method returns before any search, confirm or cancel is
         // raised.
         frm.Show(ActiveDocumentLocator.MainWindow);
@@ -73,6 +81,78 @@ public partial class SearchTabPage : PackageBase
         {
 
         }
+    }
+
+    /// <summary>
+    /// Searches the objects loaded in the options dialog: in the window's database when the filter
+    /// box is ticked, else in the databases ticked there; the label shows the first hit and the count.
+    /// </summary>
+    private void OnSearchRequested(object sender, EventArgs e)
+    {
+        SearchDialog dialog = (SearchDialog)sender;
+        if (dialog.Options.GetDataSet() == null)
+            dialog.Options.ShowDialog(dialog);
+
+        DataSet objects = dialog.Options.GetDataSet();
+        IList<string> databases = dialog.IsFilterChecked() ? new[] { UIConnectionInfoUtil.GetDatabaseName(base.Host.Connection.CurrentConnectionInfo) } : dialog.Options.GetPageNames();
+        this.foundObjects = objects == null ? new List<DataRow>()
+            : FindObjects(objects.Tables[ResourceStrings.GetString(64766)], databases, dialog.GetSearchText(), dialog.GetSearchType(), dialog.Options.GetMatchMode(), dialog.Options.GetWholeWord(), dialog.Options.GetUseRegex());
+        this.foundIndex = 0;
+        dialog.SetFirstValue(this.foundObjects.Count);
+        this.ShowFoundObject(dialog);
+    }
+
+    private void OnConfirmRequested(object sender, EventArgs e)
+    {
+        this.MoveToFoundObject((SearchDialog)sender, 1);
+    }
+
+    private void OnCancelRequested(object sender, EventArgs e)
+    {
+        this.MoveToFoundObject((SearchDialog)sender, -1);
+    }
+
+    /// <summary>Steps to the next or previous hit, going round at either end.</summary>
+    private void MoveToFoundObject(SearchDialog dialog, int step)
+    {
+        if (this.foundObjects.Count == 0)
+            return;
+
+        this.foundIndex = (this.foundIndex + step + this.foundObjects.Count) % this.foundObjects.Count;
+        this.ShowFoundObject(dialog);
+    }
+
+    /// <summary>The position of the hit in the dialog's label, and its database and name in the status bar.</summary>
+    private void ShowFoundObject(SearchDialog dialog)
+    {
+        dialog.SetLastValue(this.foundObjects.Count == 0 ? 0 : this.foundIndex + 1);
+        base.Host.Workbench.StatusStrip.Items[0].Text = this.foundObjects.Count == 0 ? "" : string.Concat(this.foundObjects[this.foundIndex][1], ".", this.foundObjects[this.foundIndex][2]);
+    }
+
+    /// <summary>
+    /// The ticked objects of the databases whose name (Objects), module text (Text) or either
+    /// (Both and the two regular-expression types) matches the text, ignoring case. Unless it is a
+    /// regular expression, the text is matched as it is, by the match mode and as a whole word when
+    /// asked; a name is matched without its schema.
+    /// </summary>
+    internal static IList<DataRow> FindObjects(DataTable objects, IList<string> databases, string text, ItemValuePair searchType, ItemValuePair matchMode, bool wholeWord, bool useRegex)
+    {
+        string pattern = text;
+        if (!useRegex && searchType != ItemValuePair.Default && searchType != ItemValuePair.Unset)
+        {
+            pattern = Regex.Escape(text);
+            if (wholeWord)
+                pattern = @"\b" + pattern + @"\b";
+            if (matchMode == ItemValuePair.StartsWith || matchMode == ItemValuePair.Exact)
+                pattern = "^" + pattern;
+            if (matchMode == ItemValuePair.EndsWith || matchMode == ItemValuePair.Exact)
+                pattern += "$";
+        }
+
+        Regex regex = new Regex(pattern, searchType == ItemValuePair.Unset ? RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace : RegexOptions.IgnoreCase);
+        return objects.Rows.Cast<DataRow>().Where(row => Convert.ToBoolean(row[0]) && databases.Contains(row[1].ToString())
+            && (searchType != ItemValuePair.Text && regex.IsMatch(row[2].ToString().Substring(row[2].ToString().IndexOf('.') + 1))
+                || searchType != ItemValuePair.Objects && regex.IsMatch(row[5].ToString()))).ToList();
     }
 
     private sealed class RowFilter

@@ -11,12 +11,15 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 
 /// <summary>
-/// The server side of the group queries: the command on a registered server group, the
-/// connections, and the queries for server names and the rows to search.
+/// The server side of the group queries and of the search options: the command on a registered
+/// server group, the connections, and the queries for server names, databases, objects and the
+/// rows to search.
 /// </summary>
 public partial class TableExportWorker
 {
     private const string ServerNamesQuery = "SELECT server_name FROM msdb.dbo.sysmanagement_shared_registered_servers ORDER BY server_name";
+
+    private const string DatabasesQuery = "SELECT name FROM sys.databases WHERE state = 0 AND HAS_DBACCESS(name) = 1 ORDER BY name";
 
     private const string TablesQuery = @"SELECT o.object_id, DB_NAME() AS database_name, s.name AS schema_name, o.name AS table_name, o.type AS object_type,
     CAST(CASE WHEN EXISTS (SELECT 1 FROM sys.partitions p WHERE p.object_id = o.object_id AND p.rows > 0) THEN 1 ELSE 0 END AS bit) AS has_rows
@@ -26,6 +29,20 @@ WHERE o.type IN ('U', 'V', 'S') AND (o.is_ms_shipped = 0 OR @isHidden = 1)";
     private const string ColumnsQuery = @"SELECT c.object_id, c.name AS column_name, t.name AS type_name, CAST(CASE WHEN c.is_computed = 0 THEN 1 ELSE 0 END AS bit) AS searchable
 FROM sys.columns c JOIN sys.types t ON t.user_type_id = c.user_type_id JOIN sys.objects o ON o.object_id = c.object_id
 WHERE o.type IN ('U', 'V', 'S') AND (o.is_ms_shipped = 0 OR @isHidden = 1)";
+
+    private const string ObjectsQuery = @"SELECT CAST(1 AS bit) AS selected, DB_NAME() AS database_name, s.name + '.' + o.name AS object_name, o.type_desc,
+    CASE WHEN o.type = 'U' THEN 1 WHEN o.type = 'V' THEN 2 WHEN o.type IN ('P', 'PC') THEN 4 WHEN o.type IN ('TR', 'TA') THEN 16 ELSE 8 END AS type_code,
+    CASE WHEN @withText = 1 THEN m.definition END AS definition
+FROM sys.objects o JOIN sys.schemas s ON s.schema_id = o.schema_id LEFT JOIN sys.sql_modules m ON m.object_id = o.object_id
+WHERE o.is_ms_shipped = 0 AND o.type IN ('U', 'V', 'P', 'PC', 'FN', 'IF', 'TF', 'FS', 'FT', 'TR', 'TA')
+UNION ALL
+SELECT CAST(1 AS bit), DB_NAME(), s.name + '.' + i.name, 'INDEX', 32, NULL
+FROM sys.indexes i JOIN sys.objects o ON o.object_id = i.object_id JOIN sys.schemas s ON s.schema_id = o.schema_id
+WHERE o.is_ms_shipped = 0 AND i.name IS NOT NULL";
+
+    private const string ObjectColumnsQuery = @"SELECT CAST(1 AS bit) AS selected, DB_NAME() AS database_name, s.name + '.' + o.name AS object_name, c.name AS column_name, t.name AS type_name
+FROM sys.columns c JOIN sys.objects o ON o.object_id = c.object_id JOIN sys.schemas s ON s.schema_id = o.schema_id JOIN sys.types t ON t.user_type_id = c.user_type_id
+WHERE o.is_ms_shipped = 0 AND o.type IN ('U', 'V')";
 
     private SearchWorker groupWorker;
 
@@ -131,6 +148,12 @@ WHERE o.type IN ('U', 'V', 'S') AND (o.is_ms_shipped = 0 OR @isHidden = 1)";
         return GetNames(connectionInfo, ServerNamesQuery);
     }
 
+    /// <summary>The databases of the server that the login can open.</summary>
+    internal IList<string> GetDbNames(UIConnectionInfo connectionInfo)
+    {
+        return GetNames(connectionInfo, DatabasesQuery);
+    }
+
     private static IList<string> GetNames(UIConnectionInfo connectionInfo, string query)
     {
         List<string> names = new List<string>();
@@ -204,5 +227,46 @@ WHERE o.type IN ('U', 'V', 'S') AND (o.is_ms_shipped = 0 OR @isHidden = 1)";
             result.Rows.Add(server.ServerName, database, schema, table, this.GetExceptionMessages(exception), -1L, DateTime.Now);
             return result;
         }
+    }
+
+    /// <summary>
+    /// The objects of every database of the server that the login can open, one row each (ticked,
+    /// database, schema-qualified name, type, type code and, with withText, the module text), and the
+    /// columns of the tables and views as their detail rows.
+    /// </summary>
+    internal DataSet GetObjectsInNames(SearchWorker worker, UIConnectionInfo connectionInfo, string serverName, string databaseName, string userName, bool withText)
+    {
+        DataSet data = new DataSet();
+        DataTable objects = new DataTable(ResourceStrings.GetString(64766));
+        DataTable details = new DataTable();
+        IList<string> databases = this.GetDbNames(connectionInfo);
+        using (SqlConnection connection = OpenConnection(connectionInfo, serverName, userName, databaseName))
+        {
+            SqlDataAdapter objectsAdapter = new SqlDataAdapter(ObjectsQuery, connection);
+            objectsAdapter.SelectCommand.Parameters.AddWithValue("@withText", withText);
+            SqlDataAdapter detailsAdapter = new SqlDataAdapter(ObjectColumnsQuery, connection);
+            for (int i = 0; i < databases.Count && !worker.CancellationPending; i++)
+            {
+                connection.ChangeDatabase(databases[i]);
+                objectsAdapter.Fill(objects);
+                detailsAdapter.Fill(details);
+            }
+        }
+
+        foreach (DataTable table in new[] { objects, details })
+        {
+            table.Columns[0].ColumnName = ResourceStrings.GetString(65420);
+            table.Columns[1].ColumnName = ResourceStrings.GetString(65459);
+            table.Columns[2].ColumnName = ResourceStrings.GetString(65444);
+        }
+        details.Columns[3].ColumnName = ResourceStrings.GetString(65499);
+        details.Columns.Add("type_code", typeof(int));
+        foreach (DataRow column in details.Rows)
+            column[5] = this.GetObjectType(column[4].ToString());
+
+        data.Tables.Add(objects);
+        data.Tables.Add(details);
+        data.Relations.Add(new DataRelation(ResourceStrings.GetString(64730), new[] { objects.Columns[1], objects.Columns[2] }, new[] { details.Columns[1], details.Columns[2] }, false));
+        return data;
     }
 }

@@ -29,17 +29,17 @@ public class ServerGroupQueryTests
             Application.DoEvents();
     }
 
-    /// <summary>Answers the next modal dialog from a timer: types into its text box and accepts it.</summary>
-    internal static void AnswerDialog(string text)
+    /// <summary>Acts on the next modal dialog from a timer, for ten seconds at the most.</summary>
+    internal static void OnNextDialog(Action<Form> act)
     {
         var timer = new Timer { Interval = 200 };
+        int ticks = 0;
         timer.Tick += (s, e) =>
         {
             var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-            if (form == null) return;
+            if (form == null && ++ticks < 50) return;
             timer.Dispose();
-            form.Controls.OfType<TextBox>().First().Text = text;
-            ((Button)form.AcceptButton).PerformClick();
+            if (form != null) act(form);
         };
         timer.Start();
     }
@@ -73,7 +73,11 @@ public class ServerGroupQueryTests
         studio.AddServerGroup("Production", "nosuch\\a", "nosuch\\b");
         var command = studio.ContextMenu("Server Group Context").Items.Cast<ToolStripItem>().Single(i => i.Text == "Run Group Queries...");
 
-        AnswerDialog("Smith");
+        OnNextDialog(form =>
+        {
+            form.Controls.OfType<TextBox>().First().Text = "Smith";
+            ((Button)form.AcceptButton).PerformClick();
+        });
         command.PerformClick();
         WaitFor(() => studio.StatusText.Contains("SQL Server"));
 
