@@ -19,10 +19,10 @@ public class CommandBuilder
         get { return ((CommandBars)host.Dte.CommandBars)["Easy MDI Document Window"]; }
     }
 
-    /// <summary>The main menu bar.</summary>
+    /// <summary>The bar of the add-in's own buttons: the standard toolbar.</summary>
     public CommandBar MainMenu
     {
-        get { return ((CommandBars)host.Dte.CommandBars)["MenuBar"]; }
+        get { return host.Menus.Toolbar; }
     }
 
     public CommandControl AddCommand(vsCommandControlType type, string name, string caption, string tooltip, int iconId, string keyBinding)

@@ -58,4 +58,11 @@ public class FocusedGrids
 {
     /// <summary>The grids of the window that holds the focus; the one with the focus itself is Focused.</summary>
     public IList<GridControl> ControlOrAncestorFocused { get; } = new List<GridControl>();
+
+    /// <summary>Repaints the grids.</summary>
+    public void b()
+    {
+        foreach (GridControl grid in ControlOrAncestorFocused)
+            grid.Invalidate();
+    }
 }

@@ -17,4 +17,11 @@ public class SearchWorker : BackgroundWorker
 
     public string ProgressText { get; set; }
     public int ExportedRowCount { get; set; }
+    /// <summary>What the job works on; the job may put its result here when it is done.</summary>
+    public object State { get; set; }
+
+    /// <summary>The step the job is at, for the progress display.</summary>
+    public string Message { get; set; }
+
+    public string Status { get; set; }
 }

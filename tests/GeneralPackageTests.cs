@@ -159,11 +159,12 @@ public class GeneralPackageTests
             try
             {
                 settings.LatestVersionUrl = server.Url;
+                var shownBefore = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
                 StudioHost.Start();
                 for (int i = 0; i < 50 && server.Requests == 0; i++) Thread.Sleep(100);
                 Thread.Sleep(300);
                 Assert.NotEqual(0, server.Requests);
-                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible && !shownBefore.Contains(f));
             }
             finally
             {

@@ -30,6 +30,8 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
         /// <summary>The text editor control of the active query window; null when none is open.</summary>
         Control ActiveEditorControl { get; }
+        /// <summary>The group selected in the Registered Servers window; null when no group is selected.</summary>
+        UIConnectionGroupInfo SelectedServerGroup { get; }
     }
 
     public static class StudioServices

@@ -1,6 +1,6 @@
 // Stand-in for the management studio's program entry: parses
-// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U] [--results FILE], starts the studio with the
-// add-in and runs the main window.
+// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U] [--results FILE]
+// [--group NAME:S1,S2], starts the studio with the add-in and runs the main window.
 using System;
 using System.Windows.Forms;
 
@@ -18,6 +18,8 @@ namespace Studio
             Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Add-in error");
             var host = StudioHost.Start(Arg("--addin"), Arg("--class") ?? "Connect", Arg("--server"), Arg("--database"), Arg("--user"));
             if (Arg("--results") != null) host.Results = System.IO.File.ReadAllText(Arg("--results"));
+            var group = Arg("--group")?.Split(':');
+            if (group != null) host.AddServerGroup(group[0], group[1].Split(','));
             Application.Run(host.MainForm);
         }
     }

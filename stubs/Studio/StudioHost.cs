@@ -61,6 +61,7 @@ namespace Studio
             Tabs.ContextMenuStrip = ContextMenu("Easy MDI Document Window");
             // The script context menu opens on the standard toolbar.
             Toolbar.ContextMenuStrip = ContextMenu("Script Context");
+            AddRegisteredServersWindow();
 
             var newQuery = Builtin("File.NewQuery", "New Query", 2, cancel => { if (!cancel) Open(ActiveQueryWindow?.Connection?.Copy() ?? lastConnection?.Copy(), null, null); });
             var connect = Builtin("File.Connect", "Connect...", 0, cancel => ShowConnectDialog());
