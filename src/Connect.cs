@@ -41,6 +41,11 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         snippets.AddCommands();
         host.TextViewEvents.ViewCreated += snippets.HandleTextView;
         host.TextViewEvents.KeyTyped += snippets.ExpandShortcut;
+
+        // CRUD generator: its template sets dialog and the generation for the selected table.
+        var crudGenerator = Register(new CrudGeneratorExtension());
+        crudGenerator.replacementTextsProvider = replacementTexts;
+        crudGenerator.AddMenuCommand();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

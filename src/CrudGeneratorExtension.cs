@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Configuration;
+using System.Data.SqlClient;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using EnvDTE;
@@ -10,7 +13,30 @@ using SSMSToolsPackFeatures.CrudGenerator;
 [ComVisible(false)]
 public partial class CrudGeneratorExtension : PackageBase
 {
-    private ReplacementTextsProvider replacementTextsProvider;
+    internal ReplacementTextsProvider replacementTextsProvider;
+    private ConnectionSettings connectionSettings;
+    private TemplateSet templateSet;
+
+    // The table's columns in order, with the length of N types in characters.
+    private const string ColumnsQuery = @"SELECT c.name, UPPER(t.name), c.precision, c.scale,
+    CASE WHEN t.name IN ('nchar', 'nvarchar') AND c.max_length > 0 THEN c.max_length / 2 ELSE c.max_length END,
+    c.is_identity,
+    CASE WHEN EXISTS (SELECT * FROM sys.index_columns ic JOIN sys.indexes i ON i.object_id = ic.object_id AND i.index_id = ic.index_id
+        WHERE i.is_primary_key = 1 AND ic.object_id = c.object_id AND ic.column_id = c.column_id) THEN 1 ELSE 0 END
+FROM sys.columns c JOIN sys.types t ON t.user_type_id = c.user_type_id
+WHERE c.object_id = OBJECT_ID(QUOTENAME(@schema) + '.' + QUOTENAME(@table))
+ORDER BY c.column_id";
+
+    internal sealed class ColumnDefinition
+    {
+        public string Name;
+        public string Type;
+        public int Precision;
+        public int Scale;
+        public int MaxLength;
+        public bool IsIdentity;
+        public bool IsKey;
+    }
 
     static CrudGeneratorExtension()
     {
@@ -56,7 +82,96 @@ public partial class CrudGeneratorExtension : PackageBase
         return true;
     }
 
-    private void AddMenuCommand()
+    private string f(SearchWorker worker)
+    {
+        return Generate(templateSet, connectionSettings.SchemaName, connectionSettings.TableName, ReadColumns(connectionSettings));
+    }
+
+    private static List<ColumnDefinition> ReadColumns(ConnectionSettings settings)
+    {
+        List<ColumnDefinition> columns = new List<ColumnDefinition>();
+        using (SqlConnection connection = ReplacementTextsProvider.OpenConnection(settings.ConnectionInfo))
+        using (SqlCommand command = new SqlCommand(ColumnsQuery, connection))
+        {
+            command.Parameters.AddWithValue("@schema", settings.SchemaName);
+            command.Parameters.AddWithValue("@table", settings.TableName);
+            using (SqlDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                    columns.Add(new ColumnDefinition { Name = reader.GetString(0), Type = reader.GetString(1), Precision = System.Convert.ToInt32(reader[2]), Scale = System.Convert.ToInt32(reader[3]),
+                        MaxLength = System.Convert.ToInt32(reader[4]), IsIdentity = reader.GetBoolean(5), IsKey = System.Convert.ToInt32(reader[6]) == 1 });
+            }
+        }
+        return columns;
+    }
+
+    /// <summary>
+    /// The Select, Insert, Update and Delete scripts of the table from the set's templates, with
+    /// {Table}, {Columns}, {InsertColumns}, {Values}, {Set} and {Where} filled and the replacement
+    /// texts applied. The key is the primary key, or every column when the table has none.
+    /// </summary>
+    internal string Generate(TemplateSet set, string schema, string table, List<ColumnDefinition> columns)
+    {
+        if (columns.Count == 0)
+            throw new TemplateException("The table [" + schema + "].[" + table + "] was not found or has no columns.");
+        List<ColumnDefinition> keys = columns.Any(c => c.IsKey) ? columns.Where(c => c.IsKey).ToList() : columns;
+        List<ColumnDefinition> values = columns.Where(c => !c.IsIdentity).ToList();
+        string where = string.Join(" AND ", keys.Select(c => "[" + c.Name + "] = @" + c.Name));
+        string returnRow = "\r\nSELECT {Columns}\r\nFROM {Table}\r\nWHERE ";
+        string script = Procedure(schema, set.Select.Prefix + table + set.Select.Suffix, set.Select.CreateSproc, keys, set.Select.AllDataIfNullInput ? " = NULL" : "",
+                set.Select.AllDataIfNullInput ? set.Select.Template.Replace("{Where}", string.Join(" AND ", keys.Select(c => "(@" + c.Name + " IS NULL OR [" + c.Name + "] = @" + c.Name + ")"))) : set.Select.Template)
+            + Procedure(schema, set.Insert.Prefix + table + set.Insert.Suffix, set.Insert.CreateSproc, values, "",
+                set.Insert.Template + (set.Insert.ReturnRow ? returnRow + string.Join(" AND ", keys.Select(c => "[" + c.Name + "] = " + (c.IsIdentity ? "SCOPE_IDENTITY()" : "@" + c.Name))) : ""))
+            + Procedure(schema, set.Update.Prefix + table + set.Update.Suffix, set.Update.CreateSproc, columns, "", set.Update.Template + (set.Update.ReturnRow ? returnRow + where : ""))
+            + Procedure(schema, set.Delete.Prefix + table + set.Delete.Suffix, set.Delete.CreateSproc, keys, "", set.Delete.Template);
+        script = script.Replace("{Where}", where).Replace("{Table}", "[" + schema + "].[" + table + "]")
+            .Replace("{Columns}", string.Join(", ", columns.Select(c => "[" + c.Name + "]")))
+            .Replace("{InsertColumns}", string.Join(", ", values.Select(c => "[" + c.Name + "]")))
+            .Replace("{Values}", string.Join(", ", values.Select(c => "@" + c.Name)))
+            .Replace("{Set}", string.Join(", ", values.Where(c => !c.IsKey).Select(c => "[" + c.Name + "] = @" + c.Name)));
+        return replacementTextsProvider.ReplaceText(script, connectionSettings.ConnectionInfo);
+    }
+
+    // The body inside a procedure of that name taking the columns as parameters, when the template
+    // creates one; each script ends with GO.
+    private string Procedure(string schema, string name, bool createSproc, List<ColumnDefinition> parameters, string parameterDefault, string body)
+    {
+        if (!createSproc)
+            return body + "\r\nGO\r\n";
+        return "CREATE PROCEDURE [" + schema + "].[" + name + "]\r\n"
+            + string.Join(",\r\n", parameters.Select(c => "    @" + c.Name + " " + c.Type + GetTypeSizeSuffix(c.Type, c.Precision, c.Scale, c.MaxLength) + parameterDefault))
+            + "\r\nAS\r\nBEGIN\r\n" + body + "\r\nEND\r\nGO\r\n";
+    }
+
+    /// <summary>
+    /// Generates for the table named by the selection in the query window ("Orders", "dbo.Orders"),
+    /// with the template set in use, in the background; the script then goes to the top of the window.
+    /// </summary>
+    private bool GenerateForSelection()
+    {
+        TextDocument document = ActiveDocumentLocator.GetTextDocument(this.Host.ActiveDocumentSource.n());
+        string[] name = (document == null ? "" : document.Selection.Text.Trim()).Split('.').Select(part => part.Trim('[', ']')).ToArray();
+        if (name[name.Length - 1] == "")
+        {
+            MessageBox.Show(ActiveDocumentLocator.MainWindow, "Select the name of a table in the query window.", "CRUD Generator");
+            return false;
+        }
+        connectionSettings = new ConnectionSettings { ConnectionInfo = this.Host.Connection.CurrentConnectionInfo, SchemaName = name.Length > 1 ? name[name.Length - 2] : "dbo", TableName = name[name.Length - 1] };
+        templateSet = CRUDGeneratorSettings.a().LoadCurrentTemplateSet();
+        SearchWorker worker = new SearchWorker();
+        worker.DoWork += (sender, e) => RunBackgroundWork(worker);
+        worker.RunWorkerCompleted += (sender, e) =>
+        {
+            if (e.Error != null)
+                MessageBox.Show(ActiveDocumentLocator.MainWindow, e.Error.Message, "CRUD Generator");
+            else
+                InsertIntoDocument(worker);
+        };
+        worker.RunWorkerAsync();
+        return true;
+    }
+
+    internal void AddMenuCommand()
     {
         // The button is only added when h is set, so the menu may lack it.
         if (this.Host.Menus.MenuBar != null)
@@ -68,6 +183,10 @@ public partial class CrudGeneratorExtension : PackageBase
             commandControl.AddToCommandBar(commandBar);
 
             commandControl.AddClickHandler(new CommandControl.ClickHandler(this.ShowSettingsDialog));
+
+            CommandControl generateCommand = this.Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "CRUD Generate", "Generate CRUD Procedures", "Generate CRUD procedures for the selected table", 0, "");
+            generateCommand.AddToCommandBar(commandBar);
+            generateCommand.AddClickHandler(new CommandControl.ClickHandler(this.GenerateForSelection));
         }
     }
 

@@ -30,10 +30,10 @@ public class RecordStore
     {
         TemplateSet tmpTemplateSet;
 
-        // Only direct children of the root named "individualEditorSettings" become entries; other
-        // elements are ignored. Entries are appended, so loading twice without clearing duplicates
-        // them.
-        foreach (XElement tmpChildNode in doc.Root.Elements("individualEditorSettings"))
+        // Only direct children of the root named "SqlFormattingTemplateItem", as TemplateSet writes
+        // them, become entries; other elements are ignored. Entries are appended, so loading twice
+        // without clearing duplicates them.
+        foreach (XElement tmpChildNode in doc.Root.Elements("SqlFormattingTemplateItem"))
         {
             tmpTemplateSet = new TemplateSet();
 

@@ -193,7 +193,7 @@ public partial class ReplacementTextsProvider : PackageBase
 		if (!builder.IntegratedSecurity)
 		{
 			builder.UserID = connectionInfo.UserName;
-			builder.Password = connectionInfo.Password;
+			builder.Password = connectionInfo.Password ?? "";
 		}
 		SqlConnection connection = new SqlConnection(builder.ConnectionString);
 		connection.Open();

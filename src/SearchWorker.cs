@@ -8,4 +8,7 @@ public class SearchWorker : BackgroundWorker
         WorkerReportsProgress = true;
         WorkerSupportsCancellation = true;
     }
+
+    /// <summary>What the job made, read once it has completed.</summary>
+    public object f;
 }

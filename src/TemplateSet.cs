@@ -64,11 +64,11 @@ public class TemplateSet
         this.CreatedOn = isParsed ? createdOn : DateTime.Now;
 
         // Child settings objects are reused, not replaced, so FromXml expects the constructor to
-        // have created them.
-        this.Select.LoadFromXml(element.Element("Select"));
-        this.Update.LoadFromXml(element.Element("Update"));
-        this.Insert.LoadFromXml(element.Element("Insert"));
-        this.Delete.LoadFromXml(element.Element("Delete"));
+        // have created them. Each child is found under the element name its ToXml writes.
+        this.Select.LoadFromXml(element.Element("settings"));
+        this.Update.LoadFromXml(element.Element("SqlHelper"));
+        this.Insert.LoadFromXml(element.Element(ResourceStrings.GetString(68648)));
+        this.Delete.LoadFromXml(element.Element("XmlOptions"));
     }
 
     #endregion

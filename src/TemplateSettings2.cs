@@ -88,7 +88,7 @@ public class TemplateSettings2
     /// <param name="tx"></param>
     /// <param name="ret"></param>
     /// <param name="sp"></param>
-    public void ReadFromControls(TextBox px, TextBox sx, RichTextBox tx, CheckBox ret, CheckBox sp)
+    public void LoadFromControls(TextBox px, TextBox sx, RichTextBox tx, CheckBox ret, CheckBox sp)
     {
 
         this.Prefix = px.Text;

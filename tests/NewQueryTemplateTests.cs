@@ -12,11 +12,11 @@ using Xunit;
 /// <summary>Drives the add-in's modal dialogs from a timer, as a user would.</summary>
 internal static class Dialogs
 {
-    /// <summary>Runs the action on the dialog of that type once it is open, within two seconds.</summary>
-    internal static void When<T>(Action<T> act) where T : Form
+    /// <summary>Runs the action on the dialog of that type once it is open, within the seconds given.</summary>
+    internal static void When<T>(Action<T> act, int seconds = 2) where T : Form
     {
         var timer = new Timer { Interval = 50 };
-        var until = DateTime.Now.AddSeconds(2);
+        var until = DateTime.Now.AddSeconds(seconds);
         timer.Tick += (s, e) =>
         {
             var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
@@ -156,9 +156,11 @@ public class NewQueryTemplateTests
         StudioHost.Start();
         SetReplacements(true, "{db}", "SELECT DB_NAME()", "True");
         Provider().LoadReplacements();
-        var connection = new UIConnectionInfo { ServerName = "localhost,1", UserName = "sa", AuthenticationType = 1 };
+        var connection = new UIConnectionInfo { ServerName = "localhost,1", UserName = "sa", AuthenticationType = 1, Password = null };
 
         Assert.Equal("none", Provider().ReplaceText("none", connection));
-        Assert.ThrowsAny<Exception>(() => Provider().ReplaceText("USE {db}", connection));
+        // Off the window thread, as the connection opens asynchronously under Mono.
+        var run = System.Threading.Tasks.Task.Run(() => Provider().ReplaceText("USE {db}", connection));
+        Assert.IsType<System.Data.SqlClient.SqlException>(Assert.Throws<AggregateException>(() => run.Wait()).InnerException);
     }
 }
