@@ -98,6 +98,11 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         var searchTabPage = Register(new SearchTabPage());
         searchTabPage.objectsRepository = tableExportWorker;
         searchTabPage.AddSearchToolbarButton();
+
+        // CRUD generator: its template sets dialog and the generation for the selected table.
+        var crudGenerator = Register(new CrudGeneratorExtension());
+        crudGenerator.replacementTextsProvider = replacementTexts;
+        crudGenerator.AddMenuCommand();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

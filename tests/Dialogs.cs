@@ -21,11 +21,11 @@ internal static class Dialogs
         timer.Start();
     }
 
-    /// <summary>Runs the action on the dialog of that type once it is open, within two seconds.</summary>
-    internal static void When<T>(Action<T> act) where T : Form
+    /// <summary>Runs the action on the dialog of that type once it is open, within the seconds given.</summary>
+    internal static void When<T>(Action<T> act, int seconds = 2) where T : Form
     {
         var timer = new Timer { Interval = 50 };
-        var until = DateTime.Now.AddSeconds(2);
+        var until = DateTime.Now.AddSeconds(seconds);
         timer.Tick += (s, e) =>
         {
             var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);

@@ -131,9 +131,11 @@ public class NewQueryTemplateTests
         StudioHost.Start();
         SetReplacements(true, "{db}", "SELECT DB_NAME()", "True");
         Provider().LoadReplacements();
-        var connection = new UIConnectionInfo { ServerName = "localhost,1", UserName = "sa", AuthenticationType = 1 };
+        var connection = new UIConnectionInfo { ServerName = "localhost,1", UserName = "sa", AuthenticationType = 1, Password = null };
 
         Assert.Equal("none", Provider().ReplaceText("none", connection));
-        Assert.ThrowsAny<Exception>(() => Provider().ReplaceText("USE {db}", connection));
+        // Off the window thread, as the connection opens asynchronously under Mono.
+        var run = System.Threading.Tasks.Task.Run(() => Provider().ReplaceText("USE {db}", connection));
+        Assert.IsType<System.Data.SqlClient.SqlException>(Assert.Throws<AggregateException>(() => run.Wait()).InnerException);
     }
 }
