@@ -58,6 +58,22 @@ public class CommandBuilder
         return AddPopup(parent, caption, parent.Controls.Count + 1, false);
     }
 
+    /// <summary>The menu of the window's menu bar that holds the button of that caption; null when none does.</summary>
+    public CommandBarPopup SsmsCommandBarButtonFor(Window window, string caption)
+    {
+        CommandBar menuBar = ((CommandBars)((Window2)window).CommandBars)["MenuBar"];
+        for (int i = 1; i <= menuBar.Controls.Count; i++)
+        {
+            CommandBarPopup popup = menuBar.Controls[i] as CommandBarPopup;
+            for (int j = 1; popup != null && j <= popup.Controls.Count; j++)
+            {
+                if (popup.Controls[j].Caption == caption)
+                    return popup;
+            }
+        }
+        return null;
+    }
+
     public CommandBarPopup AddPopup(CommandBar parent, string caption, int position, bool beginGroup)
     {
         CommandBarPopup popup = (CommandBarPopup)parent.Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, position, true);

@@ -14,6 +14,9 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
     public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
     {
         host = new AddinHost((DTE2)application, (AddIn)addInInst);
+
+        var epa = Register(new EpaPackage());
+        epa.AddCommand();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -22,7 +22,7 @@ public partial class EpaPackage : PackageBase
     }
 
     [ExceptionHandlingAspect]
-    private void AddCommand()
+    internal void AddCommand()
     {
         CommandControl command;
 

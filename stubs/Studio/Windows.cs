@@ -103,7 +103,7 @@ namespace Studio
         public bool IsFloating { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public bool AutoHides { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public ContextAttributes ContextAttributes => throw new NotImplementedException();
-        public object CommandBars => throw new NotImplementedException();
+        public object CommandBars => host.Bars;
     }
 
     public class StudioWindows : Windows2

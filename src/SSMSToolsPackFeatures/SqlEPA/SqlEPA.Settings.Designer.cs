@@ -22,7 +22,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
                 return ((bool)(this[ResourceStrings.GetString(11370)]));
             }
             set {
-                this[ResourceStrings.GetString(11410)] = value;
+                this[ResourceStrings.GetString(11370)] = value;
             }
         }
         
@@ -33,7 +33,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
                 return ((int)(this[ResourceStrings.GetString(11418)]));
             }
             set {
-                this[ResourceStrings.GetString(11443)] = value;
+                this[ResourceStrings.GetString(11418)] = value;
             }
         }
         
@@ -44,7 +44,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
                 return ((int)(this[ResourceStrings.GetString(11432)]));
             }
             set {
-                this[ResourceStrings.GetString(11457)] = value;
+                this[ResourceStrings.GetString(11432)] = value;
             }
         }
         
@@ -55,7 +55,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
                 return ((int)(this[ResourceStrings.GetString(11494)]));
             }
             set {
-                this[ResourceStrings.GetString(11497)] = value;
+                this[ResourceStrings.GetString(11494)] = value;
             }
         }
         
@@ -66,7 +66,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
                 return ((int)(this[ResourceStrings.GetString(11544)]));
             }
             set {
-                this[ResourceStrings.GetString(11529)] = value;
+                this[ResourceStrings.GetString(11544)] = value;
             }
         }
         
@@ -77,7 +77,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
                 return ((int)(this[ResourceStrings.GetString(11558)]));
             }
             set {
-                this[ResourceStrings.GetString(11594)] = value;
+                this[ResourceStrings.GetString(11558)] = value;
             }
         }
         
@@ -88,7 +88,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
                 return ((int)(this[ResourceStrings.GetString(11678)]));
             }
             set {
-                this[ResourceStrings.GetString(11683)] = value;
+                this[ResourceStrings.GetString(11678)] = value;
             }
         }
         
@@ -99,7 +99,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
                 return ((int)(this[ResourceStrings.GetString(11764)]));
             }
             set {
-                this[ResourceStrings.GetString(11807)] = value;
+                this[ResourceStrings.GetString(11764)] = value;
             }
         }
         
@@ -110,7 +110,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
                 return ((int)(this[ResourceStrings.GetString(11814)]));
             }
             set {
-                this[ResourceStrings.GetString(11863)] = value;
+                this[ResourceStrings.GetString(11814)] = value;
             }
         }
     }
