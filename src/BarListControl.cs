@@ -65,7 +65,7 @@ internal sealed partial class BarListControl : UserControl
       {
             this.RefreshItems();
 
-            this.ShowItems(EmbeddedResourceReader.GetDoubleValue(2), data);
+            this.ShowItems(this.sliderPercentage, data);
 
             this.UpdateCountLabel();
       }
@@ -83,12 +83,12 @@ internal sealed partial class BarListControl : UserControl
       private void SetSliderValue(double value)
       {
             this.sliderPercentage = value;
-            this.i(value, this.amg);
+            this.ShowItems(value, this.currentData);
       }
 
       private void ApplySecondaryValue(double value)
       {
-            this.k(value, this.amf);
+            this.ShowItems(value, this.currentData);
       }
 
       private string Truncate(string text)
@@ -110,9 +110,9 @@ internal sealed partial class BarListControl : UserControl
 
             // Only items whose page offset is a key in data take part, ordered by their largest
             // row amount so the biggest ones are laid out first.
-            IOrderedEnumerable<ItemGroupPair<ThumbnailControl, IList<SummaryRow>>> source1 = this.items
+            IOrderedEnumerable<NodePropertyPair<ThumbnailControl, IList<SummaryRow>>> source1 = this.items
                   .Where(item => data.ContainsKey(item.GetPageOffset()))
-                  .Select(item => new ItemGroupPair<ThumbnailControl, IList<SummaryRow>>(item, data[item.GetPageOffset()]))
+                  .Select(item => new NodePropertyPair<ThumbnailControl, IList<SummaryRow>>(item, data[item.GetPageOffset()]))
                   .OrderByDescending(item => item.b().Max(bb => bb.GetAmount()));
             // Counted before the early return below, so an empty match shows the status icon
             // instead of an empty list.
@@ -155,7 +155,7 @@ internal sealed partial class BarListControl : UserControl
                   p = new Point(EmbeddedResourceReader.GetIntValue(8), this.statusIcon.Bottom + EmbeddedResourceReader.GetIntValue(45));
             }
 
-            foreach (ItemGroupPair<ThumbnailControl, IList<SummaryRow>> lwIlistBm in source1)
+            foreach (NodePropertyPair<ThumbnailControl, IList<SummaryRow>> lwIlistBm in source1)
             {
                   lwIlistBm.a().UpdateRatioAndIndex(lwIlistBm.b().Max(bb => bb.GetAmount()), EmbeddedResourceReader.GetIntValue(8));
                   // Written as not-less-than so an item whose ratio equals the slider value is

@@ -17,6 +17,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
 
         var epa = Register(new EpaPackage());
         epa.AddCommand();
+        host.Dte.Events.WindowEvents[null].WindowCreated += epa.OnWindowCreated;
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

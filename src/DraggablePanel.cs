@@ -39,7 +39,7 @@ internal sealed partial class DraggablePanel : UserControl {
             StatusIndicator item = null;
             foreach (var ll in list.OrderBy(el => el.GetAmount()).ToList())
             {
-                item = new StatusIndicator(ll.GetAmount(), ll.GetText(), ll.GetTitle());
+                item = new StatusIndicator(ll.GetAmount(), ll.GetTitle(), ll.GetText());
                 item.Dock = DockStyle.Top;
                 pnlList.Controls.Add(item);
                 height += item.Height;

@@ -1,7 +1,9 @@
 using System.Configuration;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using EnvDTE;
 using EnvDTE80;
+using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
 using SSMSToolsPackFeatures.SqlEPA;
 
 [ComVisible(false)]
@@ -48,6 +50,21 @@ public partial class EpaPackage : PackageBase
             // registration.
             command.AddToCommandBar(commandBar);
         }
+    }
+
+    /// <summary>
+    /// A plan window opened: its plan is analysed, by one rule runner for all plans.
+    /// </summary>
+    [ExceptionHandlingAspect]
+    internal void OnWindowCreated(Window window)
+    {
+        ShowPlanControl plan = window.Object as ShowPlanControl;
+        if (plan == null)
+            return;
+
+        if (mHostContext == null)
+            mHostContext = new ItemRouter();
+        new ShowPlanNodeMapper().Show(mHostContext, plan, plan.Nodes);
     }
 
     [ExceptionHandlingAspect]

@@ -28,6 +28,17 @@ internal sealed partial class ImageSlider : UserControl
 		_intWidth = Convert.ToInt32(panelDisplay.Width * GetValue());
 	}
 
+	/// <summary>
+	/// The preset values that clicks step through are the lower bounds of the colour bands; the
+	/// slider starts on the first.
+	/// </summary>
+	private void InitializeValues()
+	{
+		_arrControlValues = new List<double> { 0.0, 0.6, 0.8 };
+		_intSelectedValue = 0;
+		SetRawValue(_arrControlValues[_intSelectedValue]);
+	}
+
 	internal void AddValueChanged(EventHandler<ReadingEventArgs> handler)
 	{
 		EventHandler<ReadingEventArgs> current = _evt_EditorValueChanged;
@@ -184,7 +195,6 @@ internal sealed partial class ImageSlider : UserControl
 			return;
 		}
 		Panel panel = sender as Panel;
-		SetRawValue((double)_intWidth * 1.0 / (double)panel.Width);
 		if (args.X < 0)
 		{
 			_intWidth = 0;
@@ -197,6 +207,7 @@ internal sealed partial class ImageSlider : UserControl
 		{
 			_intWidth = args.X;
 		}
+		SetRawValue((double)_intWidth * 1.0 / (double)panel.Width);
 		Refresh();
 	}
 

@@ -20,4 +20,21 @@ internal sealed class LabelFormatter
 		}
 		return num;
 	}
+
+	/// <summary>
+	/// The tooltip of a preset value.
+	/// </summary>
+	internal static string FormatText(double value)
+	{
+		return FormatLabel(value);
+	}
+
+	/// <summary>
+	/// The picture of a preset value; the pictures are not in the build, so each is a blank
+	/// placeholder.
+	/// </summary>
+	internal static System.Drawing.Image GetImage(double value)
+	{
+		return new System.Drawing.Bitmap(1, 1);
+	}
 }

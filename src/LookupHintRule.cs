@@ -7,7 +7,7 @@ internal sealed class LookupHintRule : CheckBase
   /// Both keys must be present and the flag must parse as true; Convert.ToBoolean throws on text
   /// that isn't a boolean.
   /// </summary>
-  public IList<SummaryRow> Evaluate(CacheState a)
+  public override IList<SummaryRow> GetEventResult(CacheState a)
   {
     List<SummaryRow> bmList1 = new List<SummaryRow>();
     if (!a.GetLookup().ContainsKey(ResourceStrings.GetString(4464)))

@@ -9,7 +9,7 @@ internal sealed partial class OperatorRowsRule : ListProcessor
   /// the operators matched by the filter, all in one summary row; returns an empty list when
   /// nothing matches or nothing lies between.
   /// </summary>
-  public IList<SummaryRow> Evaluate(IList<CacheState> a)
+  public override IList<SummaryRow> ReadResultEvent(IList<CacheState> a)
   {
     OperatorRowsRule.RowRangeFilter filter = new OperatorRowsRule.RowRangeFilter();
     List<SummaryRow> bmList = new List<SummaryRow>();
@@ -17,9 +17,9 @@ internal sealed partial class OperatorRowsRule : ListProcessor
     // Operators is lazy and is enumerated again by each Count, Min, Max and Except below, so the
     // matching runs more than once.
     filter.Operators = a
-      .SelectMany<CacheState, KeyValuePair<string, string>, OperatorPair<CacheState, KeyValuePair<string, string>>>(
+      .SelectMany<CacheState, KeyValuePair<string, string>, NodePropertyPair<CacheState, KeyValuePair<string, string>>>(
         state => state.GetLookup(),
-        (state, pair) => new OperatorPair<CacheState, KeyValuePair<string, string>>(state, pair))
+        (state, pair) => new NodePropertyPair<CacheState, KeyValuePair<string, string>>(state, pair))
       .Where(filter.MatchesPair)
       .Select(pair => pair.a());
     // This check must come first: Min and Max in IsWithinRowRange throw on an empty sequence.
@@ -53,6 +53,16 @@ internal sealed partial class OperatorRowsRule : ListProcessor
   {
     public bool IsEnabled;
     public IEnumerable<CacheState> Operators;
+
+    /// <summary>
+    /// A property matches when its value reads as a flag equal to IsEnabled; other values never
+    /// match.
+    /// </summary>
+    internal bool MatchesPair(NodePropertyPair<CacheState, KeyValuePair<string, string>> pair)
+    {
+      bool flag;
+      return bool.TryParse(pair.b().Value, out flag) && flag == this.IsEnabled;
+    }
 
     /// <summary>
     /// Strict bounds: an operator whose version equals the lowest or highest one is not counted.

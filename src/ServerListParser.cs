@@ -7,7 +7,7 @@ internal sealed class ServerListParser : CheckBase
   /// <summary>
   /// Returns at most one row, and an empty list when the lookup lacks the key or no option matches.
   /// </summary>
-  public IList<SummaryRow> ParseServers(CacheState state)
+  public override IList<SummaryRow> GetEventResult(CacheState state)
   {
     List<SummaryRow> summaryRowList = new List<SummaryRow>();
     if (state.GetLookup().ContainsKey(ResourceStrings.GetString(2710)))

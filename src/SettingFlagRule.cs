@@ -7,7 +7,7 @@ internal sealed class SettingFlagRule : CheckBase
   /// Reports when the flag key exists and its value parses as true; text that isn't a boolean makes
   /// Convert.ToBoolean throw.
   /// </summary>
-  public IList<SummaryRow> Evaluate(CacheState a)
+  public override IList<SummaryRow> GetEventResult(CacheState a)
   {
     List<SummaryRow> bmList = new List<SummaryRow>();
     if (a.GetLookup().ContainsKey(ResourceStrings.GetString(4587)) && Convert.ToBoolean(a.GetLookup()[ResourceStrings.GetString(4587)]))

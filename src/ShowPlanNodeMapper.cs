@@ -19,12 +19,97 @@ internal sealed class ShowPlanNodeMapper
 
     private TextPreviewControl storedItem;
 
+    private IList<NodeDisplay> nodes;
+
+    private Control planControl;
+
+    private BarListControl barList;
+
     [DebuggerAspectGeneratedCode]
     static ShowPlanNodeMapper()
     {
         // Aspect handles must exist before any method of this class runs, because every method
         // calls OnEntry on them.
         AspectHandleSet22.Initialize();
+    }
+
+    /// <summary>
+    ///     Runs the rules over the plan's nodes and shows, in the plan control, the hit list with one
+    ///     item a node and the property filter; a click on an item shows the node's warnings.
+    /// </summary>
+    internal void Show(HostContext context, Control control, IList<NodeDisplay> planNodes)
+    {
+        this.hostContext = context;
+        this.planControl = control;
+        this.nodes = planNodes;
+        List<ThumbnailControl> items = new List<ThumbnailControl>();
+        for (int i = 0; i < planNodes.Count; i++)
+        {
+            ThumbnailControl item = new ThumbnailControl(null, ((GraphNode) planNodes[i]).ID, i, ((GraphNode) planNodes[i]).Name);
+            item.AddClicked(this.OnItemClicked);
+            items.Add(item);
+        }
+
+        TextPreviewControl filter = new TextPreviewControl();
+        filter.Dock = DockStyle.Top;
+        filter.AddTextChanged(this.OnFilterChanged);
+        this.SetStoredItem(filter);
+        this.barList = new BarListControl(items);
+        control.Controls.Add(filter);
+        control.Controls.Add(this.barList);
+        this.barList.LoadData(context.RouteItems(planNodes.Select(this.BuildNodeData).ToList()));
+    }
+
+    /// <summary>
+    ///     Selects the clicked item in the hit list and shows its node's warnings in the panel.
+    /// </summary>
+    private void OnItemClicked(object sender, ExpiringEntryArgs e)
+    {
+        ThumbnailControl item = (ThumbnailControl) sender;
+        IdFilter filter = new IdFilter();
+        filter.Id = e;
+        NodeDisplay node = this.nodes.First(filter.MatchesId);
+        this.barList.RefreshItems();
+        this.barList.ProcessItem(item);
+        DraggablePanel panel = this.GetOrCreatePanel(this.planControl, true);
+        panel.SetTitle(((GraphNode) node.NodeOriginal).Name);
+        panel.LoadItems(item.Items);
+        panel.BringToFront();
+    }
+
+    /// <summary>
+    ///     Shows the analysis of the nodes that pass the filter: a picked property keeps the nodes
+    ///     that have it, a typed value the nodes with a property of that value, the wildcard all.
+    /// </summary>
+    private void OnFilterChanged(object sender, CacheEntryArgs e)
+    {
+        ValueFilter filter = new ValueFilter();
+        filter.Expected = e;
+        filter.Owner = this;
+        filter.Predicate = filter.MatchesKey;
+        filter.Builder = filter.BuildNode;
+        IList<CacheState> states = this.nodes.Select(filter.Builder).ToList();
+        SettingEntry2 entry = SettingsCatalog.Entries.FirstOrDefault(filter.Predicate);
+        if (entry != null)
+        {
+            NameFilter nameFilter = new NameFilter();
+            nameFilter.Key = entry;
+            states = this.nodes
+                .SelectMany(NodePropertySelectors.PropertySelector ?? (NodePropertySelectors.PropertySelector = NodePropertySelectors.Instance.GetProperties),
+                    NodePropertySelectors.PairSelector ?? (NodePropertySelectors.PairSelector = NodePropertySelectors.Instance.CreatePair))
+                .Where(nameFilter.MatchesName)
+                .Select(pair => pair.a())
+                .Distinct()
+                .Select(filter.Builder)
+                .ToList();
+        }
+        else if (e.GetLimit() == 2)
+        {
+            states = states.Where(state => state.GetLookup().ContainsValue(e.GetKey())).ToList();
+        }
+
+        this.barList.LoadData(this.hostContext.RouteItems(states));
+        this.GetStoredItem().SetDisplayText(states.Count.ToString());
     }
 
     /// <summary>

@@ -46,7 +46,18 @@ internal sealed class ItemRouter : HostContext
 		// Every concrete class in this assembly deriving from CheckBase or ListProcessor is
 		// instantiated once here, so each needs a public parameterless constructor or
 		// CreateInstance throws.
-		var tempTypeArray = typeof (HostContext).Assembly.GetTypes();
+		Type[] tempTypeArray;
+		try
+		{
+			tempTypeArray = typeof (HostContext).Assembly.GetTypes();
+		}
+		catch (System.Reflection.ReflectionTypeLoadException e)
+		{
+			// Where some types of the assembly cannot load (those over WPF, under Mono), the rules
+			// are looked for among the ones that can; IsSubclassOf below reads no more of a type
+			// than its bases, so it does not load them either.
+			tempTypeArray = Array.FindAll(e.Types, type => type != null);
+		}
 		Int32 loopTo = 0;
 		for (loopTo = 0; loopTo <= tempTypeArray.Length - 1; loopTo++)
 		{
@@ -54,11 +65,11 @@ internal sealed class ItemRouter : HostContext
 			if (t.IsClass)
 			{
 				// A class matching both base types is created twice, once for each list.
-				if (typeof (CheckBase).IsAssignableFrom(t))
+				if (t.IsSubclassOf(typeof (CheckBase)))
 				{
 					m_StatisticsEvents.Add(Activator.CreateInstance(t) as CheckBase);
 				}
-				if (typeof (ListProcessor).IsAssignableFrom(t))
+				if (t.IsSubclassOf(typeof (ListProcessor)))
 				{
 					m_eventReader.Add(Activator.CreateInstance(t) as ListProcessor);
 				}
@@ -66,7 +77,7 @@ internal sealed class ItemRouter : HostContext
 		}
 	}
 
-	public IDictionary<Int64, IList<SummaryRow>> RouteItems(System.Collections.Generic.IList<CacheState> messageList)
+	public override IDictionary<Int64, IList<SummaryRow>> RouteItems(System.Collections.Generic.IList<CacheState> messageList)
 	{
 		IList<SummaryRow> results;
 		var returnValue = new Dictionary<Int64, IList<SummaryRow>>();

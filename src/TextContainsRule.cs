@@ -7,7 +7,7 @@ internal sealed class TextContainsRule : CheckBase
   /// Reports when the text property contains the resource substring; the ordinal match is case
   /// sensitive.
   /// </summary>
-  public IList<SummaryRow> Evaluate(CacheState a)
+  public override IList<SummaryRow> GetEventResult(CacheState a)
   {
     List<SummaryRow> bmList = new List<SummaryRow>();
     if (a.GetLookup().ContainsKey(ResourceStrings.GetString(4736)) && a.GetLookup()[ResourceStrings.GetString(4736)].Contains(ResourceStrings.GetString(4790)))

@@ -109,7 +109,7 @@ internal sealed partial class ThumbnailControl : UserControl
 	internal void UpdateRatioAndIndex(double newRatio, int index)
 	{
 		SetRatio(newRatio);
-		ApplyIndex(index);
+		SetPageIndex(index);
 	}
 
 	internal void ResetStatusColor()

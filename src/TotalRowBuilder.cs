@@ -4,7 +4,7 @@ using System.Linq;
 
 internal sealed class TotalRowBuilder : ListProcessor
 {
-	public IList<SummaryRow> BuildTotals(IList<CacheState> planNodes)
+	public override IList<SummaryRow> ReadResultEvent(IList<CacheState> planNodes)
 	{
 		double total = (from entry in planNodes.SelectMany((CacheState node) => node.GetLookup(), (CacheState node, KeyValuePair<string, string> property) => new { node, property }).Where(entry => entry.property.Key == "ActualBuildEXPLICIT_THRESHOLD")
 			select Convert.ToDouble(entry.property.Value)).Sum();

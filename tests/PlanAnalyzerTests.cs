@@ -24,6 +24,21 @@ public class PlanAnalyzerTests
 
     private static string RS(int id) => ResourceStrings.GetString(id);
 
+    private static CacheState State(long id, params string[] properties)
+    {
+        var state = new CacheState();
+        state.SetVersion(id);
+        state.SetTag("Op" + id);
+        state.SetLookup(Enumerable.Range(0, properties.Length / 2).ToDictionary(i => properties[2 * i], i => properties[2 * i + 1]));
+        return state;
+    }
+
+    private static IEnumerable<T> All<T>(Control root) where T : Control =>
+        root.Controls.Cast<Control>().SelectMany(c => (c is T t ? new[] { t } : new T[0]).Concat(All<T>(c)));
+
+    private static void Raise(Control control, string method, EventArgs e) =>
+        typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+
     /// <summary>Runs the action on the dialogs that open while the code runs; the titles of those seen.</summary>
     private static List<string> OnDialogs(Action<Form> act, Action code)
     {
@@ -51,6 +66,49 @@ public class PlanAnalyzerTests
             Thread.Sleep(50);
         }
         return studio.StatusText;
+    }
+
+    [Fact]
+    public void TheRulesRunOverThePlanWithItsRowsUnderMinusOneAndEachNodesUnderItsId()
+    {
+        var rows = new ItemRouter().RouteItems(new[] { State(0, "PhysicalOp", "Key Lookup (Clustered)"), State(1, RS(4587), "True"), State(2) });
+
+        Assert.Equal(new[] { -1L, 1L }, rows.Keys.OrderBy(k => k));
+        Assert.Equal("Key lookup (Clustered)", rows[-1].Single().GetText());
+        Assert.Equal(new object[] { 14.0, RS(4626), RS(4670) }, new object[] { rows[1].Single().GetAmount(), rows[1].Single().GetText(), rows[1].Single().GetTitle() });
+    }
+
+    [Fact]
+    public void TheSliderFollowsADragAndReportsTheValueWhereItIsLetGo()
+    {
+        var slider = new ImageSlider();
+        var bar = All<Panel>(slider).Single();
+        var readings = new List<double>();
+        slider.AddValueChanged((s, e) => readings.Add(e.GetReading()));
+
+        Raise(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 30, 5, 0));
+        Raise(bar, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 60, 5, 0));
+        Assert.Equal(60.0 / bar.Width, slider.GetValue());
+        Raise(bar, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 45, 5, 0));
+
+        Assert.Equal(new[] { Math.Round(45.0 / bar.Width, 4) }, readings);
+    }
+
+    [Fact]
+    public void TheWarningsPanelClosesWithTheButtonInItsHeader()
+    {
+        var form = new Form();
+        var panel = new DraggablePanel();
+        form.Controls.Add(panel);
+        form.Show();
+        panel.LoadItems(new List<SummaryRow>());
+        var close = All<Button>(panel).Single();
+
+        Assert.True(close.Parent.ClientRectangle.Contains(close.Bounds));
+        close.PerformClick();
+
+        Assert.True(panel.IsDisposed);
+        form.Dispose();
     }
 
     [Fact]
@@ -86,5 +144,31 @@ public class PlanAnalyzerTests
 
         Assert.Equal(new[] { "Missing Indexes" }, seen);
         Assert.StartsWith("SQL Index Analyzer setup failed: ", WaitForStatus(studio, "SQL Index Analyzer"));
+    }
+
+    [Fact]
+    public void NodeRulesFlagOnlyPastTheirBoundsAndTakeTheDirectValueFirst()
+    {
+        IList<SummaryRow> Rows(CheckBase rule, params string[] properties) => rule.GetEventResult(State(1, properties));
+
+        Assert.Single(Rows(new EstimateDiffRule(), RS(4189), "1000", RS(4160), "100"));
+        Assert.Empty(Rows(new EstimateDiffRule(), RS(4189), "100", RS(4160), "100"));
+        Assert.Single(Rows(new HighRowCountRule(), RS(5294), "", RS(5336), "2000", RS(5325), "50"));
+        Assert.Empty(Rows(new HighRowCountRule(), RS(5294), "", RS(5333), "5", RS(5336), "2000", RS(5325), "50"));
+        Assert.Single(Rows(new SortRowsRule(), RS(2437), RS(2440), RS(2488), "300", RS(2477), "4"));
+        Assert.Empty(Rows(new SortRowsRule(), RS(2437), RS(2440), RS(2485), "300", RS(2477), "4"));
+    }
+
+    [Fact]
+    public void PlanWideRulesCountTheOperatorsTheOnesBetweenMatchesAndTheTotal()
+    {
+        Assert.Single(new OperatorCountRule().ReadResultEvent(Enumerable.Range(0, 51).Select(i => State(i)).ToList()));
+        Assert.Empty(new OperatorCountRule().ReadResultEvent(Enumerable.Range(0, 50).Select(i => State(i)).ToList()));
+
+        var between = new OperatorRowsRule().ReadResultEvent(new[] { State(1), State(2, "Parallel", "False"), State(3), State(4), State(5, "Ordered", "False"), State(6) }).Single().GetText();
+        Assert.Equal(new[] { "Op3", "Op4" }, new[] { "Op1", "Op2", "Op3", "Op4", "Op5", "Op6" }.Where(between.Contains));
+
+        Assert.Single(new TotalRowBuilder().ReadResultEvent(new[] { State(1, "ActualBuildEXPLICIT_THRESHOLD", "5"), State(2, "ActualBuildEXPLICIT_THRESHOLD", "6") }));
+        Assert.Empty(new TotalRowBuilder().ReadResultEvent(new[] { State(1, "ActualBuildEXPLICIT_THRESHOLD", "5") }));
     }
 }

@@ -91,6 +91,7 @@ namespace Studio
         }
 
         internal void RaiseWindowActivated(Window gotFocus, Window lostFocus) => windowEvents.Raise(gotFocus, lostFocus);
+        internal void RaiseWindowCreated(Window window) => windowEvents.RaiseCreated(window);
         public object GetObject(string Name) => throw new NotImplementedException();
         public CommandBarEvents get_CommandBarEvents(object CommandBarControl) => throw new NotImplementedException();
         public SelectionEvents SelectionEvents => throw new NotImplementedException();
@@ -128,11 +129,12 @@ namespace Studio
     public class StudioWindowEvents : WindowEvents
     {
         internal void Raise(Window gotFocus, Window lostFocus) => WindowActivated?.Invoke(gotFocus, lostFocus);
+        internal void RaiseCreated(Window window) => WindowCreated?.Invoke(window);
 
         public event _dispWindowEvents_WindowActivatedEventHandler WindowActivated;
         public event _dispWindowEvents_WindowClosingEventHandler WindowClosing { add => throw new NotImplementedException(); remove => throw new NotImplementedException(); }
         public event _dispWindowEvents_WindowMovedEventHandler WindowMoved { add => throw new NotImplementedException(); remove => throw new NotImplementedException(); }
-        public event _dispWindowEvents_WindowCreatedEventHandler WindowCreated { add => throw new NotImplementedException(); remove => throw new NotImplementedException(); }
+        public event _dispWindowEvents_WindowCreatedEventHandler WindowCreated;
     }
 
     /// <summary>Groups edits by name; the studio keeps no undo stack.</summary>

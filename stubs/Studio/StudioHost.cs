@@ -62,6 +62,7 @@ namespace Studio
             var newQuery = Builtin("File.NewQuery", "New Query", 2, cancel => { if (!cancel) Open(ActiveQueryWindow?.Connection?.Copy() ?? lastConnection?.Copy(), null, null); });
             var connect = Builtin("File.Connect", "Connect...", 0, cancel => ShowConnectDialog());
             var execute = Builtin("Query.Execute", "Execute", 1, ExecuteQuery);
+            Builtin("File.OpenPlan", "Open Execution Plan...", 0, cancel => this.OpenPlanDialog()).AddControl(Bar("File"), 3);
             newQuery.Bindings = new object[] { "Global::Ctrl+N" };
             execute.Bindings = new object[] { "Global::F5" };
             newQuery.AddControl(Bar("File"), 1);

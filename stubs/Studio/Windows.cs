@@ -9,6 +9,7 @@ using System.Linq;
 using EnvDTE;
 using EnvDTE80;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
 using Microsoft.VisualStudio.Platform.WindowManagement;
 using Microsoft.VisualStudio.Platform.WindowManagement.DTE;
 using Microsoft.VisualStudio.PlatformUI.Shell;
@@ -93,7 +94,8 @@ namespace Studio
         public vsWindowState WindowState { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public LinkedWindows LinkedWindows => throw new NotImplementedException();
         public Window LinkedWindowFrame => throw new NotImplementedException();
-        public object Object => throw new NotImplementedException();
+        /// <summary>The plan control of a plan window; null for a query window.</summary>
+        public object Object => Page?.Controls.OfType<ShowPlanControl>().FirstOrDefault();
         public object get_DocumentData(string bstrWhichData) => throw new NotImplementedException();
         public ProjectItem ProjectItem => throw new NotImplementedException();
         public Project Project => throw new NotImplementedException();
