@@ -103,6 +103,9 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         var crudGenerator = Register(new CrudGeneratorExtension());
         crudGenerator.replacementTextsProvider = replacementTexts;
         crudGenerator.AddMenuCommand();
+        var epa = Register(new EpaPackage());
+        epa.AddCommand();
+        host.Dte.Events.WindowEvents[null].WindowCreated += epa.OnWindowCreated;
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

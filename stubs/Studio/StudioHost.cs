@@ -67,6 +67,7 @@ namespace Studio
             var connect = Builtin("File.Connect", "Connect...", 0, cancel => ShowConnectDialog());
             var execute = Builtin("Query.Execute", "Execute", 1, ExecuteQuery);
             var openImage = Builtin("File.OpenImage", "Open Image...", 0, cancel => ShowOpenImageDialog());
+            Builtin("File.OpenPlan", "Open Execution Plan...", 0, cancel => this.OpenPlanDialog()).AddControl(Bar("File"), 3);
             newQuery.Bindings = new object[] { "Global::Ctrl+N" };
             execute.Bindings = new object[] { "Global::F5" };
             newQuery.AddControl(Bar("File"), 1);

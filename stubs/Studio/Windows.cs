@@ -9,6 +9,7 @@ using System.Linq;
 using EnvDTE;
 using EnvDTE80;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
 using Microsoft.VisualStudio.Platform.WindowManagement;
 using Microsoft.VisualStudio.Platform.WindowManagement.DTE;
 using Microsoft.VisualStudio.PlatformUI.Shell;
@@ -21,6 +22,7 @@ namespace Studio
     public partial class StudioWindow : WindowBase, Window2
     {
         private readonly StudioHost host;
+        private readonly System.Drawing.Image image;
 
         internal StudioWindow(StudioHost host) { this.host = host; }
 
@@ -54,7 +56,7 @@ namespace Studio
         {
             this.host = host;
             Name = name;
-            Object = image;
+            this.image = image;
             Page = new Forms.TabPage { Tag = this, Text = name };
             Page.Controls.Add(new Forms.PictureBox { Image = image, Dock = Forms.DockStyle.Fill });
             Document = new StudioDocument(this);
@@ -112,7 +114,8 @@ namespace Studio
         public vsWindowState WindowState { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public LinkedWindows LinkedWindows => throw new NotImplementedException();
         public Window LinkedWindowFrame => throw new NotImplementedException();
-        public object Object { get; }
+        /// <summary>The bitmap of an image window or the plan control of a plan window; null for a query window.</summary>
+        public object Object => (object)image ?? Page?.Controls.OfType<ShowPlanControl>().FirstOrDefault();
         public object get_DocumentData(string bstrWhichData) => throw new NotImplementedException();
         public ProjectItem ProjectItem => throw new NotImplementedException();
         public Project Project => throw new NotImplementedException();
@@ -122,7 +125,7 @@ namespace Studio
         public bool IsFloating { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public bool AutoHides { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public ContextAttributes ContextAttributes => throw new NotImplementedException();
-        public object CommandBars => throw new NotImplementedException();
+        public object CommandBars => host.Bars;
     }
 
     public class StudioWindows : Windows2
