@@ -109,7 +109,7 @@ public class EditorPlusTests : IDisposable
             DataGridViewRow Row(string name) => grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == name);
             Row("TabSortingOrder").Cells[1].Value = "Name;Database;Server";
             Row("MaxLinesToAllow").Cells[1].Value = "many";
-            WhenShown<Form>(message => message.Close(), f => f != dialog);
+            WhenShown<Form>(message => message.Close(), f => f != dialog && f.Modal);
             dialog.AcceptButton.PerformClick();
             keptOpen = dialog.Visible;
             Row("MaxLinesToAllow").Cells[1].Value = "500";
