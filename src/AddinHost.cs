@@ -24,6 +24,7 @@ public class AddinHost
         QueryEditor = new QueryEditorService();
         ActiveDocumentSource = new ActiveDocumentSource(this);
         TextViewEvents = new TextViewEvents();
+        ObjectExplorer = new ObjectExplorerService();
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -41,6 +42,7 @@ public class AddinHost
     public QueryEditorService QueryEditor { get; }
     public ActiveDocumentSource ActiveDocumentSource { get; }
     public TextViewEvents TextViewEvents { get; }
+    public ObjectExplorerService ObjectExplorer { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
@@ -152,6 +154,12 @@ public class ConnectionService
     {
         get { return StudioServices.Current.CurrentConnection; }
     }
+
+    /// <summary>Makes the database the current one of the active query window's connection.</summary>
+    public void SelectDatabase(string database)
+    {
+        StudioServices.Current.SelectDatabase(database);
+    }
 }
 
 public class Workbench
@@ -169,10 +177,16 @@ public class QueryEditorService
         StudioServices.Current.OpenQueryEditor(connection, caption, text);
     }
 
-    /// <summary>The frame of the window's editor tab (a WindowFrame); null for a window that is no query editor.</summary>
+    /// <summary>The control of the active query window, which holds its editor; null when none is open.</summary>
+    public System.Windows.Forms.Control EditorControl
+    {
+        get { return StudioServices.Current.GetEditorControl(AddinHost.Current.Dte.ActiveDocument); }
+    }
+
+    /// <summary>The window frame (a WindowFrame) of a document window.</summary>
     public object FindCurrentWindowFrame(Window window)
     {
-        return StudioServices.Current.GetWindowFrame(window);
+        return StudioServices.Current.FindWindowFrame(window);
     }
 
     public UIConnectionInfo GetUiConnectionInfo(object frame)
@@ -180,16 +194,18 @@ public class QueryEditorService
         return StudioServices.Current.GetFrameConnection(frame);
     }
 
-    /// <summary>The text editor control of the active query editor; null when none is open.</summary>
-    public System.Windows.Forms.Control EditorControl
-    {
-        get { return StudioServices.Current.ActiveEditorControl; }
-    }
-
     /// <summary>The frame of the active query editor.</summary>
     public object VsSqlFrame
     {
         get { return FindCurrentWindowFrame(AddinHost.Current.Dte.ActiveWindow); }
+    }
+}
+
+public class ObjectExplorerService
+{
+    public System.Windows.Forms.TreeView TreeView
+    {
+        get { return StudioServices.Current.ObjectExplorerTree; }
     }
 }
 

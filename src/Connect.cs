@@ -28,6 +28,9 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             edPlus.AddMenu();
             HostCommandEvents execute = host.CommandEvents("Query.Execute");
             execute.AfterExecute += edPlus.AfterExecute;
+            HostCommandEvents reconnect = host.CommandEvents("Query.Reconnect");
+            reconnect.BeforeExecute += edPlus.ConnectionLost;
+            reconnect.AfterExecute += edPlus.ConnectionRestored;
         }
         catch (SettingsPropertyNotFoundException e)
         {

@@ -1,14 +1,16 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using EnvDTE80;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.VisualStudio.CommandBars;
 using SSMSToolsPackFeatures.EdPlus;
 
 [System.Runtime.InteropServices.ComVisible(false)]
 public class PostSharpAspectHost : PackageBase
 {
-    private string _MenuItemStatusBarTimeName;
+    private string _MenuItemStatusBarTimeName = "EdPlusStartTime";
     private StarExpandCommand _starExpand;
     internal FindInOeCommands _findInOe;
     internal ItemFilter _itemFilter;
@@ -68,6 +70,28 @@ public class PostSharpAspectHost : PackageBase
         _dbChangeInfo.DatabaseName = db;
     }
 
+    /// <summary>
+    /// After the reconnect, selects the database of before again when the connection is back on
+    /// the same server in another database (with SwitchOnSystemDbOnly, only in a system database).
+    /// </summary>
+    internal void ConnectionRestored(string serverName, int connectionState, ref object result, ref object dialogParams)
+    {
+        if (_dbChangeInfo == null || !EdPlusSettings.Default().Enabled || !EdPlusSettings.Default().SwitchDbAutomatically)
+            return;
+
+        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo ci = base.Host.Connection.CurrentConnectionInfo;
+        if (ci == null || ci.ServerName != _dbChangeInfo.ServerName)
+            return;
+
+        string db = UIConnectionInfoUtil.GetDatabaseName(ci);
+        if (db == _dbChangeInfo.DatabaseName || (EdPlusSettings.Default().SwitchOnSystemDbOnly && !SystemDatabases.Contains(db, StringComparer.OrdinalIgnoreCase)))
+            return;
+
+        base.Host.Connection.SelectDatabase(_dbChangeInfo.DatabaseName);
+    }
+
+    private static readonly string[] SystemDatabases = { "master", "model", "msdb", "tempdb" };
+
     internal void AddMenu()
     {
         // The Settings entry is added only when a Tools menu exists. The other commands are added
@@ -99,7 +123,7 @@ public class PostSharpAspectHost : PackageBase
             0,
             "",
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddClickHandler(new CommandControl.ClickHandler(_findInOe.CanFindInSelection));
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_findInOe.FindInSelection));
         newMenu.AddToCommandBar(base.Host.Menus.Builder.MainMenu);
 
         string keystroke = EdPlusSettings.Default().FindInOEShortCut.Trim();
@@ -115,7 +139,7 @@ public class PostSharpAspectHost : PackageBase
             0,
             keystroke,
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddClickHandler(new CommandControl.ClickHandler(_findInOe.CanFindInActiveWindow));
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_findInOe.FindInActiveWindow));
         // Count + 1 appends after the existing items, so the order of the AddTo calls below is the
         // order the user sees.
         newMenu.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
@@ -288,7 +312,7 @@ public class PostSharpAspectHost : PackageBase
         }
 
         if ((EdPlusSettings.ShowStartTimeAs)EdPlusSettings.Default().ShowStartTime == EdPlusSettings.ShowStartTimeAs.Hours)
-            out_string = out_string + DateTime.Now.ToString(" hh:mm:ss");
+            out_string = out_string + DateTime.Now.ToString(" HH:mm:ss");
         else
             out_string = out_string + DateTime.Now.ToString();
 
@@ -314,9 +338,21 @@ public class PostSharpAspectHost : PackageBase
             title.Title = caller;
     }
 
-    public static object l(EnvDTE.Window window)
+    /// <summary>The first results grid of the window; null when it shows none.</summary>
+    public static GridControl l(EnvDTE.Window window)
     {
-        throw new NotImplementedException();
+        return window == null ? null : FindGrid(Control.FromHandle(window.HWnd));
+    }
+
+    private static GridControl FindGrid(Control parent)
+    {
+        foreach (Control control in parent.Controls)
+        {
+            GridControl grid = control as GridControl ?? FindGrid(control);
+            if (grid != null)
+                return grid;
+        }
+        return null;
     }
 
     /// <summary>

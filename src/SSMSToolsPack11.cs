@@ -3,8 +3,14 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Microsoft.VisualStudio.PlatformUI.Shell;
+using SSMSToolsPackFeatures.EdPlus;
 
 internal sealed class ConnectionViewModel
 {
@@ -15,24 +21,105 @@ internal sealed class ConnectionViewModel
 	public ViewElement View;
 }
 
+/// <summary>Opens the definition of the object at the caret, read from the server of the active window.</summary>
 internal sealed class AspectBootstrapHost
 {
 	internal bool ShowObjectDefinition()
 	{
-		throw new NotImplementedException();
+		if (!EdPlusSettings.Default().Enabled)
+			return false;
+
+		EnvDTE.TextDocument document = ActiveDocumentLocator.GetTextDocument(ShellServices.Dte.ActiveWindow);
+		SchemaObjectName name = document == null ? null : FindInOeCommands.ObjectAtCaret(document);
+		UIConnectionInfo connection = AddinHost.Current.Connection.CurrentConnectionInfo;
+		if (name == null || connection == null)
+			return false;
+
+		SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
+		builder.DataSource = connection.ServerName;
+		builder.InitialCatalog = name.DatabaseIdentifier != null ? name.DatabaseIdentifier.Value : UIConnectionInfoUtil.GetDatabaseName(connection);
+		builder.IntegratedSecurity = connection.AuthenticationType == 0;
+		int timeout;
+		if (int.TryParse(connection.AdvancedOptions["CONNECTION_TIMEOUT"], out timeout))
+			builder.ConnectTimeout = timeout;
+		if (!builder.IntegratedSecurity)
+		{
+			builder.UserID = connection.UserName;
+			builder.Password = connection.Password ?? "";
+		}
+
+		string definition;
+		try
+		{
+			using (SqlConnection sql = new SqlConnection(builder.ConnectionString))
+			using (SqlCommand command = new SqlCommand("SELECT OBJECT_DEFINITION(OBJECT_ID(@name))", sql))
+			{
+				command.Parameters.AddWithValue("@name", FragmentText.GetFragmentText(name));
+				sql.Open();
+				definition = command.ExecuteScalar() as string;
+			}
+		}
+		catch (SqlException ex)
+		{
+			MessageBox.Show(ActiveDocumentLocator.MainWindow, ex.Message, "Show Object Definition", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			return false;
+		}
+		if (definition == null)
+			return false;
+
+		AddinHost.Current.QueryEditor.Open(connection, name.BaseIdentifier.Value + ".sql", definition);
+		return true;
 	}
 }
 
+/// <summary>Runs the statement at the caret, or the script up to the caret, through the host's Execute.</summary>
 internal sealed class AspectSetupHost
 {
 	internal bool RunStatementAtCursor()
 	{
-		throw new NotImplementedException();
+		EnvDTE.TextDocument document = ActiveDocumentLocator.GetTextDocument(ShellServices.Dte.ActiveWindow);
+		if (!EdPlusSettings.Default().Enabled || document == null)
+			return false;
+
+		IList<ParseError> errors;
+		TSqlScript script = new TSql160Parser(true).Parse(new StringReader(document.StartPoint.CreateEditPoint().GetText(document.EndPoint)), out errors) as TSqlScript;
+		EnvDTE.VirtualPoint caret = document.Selection.ActivePoint;
+		// The statement under the caret, or with the caret between statements, the one before it.
+		TSqlStatement statement = script == null ? null : script.Batches.SelectMany(b => b.Statements)
+			.LastOrDefault(s => s.StartLine < caret.Line || (s.StartLine == caret.Line && s.StartColumn <= caret.LineCharOffset));
+		if (statement == null)
+			return false;
+
+		if (EdPlusSettings.Default().RunStatementAtCursorOnlyUpToCursor)
+			return Run(document.Selection, statement.StartLine, statement.StartColumn, caret.Line, caret.LineCharOffset);
+
+		TSqlParserToken last = statement.ScriptTokenStream[statement.LastTokenIndex];
+		string[] lastLines = last.Text.Split('\n');
+		return Run(document.Selection, statement.StartLine, statement.StartColumn,
+			last.Line + lastLines.Length - 1, (lastLines.Length == 1 ? last.Column : 1) + lastLines[lastLines.Length - 1].Length);
 	}
 
 	internal bool ExecuteUpToCursor()
 	{
-		throw new NotImplementedException();
+		EnvDTE.TextDocument document = ActiveDocumentLocator.GetTextDocument(ShellServices.Dte.ActiveWindow);
+		if (!EdPlusSettings.Default().Enabled || document == null)
+			return false;
+
+		EnvDTE.VirtualPoint caret = document.Selection.ActivePoint;
+		return Run(document.Selection, 1, 1, caret.Line, caret.LineCharOffset);
+	}
+
+	/// <summary>Selects the text between the two positions and executes it; then, unless RunStatementAtCursorSelectQuery, puts the caret back.</summary>
+	private static bool Run(EnvDTE.TextSelection selection, int startLine, int startColumn, int endLine, int endColumn)
+	{
+		int caretLine = selection.ActivePoint.Line;
+		int caretColumn = selection.ActivePoint.LineCharOffset;
+		selection.MoveToLineAndOffset(startLine, startColumn, false);
+		selection.MoveToLineAndOffset(endLine, endColumn, true);
+		ShellServices.Dte.ExecuteCommand("Query.Execute", "");
+		if (!EdPlusSettings.Default().RunStatementAtCursorSelectQuery)
+			selection.MoveToLineAndOffset(caretLine, caretColumn, false);
+		return true;
 	}
 }
 

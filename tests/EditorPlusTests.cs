@@ -204,4 +204,148 @@ public class EditorPlusTests : IDisposable
         studio.Execute();
         Assert.Equal("SELECT 2", studio.ActiveQueryWindow.Page.Text);
     }
+
+    /// <summary>A studio on srv1.Sales with the text in its query window and the caret at the line and column.</summary>
+    private static StudioHost WithCaret(string text, int line, int column)
+    {
+        var studio = StudioHost.Start(server: "srv1", database: "Sales", user: "sa");
+        studio.SetQueryText(text);
+        studio.ActiveQueryWindow.TextDocument.Selection.MoveToLineAndOffset(line, column);
+        return studio;
+    }
+
+    [Fact]
+    public void FindInObjectExplorerSelectsTheObjectAtTheCaret()
+    {
+        var studio = WithCaret("SELECT *\nFROM Sales.Invoices i JOIN dbo.Orders o ON o.Id = i.OrderId", 2, 35);
+
+        studio.PressKey(Keys.F12);
+
+        Assert.Equal(@"srv1\Databases\Sales\Tables\dbo.Orders", studio.ObjectExplorerTree.SelectedNode.FullPath);
+    }
+
+    [Fact]
+    public void FindInObjectExplorerTakesTheDatabaseAndSchemaFromTheNameAndFindsNoObjectThatIsNotThere()
+    {
+        var studio = WithCaret("EXEC Archive..YearTotals; SELECT * FROM Missing", 1, 16);
+        studio.PressKey(Keys.F12);
+        Assert.Null(studio.ObjectExplorerTree.SelectedNode);
+
+        studio.SetQueryText("SELECT * FROM Archive.dbo.YearTotals; SELECT * FROM Missing");
+        studio.ActiveQueryWindow.TextDocument.Selection.MoveToLineAndOffset(1, 30);
+        studio.PressKey(Keys.F12);
+        Assert.Equal(@"srv1\Databases\Archive\Views\dbo.YearTotals", studio.ObjectExplorerTree.SelectedNode.FullPath);
+
+        studio.ActiveQueryWindow.TextDocument.Selection.MoveToLineAndOffset(1, 55);
+        studio.PressKey(Keys.F12);
+        Assert.Equal(@"srv1\Databases\Archive\Views\dbo.YearTotals", studio.ObjectExplorerTree.SelectedNode.FullPath);
+    }
+
+    [Fact]
+    public void FindInObjectExplorerFromTheMainMenuSelectsTheObjectOfTheFocusedGridCell()
+    {
+        var studio = StudioHost.Start(server: "srv1", database: "Archive", user: "sa");
+        studio.Results = "name\ndbo.OldOrders\nSales.Sales.Invoices";
+        studio.Execute();
+        studio.MainForm.Show();
+        var grid = studio.ActiveQueryWindow.Grids.Single();
+        grid.CurrentCell = grid[0, 1];
+        grid.Focus();
+
+        studio.MenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Find SQL Source Code in Object Explorer").PerformClick();
+        string found = studio.ObjectExplorerTree.SelectedNode?.FullPath;
+        studio.MainForm.Close();
+
+        Assert.Equal(@"srv1\Databases\Sales\Tables\Sales.Invoices", found);
+    }
+
+    [Fact]
+    public void ShowObjectDefinitionAsksTheServerOfTheWindowForTheObjectAtTheCaret()
+    {
+        var studio = StudioHost.Start(server: "localhost", database: "Sales", user: "sa");
+        studio.ActiveQueryWindow.Connection.AuthenticationType = 1;
+        studio.ActiveQueryWindow.Connection.AdvancedOptions["CONNECTION_TIMEOUT"] = "1";
+        studio.SetQueryText("EXEC dbo.GetOrders");
+        studio.ActiveQueryWindow.TextDocument.Selection.MoveToLineAndOffset(1, 10);
+        string message = null;
+        WhenShown<Form>(box => { message = box.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(t => t.Length > 0) ?? box.Text; box.Close(); });
+
+        studio.PressKey(Keys.Shift | Keys.F12);
+
+        Assert.NotNull(message);
+        Assert.Single(studio.QueryWindows);
+    }
+
+    [Fact]
+    public void RunStatementAtCursorRunsOnlyTheStatementUnderTheCaret()
+    {
+        var studio = WithCaret("SELECT 1;\nSELECT 2\nFROM dbo.Orders;\nSELECT 3;", 3, 4);
+
+        studio.PressKey(Keys.Shift | Keys.F5);
+
+        Assert.Equal("SELECT 2\r\nFROM dbo.Orders;", studio.ExecutedText);
+    }
+
+    [Fact]
+    public void RunStatementAtCursorTakesTheStatementBeforeTheCaretAndHonoursUpToCursorAndReselect()
+    {
+        var studio = WithCaret("SELECT 1;\n\nSELECT 2 FROM dbo.Orders;", 2, 1);
+        studio.PressKey(Keys.Shift | Keys.F5);
+        Assert.Equal("SELECT 1;", studio.ExecutedText);
+        Assert.Equal("SELECT 1;", studio.ActiveQueryWindow.TextDocument.Selection.Text);
+
+        keys["RunStatementAtCursorOnlyUpToCursor"] = true;
+        keys["RunStatementAtCursorSelectQuery"] = false;
+        studio.ActiveQueryWindow.TextDocument.Selection.MoveToLineAndOffset(3, 9);
+        studio.PressKey(Keys.Shift | Keys.F5);
+        Assert.Equal("SELECT 2", studio.ExecutedText);
+        Assert.True(studio.ActiveQueryWindow.TextDocument.Selection.IsEmpty);
+        Assert.Equal(9, studio.ActiveQueryWindow.TextDocument.Selection.CurrentColumn);
+    }
+
+    [Fact]
+    public void ExecuteUpToCursorRunsTheScriptFromItsStartToTheCaret()
+    {
+        var studio = WithCaret("SELECT 1;\nSELECT 2 FROM dbo.Orders;", 2, 9);
+
+        studio.PressKey(Keys.Control | Keys.Shift | Keys.F5);
+
+        Assert.Equal("SELECT 1;\r\nSELECT 2", studio.ExecutedText);
+    }
+
+    [Fact]
+    public void ExecuteShowsTheStartTimeInOneStatusLabelAndNoneRemovesIt()
+    {
+        var studio = StudioHost.Start(server: "srv1", database: "Sales", user: "sa");
+
+        studio.Execute();
+        studio.Execute();
+
+        Assert.Equal(2, studio.StatusStrip.Items.Count);
+        Assert.Matches("^" + ResourceStrings.GetString(85520) + @" \d\d:\d\d:\d\d$", studio.StatusStrip.Items[1].Text);
+        keys["ShowStartTime"] = (int)EdPlusSettings.ShowStartTimeAs.None;
+        studio.Execute();
+        Assert.Equal(1, studio.StatusStrip.Items.Count);
+    }
+
+    [Fact]
+    public void AfterAReconnectTheDatabaseOfBeforeIsSelectedAgain()
+    {
+        var studio = StudioHost.Start(server: "srv1", database: "Sales", user: "sa");
+        keys["SwitchDbAutomatically"] = true;
+
+        Item(studio.MenuStrip.Items, "Query", "Reconnect").PerformClick();
+
+        Assert.Equal("SQLQuery1.sql - srv1.Sales (sa)", studio.ActiveQueryWindow.Page.Text);
+    }
+
+    [Fact]
+    public void AReconnectKeepsTheDefaultDatabaseWhenSwitchingIsOff()
+    {
+        var studio = StudioHost.Start(server: "srv1", database: "Sales", user: "sa");
+
+        studio.RunCommand("Query.Reconnect");
+
+        Assert.Equal("SQLQuery1.sql - srv1.master (sa)", studio.ActiveQueryWindow.Page.Text);
+    }
 }

@@ -18,14 +18,20 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
         /// <summary>Opens a new query window on the connection, with the caption and text given (empty for defaults).</summary>
         void OpenQueryEditor(UIConnectionInfo connection, string caption, string text);
 
-        /// <summary>The frame (a WindowFrame) of a query window's tab; null for any other window.</summary>
-        object GetWindowFrame(EnvDTE.Window window);
+        /// <summary>The control of the document's query window, which holds its editor; null when none.</summary>
+        Control GetEditorControl(EnvDTE.Document document);
+
+        /// <summary>The window frame (a WindowFrame) of a document window.</summary>
+        object FindWindowFrame(EnvDTE.Window window);
 
         /// <summary>The connection of the query window of that frame.</summary>
         UIConnectionInfo GetFrameConnection(object frame);
 
-        /// <summary>The text editor control of the active query window; null when none is open.</summary>
-        Control ActiveEditorControl { get; }
+        /// <summary>Makes the database the current one of the active query window's connection.</summary>
+        void SelectDatabase(string database);
+
+        /// <summary>The Object Explorer tree: one node per connected server.</summary>
+        TreeView ObjectExplorerTree { get; }
     }
 
     public static class StudioServices

@@ -26,7 +26,7 @@ namespace Studio
         public void Quit() => throw new NotImplementedException();
         public object GetObject(string Name) => throw new NotImplementedException();
         public Window OpenFile(string ViewKind, string FileName) => throw new NotImplementedException();
-        public void ExecuteCommand(string CommandName, string CommandArgs) => throw new NotImplementedException();
+        public void ExecuteCommand(string CommandName, string CommandArgs) => host.RunCommand(CommandName);
         public wizardResult LaunchWizard(string VSZFile, ref object[] ContextParams) => throw new NotImplementedException();
         public string SatelliteDllPath(string Path, string Name) => throw new NotImplementedException();
         public uint GetThemeColor(vsThemeColors Element) => throw new NotImplementedException();

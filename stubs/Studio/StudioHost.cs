@@ -21,7 +21,7 @@ namespace Studio
 {
     public partial class StudioHost : IStudioServices
     {
-        /// <summary>Command group of the studio's commands in the command events: id 1 Query.Execute, id 2 File.NewQuery.</summary>
+        /// <summary>Command group of the studio's commands in the command events: id 1 Query.Execute, id 2 File.NewQuery, id 4 Query.Reconnect.</summary>
         public const string CommandGuid = "{52692960-56BC-4989-B5D3-94C47A513E8D}";
 
         private readonly Dictionary<string, ContextMenuStrip> contextMenus = new Dictionary<string, ContextMenuStrip>();
@@ -45,6 +45,7 @@ namespace Studio
             StatusStrip.Items.Add(StatusLabel);
             MainForm.Controls.AddRange(new Control[] { Tabs, Toolbar, MenuStrip, StatusStrip });
             MainForm.MainMenuStrip = MenuStrip;
+            AddObjectExplorer();
 
             Dte = new StudioDte(this);
             CommandList = new StudioCommands();
@@ -67,6 +68,7 @@ namespace Studio
             newQuery.AddControl(Bar("File"), 1);
             connect.AddControl(Bar("File"), 2);
             execute.AddControl(Bar("Query"), 1);
+            Builtin("Query.Reconnect", "Reconnect", 4, cancel => { if (!cancel) Reconnect(); }).AddControl(Bar("Query"), 2);
             newQuery.AddControl(standard, 1);
             execute.AddControl(standard, 2);
 
@@ -199,6 +201,7 @@ namespace Studio
         {
             lastConnection = new UIConnectionInfo { ServerName = server, UserName = user ?? "" };
             lastConnection.AdvancedOptions["DATABASE"] = database ?? "";
+            AddToObjectExplorer(lastConnection);
             var w = ActiveQueryWindow;
             if (w == null) return;
             w.Connection = lastConnection.Copy();
@@ -247,6 +250,8 @@ namespace Studio
             var sel = w?.TextDocument.Selection;
             var text = sel == null ? "" : sel.IsEmpty ? w.Editor.Text : sel.Text;
             StatusLabel.Text = cancelled ? "Query cancelled" : $"Query executed: {text.Split('\n').Length} lines";
+            if (!cancelled) ExecutedText = text;
+            if (!cancelled) ShowResults(w);
         }
 
         /// <summary>Follows the selected tab: the view group, the active view and the WindowActivated event.</summary>

@@ -96,7 +96,8 @@ namespace Studio
 
         private void Sync()
         {
-            int s = doc.FromBox(doc.Box.SelectionStart), e = doc.FromBox(doc.Box.SelectionStart + doc.Box.SelectionLength);
+            // The length of SelectedText: Mono's SelectionLength counts two more for a line break in or at the end of the selection.
+            int s = doc.FromBox(doc.Box.SelectionStart), e = doc.FromBox(doc.Box.SelectionStart + doc.Box.SelectedText.Length);
             if (Math.Min(anchor, active) != s || Math.Max(anchor, active) != e) { anchor = s; active = e; }
         }
 

@@ -18,7 +18,7 @@ using Forms = System.Windows.Forms;
 namespace Studio
 {
     /// <summary>The main window (Page null) or a query window: a tab page with a text box.</summary>
-    public class StudioWindow : WindowBase, Window2
+    public partial class StudioWindow : WindowBase, Window2
     {
         private readonly StudioHost host;
 
