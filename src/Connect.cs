@@ -27,6 +27,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         {
             edPlus.AddMenu();
             HostCommandEvents execute = host.CommandEvents("Query.Execute");
+            execute.BeforeExecute += edPlus.BeforeExecute;
             execute.AfterExecute += edPlus.AfterExecute;
             HostCommandEvents reconnect = host.CommandEvents("Query.Reconnect");
             reconnect.BeforeExecute += edPlus.ConnectionLost;

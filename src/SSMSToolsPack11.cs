@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
@@ -406,10 +407,59 @@ internal sealed class SelectionDialog : Form
 	}
 }
 
+/// <summary>The check before a run: harmful statements in the script or selection are listed for the user to confirm.</summary>
 internal sealed class ItemFilter
 {
+	/// <summary>
+	/// True when the run is to stop: the text to run, on a server the check is on for, holds
+	/// harmful statements and the warning dialog was not confirmed with OK.
+	/// </summary>
 	internal bool ShouldCancel()
 	{
-		throw new NotImplementedException();
+		EdPlusSettings settings = EdPlusSettings.Default();
+		EnvDTE.TextDocument document = ActiveDocumentLocator.GetTextDocument(ShellServices.Dte.ActiveWindow);
+		UIConnectionInfo connection = AddinHost.Current.Connection.CurrentConnectionInfo;
+		if (document == null || !ChecksServer(connection == null ? "" : connection.ServerName))
+			return false;
+
+		EnvDTE.TextSelection selection = document.Selection;
+		if (!selection.IsEmpty && !settings.CheckHarmWhenSelectedTextOnly)
+			return false;
+
+		string text = selection.IsEmpty ? document.StartPoint.CreateEditPoint().GetText(document.EndPoint) : selection.Text;
+		if (text.Split('\n').Length > settings.MaxLinesToAllow)
+			return false;
+
+		IList<ParseError> errors;
+		TSqlFragment script = new TSql160Parser(true).Parse(new StringReader(text), out errors);
+		if (script == null)
+			return false;
+
+		// Lines of a selection count from its first line in the editor.
+		TransactionSafetyVisitor visitor = new TransactionSafetyVisitor(selection.TopPoint.LineCharOffset, selection.IsEmpty ? 0 : selection.TopPoint.Line - 1);
+		script.Accept(visitor);
+		List<TraceScope> issues = visitor.CollectIssues();
+		if (issues.Count == 0)
+			return false;
+
+		string message = connection == null ? "" : connection.ServerName + " / " + UIConnectionInfoUtil.GetDatabaseName(connection);
+		using (SelectionDialog dialog = new SelectionDialog(issues, ShellServices.QueryEditor.EditorControl, message))
+			return dialog.ShowDialog(ActiveDocumentLocator.MainWindow) != DialogResult.OK;
+	}
+
+	/// <summary>
+	/// Whether the check runs on the server: the first entry of the server filter that names it
+	/// (as a regex where that entry says so) decides; with none, it runs.
+	/// </summary>
+	private static bool ChecksServer(string server)
+	{
+		EdPlusSettings settings = EdPlusSettings.Default();
+		for (int i = 0; i < settings.HarmfulCheckServerName.Count; i++)
+		{
+			string name = settings.HarmfulCheckServerName[i];
+			if (Convert.ToBoolean(settings.HarmfulCheckIsServerNameRegex[i]) ? Regex.IsMatch(server, name, RegexOptions.IgnoreCase) : string.Equals(server, name, StringComparison.OrdinalIgnoreCase))
+				return Convert.ToBoolean(settings.HarmfulCheckRun[i]);
+		}
+		return true;
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 using SSMSToolsPackFeatures.EdPlus;
+using SSMSToolsPackFeatures.Properties;
 
 /// <summary>
 /// Walks a parsed script and collects warnings for transactions left open, truncates, unfiltered
@@ -13,9 +14,10 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
     private List<TraceScope> Warnings;
     private int openTxCount;
     private TransactionStatement startStatement;
+    private readonly HashSet<string> savepoints = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
     public TransactionSafetyVisitor(int selectionStartOffset, int lineNumberOffset)
-        : base(selectionStartOffset, lineNumberOffset)
+        : base(lineNumberOffset, selectionStartOffset)
     {
         Warnings = new List<TraceScope>();
     }
@@ -26,8 +28,8 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         {
             if (startStatement != null)
             {
-                // A count above zero at the end means some BEGIN or SAVE had no matching COMMIT or
-                // unnamed ROLLBACK.
+                // A count above zero at the end means some BEGIN had no matching COMMIT or
+                // ROLLBACK.
                 var result = Warning(startStatement, StartLine);
 
                 Warnings.Add(result);
@@ -45,8 +47,8 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         if (EdPlusSettings.Default().CheckForOpenTx == false)
             return;
         
-        // Only the first BEGIN or SAVE is kept, so the open-transaction warning points at where
-        // the nesting started.
+        // Only the first BEGIN is kept, so the open-transaction warning points at where the
+        // nesting started.
         if (startStatement == null)
             startStatement = node;
 
@@ -58,17 +60,17 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         if (EdPlusSettings.Default().CheckForOpenTx == false)
             return;
 
-        if (startStatement == null)
-            startStatement = node;
-
-        openTxCount += 1;
+        // A savepoint opens no transaction; a ROLLBACK to it leaves the transaction open.
+        savepoints.Add(FragmentText.GetFragmentText(node.Name));
     }
 
     public override void Visit(CommitTransactionStatement node)
     {
         if (EdPlusSettings.Default().CheckForOpenTx == false)
             return;
-        openTxCount -= 1;
+        // A COMMIT with no transaction open changes nothing; the last COMMIT closes the nesting.
+        if (openTxCount > 0 && --openTxCount == 0)
+            startStatement = null;
     }
 
     public override void Visit(RollbackTransactionStatement node)
@@ -76,15 +78,13 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         if (EdPlusSettings.Default().CheckForOpenTx == false)
             return;
 
-        // A ROLLBACK with no name undoes the whole nesting, so the count and the remembered start
-        // both reset. A named rollback only unwinds one level.
-        if (node.Name == null)
+        // A ROLLBACK undoes the whole nesting, so the count and the remembered start both reset;
+        // a ROLLBACK to a savepoint changes nothing.
+        if (node.Name == null || !savepoints.Contains(FragmentText.GetFragmentText(node.Name)))
         {
             openTxCount = 0;
             startStatement = null;
         }
-        else
-            openTxCount -= 1;
     }
 
     #endregion TransactionStatement
@@ -196,7 +196,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         else if (Statement is DropTableStatement)
             Result.Label = Resources.ExPlanDropTable;
         else if (Statement is DropDatabaseStatement)
-            Result.Label = Resources.ExPlanDropTable;
+            Result.Label = Resources.ExPlanDropDatabase;
         else if (Statement is TransactionStatement)
         {
             Result.Label = Resources.ExPlanNotClosedTx;

@@ -243,5 +243,16 @@ namespace SSMSToolsPackFeatures.Properties {
             object obj = GetResourceManager().GetObject(ResourceStrings.GetString(56223), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
+
+        // The harmful-statement warnings.
+        internal static string ExPlanDataModQuery => "Data modification";
+        internal static string ExecutionPlanWarningLocation => "Line {0}, column {1}";
+        internal static string ExPlanDeleteWhere => "DELETE without WHERE";
+        internal static string ExPlanTruncateTable => "TRUNCATE TABLE";
+        internal static string ExPlanNoWhereClause => "UPDATE without WHERE";
+        internal static string ExPlanDropTable => "DROP TABLE";
+        internal static string ExPlanDropDatabase => "DROP DATABASE";
+        internal static string ExPlanNotClosedTx => "Transaction left open";
+        internal static string ExPlanNotClosedTxHint => "BEGIN TRANSACTION without COMMIT or ROLLBACK";
     }
 }
