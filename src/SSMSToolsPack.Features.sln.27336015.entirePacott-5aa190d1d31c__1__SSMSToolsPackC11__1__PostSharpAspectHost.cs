@@ -74,7 +74,7 @@ public class PostSharpAspectHost : PackageBase
     /// After the reconnect, selects the database of before again when the connection is back on
     /// the same server in another database (with SwitchOnSystemDbOnly, only in a system database).
     /// </summary>
-    internal void ConnectionRestored(string serverName, int connectionState, ref object result, ref object dialogParams)
+    internal void ConnectionRestored(string guid, int id, ref object customIn, ref object customOut)
     {
         if (_dbChangeInfo == null || !EdPlusSettings.Default().Enabled || !EdPlusSettings.Default().SwitchDbAutomatically)
             return;
