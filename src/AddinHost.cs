@@ -25,6 +25,7 @@ public class AddinHost
         ActiveDocumentSource = new ActiveDocumentSource(this);
         TextViewEvents = new TextViewEvents();
         GridFinder = new GridFinder(this);
+        ObjectExplorer = new ObjectExplorerService();
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -43,6 +44,7 @@ public class AddinHost
     public ActiveDocumentSource ActiveDocumentSource { get; }
     public TextViewEvents TextViewEvents { get; }
     public GridFinder GridFinder { get; }
+    public ObjectExplorerService ObjectExplorer { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
@@ -166,6 +168,12 @@ public class ConnectionService
     {
         get { return StudioServices.Current.SelectedServerGroup; }
     }
+
+    /// <summary>Makes the database the current one of the active query window's connection.</summary>
+    public void SelectDatabase(string database)
+    {
+        StudioServices.Current.SelectDatabase(database);
+    }
 }
 
 public class Workbench
@@ -183,10 +191,16 @@ public class QueryEditorService
         StudioServices.Current.OpenQueryEditor(connection, caption, text);
     }
 
-    /// <summary>The frame of the window's editor tab (a WindowFrame); null for a window that is no query editor.</summary>
+    /// <summary>The control of the active query window, which holds its editor; null when none is open.</summary>
+    public System.Windows.Forms.Control EditorControl
+    {
+        get { return StudioServices.Current.GetEditorControl(AddinHost.Current.Dte.ActiveDocument); }
+    }
+
+    /// <summary>The window frame (a WindowFrame) of a document window.</summary>
     public object FindCurrentWindowFrame(Window window)
     {
-        return StudioServices.Current.GetWindowFrame(window);
+        return StudioServices.Current.FindWindowFrame(window);
     }
 
     public UIConnectionInfo GetUiConnectionInfo(object frame)
@@ -194,16 +208,18 @@ public class QueryEditorService
         return StudioServices.Current.GetFrameConnection(frame);
     }
 
-    /// <summary>The text editor control of the active query editor; null when none is open.</summary>
-    public System.Windows.Forms.Control EditorControl
-    {
-        get { return StudioServices.Current.ActiveEditorControl; }
-    }
-
     /// <summary>The frame of the active query editor.</summary>
     public object VsSqlFrame
     {
         get { return FindCurrentWindowFrame(AddinHost.Current.Dte.ActiveWindow); }
+    }
+}
+
+public class ObjectExplorerService
+{
+    public System.Windows.Forms.TreeView TreeView
+    {
+        get { return StudioServices.Current.ObjectExplorerTree; }
     }
 }
 

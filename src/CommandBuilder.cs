@@ -19,10 +19,10 @@ public class CommandBuilder
         get { return ((CommandBars)host.Dte.CommandBars)["Easy MDI Document Window"]; }
     }
 
-    /// <summary>The bar of the add-in's own buttons: the standard toolbar.</summary>
+    /// <summary>The main menu bar.</summary>
     public CommandBar MainMenu
     {
-        get { return host.Menus.Toolbar; }
+        get { return host.Menus.MenuBar; }
     }
 
     public CommandControl AddCommand(vsCommandControlType type, string name, string caption, string tooltip, int iconId, string keyBinding)

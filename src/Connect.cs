@@ -82,7 +82,11 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         {
             edPlus.AddMenu();
             HostCommandEvents execute = host.CommandEvents("Query.Execute");
+            execute.BeforeExecute += edPlus.BeforeExecute;
             execute.AfterExecute += edPlus.AfterExecute;
+            HostCommandEvents reconnect = host.CommandEvents("Query.Reconnect");
+            reconnect.BeforeExecute += edPlus.ConnectionLost;
+            reconnect.AfterExecute += edPlus.ConnectionRestored;
         }
         catch (SettingsPropertyNotFoundException e)
         {

@@ -37,18 +37,18 @@ public class SearchTests
 
     private static SearchDialog OpenSearch(StudioHost studio)
     {
-        studio.Toolbar.Items.Cast<ToolStripItem>().Single(i => i.Text == "Search tabpage").PerformClick();
+        studio.MenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Search tabpage").PerformClick();
         return Application.OpenForms.OfType<SearchDialog>().Last();
     }
 
     [Fact]
-    public void SearchOnTheToolbarOrItsKeyOpensTheDialogOverAQueryWindowOnly()
+    public void SearchOnTheMainMenuOrItsKeyOpensTheDialogOverAQueryWindowOnly()
     {
         // Mono saves the settings a run did not set as blanks, the key among them.
         SearchTabPageSettings.GetDefault().RunSearchShortCut = "Ctrl+Alt+K";
         var studio = StudioHost.Start();
         int open = Application.OpenForms.OfType<SearchDialog>().Count();
-        studio.Toolbar.Items.Cast<ToolStripItem>().Single(i => i.Text == "Search tabpage").PerformClick();
+        studio.MenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Search tabpage").PerformClick();
         Assert.Equal(open, Application.OpenForms.OfType<SearchDialog>().Count());
 
         studio.Connect("nosuch\\dev", "Sales", "sa");

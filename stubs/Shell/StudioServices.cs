@@ -22,16 +22,22 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
         /// <summary>Raised with the text view of each query window the studio opens.</summary>
         event Action<IVsTextView> TextViewCreated;
-        /// <summary>The frame (a WindowFrame) of a query window's tab; null for any other window.</summary>
-        object GetWindowFrame(EnvDTE.Window window);
+        /// <summary>The control of the document's query window, which holds its editor; null when none.</summary>
+        Control GetEditorControl(EnvDTE.Document document);
+
+        /// <summary>The window frame (a WindowFrame) of a document window.</summary>
+        object FindWindowFrame(EnvDTE.Window window);
 
         /// <summary>The connection of the query window of that frame.</summary>
         UIConnectionInfo GetFrameConnection(object frame);
 
-        /// <summary>The text editor control of the active query window; null when none is open.</summary>
-        Control ActiveEditorControl { get; }
         /// <summary>The group selected in the Registered Servers window; null when no group is selected.</summary>
         UIConnectionGroupInfo SelectedServerGroup { get; }
+        /// <summary>Makes the database the current one of the active query window's connection.</summary>
+        void SelectDatabase(string database);
+
+        /// <summary>The Object Explorer tree: one node per connected server.</summary>
+        TreeView ObjectExplorerTree { get; }
     }
 
     public static class StudioServices
