@@ -4,6 +4,7 @@ using EnvDTE80;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.VisualStudio.CommandBars;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 /// <summary>
 /// What the add-in knows of its host: the DTE object and the add-in instance the host handed to
@@ -23,6 +24,7 @@ public class AddinHost
         Workbench = new Workbench();
         QueryEditor = new QueryEditorService();
         ActiveDocumentSource = new ActiveDocumentSource(this);
+        ObjectExplorer = new ObjectExplorerService();
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -39,6 +41,7 @@ public class AddinHost
     public Workbench Workbench { get; }
     public QueryEditorService QueryEditor { get; }
     public ActiveDocumentSource ActiveDocumentSource { get; }
+    public ObjectExplorerService ObjectExplorer { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
@@ -166,6 +169,26 @@ public class QueryEditorService
     {
         StudioServices.Current.OpenQueryEditor(connection, caption, text);
     }
+
+    /// <summary>The control of the active query window, which holds its editor; null when none is open.</summary>
+    public System.Windows.Forms.Control EditorControl
+    {
+        get { return StudioServices.Current.GetEditorControl(AddinHost.Current.Dte.ActiveDocument); }
+    }
+
+    /// <summary>The window frame (a WindowFrame) of a document window.</summary>
+    public object FindCurrentWindowFrame(Window window)
+    {
+        return StudioServices.Current.FindWindowFrame(window);
+    }
+}
+
+public class ObjectExplorerService
+{
+    public System.Windows.Forms.TreeView TreeView
+    {
+        get { return StudioServices.Current.ObjectExplorerTree; }
+    }
 }
 
 /// <summary>The windows of the documents open in the editor.</summary>
@@ -183,6 +206,30 @@ public class ActiveDocumentSource
     {
         Document document = host.Dte.ActiveDocument;
         return document == null ? null : document.ActiveWindow;
+    }
+
+    /// <summary>The text view of the active document; null when none is open.</summary>
+    public IVsTextView ActiveTextView
+    {
+        get { return StudioServices.Current.ActiveTextView; }
+    }
+
+    /// <summary>The document shown in the text view.</summary>
+    public Document o(IVsTextView textView)
+    {
+        return StudioServices.Current.GetDocument(textView);
+    }
+
+    /// <summary>The control of the document's query window; null when it has none.</summary>
+    public System.Windows.Forms.Control p(Document document)
+    {
+        return StudioServices.Current.GetEditorControl(document);
+    }
+
+    /// <summary>The connection of the document's query window; null when it has none.</summary>
+    public UIConnectionInfo q(Document document)
+    {
+        return StudioServices.Current.GetConnection(document);
     }
 }
 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using EnvDTE;
 using EnvDTE80;
 using Extensibility;
@@ -14,6 +15,18 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
     public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
     {
         host = new AddinHost((DTE2)application, (AddIn)addInInst);
+
+        var colouring = Register(new WindowColoringController());
+        colouring.objectTreeHost = new ObjectTreeHost(colouring);
+        colouring.AddSettingsCommand();
+        host.CommandEvents(null).AfterExecute += colouring.OnCommandExecuted;
+        HostCommandEvents execute = host.CommandEvents("Query.Execute");
+        execute.BeforeExecute += (string guid, int id, ref object customIn, ref object customOut, ref bool cancel) => colouring.OnQueryExecutionStarted();
+        execute.AfterExecute += (string guid, int id, ref object customIn, ref object customOut) => colouring.OnQueryExecutionCompleted(host.ActiveDocumentSource.ActiveTextView);
+        host.Dte.Events.WindowEvents[null].WindowActivated += colouring.objectTreeHost.OnWindowActivated;
+        BackgroundWorker colouringLoader = new BackgroundWorker();
+        colouringLoader.DoWork += colouring.OnLoadSettingsDoWork;
+        colouringLoader.RunWorkerAsync();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -15,7 +15,7 @@ internal sealed partial class ObjectTreeHost
             _controller = controller;
 
             Width = 10;
-            Dock = DockStyle.Bottom;
+            Dock = DockStyle.Right;
 
             BorderStyle = System.Windows.Forms.BorderStyle.None;
 
@@ -27,10 +27,7 @@ internal sealed partial class ObjectTreeHost
         {
             // Assumes the panel sits inside a TreeView; it fails with a null reference if painted
             // under any other parent.
-            foreach (System.Windows.Forms.TreeNode childNode in (Parent as System.Windows.Forms.TreeView).Nodes)
-            {
-                PaintNode(childNode, e);
-            }
+            PaintNode((Parent as System.Windows.Forms.TreeView).Nodes, e);
         }
 
         /// <summary>
@@ -45,11 +42,11 @@ internal sealed partial class ObjectTreeHost
                 return node;
         }
 
-        private void PaintNode(System.Windows.Forms.TreeNode node, PaintEventArgs e)
+        private void PaintNode(TreeNodeCollection nodes, PaintEventArgs e)
         {
             try
             {
-                foreach (System.Windows.Forms.TreeNode childNode in node.Nodes)
+                foreach (System.Windows.Forms.TreeNode childNode in nodes)
                 {
                     var sObjectName = childNode.Text.ToUpper();
                     // Default entries match the upper-cased text as a regular expression, others
@@ -77,7 +74,7 @@ internal sealed partial class ObjectTreeHost
                     {
                         // Only uncoloured nodes are descended into, so a nested match never
                         // overpaints its coloured ancestor.
-                        PaintNode(childNode, e);
+                        PaintNode(childNode.Nodes, e);
                     }
                 }
             }

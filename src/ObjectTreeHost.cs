@@ -11,16 +11,21 @@ internal sealed partial class ObjectTreeHost
     private TreeHandleWindow horizontalScrollWindow;
     private WindowColoringController _controller;
 
+    public ObjectTreeHost(WindowColoringController controller)
+    {
+        _controller = controller;
+    }
+
     /// <summary>
     /// Reacts only to tool windows whose kind GUID equals the registered servers window type's
     /// GUID; both sides are upper-cased so letter case cannot defeat the match.
     /// </summary>
-    void OnWindowActivated(EnvDTE.Window gotFocus, EnvDTE.Window lostFocus)
+    internal void OnWindowActivated(EnvDTE.Window gotFocus, EnvDTE.Window lostFocus)
     {
         if (gotFocus.Type == EnvDTE.vsWindowType.vsWindowTypeToolWindow)
         {
             var matchString = gotFocus.ObjectKind.ToUpper();
-            var matchStringGuid = typeof(Microsoft.SqlServer.Management.RegisteredServers.RegisteredServersToolWindow).GUID.ToString().ToUpper();
+            var matchStringGuid = typeof(Microsoft.SqlServer.Management.RegisteredServers.RegisteredServersToolWindow).GUID.ToString("B").ToUpper();
             if (matchString == matchStringGuid)
             {
                 AttachToTreeView();

@@ -30,7 +30,7 @@ public partial class WindowColoringController : PackageBase
 
     private TreeViewHost treeViewHost;
 
-    private ObjectTreeHost objectTreeHost;
+    internal ObjectTreeHost objectTreeHost;
 
     public override ApplicationSettingsBase Settings => WindowColoringSettings.a();
 
@@ -51,7 +51,7 @@ public partial class WindowColoringController : PackageBase
     /// Event handlers here swallow all exceptions, so a coloring failure never disrupts query
     /// execution in the host.
     /// </summary>
-    private void OnQueryExecutionStarted()
+    internal void OnQueryExecutionStarted()
     {
         try
         {
@@ -73,7 +73,7 @@ public partial class WindowColoringController : PackageBase
         }
     }
 
-    private void OnQueryExecutionCompleted(IVsTextView textView)
+    internal void OnQueryExecutionCompleted(IVsTextView textView)
     {
         try
         {
@@ -108,13 +108,13 @@ public partial class WindowColoringController : PackageBase
         return entries;
     }
 
-    private void OnCommandExecuted(string commandGuid, int commandId, ref object customIn, ref object customOut)
+    internal void OnCommandExecuted(string commandGuid, int commandId, ref object customIn, ref object customOut)
     {
         // Any executed command triggers a full recolor, with null meaning all open windows.
         ApplyColoring(null);
     }
 
-    private void OnLoadSettingsDoWork(object sender, DoWorkEventArgs e)
+    internal void OnLoadSettingsDoWork(object sender, DoWorkEventArgs e)
     {
         try
         {
@@ -160,7 +160,7 @@ public partial class WindowColoringController : PackageBase
             }
             if (WindowColoringSettings.a().StripDock.Count <= i)
             {
-                WindowColoringSettings.a().StripDock.Add(0x2E.ToString());
+                WindowColoringSettings.a().StripDock.Add(((int)DockStyle.Top).ToString());
             }
             if (WindowColoringSettings.a().StripColor.Count <= i)
             {
@@ -178,7 +178,7 @@ public partial class WindowColoringController : PackageBase
             {
                 WindowColoringSettings.a().CustomTextColor.Add(System.Drawing.Color.Black.ToArgb().ToString());
             }
-            DisplayStyle value = new DisplayStyle(item, Convert.ToBoolean(WindowColoringSettings.a().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.a().ColoringEnabled[i]), Convert.ToInt32(WindowColoringSettings.a().StripDock[i]), System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[i])), WindowColoringSettings.a().CustomText[i], System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().CustomTextColor[i])));
+            DisplayStyle value = new DisplayStyle(WindowColoringSettings.a().ServerName[i], Convert.ToBoolean(WindowColoringSettings.a().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.a().ColoringEnabled[i]), Convert.ToInt32(WindowColoringSettings.a().StripDock[i]), System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[i])), WindowColoringSettings.a().CustomText[i], System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().CustomTextColor[i])));
             entries.Add(item.ToUpper(), value);
         }
         ApplyColoring(null);
@@ -340,7 +340,7 @@ public partial class WindowColoringController : PackageBase
         return grid;
     }
 
-    private void AddSettingsCommand()
+    internal void AddSettingsCommand()
     {
         try
         {

@@ -14,6 +14,8 @@ namespace Studio
             string Arg(string name) { var i = Array.IndexOf(args, name); return i >= 0 && i + 1 < args.Length ? args[i + 1] : null; }
             Application.EnableVisualStyles();
             var host = StudioHost.Start(Arg("--addin"), Arg("--class") ?? "Connect", Arg("--server"), Arg("--database"), Arg("--user"));
+            // As the studio does, an exception that reaches the message loop is reported, not fatal.
+            Application.ThreadException += (s, e) => host.StatusLabel.Text = "Error: " + e.Exception.Message;
             Application.Run(host.MainForm);
         }
     }

@@ -19,9 +19,9 @@ using Microsoft.VisualStudio.PlatformUI.Shell;
 
 namespace Studio
 {
-    public class StudioHost : IStudioServices
+    public partial class StudioHost : IStudioServices
     {
-        /// <summary>Command group of the studio's commands in the command events: id 1 Query.Execute, id 2 File.NewQuery.</summary>
+        /// <summary>Command group of the studio's commands in the command events: id 1 Query.Execute, id 2 File.NewQuery, id 3 File.Connect.</summary>
         public const string CommandGuid = "{52692960-56BC-4989-B5D3-94C47A513E8D}";
 
         private readonly Dictionary<string, ContextMenuStrip> contextMenus = new Dictionary<string, ContextMenuStrip>();
@@ -45,6 +45,7 @@ namespace Studio
             StatusStrip.Items.Add(StatusLabel);
             MainForm.Controls.AddRange(new Control[] { Tabs, Toolbar, MenuStrip, StatusStrip });
             MainForm.MainMenuStrip = MenuStrip;
+            AddToolWindows();
 
             Dte = new StudioDte(this);
             CommandList = new StudioCommands();
@@ -60,7 +61,7 @@ namespace Studio
             Tabs.ContextMenuStrip = ContextMenu("Easy MDI Document Window");
 
             var newQuery = Builtin("File.NewQuery", "New Query", 2, cancel => { if (!cancel) Open(ActiveQueryWindow?.Connection?.Copy() ?? lastConnection?.Copy(), null, null); });
-            var connect = Builtin("File.Connect", "Connect...", 0, cancel => ShowConnectDialog());
+            var connect = Builtin("File.Connect", "Connect...", 3, cancel => { if (!cancel) ShowConnectDialog(); });
             var execute = Builtin("Query.Execute", "Execute", 1, ExecuteQuery);
             newQuery.Bindings = new object[] { "Global::Ctrl+N" };
             execute.Bindings = new object[] { "Global::F5" };
@@ -199,6 +200,7 @@ namespace Studio
         {
             lastConnection = new UIConnectionInfo { ServerName = server, UserName = user ?? "" };
             lastConnection.AdvancedOptions["DATABASE"] = database ?? "";
+            AddToObjectExplorer(lastConnection);
             var w = ActiveQueryWindow;
             if (w == null) return;
             w.Connection = lastConnection.Copy();

@@ -24,6 +24,9 @@ namespace Studio
 
         internal StudioWindow(StudioHost host) { this.host = host; }
 
+        /// <summary>A tool window of that kind (a GUID in braces).</summary>
+        internal StudioWindow(StudioHost host, string toolKind) { this.host = host; ToolKind = toolKind; }
+
         internal StudioWindow(StudioHost host, string name, UIConnectionInfo connection)
         {
             this.host = host;
@@ -51,6 +54,7 @@ namespace Studio
         /// <summary>The file name of the query, e.g. "SQLQuery1.sql".</summary>
         public string Name { get; }
         public Forms.TabPage Page { get; }
+        public string ToolKind { get; }
         public Forms.TextBox Editor { get; }
         public UIConnectionInfo Connection { get; set; }
         public StudioTextDocument TextDocument { get; }
@@ -69,8 +73,8 @@ namespace Studio
             set { if (Page == null) host.MainForm.Text = value; else FrameTitle.Title = value; }
         }
         public string Kind => Page == null ? "Tool" : "Document";
-        public vsWindowType Type => Page == null ? vsWindowType.vsWindowTypeMainWindow : vsWindowType.vsWindowTypeDocument;
-        public string ObjectKind => Page == null ? Constants.vsWindowKindMainWindow : Constants.vsDocumentKindText;
+        public vsWindowType Type => ToolKind != null ? vsWindowType.vsWindowTypeToolWindow : Page == null ? vsWindowType.vsWindowTypeMainWindow : vsWindowType.vsWindowTypeDocument;
+        public string ObjectKind => ToolKind ?? (Page == null ? Constants.vsWindowKindMainWindow : Constants.vsDocumentKindText);
         public IntPtr HWnd => Page == null ? host.MainForm.Handle : Page.Handle;
         public void Activate() { if (Page == null) host.MainForm.Activate(); else host.Activate(this); }
         public bool Visible
