@@ -27,6 +27,10 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         BackgroundWorker colouringLoader = new BackgroundWorker();
         colouringLoader.DoWork += colouring.OnLoadSettingsDoWork;
         colouringLoader.RunWorkerAsync();
+
+        var formatter = Register(new SqlFormatter());
+        formatter.AddSettingsCommand();
+        formatter.AddFormatCommand();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

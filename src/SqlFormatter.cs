@@ -66,7 +66,7 @@ public partial class SqlFormatter : PackageBase
             return applicationSettingsBase;
         }
     }
-    private void AddSettingsCommand()
+    internal void AddSettingsCommand()
     {
         if (Host.Menus.MenuBar != null)
         {
@@ -76,7 +76,7 @@ public partial class SqlFormatter : PackageBase
             control.AddClickHandler(new CommandControl.ClickHandler(this.ShowSettings));
         }
     }
-    private void AddFormatCommand()
+    internal void AddFormatCommand()
     {
         var control = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Edit.Format T-SQL Code", "&Format T-SQL Code", "Format T-SQL Code", 0, Host.Shortcuts.Prefix + SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut, vsCommandStyle.vsCommandStyleText);
         control.AddClickHandler(new CommandControl.ClickHandler(this.FormatCode));
@@ -158,10 +158,10 @@ public partial class SqlFormatter : PackageBase
         if (Host.Dte.UndoContext.IsOpen)
             Host.Dte.UndoContext.Close();
         Host.Dte.UndoContext.Open("_Format T-SQL Code_", false);
-        textDocument.Selection.MoveToLineAndOffset(line, lineCharOffset, false);
         // The formatted text replaces the range between the two edit points in a single call,
         // inside the open undo context.
         editPoint.ReplaceText(editPoint1, text, (int)vsEPReplaceTextOptions.vsEPReplaceTextAutoformat);
+        textDocument.Selection.MoveToLineAndOffset(line, lineCharOffset, false);
         if (Host.Dte.UndoContext.IsOpen)
             Host.Dte.UndoContext.Close();
         return true;
