@@ -7,7 +7,8 @@ using SSMSToolsPackFeatures.WindowColoring;
 /// <summary>
 /// The colouring options: colouring on or off, the animation on the tab of a running query, and
 /// the rules, one row each, in the columns named after the settings lists. A click on a colour
-/// cell picks its colour; OK saves every list; an empty cell takes its column's default, as a new row does.
+/// cell picks its colour. OK saves every list; an empty cell, as in a new row, takes its column's
+/// default.
 /// </summary>
 internal sealed class ColorOptionsDialog : Form
 {
