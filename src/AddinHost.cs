@@ -4,6 +4,7 @@ using EnvDTE80;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.VisualStudio.CommandBars;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 /// <summary>
 /// What the add-in knows of its host: the DTE object and the add-in instance the host handed to
@@ -238,6 +239,30 @@ public class ActiveDocumentSource
     {
         Document document = host.Dte.ActiveDocument;
         return document == null ? null : document.ActiveWindow;
+    }
+
+    /// <summary>The text view of the active document; null when none is open.</summary>
+    public IVsTextView ActiveTextView
+    {
+        get { return StudioServices.Current.ActiveTextView; }
+    }
+
+    /// <summary>The document shown in the text view.</summary>
+    public Document o(IVsTextView textView)
+    {
+        return StudioServices.Current.GetDocument(textView);
+    }
+
+    /// <summary>The control of the document's query window; null when it has none.</summary>
+    public System.Windows.Forms.Control p(Document document)
+    {
+        return StudioServices.Current.GetEditorControl(document);
+    }
+
+    /// <summary>The connection of the document's query window; null when it has none.</summary>
+    public UIConnectionInfo q(Document document)
+    {
+        return StudioServices.Current.GetConnection(document);
     }
 }
 

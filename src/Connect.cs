@@ -46,6 +46,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             Trace.WriteLine(ex);
         }
         licensing.CheckTrialExpiry();
+
         // Replacement texts, shared by the template, snippets, custom scripts and the CRUD generator.
         var replacementTexts = Register(new ReplacementTextsProvider());
         replacementTexts.InitializePlaceholders();
@@ -72,6 +73,10 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         snippets.AddCommands();
         host.TextViewEvents.ViewCreated += snippets.HandleTextView;
         host.TextViewEvents.KeyTyped += snippets.ExpandShortcut;
+
+        // Editor+: its commands, the tab title and the harmful-statement check around Execute, and the
+        // database after a reconnect.
+        HostCommandEvents execute = host.CommandEvents("Query.Execute");
         var edPlus = Register(new PostSharpAspectHost());
         edPlus._findInOe = new FindInOeCommands { Host = host };
         edPlus._tabRename = new TabManager();
@@ -81,7 +86,6 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         try
         {
             edPlus.AddMenu();
-            HostCommandEvents execute = host.CommandEvents("Query.Execute");
             execute.BeforeExecute += edPlus.BeforeExecute;
             execute.AfterExecute += edPlus.AfterExecute;
             HostCommandEvents reconnect = host.CommandEvents("Query.Reconnect");
@@ -94,6 +98,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             // answer: the package keeps the commands added so far and does not listen.
             Trace.WriteLine(e);
         }
+
         var insertStatements = Register(new InsertStatementsPackage());
         insertStatements.InitMenu();
         var tableExportWorker = Register(new TableExportWorker());
@@ -107,9 +112,25 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         var crudGenerator = Register(new CrudGeneratorExtension());
         crudGenerator.replacementTextsProvider = replacementTexts;
         crudGenerator.AddMenuCommand();
+
         var epa = Register(new EpaPackage());
         epa.AddCommand();
         host.Dte.Events.WindowEvents[null].WindowCreated += epa.OnWindowCreated;
+
+        var colouring = Register(new WindowColoringController());
+        colouring.objectTreeHost = new ObjectTreeHost(colouring);
+        colouring.AddSettingsCommand();
+        host.CommandEvents(null).AfterExecute += colouring.OnCommandExecuted;
+        execute.BeforeExecute += (string guid, int id, ref object customIn, ref object customOut, ref bool cancel) => colouring.OnQueryExecutionStarted();
+        execute.AfterExecute += (string guid, int id, ref object customIn, ref object customOut) => colouring.OnQueryExecutionCompleted(host.ActiveDocumentSource.ActiveTextView);
+        host.Dte.Events.WindowEvents[null].WindowActivated += colouring.objectTreeHost.OnWindowActivated;
+        BackgroundWorker colouringLoader = new BackgroundWorker();
+        colouringLoader.DoWork += colouring.OnLoadSettingsDoWork;
+        colouringLoader.RunWorkerAsync();
+
+        var formatter = Register(new SqlFormatter());
+        formatter.AddSettingsCommand();
+        formatter.AddFormatCommand();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

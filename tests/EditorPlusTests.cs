@@ -199,7 +199,7 @@ public class EditorPlusTests : IDisposable
         studio.Execute();
         Assert.Equal("SELECT 2", studio.ActiveQueryWindow.Page.Text);
 
-        studio.ActiveQueryWindow.Editor.Tag = "mine";
+        studio.ActiveQueryWindow.Page.Tag = "mine";
         studio.SetQueryText("SELECT 3\nSELECT 4");
         studio.Execute();
         Assert.Equal("SELECT 2", studio.ActiveQueryWindow.Page.Text);

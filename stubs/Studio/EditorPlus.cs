@@ -20,7 +20,7 @@ namespace Studio
         /// <summary>The text the last Execute ran.</summary>
         public string ExecutedText { get; private set; }
 
-        public Control GetEditorControl(Document document) => QueryWindows.FirstOrDefault(w => w.Document == document)?.Editor;
+        public Control GetEditorControl(Document document) => QueryWindows.FirstOrDefault(w => w.Document == document)?.Page;
 
         public object FindWindowFrame(Window window) => (window as StudioWindow)?.Frame;
 

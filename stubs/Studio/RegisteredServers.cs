@@ -23,6 +23,7 @@ namespace Studio
             MainForm.Controls.Add(panel);
             MainForm.Controls.SetChildIndex(panel, 1);
             AddBar("Server Group Context", contextMenus["Server Group Context"] = new ContextMenuStrip());
+            registeredServers.Enter += (s, e) => EventsObject.RaiseWindowActivated(RegisteredServersWindow, ActiveQueryWindow);
             registeredServers.NodeMouseClick += (s, e) =>
             {
                 registeredServers.SelectedNode = e.Node;

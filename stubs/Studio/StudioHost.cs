@@ -22,7 +22,7 @@ namespace Studio
 {
     public partial class StudioHost : IStudioServices
     {
-        /// <summary>Command group of the studio's commands in the command events: id 1 Query.Execute, id 2 File.NewQuery, id 4 Query.Reconnect.</summary>
+        /// <summary>Command group of the studio's commands in the command events: id 1 Query.Execute, id 2 File.NewQuery, id 3 File.Connect, id 4 Query.Reconnect.</summary>
         public const string CommandGuid = "{52692960-56BC-4989-B5D3-94C47A513E8D}";
 
         private readonly Dictionary<string, ContextMenuStrip> contextMenus = new Dictionary<string, ContextMenuStrip>();
@@ -47,6 +47,7 @@ namespace Studio
             MainForm.Controls.AddRange(new Control[] { Tabs, Toolbar, MenuStrip, StatusStrip });
             MainForm.MainMenuStrip = MenuStrip;
             AddObjectExplorer();
+            AddToolWindows();
 
             Dte = new StudioDte(this);
             CommandList = new StudioCommands();
@@ -65,7 +66,7 @@ namespace Studio
             AddRegisteredServersWindow();
 
             var newQuery = Builtin("File.NewQuery", "New Query", 2, cancel => { if (!cancel) Open(ActiveQueryWindow?.Connection?.Copy() ?? lastConnection?.Copy(), null, null); });
-            var connect = Builtin("File.Connect", "Connect...", 0, cancel => ShowConnectDialog());
+            var connect = Builtin("File.Connect", "Connect...", 3, cancel => { if (!cancel) ShowConnectDialog(); });
             var execute = Builtin("Query.Execute", "Execute", 1, ExecuteQuery);
             var openImage = Builtin("File.OpenImage", "Open Image...", 0, cancel => ShowOpenImageDialog());
             Builtin("File.OpenPlan", "Open Execution Plan...", 0, cancel => this.OpenPlanDialog()).AddControl(Bar("File"), 3);
@@ -105,8 +106,8 @@ namespace Studio
         public object AddinObject { get; private set; }
         public AddIn AddIn { get; private set; }
         /// <summary>The query windows in tab order.</summary>
-        public List<StudioWindow> QueryWindows => Tabs.TabPages.Cast<TabPage>().Select(p => (StudioWindow)p.Tag).ToList();
-        public StudioWindow ActiveQueryWindow => Tabs.SelectedTab?.Tag as StudioWindow;
+        public List<StudioWindow> QueryWindows => Tabs.TabPages.Cast<WindowPage>().Select(p => p.Window).ToList();
+        public StudioWindow ActiveQueryWindow => (Tabs.SelectedTab as WindowPage)?.Window;
 
         public UIConnectionInfo CurrentConnection => ActiveQueryWindow?.Connection;
 

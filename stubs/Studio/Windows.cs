@@ -26,6 +26,9 @@ namespace Studio
 
         internal StudioWindow(StudioHost host) { this.host = host; }
 
+        /// <summary>A tool window of that kind (a GUID in braces).</summary>
+        internal StudioWindow(StudioHost host, string toolKind) { this.host = host; ToolKind = toolKind; }
+
         internal StudioWindow(StudioHost host, string name, UIConnectionInfo connection)
         {
             this.host = host;
@@ -39,7 +42,7 @@ namespace Studio
                 ContextMenuStrip = host.ContextMenu("SQL Files Editor Context"),
             };
             Editor.ContextMenu = null; // Mono's text box has a built-in menu that would hide ContextMenuStrip
-            Page = new Forms.TabPage { Tag = this };
+            Page = new WindowPage { Window = this };
             Page.Controls.Add(Editor);
             TextDocument = new StudioTextDocument(this);
             TextView = new StudioTextView(Editor);
@@ -57,7 +60,7 @@ namespace Studio
             this.host = host;
             Name = name;
             this.image = image;
-            Page = new Forms.TabPage { Tag = this, Text = name };
+            Page = new WindowPage { Window = this, Text = name };
             Page.Controls.Add(new Forms.PictureBox { Image = image, Dock = Forms.DockStyle.Fill });
             Document = new StudioDocument(this);
             FrameTitle = new WindowFrameTitle { Title = name };
@@ -71,6 +74,7 @@ namespace Studio
         /// <summary>The file name of the query, e.g. "SQLQuery1.sql".</summary>
         public string Name { get; }
         public Forms.TabPage Page { get; }
+        public string ToolKind { get; }
         public Forms.TextBox Editor { get; }
         public UIConnectionInfo Connection { get; set; }
         public StudioTextDocument TextDocument { get; }
@@ -90,8 +94,8 @@ namespace Studio
             set { if (Page == null) host.MainForm.Text = value; else FrameTitle.Title = value; }
         }
         public string Kind => Page == null ? "Tool" : "Document";
-        public vsWindowType Type => Page == null ? vsWindowType.vsWindowTypeMainWindow : vsWindowType.vsWindowTypeDocument;
-        public string ObjectKind => Page == null ? Constants.vsWindowKindMainWindow : Constants.vsDocumentKindText;
+        public vsWindowType Type => ToolKind != null ? vsWindowType.vsWindowTypeToolWindow : Page == null ? vsWindowType.vsWindowTypeMainWindow : vsWindowType.vsWindowTypeDocument;
+        public string ObjectKind => ToolKind ?? (Page == null ? Constants.vsWindowKindMainWindow : Constants.vsDocumentKindText);
         public IntPtr HWnd => Page == null ? host.MainForm.Handle : Page.Handle;
         public void Activate() { if (Page == null) host.MainForm.Activate(); else host.Activate(this); }
         public bool Visible
@@ -126,6 +130,12 @@ namespace Studio
         public bool AutoHides { get => throw new NotImplementedException(); set => throw new NotImplementedException(); }
         public ContextAttributes ContextAttributes => throw new NotImplementedException();
         public object CommandBars => host.Bars;
+    }
+
+    /// <summary>The tab page of a window; its Tag is left to the add-in.</summary>
+    internal class WindowPage : Forms.TabPage
+    {
+        public StudioWindow Window;
     }
 
     public class StudioWindows : Windows2
