@@ -24,6 +24,7 @@ public class AddinHost
         QueryEditor = new QueryEditorService();
         ActiveDocumentSource = new ActiveDocumentSource(this);
         GridFinder = new GridFinder(this);
+        WindowTracker = new WindowTracker();
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -41,6 +42,7 @@ public class AddinHost
     public QueryEditorService QueryEditor { get; }
     public ActiveDocumentSource ActiveDocumentSource { get; }
     public GridFinder GridFinder { get; }
+    public WindowTracker WindowTracker { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
@@ -167,6 +169,22 @@ public class QueryEditorService
     public void Open(UIConnectionInfo connection, string caption, string text)
     {
         StudioServices.Current.OpenQueryEditor(connection, caption, text);
+    }
+
+    /// <summary>The control of the active query window, which holds its editor; null when none is open.</summary>
+    public System.Windows.Forms.Control EditorControl
+    {
+        get { return StudioServices.Current.GetEditorControl(AddinHost.Current.Dte.ActiveDocument); }
+    }
+}
+
+/// <summary>The document windows of the host's controls.</summary>
+public class WindowTracker
+{
+    /// <summary>The document of the window that holds the control; for the main window, the active document.</summary>
+    public Document FindDocument(System.Windows.Forms.Control control)
+    {
+        return StudioServices.Current.GetDocument(control);
     }
 }
 

@@ -17,6 +17,10 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
 
         var insertStatements = Register(new InsertStatementsPackage());
         insertStatements.InitMenu();
+
+        var gridDataOperations = Register(new GridDataOperationsPackage());
+        gridDataOperations.RegisterButtons();
+        host.CommandEvents("Query.Execute").AfterExecute += gridDataOperations.ConnectGrids;
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -24,7 +24,7 @@ public class GridDataOperationsPackage : PackageBase
     private Window2 _resultsToolWin;
     private object _gridResultsCtlHandle;
     private Window2 _gridResultsToolWin;
-    private List<int> _visibleToolboxes;
+    private List<int> _visibleToolboxes = new List<int>();
 
     static GridDataOperationsPackage()
     {
@@ -43,8 +43,8 @@ public class GridDataOperationsPackage : PackageBase
         if (rnd == -1)
             return val.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
-        // The pattern is "F" followed by one '#' per place, e.g. a setting of 2 builds "F##".
-        string fmt = "F" + new string('#', rnd);
+        // The pattern is "F" followed by the places, e.g. a setting of 2 builds "F2".
+        string fmt = "F" + rnd;
         return val.ToString(fmt, System.Globalization.CultureInfo.InvariantCulture);
     }
 
@@ -52,7 +52,7 @@ public class GridDataOperationsPackage : PackageBase
     /// Builds the menus, buttons and both tool windows. Nothing is registered when the host exposes
     /// no results-grid menu.
     /// </summary>
-    private void RegisterButtons()
+    internal void RegisterButtons()
     {
         if (Host.Menus.ResultsGridMenu != null)
         {
@@ -115,6 +115,15 @@ public class GridDataOperationsPackage : PackageBase
             settingsButton.AddToCommandBar(gridMenuBar);
             settingsButton.AddClickHandler(new CommandControl.ClickHandler(ShowConfig));
 
+            CommandControl statisticsButton =
+                Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
+                                                   "SelectionStatistics",
+                                                   "Statistics of Selected Cells",
+                                                   "Count, distinct values, minimum, maximum and more of the selected cells",
+                                                   0, "");
+            statisticsButton.AddToCommandBar(gridMenuBar);
+            statisticsButton.AddClickHandler(new CommandControl.ClickHandler(ShowStatistics));
+
             toolwinType = typeof(GridResultsToolWindow);
             _gridResultsToolWin =
                 (Window2)((Windows2)Host.Dte.Windows).CreateToolWindow2(Host.AddInInstance,
@@ -135,6 +144,38 @@ public class GridDataOperationsPackage : PackageBase
     {
         using (var configfrm = new SettingsDialog2())
             configfrm.ShowDialog();
+        return true;
+    }
+
+    /// <summary>
+    /// After a query ran, follows the focus of its results grids, so that the mirror window shows
+    /// the one that has it.
+    /// </summary>
+    internal void ConnectGrids(string guid, int id, ref object customIn, ref object customOut)
+    {
+        Host.GridFinder.PopulateCollections();
+        foreach (GridControl grid in Host.GridFinder.Collections.Focus.ControlOrAncestorFocused)
+        {
+            grid.GotFocus -= GridCtl_GotFocus;
+            grid.GotFocus += GridCtl_GotFocus;
+            grid.LostFocus -= GridCtl_LostFocus;
+            grid.LostFocus += GridCtl_LostFocus;
+        }
+    }
+
+    /// <summary>
+    /// Shows the statistics of the focused grid's selected cells in a window of their own; without
+    /// a focused grid nothing is shown.
+    /// </summary>
+    private bool ShowStatistics()
+    {
+        if (!CanGridContentCommand())
+            return false;
+
+        Host.GridFinder.PopulateCollections();
+        GridControl grid = Host.GridFinder.Collections.Focus.ControlOrAncestorFocused.FirstOrDefault(gridCtl => gridCtl.Focused);
+        if (grid != null)
+            new StatisticsWindow(grid).Show(ActiveDocumentLocator.MainWindow);
         return true;
     }
 
@@ -279,9 +320,6 @@ public class GridDataOperationsPackage : PackageBase
                 _resultsToolWin.Visible = true;
 
                 var resultsCtl = _resultsCtlHandle as ResultsToolWindowHost;
-                // The window is still cleared before AddGrid, so it ends up holding only this
-                // grid.
-                resultsCtl.Clear();
                 resultsCtl.AddGrid(viewIndex, _resultsToolWin.Caption, gridCtl, col);
 
                 break;

@@ -8,7 +8,7 @@ public class ObjectStatistics : FrequencyTracker<object>
 
     public override string Describe()
     {
-        return string.Concat(base.Describe(), this.j());
+        return string.Concat(base.Describe(), this.DescribeDetails());
     }
 
     /// <summary>

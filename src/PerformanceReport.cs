@@ -60,7 +60,7 @@ public class PerformanceReport : FrequencyTracker<string>
         sb.AppendFormat(ResourceStrings.GetString(33510), WriteRange.Key, WriteRange.Value); sb.AppendLine();
         sb.AppendFormat(ResourceStrings.GetString(33565), ReadRange.Key, ReadRange.Value); sb.AppendLine();
 
-        sb.Append(FormatDetails());
+        sb.Append(DescribeDetails());
         return sb.ToString();
     }
 }

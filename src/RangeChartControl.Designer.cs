@@ -45,7 +45,7 @@ public class RangeChartControl : UserControl
     this.avgConnectionsLabel.Text = "Avg Connections:  " + report.AverageLatency.ToString("#,##0");
     this.avgConnectionsMaxedLabel.Text = "Avg Maxed:  " + report.PeakLatency.ToString("#,##0");
     this.connectionsMaxedLabel.Left = this.chartPanel.Width - this.connectionsMaxedLabel.Width - 7;
-    double num1 = ((double) report.AverageLatency - (double) report.CopyRange.Value) / (double) (report.ScanRange.Value - report.CopyRange.Value) / 7.0;
+    double num1 = ((double) report.AverageLatency - (double) report.CopyRange.Value) / (double) (report.ScanRange.Value - report.CopyRange.Value);
     if (double.IsNaN(num1) || double.IsInfinity(num1))
       num1 = 0.0;
     this.avgConnectionsMarker.Left = this.connectionsBar.Left + Convert.ToInt32(num1 * (double) this.connectionsBar.Width);
@@ -55,7 +55,7 @@ public class RangeChartControl : UserControl
       this.avgConnectionsLabel.Left = this.avgConnectionsMarker.Left - this.avgConnectionsLabel.Width;
     else
       this.avgConnectionsLabel.Left = this.avgConnectionsMarker.Right;
-    double num2 = ((double) report.PeakLatency - (double) report.CopyRange.Value) / (double) (report.ScanRange.Value - report.CopyRange.Value) / 7.0;
+    double num2 = ((double) report.PeakLatency - (double) report.CopyRange.Value) / (double) (report.ScanRange.Value - report.CopyRange.Value);
     if (double.IsNaN(num2) || double.IsInfinity(num2))
       num2 = 0.0;
     this.avgConnectionsMaxedMarker.Left = this.connectionsBar.Left + Convert.ToInt32(num2 * (double) this.connectionsBar.Width);
@@ -70,7 +70,7 @@ public class RangeChartControl : UserControl
     this.avgQueriesLabel.Text = "Avg Queries:  " + report.ErrorRate.ToString("#,##0");
     this.avgQueriesMaxedLabel.Text = "Avg Maxed:  " + report.Throughput.ToString("#,##0");
     this.queriesMaxedLabel.Left = this.chartPanel.Width - this.queriesMaxedLabel.Width - 7;
-    double num3 = ((double) report.ErrorRate - (double) report.WriteRange.Value) / (double) (report.ReadRange.Value - report.WriteRange.Value) / 7.0;
+    double num3 = ((double) report.ErrorRate - (double) report.WriteRange.Value) / (double) (report.ReadRange.Value - report.WriteRange.Value);
     if (double.IsNaN(num3) || double.IsInfinity(num3))
       num3 = 0.0;
     this.avgQueriesMarker.Left = this.queriesBar.Left + Convert.ToInt32(num3 * (double) this.queriesBar.Width);
@@ -80,7 +80,7 @@ public class RangeChartControl : UserControl
       this.avgQueriesLabel.Left = this.avgQueriesMarker.Left - this.avgQueriesLabel.Width;
     else
       this.avgQueriesLabel.Left = this.avgQueriesMarker.Right;
-    double num4 = ((double) report.Throughput - (double) report.WriteRange.Value) / (double) (report.ReadRange.Value - report.WriteRange.Value) / 7.0;
+    double num4 = ((double) report.Throughput - (double) report.WriteRange.Value) / (double) (report.ReadRange.Value - report.WriteRange.Value);
     if (double.IsNaN(num4) || double.IsInfinity(num4))
       num4 = 0.0;
     this.avgQueriesMaxedMarker.Left = this.queriesBar.Left + Convert.ToInt32(num4 * (double) this.queriesBar.Width);

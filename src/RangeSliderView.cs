@@ -33,9 +33,9 @@ public partial class RangeSliderView : UserControl
 		lblDataSpaceUsed.Text = "Data space used: " + stats.Deviation.ToString ("N0");
 
 		// Fraction of the bar for the log marker: (Limit - Counts.Value) over (Secondary.Value -
-		// Counts.Value) * 1024. With Counts.Value 100, Secondary.Value 200 and Limit 51300, this
-		// gives 51200 / 102400 = 0.5.
-		double percentLogUsed = (stats.Limit - (stats.Counts.Value * 1.0d)) / ((stats.Secondary.Value - stats.Counts.Value) * 1024.0d);
+		// Counts.Value). With Counts.Value 100, Secondary.Value 200 and Limit 150, this gives
+		// 50 / 100 = 0.5.
+		double percentLogUsed = (stats.Limit - (stats.Counts.Value * 1.0d)) / ((stats.Secondary.Value - stats.Counts.Value));
 
 		// A zero denominator (Secondary.Value equal to Counts.Value) gives NaN or infinity, and
 		// Convert.ToInt32 would throw on those, so the marker falls back to the bar's left edge.
@@ -66,7 +66,7 @@ public partial class RangeSliderView : UserControl
 
 
 
-		double percentDataUsed = (stats.Deviation - (stats.Counts.Value * 1.0d)) / ((stats.Secondary.Value - stats.Counts.Value) * 1024.0d);
+		double percentDataUsed = (stats.Deviation - (stats.Counts.Value * 1.0d)) / ((stats.Secondary.Value - stats.Counts.Value));
 
 		if (double.IsNaN (percentDataUsed) || double.IsInfinity (percentDataUsed))
 		{

@@ -33,11 +33,11 @@ public class StatisticsCalculator
             foreach (var v in data)
             {
                 n.Primary += v;
-                if (!n.Counts.ContainsKey(v))
+                if (!((FrequencyTracker<double>)n).Counts.ContainsKey(v))
                 {
-                    n.Counts.Add(v, 0);
+                    ((FrequencyTracker<double>)n).Counts.Add(v, 0);
                 }
-                n.Counts[v]++;
+                ((FrequencyTracker<double>)n).Counts[v]++;
 
                 l++;
                 double m2 = m;
@@ -48,7 +48,7 @@ public class StatisticsCalculator
 
             }
 
-            ((Measurement)n).Limit = n.Counts.Count;
+            ((Measurement)n).Limit = ((FrequencyTracker<double>)n).Counts.Count;
 
             int count = data.Count;
             bool odd = (count % 2) > 0;

@@ -25,11 +25,11 @@ public class SummaryStatistics : FrequencyTracker<double>
         {
             // A zero count returns a stored fallback instead of dividing, which would give NaN or
             // infinity for a double.
-            if (Count != 0L)
+            if (Used != 0L)
             {
                 // Uses this class's Primary, not the hidden base member of the same name; for
                 // example 12.0 over 4 items gives 3.0.
-                return Primary / Count;
+                return Primary / Used;
             }
             return EmbeddedResourceReader.GetDoubleValue(2);
         }
@@ -65,9 +65,9 @@ public class SummaryStatistics : FrequencyTracker<double>
         return new Dictionary<string, object>
         {
             { ResourceStrings.GetString(32899), base.Total },
-            { ResourceStrings.GetString(32905), base.Count },
-            { ResourceStrings.GetString(32952), base.Change },
-            { ResourceStrings.GetString(32943), base.Limit + Math.Sign(base.Change) },
+            { ResourceStrings.GetString(32905), base.Used },
+            { ResourceStrings.GetString(32952), base.Available },
+            { ResourceStrings.GetString(32943), base.Limit + Math.Sign(base.Available) },
             { ResourceStrings.GetString(32990), FormatKey(Primary) },
             { ResourceStrings.GetString(32986), FormatKey(base.Secondary) },
             { ResourceStrings.GetString(32966), FormatKey(base.Primary) },

@@ -67,7 +67,7 @@ public class ThroughputStatistics : FrequencyTracker<string>
     }
     /// <summary>
     /// Appends this class's four values after the base description, each line ending in
-    /// Environment.NewLine, then appends PrintAxesValues().
+    /// Environment.NewLine, then appends DescribeDetails().
     /// </summary>
     public override string Describe()
     {
@@ -77,7 +77,7 @@ public class ThroughputStatistics : FrequencyTracker<string>
         sb.AppendFormat("TestValue: {0}{1}", Deviation, Environment.NewLine);
         sb.AppendFormat("Grid Threshold: {0} -> {1}{2}", Counts.Key, Counts.Value, Environment.NewLine);
         sb.AppendFormat("Margin Threshold: {0} -> {1}{2}", Secondary.Key, Secondary.Value, Environment.NewLine);
-        sb.Append(PrintAxesValues());
+        sb.Append(DescribeDetails());
         return sb.ToString();
     }
     /// <summary>

@@ -197,7 +197,7 @@ public class InsertStatementsTests : IDisposable
             return writer.ToString();
         }
         string values = Script(true), unions = Script(false);
-        settings.Reload();
+        settings.BatchSize = 50;
 
         Assert.Equal("SET IDENTITY_INSERT [dbo].[T] ON\nBEGIN TRANSACTION\nINSERT [dbo].[T] ([Id],[Name])\nVALUES(0, s40415as40415),\n(1, NULL)\n"
             + "COMMIT TRANSACTION\nSELECT 'INSERT [dbo].[T]' as \"batch\", 2 as \"inserted\"\nGO\n\n"

@@ -31,7 +31,7 @@ namespace Microsoft.SqlServer.Management.UI.Grid
                 storage = value;
                 Rows.Clear();
                 Columns.Clear();
-                for (int c = 0; c < value.NumColumns(); c++) Columns.Add("c" + c, value.GetColumnInfo(c).GetName());
+                for (int c = 0; c < value.NumColumns(); c++) Columns[Columns.Add("c" + c, value.GetColumnInfo(c).GetName())].SortMode = DataGridViewColumnSortMode.NotSortable;
                 for (long r = 0; r < value.NumRows(); r++)
                 {
                     int i = Rows.Add(Enumerable.Range(0, value.NumColumns()).Select(c => (object)StorageViewBase.Text(value.GetCellData(r, c))).ToArray());

@@ -17,6 +17,12 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
         /// <summary>Opens a new query window on the connection, with the caption and text given (empty for defaults).</summary>
         void OpenQueryEditor(UIConnectionInfo connection, string caption, string text);
+
+        /// <summary>The control of the document's query window, which holds its editor; null when none.</summary>
+        Control GetEditorControl(EnvDTE.Document document);
+
+        /// <summary>The document of the window that holds the control; for the main window, the active document.</summary>
+        EnvDTE.Document GetDocument(Control control);
     }
 
     public static class StudioServices

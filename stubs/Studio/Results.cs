@@ -1,13 +1,17 @@
-// Stand-in for the management studio's results pane (it cannot reach SQL Server here): Execute
-// shows under the query window one results grid for each result set of Results, a tab-separated
-// text that a test sets or that --results FILE reads. Result sets are separated by a blank line;
-// the first line of each names the columns as "name:type" (type defaults to nvarchar), the other
-// lines hold the values, "NULL" for NULL and 0x-hex for binary.
+// Stand-in for the management studio's results pane and tool windows (it cannot reach SQL Server
+// here): Execute shows under the query window one results grid for each result set of Results, a
+// tab-separated text that a test sets or that --results FILE reads. Result sets are separated by
+// a blank line; the first line of each names the columns as "name:type" (type defaults to
+// nvarchar), the other lines hold the values, "NULL" for NULL and 0x-hex for binary. An add-in's
+// tool window is a panel docked at the right of the main window, with its caption on top.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using EnvDTE;
+using EnvDTE80;
 using Microsoft.SqlServer.Management.UI.Grid;
 
 namespace Studio
@@ -37,6 +41,22 @@ namespace Studio
                 grid.GridStorage = new StorageViewBase(columns.Select(c => c[0]), types, rows);
             }
             if (!w.Page.Controls.Contains(w.ResultsPanel)) w.Page.Controls.Add(w.ResultsPanel);
+        }
+
+        public Control GetEditorControl(Document document) => QueryWindows.FirstOrDefault(w => w.Document == document)?.Page;
+
+        public Document GetDocument(Control control) => control == MainForm ? ActiveQueryWindow?.Document
+            : QueryWindows.FirstOrDefault(w => w.Page == control || w.Page.Contains(control))?.Document;
+
+        /// <summary>Creates the control of the class from the assembly in a new tool window, hidden.</summary>
+        internal Window CreateToolWindow(string assembly, string className, string caption, ref object control)
+        {
+            var content = (Control)Activator.CreateInstance(Assembly.LoadFrom(assembly).GetType(className, true));
+            var window = new StudioToolWindow(this, content, caption);
+            MainForm.Controls.Add(window.Panel);
+            MainForm.Controls.SetChildIndex(window.Panel, 1);
+            control = content;
+            return window;
         }
 
         /// <summary>The value of the text for the server type.</summary>
@@ -72,5 +92,25 @@ namespace Studio
 
         /// <summary>The results grids, top to bottom.</summary>
         public List<GridControl> Grids => ResultsPanel.Controls.OfType<GridControl>().ToList();
+    }
+
+    /// <summary>A tool window: its panel shows and hides with Visible; Caption is the text over its content.</summary>
+    public class StudioToolWindow : StudioWindow, Window2
+    {
+        private readonly Label caption;
+
+        internal StudioToolWindow(StudioHost host, Control content, string text) : base(host)
+        {
+            caption = new Label { Text = text, Dock = DockStyle.Top, Height = 20, BackColor = System.Drawing.SystemColors.ActiveCaption };
+            content.Dock = DockStyle.Fill;
+            Panel = new Panel { Dock = DockStyle.Right, Width = 420, Visible = false };
+            Panel.Controls.Add(content);
+            Panel.Controls.Add(caption);
+        }
+
+        public Panel Panel { get; }
+        public new string Caption { get => caption.Text; set => caption.Text = value; }
+        public new bool Visible { get => Panel.Visible; set => Panel.Visible = value; }
+        public new string Kind => "Tool";
     }
 }

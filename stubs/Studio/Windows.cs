@@ -118,7 +118,7 @@ namespace Studio
         public Window Item(object index) => index is string s ? windows.FirstOrDefault(w => w.Caption == s) ?? throw new ArgumentException(s) : windows[Convert.ToInt32(index) - 1];
         public Window CreateToolWindow(AddIn AddInInst, string ProgID, string Caption, string GuidPosition, ref object DocObj) => throw new NotImplementedException();
         public Window CreateLinkedWindowFrame(Window Window1, Window Window2, vsLinkedWindowType Link) => throw new NotImplementedException();
-        public Window CreateToolWindow2(AddIn Addin, string Assembly, string Class, string Caption, string GuidPosition, ref object ControlObject) => throw new NotImplementedException();
+        public Window CreateToolWindow2(AddIn Addin, string Assembly, string Class, string Caption, string GuidPosition, ref object ControlObject) => ((StudioHost)Microsoft.SqlServer.Management.UI.VSIntegration.StudioServices.Current).CreateToolWindow(Assembly, Class, Caption, ref ControlObject);
         public DTE DTE => throw new NotImplementedException();
         public DTE Parent => throw new NotImplementedException();
     }
