@@ -21,6 +21,9 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         var gridDataOperations = Register(new GridDataOperationsPackage());
         gridDataOperations.RegisterButtons();
         host.CommandEvents("Query.Execute").AfterExecute += gridDataOperations.ConnectGrids;
+
+        var excelExport = Register(new ExcelExportPackage());
+        excelExport.RegisterCommands();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

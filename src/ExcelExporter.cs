@@ -217,37 +217,121 @@ public partial class ExcelExporter
 
                 IEnumerable<ExportRow> arrRows = this.BuildGridColumnsInfo(oGridControl, bAllRows);
 
-                StreamWriter oXMLStreamWriter;
-                this.CreateExcelTableContent(oSheetPart, out oXMLStreamWriter);
-
-                // Row 1 holds the header and data starts at row 2; when the loop ends, iRowIndex
-                // is the number of the last row written.
-                int iRowIndex = 1;
-
-                // header
-                this.WriteRow(oXMLStreamWriter, this.m_ExcelTableInfo, iRowIndex);
-
-                foreach (ExportRow oRow in arrRows)
-                {
-                    iRowIndex++;
-
-                    this.WriteRow(oXMLStreamWriter, oRow, iRowIndex);
-
-                    // Flushing every fixed number of rows limits how much sheet data the package
-                    // keeps in memory for large grids.
-                    if (iRowIndex % EmbeddedResourceReader.GetIntValue(222) == 0)
-                        oPackage.Flush();
-                }
-
-                // The sheet must be closed first, because that step adds the sheet-to-table
-                // relationship whose target CreateExcelTablePart then creates.
-                this.CloseExcelSheetContent(oSheetPart, iSheetIndex, oXMLStreamWriter);
-                // iRowIndex counts the header row too, so a grid with 3 data rows passes 4.
-                this.CreateExcelTablePart(oPackage, iSheetIndex, iRowIndex);
+                this.WriteSheet(oPackage, oSheetPart, iSheetIndex, arrRows);
             }
         }// use using to dispose package correctly
 
         this.PartNames.Add(strPackagePath);
+    }
+
+    // write the rows to one sheet of a new excel file
+    private void WriteTableDataToFile(string strBaseFileName, IEnumerable<ExportRow> arrRows)
+    {
+        string strPackagePath = Path.Combine(this.m_strFilePath, strBaseFileName + ".xlsx");
+
+        using (Package oPackage = Package.Open(strPackagePath, FileMode.Create))
+        {
+            this.WriteSheet(oPackage, this.CreateExcelContent(oPackage, 1)[0], 1, arrRows);
+        }
+
+        this.PartNames.Add(strPackagePath);
+    }
+
+    /// <summary>
+    /// Writes the header (m_ExcelTableInfo) and the rows to the sheet, closes it and adds its
+    /// Excel table.
+    /// </summary>
+    private void WriteSheet(Package oPackage, PackagePart oSheetPart, int iSheetIndex, IEnumerable<ExportRow> arrRows)
+    {
+        StreamWriter oXMLStreamWriter;
+        this.CreateExcelTableContent(oSheetPart, out oXMLStreamWriter);
+
+        // Row 1 holds the header and data starts at row 2; when the loop ends, iRowIndex
+        // is the number of the last row written.
+        int iRowIndex = 1;
+
+        // header
+        this.WriteRow(oXMLStreamWriter, this.m_ExcelTableInfo, iRowIndex);
+
+        foreach (ExportRow oRow in arrRows)
+        {
+            iRowIndex++;
+
+            this.WriteRow(oXMLStreamWriter, oRow, iRowIndex);
+
+            // Flushing every fixed number of rows limits how much sheet data the package
+            // keeps in memory for large grids.
+            if (iRowIndex % EmbeddedResourceReader.GetIntValue(222) == 0)
+                oPackage.Flush();
+        }
+
+        // The sheet must be closed first, because that step adds the sheet-to-table
+        // relationship whose target CreateExcelTablePart then creates.
+        this.CloseExcelSheetContent(oSheetPart, iSheetIndex, oXMLStreamWriter);
+        // iRowIndex counts the header row too, so a grid with 3 data rows passes 4.
+        this.CreateExcelTablePart(oPackage, iSheetIndex, iRowIndex);
+    }
+
+    /// <summary>
+    /// Sets the header to the grid's columns, all or those with a selected cell, and returns the
+    /// grid's rows, all or those with a selected cell; there a cell that is not selected is empty.
+    /// </summary>
+    internal IEnumerable<ExportRow> BuildGridColumnsInfo(GridControl oGrid, bool bAllRows)
+    {
+        StorageViewBase oStorage = oGrid.GridStorage;
+        List<GridRowInfo> arrCells = bAllRows ? null : GridFinder.SelectedCells(oGrid).ToList();
+
+        this.m_ExcelTableInfo = bAllRows ? this.BuildColumnsInfoForExcelTable(oStorage) : this.BuildSelectedColumnsInfo(oStorage, arrCells);
+
+        return this.BuildGridRowInfo(oStorage, arrCells);
+    }
+
+    /// <summary>
+    /// Like BuildRowInfo, a lazy iterator over the grid's rows; a null list of cells stands for
+    /// the whole grid.
+    /// </summary>
+    private IEnumerable<ExportRow> BuildGridRowInfo(StorageViewBase oStorage, List<GridRowInfo> arrCells)
+    {
+        IEnumerable<int> arrColumns = arrCells == null ? Enumerable.Range(0, oStorage.NumColumns())
+            : arrCells.Select(oCell => oCell.ColumnNumber - 1).Distinct().OrderBy(iCol => iCol).ToList();
+        IEnumerable<long> arrRows = arrCells == null ? Enumerable.Range(0, (int)oStorage.NumRows()).Select(iRow => (long)iRow)
+            : arrCells.Select(oCell => oCell.RowNumber).Distinct().OrderBy(lRow => lRow).ToList();
+
+        foreach (long lRow in arrRows)
+        {
+            ExportRow oRow = new ExportRow();
+
+            foreach (int iCol in arrColumns)
+            {
+                ExportCell columnInfo = new ExportCell();
+                columnInfo.DataTypeName = oStorage.GetColumnInfo(iCol).GetDataTypeName().ToLower();
+
+                if (arrCells != null && !arrCells.Any(oCell => oCell.RowNumber == lRow && oCell.ColumnNumber == iCol + 1))
+                {
+                    columnInfo.Value = "";
+                }
+                else
+                {
+                    object objValue = oStorage.GetCellData(lRow, iCol);
+                    Type oValueType = objValue is DBNull ? typeof(string) : objValue.GetType();
+
+                    columnInfo.CellType = this.ReverseMapSmoDataType(oValueType);
+                    SetRowColumnValue(columnInfo, objValue, oValueType);
+                }
+
+                oRow.Cells.Add(columnInfo);
+            }
+
+            if (this.m_lCurrentResRow % EmbeddedResourceReader.GetIntValue(66) == 0)
+            {
+                this.m_WorkerInfo.Message = "Processing row " + this.m_lCurrentResRow.ToString();
+                ((BackgroundWorker)this.m_WorkerInfo).ReportProgress(this.m_WorkerInfo.Progress);
+            }
+
+            this.m_lCurrentResRow++;
+
+            yield return oRow;
+        }
     }
 
     /// <summary>

@@ -17,4 +17,9 @@ public class SearchWorker : BackgroundWorker
 
     public string ProgressText { get; set; }
     public int ExportedRowCount { get; set; }
+
+    /// <summary>What the job does now, for the progress shown.</summary>
+    public string Message { get; set; }
+
+    public int Progress { get; set; }
 }

@@ -158,7 +158,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     }
 
     /// <summary>Windows authentication when the connection names no user.</summary>
-    private static string ConnectionString(UIConnectionInfo connectionInfo)
+    internal static string ConnectionString(UIConnectionInfo connectionInfo)
     {
         SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
         builder.DataSource = connectionInfo.ServerName;
