@@ -54,7 +54,7 @@ internal sealed partial class ColumnNameCopier : FormatterBase
     {
         StorageViewBase storage = grid.GridStorage;
         if (!option)
-            return string.Join(", ", Enumerable.Range(0, storage.NumColumns()).Select(c => QuoteName(storage.GetColumnInfo(c).GetName())));
+            return ColumnNames(storage);
 
         long row;
         int column;

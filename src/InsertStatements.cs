@@ -15,6 +15,12 @@ internal class FormatterBase : StatementWriter
         return "[" + name.Replace("]", "]]") + "]";
     }
 
+    /// <summary>The storage's column names in brackets, comma separated.</summary>
+    protected static string ColumnNames(Microsoft.SqlServer.Management.UI.Grid.StorageViewBase storage)
+    {
+        return string.Join(", ", Enumerable.Range(0, storage.NumColumns()).Select(c => QuoteName(storage.GetColumnInfo(c).GetName())));
+    }
+
     /// <summary>The value as a T-SQL literal; NULL for DBNull.</summary>
     protected string Literal(object value, string type_name, bool trim_text)
     {
@@ -41,12 +47,11 @@ internal class FormatterBase : StatementWriter
     protected void AppendStatements(Microsoft.SqlServer.Management.UI.Grid.GridControl grid, int tableIndex, System.Text.StringBuilder collector, System.Action<long> rowDone)
     {
         Microsoft.SqlServer.Management.UI.Grid.StorageViewBase storage = grid.GridStorage;
-        System.Collections.Generic.IEnumerable<int> columns = Enumerable.Range(0, storage.NumColumns());
-        string names = string.Join(", ", columns.Select(c => QuoteName(storage.GetColumnInfo(c).GetName())));
+        string names = ColumnNames(storage);
         for (long row = 0; row < storage.NumRows(); row++)
         {
             collector.AppendLine("INSERT INTO [Table" + tableIndex + "] (" + names + ") VALUES ("
-                + string.Join(", ", columns.Select(c => CellLiteral(storage, row, c))) + ")");
+                + string.Join(", ", Enumerable.Range(0, storage.NumColumns()).Select(c => CellLiteral(storage, row, c))) + ")");
             rowDone(row);
         }
     }
