@@ -27,6 +27,7 @@ public class AddinHost
         TextViewEvents = new TextViewEvents();
         GridFinder = new GridFinder(this);
         ObjectExplorer = new ObjectExplorerService();
+        WindowTracker = new WindowTracker();
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -46,6 +47,7 @@ public class AddinHost
     public TextViewEvents TextViewEvents { get; }
     public GridFinder GridFinder { get; }
     public ObjectExplorerService ObjectExplorer { get; }
+    public WindowTracker WindowTracker { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
@@ -221,6 +223,16 @@ public class ObjectExplorerService
     public System.Windows.Forms.TreeView TreeView
     {
         get { return StudioServices.Current.ObjectExplorerTree; }
+    }
+}
+
+/// <summary>The document windows of the host's controls.</summary>
+public class WindowTracker
+{
+    /// <summary>The document of the window that holds the control; for the main window, the active document.</summary>
+    public Document FindDocument(System.Windows.Forms.Control control)
+    {
+        return StudioServices.Current.GetDocument(control);
     }
 }
 

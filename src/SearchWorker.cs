@@ -24,4 +24,6 @@ public class SearchWorker : BackgroundWorker
     public string Message { get; set; }
 
     public string Status { get; set; }
+
+    public int Progress { get; set; }
 }

@@ -51,6 +51,9 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
         /// <summary>The Object Explorer tree: one node per connected server.</summary>
         TreeView ObjectExplorerTree { get; }
+
+        /// <summary>The document of the window that holds the control; for the main window, the active document.</summary>
+        EnvDTE.Document GetDocument(Control control);
     }
 
     public static class StudioServices
