@@ -90,6 +90,9 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             // answer: the package keeps the commands added so far and does not listen.
             Trace.WriteLine(e);
         }
+
+        // Run a script on multiple targets: the main toolbar button.
+        Register(new RunScriptSettings()).CreateToolbarButton();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

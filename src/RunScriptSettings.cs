@@ -16,7 +16,7 @@ public partial class RunScriptSettings : PackageBase {
         }
     }
 
-    private void CreateToolbarButton() {
+    internal void CreateToolbarButton() {
         // Without the main form there is no toolbar to attach to, so no button is created.
         if (ActiveDocumentLocator.MainWindow == null) {
             return;

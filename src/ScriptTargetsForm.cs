@@ -503,6 +503,7 @@ internal sealed class ScriptTargetsForm : Form
         // target list.
         if (checkedDbList.Count == 0)
         {
+            MessageBox.Show(this, "No target database is ticked.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
             DialogResult = DialogResult.Cancel;
         }
     }
