@@ -24,6 +24,7 @@ public class AddinHost
         QueryEditor = new QueryEditorService();
         ActiveDocumentSource = new ActiveDocumentSource(this);
         TextViewEvents = new TextViewEvents();
+        ObjectExplorer = new ObjectExplorerService();
         RegisteredFeatures = new List<PackageBase>();
         Commands = new Dictionary<string, CommandControl>();
         Current = this;
@@ -41,6 +42,7 @@ public class AddinHost
     public QueryEditorService QueryEditor { get; }
     public ActiveDocumentSource ActiveDocumentSource { get; }
     public TextViewEvents TextViewEvents { get; }
+    public ObjectExplorerService ObjectExplorer { get; }
     public List<PackageBase> RegisteredFeatures { get; }
 
     /// <summary>The add-in's commands by their full name, as the host names them when it runs one.</summary>
@@ -159,6 +161,15 @@ public class Workbench
     public System.Windows.Forms.StatusStrip StatusStrip
     {
         get { return StudioServices.Current.StatusStrip; }
+    }
+}
+
+/// <summary>The host's Object Explorer.</summary>
+public class ObjectExplorerService
+{
+    public System.Windows.Forms.TreeView TreeView
+    {
+        get { return StudioServices.Current.ObjectExplorerTree; }
     }
 }
 

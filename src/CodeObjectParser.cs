@@ -1,18 +1,4 @@
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
-using SSMSToolsPackB11;
-
-[OAAspect]
-internal sealed class DatabaseNode : ExplorerNode, IDatabaseNode {
-	#region Ctor
-
-	public DatabaseNode() {
-	}
-
-	public DatabaseNode( string caption ) 
-		: base( caption ) {
-	}
-	#endregion
-}
 
 [OAAspect]
 internal sealed class FolderTreeNode : ExplorerNode {
@@ -48,7 +34,7 @@ internal sealed class FolderTreeNode : ExplorerNode {
 
 	#region Methods
 
-	public bool RefreshText() {
+	public bool GetExpanded() {
 		return m_Expanded;
 	}
 
@@ -56,7 +42,7 @@ internal sealed class FolderTreeNode : ExplorerNode {
 		m_Expanded = expanded;
 	}
 
-	public INavigableItem DisplayName() {
+	public INavigableItem GetNode() {
 		return m_Node;
 	}
 

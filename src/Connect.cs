@@ -93,6 +93,19 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
 
         // Run a script on multiple targets: the main toolbar button.
         Register(new RunScriptSettings()).CreateToolbarButton();
+
+        // Object Explorer custom folders: the add-folder command and the stored folder groups; the
+        // folders are laid over the items of an expanded node, and a double-clicked folder node
+        // opens the folder editor.
+        var customFolders = Register(new CustomFoldersPanel());
+        customFolders.AddCustomFolderCommand();
+        customFolders.ReloadFolders();
+        host.ObjectExplorer.TreeView.AfterExpand += customFolders.OnTreeViewNodeEvent;
+        host.ObjectExplorer.TreeView.NodeMouseDoubleClick += (sender, e) =>
+        {
+            if (e.Node is IDatabaseNode)
+                customFolders.EditSelectedFolder(e.Node.Text);
+        };
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

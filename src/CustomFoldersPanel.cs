@@ -41,7 +41,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
     }
 
-    private void AddCustomFolderCommand()
+    internal void AddCustomFolderCommand()
     {
         try
         {
@@ -78,13 +78,13 @@ public partial class CustomFoldersPanel : PackageBase
     {
         try
         {
-            // Reads the settings XML on every call and takes the first "cf" element whose "i"
-            // attribute equals name; on a parse failure or no match the result is null.
-            XElement xelement = XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("cf").Where((XElement cf) =>
+            // Reads the settings XML on every call and takes the first "ItemNode" element whose
+            // title attribute equals name; on a parse failure or no match the result is null.
+            XElement xelement = XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("ItemNode").Where((XElement cf) =>
             {
-                // A "cf" element without an "i" attribute yields null, so it matches only when
+                // An element without the title attribute yields null, so it matches only when
                 // name is null too.
-                XAttribute xattribute = cf.Attribute("i");
+                XAttribute xattribute = cf.Attribute(ResourceStrings.GetString(49936));
                 string text;
                 if (xattribute == null)
                 {
@@ -109,14 +109,14 @@ public partial class CustomFoldersPanel : PackageBase
         return null;
     }
 
-    private void ReloadFolders()
+    internal void ReloadFolders()
     {
         try
         {
             // The dictionary is rebuilt from scratch each time; groups sharing a title overwrite
             // each other, so only the last one read is kept.
             this.folders = new Dictionary<string, SettingsGroup>();
-            foreach (XElement xelement in XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("tm"))
+            foreach (XElement xelement in XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("ItemNode"))
             {
                 SettingsGroup group = SettingsGroup.FromXml(xelement.ToString());
                 // Elements that SettingsGroup.FromXml cannot turn into a group are left out rather
@@ -167,7 +167,7 @@ public partial class CustomFoldersPanel : PackageBase
         return false;
     }
 
-    private void EditSelectedFolder(string argument)
+    internal void EditSelectedFolder(string argument)
     {
         try
         {
@@ -176,7 +176,7 @@ public partial class CustomFoldersPanel : PackageBase
                 TreeNode selectedNode = base.Host.ObjectExplorer.TreeView.SelectedNode;
                 if (selectedNode != null)
                 {
-                    using (FolderEditorForm editor = new FolderEditorForm(base.b, "Edit", selectedNode))
+                    using (FolderEditorForm editor = new FolderEditorForm(base.Host, "Edit", selectedNode))
                     {
                         if (editor.ShowDialog() == DialogResult.OK)
                         {
@@ -207,7 +207,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
     }
 
-    private void OnTreeViewNodeEvent(object sender, TreeViewEventArgs e)
+    internal void OnTreeViewNodeEvent(object sender, TreeViewEventArgs e)
     {
         try
         {

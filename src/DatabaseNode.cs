@@ -1,3 +1,6 @@
+using PostSharp.Patterns.Diagnostics;
+
+[OAAspect]
 internal sealed class DatabaseNode : ExplorerNode, IDatabaseNode
 {
 	private ScriptFolder folder;

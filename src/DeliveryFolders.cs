@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Linq;
 using SSMSToolsPackFeatures.OeCustomFolders;
 using System.Security;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
 internal sealed class FolderCondition : CustomFolder
 {
@@ -45,7 +46,34 @@ internal sealed class FolderCondition : CustomFolder
 	{
 		// The condition type is written as its integer value, so renumbering the enum changes
 		// saved tags; the text is XML-escaped because it lands inside an attribute.
-		return String.Format(@"<job number=""{0}"" objectOK=""{1}"" />", (int)GetConditionType(), SecurityElement.Escape(GetText()));
+		return String.Format(@"<job {0}=""{1}"" {2}=""{3}"" {4}=""{5}"" />", ResourceStrings.GetString(49995), ResourceStrings.GetString(49993),
+			ResourceStrings.GetString(50036), (int)GetConditionType(), ResourceStrings.GetString(50035), SecurityElement.Escape(GetText()));
+	}
+
+	/// <summary>
+	/// Compares the text, ignoring case, with the item's name or schema; the Object Explorer shows
+	/// an object as "schema.name". A folder that is not enabled holds nothing.
+	/// </summary>
+	public override bool Matches(INavigableItem ni, bool included)
+	{
+		string[] parts = ni.Name.Split(new[] { '.' }, 2);
+		string name = parts[parts.Length - 1];
+		if (!included)
+		{
+			return false;
+		}
+		switch (GetConditionType())
+		{
+			case ConditionTypeEnum.NameStartsWith:
+				return name.StartsWith(GetText(), StringComparison.OrdinalIgnoreCase);
+			case ConditionTypeEnum.NameContains:
+				return name.IndexOf(GetText(), StringComparison.OrdinalIgnoreCase) >= 0;
+			case ConditionTypeEnum.NameEndsWith:
+				return name.EndsWith(GetText(), StringComparison.OrdinalIgnoreCase);
+			case ConditionTypeEnum.Schema:
+				return parts.Length == 2 && string.Equals(parts[0], GetText(), StringComparison.OrdinalIgnoreCase);
+		}
+		return false;
 	}
 }
 
@@ -78,5 +106,16 @@ internal sealed class NameValueSetting : CustomFolder
 			SecurityElement.Escape(m_childName),
 			ResourceStrings.GetString(50135)
 		});
+	}
+
+	/// <summary>
+	/// The display search: the item's schema is the parent name and its name holds the child name,
+	/// ignoring case (an empty child name matches every name of the schema).
+	/// </summary>
+	public override bool Matches(INavigableItem ni, bool included)
+	{
+		string[] parts = ni.Name.Split(new[] { '.' }, 2);
+		return included && parts.Length == 2 && string.Equals(parts[0], m_parentName, StringComparison.OrdinalIgnoreCase)
+			&& parts[1].IndexOf(m_childName, StringComparison.OrdinalIgnoreCase) >= 0;
 	}
 }

@@ -15,6 +15,13 @@ internal partial class ExplorerNode : TreeNode, INodeWithIcon
 	}
 
 	[Log]
+	public ExplorerNode(string displayName)
+	{
+		SetDisplayName(displayName);
+		Text = displayName;
+	}
+
+	[Log]
 	public void RefreshText()
 	{
 		Text = string.Format(ResourceStrings.GetString(50131), (object)DisplayName(), (object)CountItems(this));

@@ -67,20 +67,20 @@ public partial class FolderEditorForm : Form
         conditionValueTextBox.ResetText();
         filterValueTextBox.ResetText();
 
-        // Add the IsCustomIcon column.
+        // Add the ToBeDeleted column.
         checkBoxColumn = new DataGridViewCheckBoxColumn();
         checkBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.ColumnHeader;
-        checkBoxColumn.DataPropertyName = "IsCustomIcon";
-        checkBoxColumn.HeaderText = "Custom Icon";
-        checkBoxColumn.Name = "Custom Icon";
+        checkBoxColumn.DataPropertyName = "ToBeDeleted";
+        checkBoxColumn.HeaderText = "Delete";
+        checkBoxColumn.Name = "Delete";
         // The column index is kept so the cell click handler reacts only to this column.
         iconIndex = dataGridView.Columns.Add(checkBoxColumn);
 
-        // Add the IconName column.
+        // Add the Caption column.
         iconNameColumn = new DataGridViewTextBoxColumn();
         iconNameColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-        iconNameColumn.HeaderText = "Icon Name";
-        iconNameColumn.DataPropertyName = "IconName";
+        iconNameColumn.HeaderText = "Condition";
+        iconNameColumn.DataPropertyName = "Caption";
         dataGridView.Columns.Add(iconNameColumn);
 
         iconNameColumn.DefaultCellStyle = dataGridView.DefaultCellStyle;
@@ -361,7 +361,7 @@ public partial class FolderEditorForm : Form
     private void treeView_ItemDrag(object sender, ItemDragEventArgs e)
     {
         // Only folder nodes dragged with the left button start a move.
-        if ((e.Item is FolderTreeNode) && (e.Button == MouseButtons.Left))
+        if ((e.Item is DatabaseNode) && (e.Button == MouseButtons.Left))
         {
             DoDragDrop(e.Item, DragDropEffects.Move);
         }

@@ -1,7 +1,9 @@
 using PostSharp.Aspects;
 using System.ComponentModel;
 using System;
+using System.Linq;
 using System.Security;
+using System.Xml.Linq;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
 internal sealed class ScriptFolder
@@ -14,6 +16,33 @@ internal sealed class ScriptFolder
     private int _Priority;
     private int _NameGroupQueries;
     private bool _QueriesArePrefix;
+
+    public ScriptFolder(string label)
+    {
+        SetLabel(label);
+        _ExecutableQueriesList = new BindingList<CustomFolder>();
+    }
+
+    /// <summary>
+    /// Reads a folder as BuildReport writes it within its own element: the lines up to MAPPING,
+    /// then one element per entry. The title is also the folder's label.
+    /// </summary>
+    public static ScriptFolder Parse(XElement element)
+    {
+        // Reading the XML has turned each "\r\n" into "\n".
+        string[] lines = element.Nodes().OfType<XText>().First().Value.Split('\n');
+        ScriptFolder folder = new ScriptFolder(lines[0]);
+        folder.SetTitle(lines[0]);
+        folder.SetCount(int.Parse(lines[1]));
+        folder.SetPriority(int.Parse(lines[2]));
+        folder.SetRevision(int.Parse(lines[3]));
+        folder.SetEnabled(lines[4] == "TRUE");
+        foreach (XElement entry in element.Elements())
+        {
+            folder.AddItem(CustomFolder.FromElement(entry));
+        }
+        return folder;
+    }
 
     public string GetTitle()
     {

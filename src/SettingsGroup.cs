@@ -83,7 +83,7 @@ internal sealed class SettingsGroup
 
         foreach (var item in _items)
         {
-            xml += item.BuildReport();
+            xml += "<" + ResourceStrings.GetString(49944) + ">" + item.BuildReport() + "</" + ResourceStrings.GetString(49944) + ">";
         }
 
         return xml + ResourceStrings.GetString(49943);

@@ -30,6 +30,9 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
         /// <summary>The text editor control of the active query window; null when none is open.</summary>
         Control ActiveEditorControl { get; }
+
+        /// <summary>The Object Explorer's tree of servers, databases and their objects.</summary>
+        TreeView ObjectExplorerTree { get; }
     }
 
     public static class StudioServices

@@ -1,6 +1,6 @@
 // Stand-in for the management studio's program entry: parses
-// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U], starts the studio with the
-// add-in and runs the main window.
+// [--addin PATH] [--class NAME] [--server S] [--database D] [--user U] [--explorer FILE], starts the
+// studio with the add-in and runs the main window.
 using System;
 using System.Windows.Forms;
 
@@ -17,6 +17,7 @@ namespace Studio
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Add-in error");
             var host = StudioHost.Start(Arg("--addin"), Arg("--class") ?? "Connect", Arg("--server"), Arg("--database"), Arg("--user"));
+            if (Arg("--explorer") != null) host.LoadObjectExplorer(System.IO.File.ReadAllLines(Arg("--explorer")));
             Application.Run(host.MainForm);
         }
     }
