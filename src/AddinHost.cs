@@ -187,6 +187,7 @@ public class Workbench
     }
 }
 
+/// <summary>The host's Object Explorer.</summary>
 public class QueryEditorService
 {
     public void Open(UIConnectionInfo connection, string caption, string text)

@@ -48,6 +48,8 @@ namespace Studio
         private void AddObjectExplorer()
         {
             ObjectExplorerTree = new TreeView { Dock = DockStyle.Left, Width = 220, HideSelection = false };
+            // Mono leaves rows unpainted when nodes are added while a node expands: paint it all again after.
+            ObjectExplorerTree.AfterExpand += (s, e) => ObjectExplorerTree.BeginInvoke(new MethodInvoker(ObjectExplorerTree.Invalidate));
             MainForm.Controls.Add(ObjectExplorerTree);
             MainForm.Controls.SetChildIndex(ObjectExplorerTree, 1);
         }

@@ -1,6 +1,6 @@
 // Stand-in for the management studio's program entry: parses
 // [--addin PATH] [--class NAME] [--server S] [--database D] [--user U] [--results FILE]
-// [--group NAME:S1,S2], starts the studio with the add-in and runs the main window.
+// [--group NAME:S1,S2] [--explorer FILE], starts the studio with the add-in and runs the main window.
 using System;
 using System.Windows.Forms;
 
@@ -20,6 +20,7 @@ namespace Studio
             if (Arg("--results") != null) host.Results = System.IO.File.ReadAllText(Arg("--results"));
             var group = Arg("--group")?.Split(':');
             if (group != null) host.AddServerGroup(group[0], group[1].Split(','));
+            if (Arg("--explorer") != null) host.LoadObjectExplorer(System.IO.File.ReadAllLines(Arg("--explorer")));
             Application.Run(host.MainForm);
         }
     }
