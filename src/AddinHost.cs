@@ -4,6 +4,7 @@ using EnvDTE80;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.VisualStudio.CommandBars;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 /// <summary>
 /// What the add-in knows of its host: the DTE object and the add-in instance the host handed to
@@ -52,6 +53,20 @@ public class AddinHost
 
         Command command = Dte.Commands.Item(commandName, -1);
         return new HostCommandEvents(Dte.Events.CommandEvents[command.Guid, command.ID]);
+    }
+
+    /// <summary>Raised when the host opens a query editor view.</summary>
+    public event System.Func<IVsTextView, bool> TextViewCreated
+    {
+        add { StudioServices.Current.TextViewCreated += value; }
+        remove { StudioServices.Current.TextViewCreated -= value; }
+    }
+
+    /// <summary>Raised when the host closes a query editor view.</summary>
+    public event System.Func<IVsTextView, bool> TextViewClosed
+    {
+        add { StudioServices.Current.TextViewClosed += value; }
+        remove { StudioServices.Current.TextViewClosed -= value; }
     }
 
     /// <summary>Runs the add-in command of that full name; false when there is none or it did not run.</summary>
@@ -150,6 +165,12 @@ public class ConnectionService
     {
         get { return StudioServices.Current.CurrentConnection; }
     }
+
+    /// <summary>The server group of the active query window; null when it is on one server.</summary>
+    public UIConnectionGroupInfo CurrentGroupInfo
+    {
+        get { return StudioServices.Current.CurrentGroupInfo; }
+    }
 }
 
 public class Workbench
@@ -162,6 +183,13 @@ public class Workbench
 
 public class QueryEditorService
 {
+    /// <summary>The control of the active query window; null when none is open.</summary>
+    public System.Windows.Forms.Control EditorControl
+    {
+        get { return StudioServices.Current.EditorControl; }
+    }
+
+
     public void Open(UIConnectionInfo connection, string caption, string text)
     {
         StudioServices.Current.OpenQueryEditor(connection, caption, text);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using EnvDTE;
 using EnvDTE80;
 using Extensibility;
@@ -14,6 +16,18 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
     public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
     {
         host = new AddinHost((DTE2)application, (AddIn)addInInst);
+
+        var history = Register(new HistoryPackageController());
+        history.m_sessionHistory = new SessionHistory();
+        history.m_pendingEntryWriter = new PendingEntryWriter();
+        history.m_tabContentWriter = new TabContentWriter();
+        history.m_windowLastExecution = new Dictionary<IntPtr, DateTime>();
+        history.m_historyWindow = new HistoryWindowController(host);
+        var historyStatus = new BackgroundWorker();
+        historyStatus.DoWork += history.backgroundWorker1_DoWork;
+        history.m_queryMonitor = new QueryMonitor(host, history.CommandEvents_BeforeExecute, historyStatus);
+        history.CreateActionLayerMenu();
+        history.CreateToolbarButton();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -64,7 +64,7 @@ sealed partial class FileSearch
         return result;
     }
 
-    public DataTable BuildTable(IList<string> files, Regex rex, int fromLN, int toLN, SearchWorker wrk)
+    public DataTable BuildTable(IList<string> files, Regex rex, int scopeIndex, int limit, SearchWorker wrk)
     {
         DataTable result = new DataTable("name");
         result.Columns.Add("ID", typeof(string));
@@ -78,7 +78,7 @@ sealed partial class FileSearch
         {
             foreach (var file in files)
             {
-                var data = ExtractDataFromFile(file, rex, fromLN, toLN, wrk);
+                var data = ExtractDataFromFile(file, rex, scopeIndex, limit, wrk);
 
                 if (data != null)
                 {

@@ -16,11 +16,12 @@ using SSMSToolsPackFeatures.SqlHistory;
 [ComVisible(false)]
 public partial class HistoryPackageController : PackageBase
 {
-    private SessionHistory m_sessionHistory;
-    private PendingEntryWriter m_pendingEntryWriter;
-    private HistoryWindowController m_historyWindow;
-    private QueryMonitor m_queryMonitor;
-    private Dictionary<int, DateTime> m_windowLastExecution;
+    internal SessionHistory m_sessionHistory;
+    internal PendingEntryWriter m_pendingEntryWriter;
+    internal HistoryWindowController m_historyWindow;
+    internal QueryMonitor m_queryMonitor;
+    internal TabContentWriter m_tabContentWriter;
+    internal Dictionary<IntPtr, DateTime> m_windowLastExecution;
 
     static HistoryPackageController()
     {
@@ -53,19 +54,31 @@ public partial class HistoryPackageController : PackageBase
     {
         // Session history is saved before the writer timer is reset, then monitor state, pane
         // visibility and finally the settings themselves.
-        m_sessionHistory.Save();
+        m_sessionHistory.AppClosingStart();
         m_pendingEntryWriter.ResetTimer();
         m_queryMonitor.SaveState();
         m_historyWindow.SaveStartupVisibility();
         ActionLoggerSettings.GetInstance().Save();
     }
 
-    private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+    internal void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
     {
         RefreshFormStatusStrip();
     }
 
-    private void CreateActionLayerMenu()
+    /// <summary>Shows the state of the query monitor on the host's status strip, from the worker's thread.</summary>
+    private void RefreshFormStatusStrip()
+    {
+        StatusStrip statusStrip = Host.Workbench.StatusStrip;
+        statusStrip.Invoke(new Action(() =>
+        {
+            ToolStripItem item = statusStrip.Items["QueryHistoryStatus"] ?? statusStrip.Items.Add("");
+            item.Name = "QueryHistoryStatus";
+            item.Text = m_queryMonitor.IsMonitoring() ? "Query monitoring is active." : "Query monitoring is off.";
+        }));
+    }
+
+    internal void CreateActionLayerMenu()
     {
         if (Host.Menus.MenuBar != null)
         {
@@ -103,7 +116,7 @@ public partial class HistoryPackageController : PackageBase
         }
     }
 
-    private void CreateToolbarButton()
+    internal void CreateToolbarButton()
     {
         CommandControl toolbarCommand = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton,
             "SqlToolsHistoryToolbarButton", "Query History", "Turns the query monitor on or off.", 1952, "",
@@ -163,10 +176,10 @@ public partial class HistoryPackageController : PackageBase
 
     #endregion
 
-    private void CommandEvents_BeforeExecute(string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault)
+    internal void CommandEvents_BeforeExecute(string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault)
     {
-        // Every command executed in the host passes through here, so filtering happens inside
-        // SplitActionLog.
+        // Only the host's Execute command passes through here, while the query monitor is on;
+        // SplitActionLog decides what is recorded.
         SplitActionLog();
     }
 
@@ -267,6 +280,7 @@ public partial class HistoryPackageController : PackageBase
         m_windowLastExecution[window.HWnd] = action.Stamp;
         // The session history and the background writer both receive the same entry instance.
         m_sessionHistory.Add(action);
+        m_tabContentWriter.Save(action, document);
         m_pendingEntryWriter.Enqueue(action);
     }
 }

@@ -7,6 +7,20 @@ internal sealed class HistoryWindowController
   private bool showOnFirstView;
   private EnvDTE80.Window2 toolWindow;
 
+  /// <summary>
+  /// Creates the hidden tool window; it shows on the first editor view when it was visible as the
+  /// host last closed.
+  /// </summary>
+  public HistoryWindowController(AddinHost addinHost)
+  {
+    this.toolWindow = (EnvDTE80.Window2) ((EnvDTE80.Windows2) addinHost.Dte.Windows).CreateToolWindow2(addinHost.AddInInstance,
+      typeof (HistoryWindowHost).Assembly.Location, typeof (HistoryWindowHost).FullName, "Current Window History",
+      HistoryWindowHost.WindowGuid, ref this.host);
+    this.showOnFirstView = ActionLoggerSettings.GetInstance().CurrentWindowHistoryStartUpVisibility;
+    addinHost.TextViewCreated += this.OnTextViewCreated;
+    addinHost.TextViewClosed += this.OnTextViewClosed;
+  }
+
   private HistoryWindowHost GetHost()
   {
     return this.host as HistoryWindowHost;

@@ -1,5 +1,20 @@
+using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using EnvDTE;
+using SSMSToolsPackFeatures.SqlHistory;
 
 internal sealed partial class MainForm : Form
 {
+    /// <summary>The saved tabs of the active query window, oldest first; a picked one is opened through openQuery.</summary>
+    public MainForm(AddinHost host, Action<string> openQuery)
+    {
+        InitializeComponent();
+        Window window = host.ActiveDocumentSource.n();
+        FileSearch fileSearch = new FileSearch();
+        List<string> files = fileSearch.ListFilesBetween(DateTime.MinValue, DateTime.MaxValue, ActionLoggerSettings.GetInstance().TabContentSaveMainPath, "*.sql");
+        files.Sort(StringComparer.Ordinal);
+        IList<string> sessionFiles = window == null ? new List<string>() : fileSearch.SelectDistinctMatches(new[] { window.HWnd.ToString() }, files, null);
+        _mCtlQuickSearch.ShowPages(sessionFiles, null, openQuery);
+    }
 }

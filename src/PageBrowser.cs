@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -9,7 +10,7 @@ using System.Windows.Forms;
 
 internal sealed partial class PageBrowser : UserControl
 {
-    private Dictionary<int, string> m_searchAscendLinks;
+    private Dictionary<int, string> m_searchAscendLinks = new Dictionary<int, string>();
     private Action<string> m_openQuery;
     private Regex m_reg;
     private bool m_isSelectingGrid;
@@ -22,6 +23,45 @@ internal sealed partial class PageBrowser : UserControl
     #endregion
 
     #region Methods
+
+    /// <summary>
+    /// Shows the saved tab files: a grid row and a thumbnail each, the text of the current one
+    /// below with the pattern's matches marked. Double-click or Enter on a row opens the file through
+    /// openQuery.
+    /// </summary>
+    public void ShowPages(IList<string> files, Regex pattern, Action<string> openQuery)
+    {
+        ClearAll();
+        m_openQuery = openQuery;
+        m_reg = pattern;
+        m_resultLbl.Visible = files.Count == 0;
+
+        for (int i = 0; i < files.Count; i++)
+        {
+            string text = File.ReadAllText(files[i]);
+            PagePreviewControl page = new PagePreviewControl(i);
+            page.Location = new Point(i * (page.Width + 5), 0);
+            page.SetTitle(Path.GetFileName(files[i]));
+            page.SetImage(Thumbnail(text, page.Size));
+            page.AddSelectedHandler(PageActivated);
+            page.AddActivatedHandler(PageActivated);
+            m_resultsPnl.Controls.Add(page);
+            m_searchAscendLinks[page.GetHashCode()] = text;
+            m_resultsGrd.Rows.Add(i + 1, files[i]);
+        }
+    }
+
+    private static Bitmap Thumbnail(string text, Size size)
+    {
+        Bitmap image = new Bitmap(size.Width, size.Height);
+        using (Graphics graphics = Graphics.FromImage(image))
+        using (Font font = new Font(FontFamily.GenericMonospace, 4f))
+        {
+            graphics.Clear(Color.White);
+            graphics.DrawString(text, font, Brushes.Black, new RectangleF(0, 0, size.Width, size.Height));
+        }
+        return image;
+    }
 
 
     public void ClearAll()
@@ -38,6 +78,16 @@ internal sealed partial class PageBrowser : UserControl
     #region Events
 
     #region DataGrid
+    private void DataGridRowEnter(object sender, DataGridViewCellEventArgs e)
+    {
+        // While FocusGridAndGetCurrentPage gives the grid the focus, the page stays the one picked.
+        if (m_isSelectingGrid)
+            return;
+
+        NavigateToResult(m_resultsPnl.Controls.OfType<PagePreviewControl>().
+            Where(x => x.GetPageIndex() == e.RowIndex).FirstOrDefault());
+    }
+
     private void DataGridCellDoubleClick(object sender,
         DataGridViewCellEventArgs e)
     {

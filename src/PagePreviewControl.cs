@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System;
 using PostSharp.Aspects;
-using PostSharp.Extensibility;
 
 /// <summary>
 /// A click on the tile, its image or its hint label raises the selection event; a double-click on

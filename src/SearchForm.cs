@@ -83,6 +83,28 @@ internal sealed partial class SearchForm : Form
     private CheckBox cbDurationFilter;
     private Panel pnlDurationFilterCondition;
     private Panel pnlDurationFilterUnit;
+    private readonly Action<string> _openQuery;
+
+    /// <summary>
+    /// Opens on today, with the duration filter as it was last left; a saved tab picked in the
+    /// Tabs results is opened through openQuery.
+    /// </summary>
+    public SearchForm(AddinHost host, Action<string> openQuery)
+    {
+        InitializeComponent();
+        _openQuery = openQuery;
+        _fileSearch = new FileSearch();
+        bwQueryFiles = new SearchWorker();
+        bwQueryFiles.DoWork += bwQueryFiles_DoWork;
+        bwQueryFiles.RunWorkerCompleted += bwQueryFiles_RunWorkerCompleted;
+        dtpFrom.Value = DateTime.Today;
+        dtpTo.Value = DateTime.Today.AddDays(1).AddMinutes(-1);
+
+        string[] filterValues = ActionLoggerSettings.GetInstance().QueryDurationFilterValues.Split(';');
+        cmbDurationFilterCondition.SelectedIndex = int.Parse(filterValues[0]);
+        nudDurationFilterValue.Value = int.Parse(filterValues[1]);
+        cmbDurationFilterUnit.SelectedIndex = int.Parse(filterValues[2]);
+    }
 
     /// <summary>
     /// Picks one waiting message for the info label or the message dialog. A new list is built on
@@ -153,17 +175,26 @@ internal sealed partial class SearchForm : Form
             return;
         }
 
-        if (cbUseRegex.Checked == true)
+        try
         {
-            // With Regex checked, the text is used as a pattern. An invalid pattern throws here,
-            // before any control is reset or the worker is started.
-            _regexSearch = new Regex(txtSearchAllPropsQuery.Text, RegexOptions.IgnoreCase);
+            if (cbUseRegex.Checked == true)
+            {
+                // With Regex checked, the text is used as a pattern. An invalid pattern throws here,
+                // before any control is reset or the worker is started.
+                _regexSearch = new Regex(txtSearchAllPropsQuery.Text, RegexOptions.IgnoreCase);
+            }
+            else
+            {
+                // Escaping makes plain text match literally, so characters such as "." or "(" are not
+                // treated as pattern syntax. Both branches ignore case.
+                _regexSearch = new Regex(Regex.Escape(txtSearchAllPropsQuery.Text), RegexOptions.IgnoreCase);
+            }
         }
-        else
+        catch (ArgumentException ex)
         {
-            // Escaping makes plain text match literally, so characters such as "." or "(" are not
-            // treated as pattern syntax. Both branches ignore case.
-            _regexSearch = new Regex(Regex.Escape(txtSearchAllPropsQuery.Text), RegexOptions.IgnoreCase);
+            // The info label says why in place of the results; the next search shows them again.
+            ShowInfo("The search text is not a valid regular expression." + Environment.NewLine + ex.Message);
+            return;
         }
 
         lbQueryInfo.Text = GetRandomMessage();
@@ -259,6 +290,48 @@ internal sealed partial class SearchForm : Form
         e.Result = qd;
     }
 
+    private void bwQueryFiles_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+    {
+        btnSearch.Enabled = true;
+        btnCancel.Enabled = false;
+        if (e.Error != null)
+        {
+            ShowInfo("The search failed." + Environment.NewLine + e.Error.Message);
+            return;
+        }
+
+        SearchArgs qd = (SearchArgs)e.Result;
+        if (qd.Results.Rows.Count == 0 && qd.FileEntries.Count == 0)
+        {
+            ShowInfo("Nothing in the history matches the search.");
+            return;
+        }
+
+        lbQueryInfo.Visible = false;
+        tabControl1.Visible = true;
+        dataGridViewRes.DataSource = qd.Results;
+        HighlightMatchingCells(qd.Pattern);
+        // The pane under the grid shows the query of the current row.
+        richTextBoxResXmlValue.DataBindings.Add("Text", qd.Results, "COMM", false, DataSourceUpdateMode.Never, "");
+        foreach (string file in qd.FileEntries)
+            dataGridViewSqlQueryLogEntries.Rows.Add(file);
+        pageBrowser.ShowPages(qd.TabEntries, qd.Pattern, _openQuery);
+    }
+
+    private void ShowInfo(string text)
+    {
+        lbQueryInfo.Text = text;
+        lbQueryInfo.Visible = true;
+        tabControl1.Visible = false;
+    }
+
+    /// <summary>The saved tabs of the sessions in which a found query ran.</summary>
+    private void GetTabEntries(SearchArgs qd)
+    {
+        IList<string> sessions = qd.Results.Rows.Cast<DataRow>().Select(row => (string)row["ID"]).Distinct().ToList();
+        qd.TabEntries = _fileSearch.SelectDistinctMatches(sessions, qd.FileEntries, bwQueryFiles);
+    }
+
     private void HighlightMatchingCells(Regex regex)
     {
         foreach (DataGridViewRow row in dataGridViewRes.Rows)
@@ -284,7 +357,7 @@ internal sealed partial class SearchForm : Form
 
         // Query files are listed from the main save path and then filtered by pattern and
         // duration. The worker is passed in so the long scan can watch for cancellation.
-        IList<string> files = _fileSearch.ListFilesBetween(qd.StartDate, qd.EndDate, ActionLoggerSettings.GetInstance().FileSaveMainPath, "^");
+        IList<string> files = _fileSearch.ListFilesBetween(qd.StartDate, qd.EndDate, ActionLoggerSettings.GetInstance().FileSaveMainPath, "*.xml");
 
         if (bwQueryFiles.CancellationPending)
         {
@@ -304,7 +377,7 @@ internal sealed partial class SearchForm : Form
 
         // Tab content files come from their own save path and are filtered by pattern only. The
         // duration filter does not apply to them.
-        IList<string> files = _fileSearch.ListFilesBetween(qd.StartDate, qd.EndDate, ActionLoggerSettings.GetInstance().TabContentSaveMainPath, "%");
+        IList<string> files = _fileSearch.ListFilesBetween(qd.StartDate, qd.EndDate, ActionLoggerSettings.GetInstance().TabContentSaveMainPath, "*.sql");
 
         if (bwQueryFiles.CancellationPending)
         {
@@ -455,7 +528,7 @@ internal sealed partial class SearchForm : Form
                 cell.ToolTipText = TimeSpan.FromMilliseconds(Convert.ToDouble(cell.Value)).ToString(@"hh\:mm\:ss\.fff");
             }
         }
-        else if (e.ColumnIndex == 0)
+        else if (e.ColumnIndex == 4)
         {
             // Tabs are turned into spaces and text over 500 characters is cut, with "..." added.
             // Only the shown value changes; the cell keeps the full text.
@@ -469,6 +542,15 @@ internal sealed partial class SearchForm : Form
                 e.FormattingApplied = true;
             }
         }
+    }
+
+    private void llQueryLogDataHelp_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+    {
+        MessageBox.Show(this, "The search reads the queries saved on the days from the first date to the second." + Environment.NewLine +
+            "The text is found anywhere in a query, in any case; with Regex it is a regular expression." + Environment.NewLine +
+            "The duration filter keeps the queries whose time until the next query of their window compares so with the value." + Environment.NewLine +
+            "Queries lists the queries found, Files the saved tabs that hold the text, Tabs the saved tabs of the windows the queries ran in; " +
+            "double-click a tab to open it.", "Search help", MessageBoxButtons.OK, MessageBoxIcon.Information);
     }
 
     private void btnMessage_Click(object sender, EventArgs e)

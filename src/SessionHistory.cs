@@ -42,15 +42,14 @@ internal sealed class SessionHistory
         // 100 is only the starting capacity; the queue grows beyond it.
         this.sqlHistoryCommands = new Queue<HistoryEntry>(100);
 
-        // When saving is disabled no timer is created, so timer stays null and every use of it
-        // must check for that.
-        if (!ActionLoggerSettings.GetInstance().FileSaveEnabled)
-            return;
-
         this.timer = new Timer();
 
         this.timer.Elapsed += this.HandleQueueTimerElapsedEvent;
         this.timer.AutoReset = true;
+
+        // When saving is disabled the timer is not started; Add starts it once saving is enabled.
+        if (!ActionLoggerSettings.GetInstance().FileSaveEnabled)
+            return;
 
         if (ActionLoggerSettings.GetInstance().FileSaveInterval > 0)
         {
@@ -169,7 +168,8 @@ internal sealed class SessionHistory
 
             var directory = Directory.CreateDirectory(Path.Combine(mainFolder, currentDateTime.ToString("yyyyMMdd")));
 
-            fileName = Path.Combine(directory.FullName, commandToAdd.ServerInstance.ToString() + ".xml");
+            // A named instance "srv\inst" gives "srv$inst.xml", not a sub-folder.
+            fileName = Path.Combine(directory.FullName, commandToAdd.ServerInstance.ToString().Replace('\\', '$') + ".xml");
 
             // Monitor locks are re-entrant, so taking this lock again inside a Save that already
             // holds it does not deadlock.
@@ -182,7 +182,7 @@ internal sealed class SessionHistory
                 catch
                 {
                     // Try append date and time to the file name
-                    fileName = Path.Combine(directory.FullName, commandToAdd.ServerInstance.ToString() + "_" + DateTime.Now.ToString("yyMMdd-HHmmssfff") + ".xml");
+                    fileName = Path.Combine(directory.FullName, commandToAdd.ServerInstance.ToString().Replace('\\', '$') + "_" + DateTime.Now.ToString("yyMMdd-HHmmssfff") + ".xml");
                     this.SaveCommandXmlToFile(fileName, commandToAdd);
                 }
             }
@@ -191,9 +191,9 @@ internal sealed class SessionHistory
         {
             // fileName stays empty if the failure happened before a path was built.
             e.Data.Add("FileName", fileName);
-            e.Data.Add("DatabaseName", commandToAdd.IsConnectionCommand);
+            e.Data.Add("DatabaseName", commandToAdd.DatabaseName);
             e.Data.Add("LoginName", commandToAdd.LoginName);
-            e.Data.Add("Commandtext length", commandToAdd.SessionSpid.Length);
+            e.Data.Add("Commandtext length", commandToAdd.CommandText.Length);
 
             // A bare throw keeps the original stack trace. The Data entries added above travel
             // with the exception for diagnosis.

@@ -17,7 +17,7 @@ namespace Studio
 
         public Window ActiveWindow => (Window)host.ActiveQueryWindow ?? host.MainWindowObject;
         public Document ActiveDocument => host.ActiveQueryWindow?.Document;
-        public Windows Windows => new StudioWindows(host.QueryWindows);
+        public Windows Windows => new StudioWindows(host.QueryWindows, host);
         public Window MainWindow => host.MainWindowObject;
         public Commands Commands => host.CommandList;
         public object CommandBars => host.Bars;

@@ -16,6 +16,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.VisualStudio.PlatformUI.Shell;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 namespace Studio
 {
@@ -75,6 +76,8 @@ namespace Studio
             group.ChildrenMoved += (s, e) => Reorder();
             MainForm.KeyDown += (s, e) => { if (PressKey(e.KeyData)) { e.Handled = true; e.SuppressKeyPress = true; } };
             MainForm.FormClosed += (s, e) => Shutdown();
+            // The main window exists before an add-in loads, as in the studio, so that the add-in can marshal to it.
+            MainForm.Handle.ToInt64();
             StudioServices.Current = this;
         }
 
@@ -100,6 +103,18 @@ namespace Studio
         public StudioWindow ActiveQueryWindow => Tabs.SelectedTab?.Tag as StudioWindow;
 
         public UIConnectionInfo CurrentConnection => ActiveQueryWindow?.Connection;
+
+        /// <summary>The studio opens no query window on a server group.</summary>
+        public UIConnectionGroupInfo CurrentGroupInfo => null;
+
+        /// <summary>The tab page of the active query window.</summary>
+        public Control EditorControl => ActiveQueryWindow?.Page;
+
+        /// <summary>Raised with a new StudioTextView when a query window opens.</summary>
+        public event Func<IVsTextView, bool> TextViewCreated;
+
+        /// <summary>Never raised: the query windows stay open until the studio closes.</summary>
+        public event Func<IVsTextView, bool> TextViewClosed;
 
         /// <summary>Creates the studio, connects when a server is given, loads the add-in (by default Addin.dll beside
         /// Studio.exe, when there) and then, with a server, opens a connected query window.</summary>
@@ -215,6 +230,7 @@ namespace Studio
             group.Children.Add(w.View);
             Tabs.TabPages.Add(w.Page);
             Activate(w);
+            TextViewCreated?.Invoke(new StudioTextView(w));
             return w;
         }
 

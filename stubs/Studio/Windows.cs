@@ -109,8 +109,9 @@ namespace Studio
     public class StudioWindows : Windows2
     {
         private readonly List<StudioWindow> windows;
+        private readonly StudioHost host;
 
-        internal StudioWindows(IEnumerable<StudioWindow> windows) { this.windows = windows.ToList(); }
+        internal StudioWindows(IEnumerable<StudioWindow> windows, StudioHost host = null) { this.windows = windows.ToList(); this.host = host; }
 
         public int Count => windows.Count;
         public IEnumerator GetEnumerator() => windows.GetEnumerator();
@@ -118,7 +119,13 @@ namespace Studio
         public Window Item(object index) => index is string s ? windows.FirstOrDefault(w => w.Caption == s) ?? throw new ArgumentException(s) : windows[Convert.ToInt32(index) - 1];
         public Window CreateToolWindow(AddIn AddInInst, string ProgID, string Caption, string GuidPosition, ref object DocObj) => throw new NotImplementedException();
         public Window CreateLinkedWindowFrame(Window Window1, Window Window2, vsLinkedWindowType Link) => throw new NotImplementedException();
-        public Window CreateToolWindow2(AddIn Addin, string Assembly, string Class, string Caption, string GuidPosition, ref object ControlObject) => throw new NotImplementedException();
+        /// <summary>A hidden tool window showing a new object of the class; ControlObject is set to that object.</summary>
+        public Window CreateToolWindow2(AddIn Addin, string Assembly, string Class, string Caption, string GuidPosition, ref object ControlObject)
+        {
+            var window = new StudioToolWindow(host, Assembly, Class, Caption);
+            ControlObject = window.Control;
+            return window;
+        }
         public DTE DTE => throw new NotImplementedException();
         public DTE Parent => throw new NotImplementedException();
     }

@@ -1,0 +1,10 @@
+/// <summary>
+/// The pieces QuoteIdentifier puts around the characters a search pattern would read as syntax:
+/// each is wrapped as a one-character class, and an opening bracket is escaped.
+/// </summary>
+public static class PatternMatcher
+{
+    public const string StartOfParagraph = "[";
+    public const string MatchAnyCharacterString = "]";
+    public const string EscapeCharacter = "\\";
+}
