@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using EnvDTE;
 using EnvDTE80;
 using Extensibility;
@@ -23,9 +22,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         history.m_tabContentWriter = new TabContentWriter();
         history.m_windowLastExecution = new Dictionary<IntPtr, DateTime>();
         history.m_historyWindow = new HistoryWindowController(host);
-        var historyStatus = new BackgroundWorker();
-        historyStatus.DoWork += history.backgroundWorker1_DoWork;
-        history.m_queryMonitor = new QueryMonitor(host, history.CommandEvents_BeforeExecute, historyStatus);
+        history.m_queryMonitor = new QueryMonitor(host, history.CommandEvents_BeforeExecute, history.backgroundWorker1_DoWork);
         history.CreateActionLayerMenu();
         history.CreateToolbarButton();
     }

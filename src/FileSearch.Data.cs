@@ -27,10 +27,14 @@ sealed partial class FileSearch
 
         using (XmlReader reader = XmlReader.Create(file, settings))
         {
-            while (!wrk.CancellationPending && reader.ReadToFollowing("ActionItem"))
+            // Each item ends where the next begins, so the reader may already stand on the next one.
+            while (!wrk.CancellationPending && (reader.IsStartElement("ActionItem") || reader.ReadToFollowing("ActionItem")))
             {
                 if (reader.GetAttribute("Type") == "Connection")
+                {
+                    reader.Skip();
                     continue;
+                }
 
                 XElement item = (XElement)XNode.ReadFrom(reader);
                 string session = (string)item.Element("SessionID");

@@ -5,26 +5,26 @@ using SSMSToolsPackFeatures.SqlHistory;
 /// <summary>
 /// Whether executed queries are recorded: while monitoring, the recorder listens to the host's
 /// Execute command. The state is kept from one session to the next, and each change is shown on
-/// the status strip through the status worker.
+/// the status strip by a background worker running the status refresh.
 /// </summary>
 internal sealed class QueryMonitor
 {
     private readonly AddinHost host;
     private readonly HostCommandEvents executeEvents;
     private readonly HostCommandEvents.CancelableExecuteHandler recorder;
-    private readonly BackgroundWorker statusWorker;
+    private readonly DoWorkEventHandler refreshStatus;
     private bool monitoring;
 
-    public QueryMonitor(AddinHost host, HostCommandEvents.CancelableExecuteHandler recorder, BackgroundWorker statusWorker)
+    public QueryMonitor(AddinHost host, HostCommandEvents.CancelableExecuteHandler recorder, DoWorkEventHandler refreshStatus)
     {
         this.host = host;
         this.recorder = recorder;
-        this.statusWorker = statusWorker;
+        this.refreshStatus = refreshStatus;
         executeEvents = host.CommandEvents("Query.Execute");
         if (ActionLoggerSettings.GetInstance().MonitoringEnabled)
             ToggleMonitoring();
         else
-            statusWorker.RunWorkerAsync();
+            RefreshStatus();
     }
 
     public bool IsMonitoring()
@@ -39,9 +39,15 @@ internal sealed class QueryMonitor
             executeEvents.BeforeExecute += recorder;
         else
             executeEvents.BeforeExecute -= recorder;
-        if (!statusWorker.IsBusy)
-            statusWorker.RunWorkerAsync();
+        RefreshStatus();
         return true;
+    }
+
+    private void RefreshStatus()
+    {
+        BackgroundWorker statusWorker = new BackgroundWorker();
+        statusWorker.DoWork += refreshStatus;
+        statusWorker.RunWorkerAsync();
     }
 
     public void SaveState()

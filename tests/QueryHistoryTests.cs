@@ -97,7 +97,8 @@ public class QueryHistoryTests : IDisposable
         Run(studio, "select 1");
         Run(studio, "select 2");
 
-        for (int i = 0; i < 50 && !File.Exists(DailyFile("srv$inst")); i++)
+        string Text() => File.Exists(DailyFile("srv$inst")) ? File.ReadAllText(DailyFile("srv$inst")) : "";
+        for (int i = 0; i < 50 && !(Text().Contains("select 2") && Text().EndsWith("</ActionItem>")); i++)
             System.Threading.Thread.Sleep(100);
 
         Assert.Equal(new[] { "select 1", "select 2" }, Items(DailyFile("srv$inst")).Select(i => (string)i.Element("Command")));
@@ -135,7 +136,6 @@ public class QueryHistoryTests : IDisposable
         StudioHost studio = Start();
         ToolStripItem button = studio.Toolbar.Items.Cast<ToolStripItem>().Single(i => i.Text == "Query History");
         var captions = CloseDialogs();
-        Pump(() => false, 10);
 
         button.PerformClick();
         Pump(() => studio.StatusStrip.Items["QueryHistoryStatus"]?.Text == "Query monitoring is off.");
@@ -189,5 +189,108 @@ public class QueryHistoryTests : IDisposable
 
         Assert.Equal(new[] { "select 2" }, Items(DailyFile("srv$inst")).Select(i => (string)i.Element("Command")));
         Assert.Equal(new[] { "--NOLOG select secret" }, List(HistoryWindow(studio)).Items.Cast<string>().Select(t => t.Substring(10)));
+    }
+
+    private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+    /// <summary>Types the text into the history window, ticks Regex as asked, clicks Search and waits for the results.</summary>
+    private static void Search(SearchForm form, string text, bool regex = false)
+    {
+        Find<TextBox>(form, "txtSearchAllPropsQuery").Text = text;
+        Find<CheckBox>(form, "cbUseRegex").Checked = regex;
+        Find<Button>(form, "btnSearch").PerformClick();
+        Pump(() => Find<Button>(form, "btnSearch").Enabled);
+    }
+
+    private static void Raise(Control control, string method, EventArgs e) =>
+        control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+
+    [Fact]
+    public void HistoryWindowFindsTheRecordedQueriesAndOpensTheSavedTabOfOne()
+    {
+        StudioHost studio = Start(fileSaveInterval: 0);
+        Run(studio, "select * from orders");
+        Run(studio, "select name from customers");
+        StudioWindow second = studio.NewQuery();
+        Run(studio, "select count(*) from orders");
+
+        StartTests.MenuItem(studio, "Query History", "History Window").PerformClick();
+        SearchForm form = Application.OpenForms.OfType<SearchForm>().Single();
+        Search(form, "ORDERS");
+
+        DataGridView queries = Find<DataGridView>(form, "dataGridViewRes");
+        Assert.Equal(new[] { "select * from orders", "select count(*) from orders" }, queries.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["COMM"].Value));
+        Assert.Equal(2, Find<DataGridView>(form, "dataGridViewSqlQueryLogEntries").Rows.Count);
+        DataGridView tabs = Find<DataGridView>(form, "m_resultsGrd");
+        DataGridViewRow secondTab = tabs.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[1].Value).EndsWith("_" + second.HWnd + ".sql"));
+        Raise(tabs, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, secondTab.Index));
+        form.Close();
+
+        Assert.Equal(3, studio.QueryWindows.Count);
+        Assert.Equal("select count(*) from orders", studio.ActiveQueryWindow.Editor.Text);
+    }
+
+    [Fact]
+    public void HistoryWindowSaysWhenNothingMatchesOrThePatternDoesNotParseAndSearchesOn()
+    {
+        StudioHost studio = Start(fileSaveInterval: 0);
+        Run(studio, "select 1");
+        StartTests.MenuItem(studio, "Query History", "History Window").PerformClick();
+        SearchForm form = Application.OpenForms.OfType<SearchForm>().Single();
+        Label info = Find<Label>(form, "lbQueryInfo");
+
+        Search(form, "nothing like this");
+        Assert.Equal("Nothing in the history matches the search.", info.Text);
+        Search(form, "select (", true);
+        Assert.StartsWith("The search text is not a valid regular expression.", info.Text);
+        Search(form, "select [0-9]", true);
+
+        Assert.False(info.Visible);
+        Assert.Single(Find<DataGridView>(form, "dataGridViewRes").Rows.Cast<DataGridViewRow>());
+        form.Close();
+    }
+
+    [Fact]
+    public void CurrentWindowSessionBrowsesTheSavedTabsOfTheActiveWindowAndOpensOne()
+    {
+        StudioHost studio = Start();
+        Run(studio, "select 1");
+        Run(studio, "select 1\nselect 2");
+        studio.NewQuery();
+        Run(studio, "select 3");
+        studio.QueryWindows[0].Activate();
+
+        StartTests.MenuItem(studio, "Query History", "Current Window Session").PerformClick();
+        MainForm form = Application.OpenForms.OfType<MainForm>().Single();
+        DataGridView tabs = Find<DataGridView>(form, "m_resultsGrd");
+        Assert.Equal(2, tabs.Rows.Count);
+        tabs.CurrentCell = tabs[0, 1];
+        Raise(tabs, "OnKeyUp", new KeyEventArgs(Keys.Enter));
+        form.Close();
+
+        Assert.Equal(3, studio.QueryWindows.Count);
+        Assert.Equal("select 1\r\nselect 2", studio.ActiveQueryWindow.Editor.Text);
+    }
+
+    [Fact]
+    public void SearchReadsWhatTheHistoryFileHoldsAndFiltersOnTheTimeToTheNextQueryOfTheWindow()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N") + ".xml");
+        string Item(string command, string time, string session) => "<ActionItem><Command><![CDATA[" + command + "]]></Command><DatabaseName><![CDATA[db]]></DatabaseName>" +
+            "<Username><![CDATA[ann]]></Username><StartTime><![CDATA[2026-01-02T10:" + time + ".000000]]></StartTime><SessionID><![CDATA[" + session + "]]></SessionID></ActionItem>";
+        File.WriteAllText(file, Item("select a", "00:00", "1") + Item("select b", "00:02", "2") +
+            "<ActionItem Type=\"Connection\"><StartTime><![CDATA[2026-01-02T10:00:03.000000]]></StartTime><SessionStartTime><![CDATA[2026-01-02T09:00:00.000000]]></SessionStartTime></ActionItem>" +
+            Item("update c", "00:05", "1") + Item("select d", "01:00", "1"));
+        var search = new FileSearch();
+        var worker = new SearchWorker();
+        System.Data.DataTable Rows(string pattern, int scope, int limit) => search.BuildTable(new[] { file }, new System.Text.RegularExpressions.Regex(pattern), scope, limit, worker);
+
+        System.Data.DataTable all = Rows("", -1, 0);
+        Assert.Equal(new[] { "select a", "select b", "update c", "select d" }, all.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["COMM"]));
+        Assert.Equal(new object[] { 5000.0, DBNull.Value, 55000.0, DBNull.Value }, all.Rows.Cast<System.Data.DataRow>().Select(r => r["EPSILON"]));
+        Assert.Equal("2026-01-02 10:00:05.000", all.Rows[2]["DateTime"]);
+        Assert.Equal(new[] { "update c" }, Rows("", 0, 10000).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["COMM"]));
+        Assert.Equal(new[] { "select a" }, Rows("select", 1, 10000).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["COMM"]));
+        Assert.Equal(new[] { "select a" }, Rows("", 2, 5000).Rows.Cast<System.Data.DataRow>().Select(r => (string)r["COMM"]));
     }
 }

@@ -16,6 +16,17 @@ namespace SSMSToolsPackFeatures.SqlHistory
             return defaultInstance;
         }
 
+        /// <summary>
+        /// Mono's settings provider saves a value still at its default as empty; set again, each
+        /// value is saved as itself.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsPropertyValue value in PropertyValues)
+                value.PropertyValue = value.PropertyValue;
+            base.Save();
+        }
+
         /// <summary>The history and tab folders left empty are put under the user's documents.</summary>
         protected override void OnSettingsLoaded(object sender, SettingsLoadedEventArgs e)
         {
