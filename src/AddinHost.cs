@@ -177,6 +177,12 @@ public class ConnectionService
     {
         StudioServices.Current.SelectDatabase(database);
     }
+
+    /// <summary>The server group of the active query window; null when it is on one server.</summary>
+    public UIConnectionGroupInfo CurrentGroupInfo
+    {
+        get { return StudioServices.Current.CurrentGroupInfo; }
+    }
 }
 
 public class Workbench
@@ -190,6 +196,8 @@ public class Workbench
 /// <summary>The host's Object Explorer.</summary>
 public class QueryEditorService
 {
+
+
     public void Open(UIConnectionInfo connection, string caption, string text)
     {
         StudioServices.Current.OpenQueryEditor(connection, caption, text);

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
+using System.Collections.Generic;
 using EnvDTE;
 using EnvDTE80;
 using Extensibility;
@@ -153,6 +154,15 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             if (e.Node is IDatabaseNode)
                 customFolders.EditSelectedFolder(e.Node.Text);
         };
+        var history = Register(new HistoryPackageController());
+        history.m_sessionHistory = new SessionHistory();
+        history.m_pendingEntryWriter = new PendingEntryWriter();
+        history.m_tabContentWriter = new TabContentWriter();
+        history.m_windowLastExecution = new Dictionary<IntPtr, DateTime>();
+        history.m_historyWindow = new HistoryWindowController(host);
+        history.m_queryMonitor = new QueryMonitor(host, history.CommandEvents_BeforeExecute, history.backgroundWorker1_DoWork);
+        history.CreateActionLayerMenu();
+        history.CreateToolbarButton();
     }
 
     /// <summary>Hands the package the host and registers it as a feature.</summary>

@@ -317,15 +317,16 @@ public class EditorPlusTests : IDisposable
     public void ExecuteShowsTheStartTimeInOneStatusLabelAndNoneRemovesIt()
     {
         var studio = StudioHost.Start(server: "srv1", database: "Sales", user: "sa");
+        int items = studio.StatusStrip.Items.Count;
 
         studio.Execute();
         studio.Execute();
 
-        Assert.Equal(2, studio.StatusStrip.Items.Count);
+        Assert.Equal(items + 1, studio.StatusStrip.Items.Count);
         Assert.Matches("^" + ResourceStrings.GetString(85520) + @" \d\d:\d\d:\d\d$", studio.StatusStrip.Items[1].Text);
         keys["ShowStartTime"] = (int)EdPlusSettings.ShowStartTimeAs.None;
         studio.Execute();
-        Assert.Equal(1, studio.StatusStrip.Items.Count);
+        Assert.Equal(items, studio.StatusStrip.Items.Count);
     }
 
     [Fact]

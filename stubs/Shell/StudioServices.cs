@@ -16,6 +16,11 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
         /// <summary>The connection of the active query window; null when it has none.</summary>
         UIConnectionInfo CurrentConnection { get; }
 
+        /// <summary>The server group of the active query window; null when it is on one server.</summary>
+        UIConnectionGroupInfo CurrentGroupInfo { get; }
+
+
+
         /// <summary>The status strip at the bottom of the main window.</summary>
         StatusStrip StatusStrip { get; }
 

@@ -96,6 +96,7 @@ namespace Studio
     public class StudioToolWindow : StudioWindow, Window2
     {
         private readonly Label caption;
+        private bool visible;
 
         internal StudioToolWindow(StudioHost host, Control content, string text) : base(host)
         {
@@ -108,7 +109,8 @@ namespace Studio
 
         public Panel Panel { get; }
         public new string Caption { get => caption.Text; set => caption.Text = value; }
-        public new bool Visible { get => Panel.Visible; set => Panel.Visible = value; }
+        // Kept apart from the panel's, which stays false while the main window is not shown.
+        public new bool Visible { get => visible; set => Panel.Visible = visible = value; }
         public new string Kind => "Tool";
     }
 }

@@ -85,6 +85,8 @@ namespace Studio
             group.ChildrenMoved += (s, e) => Reorder();
             MainForm.KeyDown += (s, e) => { if (PressKey(e.KeyData)) { e.Handled = true; e.SuppressKeyPress = true; } };
             MainForm.FormClosed += (s, e) => Shutdown();
+            // The main window exists before an add-in loads, as in the studio, so that the add-in can marshal to it.
+            MainForm.Handle.ToInt64();
             StudioServices.Current = this;
         }
 
@@ -112,6 +114,9 @@ namespace Studio
         public UIConnectionInfo CurrentConnection => ActiveQueryWindow?.Connection;
 
         public event Action<IVsTextView> TextViewCreated;
+
+        /// <summary>The studio opens no query window on a server group.</summary>
+        public UIConnectionGroupInfo CurrentGroupInfo => null;
 
         /// <summary>Creates the studio, connects when a server is given, loads the add-in (by default Addin.dll beside
         /// Studio.exe, when there) and then, with a server, opens a connected query window.</summary>

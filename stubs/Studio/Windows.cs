@@ -141,8 +141,9 @@ namespace Studio
     public class StudioWindows : Windows2
     {
         private readonly List<StudioWindow> windows;
+        private readonly StudioHost host;
 
-        internal StudioWindows(IEnumerable<StudioWindow> windows) { this.windows = windows.ToList(); }
+        internal StudioWindows(IEnumerable<StudioWindow> windows, StudioHost host = null) { this.windows = windows.ToList(); this.host = host; }
 
         public int Count => windows.Count;
         public IEnumerator GetEnumerator() => windows.GetEnumerator();
