@@ -35,6 +35,7 @@ sealed partial class PageBrowser
         this.m_contextTbx = new System.Windows.Forms.TextBox();
         this.m_multiPnl = new System.Windows.Forms.SplitContainer();
         this.m_ascendTbx = new System.Windows.Forms.RichTextBox();
+        this.m_ascendTbx.ContextMenuStrip = new EditorContextMenu();
         this.m_resultsPnl = new System.Windows.Forms.Panel();
         this.m_searchTbx = new System.Windows.Forms.TextBox();
         this.m_imageColumn = new System.Windows.Forms.DataGridViewImageColumn();

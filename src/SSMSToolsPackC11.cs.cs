@@ -325,6 +325,7 @@ public class SnippetImportForm2 : Form
 		this.splitContainer = new SplitContainer();
 		this.snippetPanel = new Panel();
 		this.snippetTextBox = new RichTextBox();
+		this.snippetTextBox.ContextMenuStrip = new EditorContextMenu();
 		this.snippetLabel = new Label();
 		this.existingSnippetPanel = new Panel();
 		this.existingSnippetTextBox = new RichTextBox();

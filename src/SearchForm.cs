@@ -652,6 +652,8 @@ internal sealed partial class SearchForm : Form
         this.dataGridViewSqlQueryLogEntries = new DataGridView();
         this.colFile = new DataGridViewTextBoxColumn();
         this.richTextBoxSqlQueryViewSelected = new RichTextBox();
+        this.richTextBoxResXmlValue.ContextMenuStrip = new EditorContextMenu();
+        this.richTextBoxSqlQueryViewSelected.ContextMenuStrip = new EditorContextMenu();
         this.tabPage3 = new TabPage();
         this.pageBrowser = new PageBrowser();
         this.lbQueryInfo = new Label();
