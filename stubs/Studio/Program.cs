@@ -16,7 +16,10 @@ namespace Studio
             // As the studio does, an add-in command that fails is reported, and the studio goes on.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Add-in error");
-            var host = StudioHost.Start(Arg("--addin"), Arg("--class") ?? "Connect", Arg("--server"), Arg("--database"), Arg("--user"));
+            var host = StudioHost.Start(Arg("--addin"), Arg("--class") ?? "Connect");
+            if (Arg("--server") != null) host.Connect(Arg("--server"), Arg("--database"), Arg("--user"));
+            // The first query window opens once the main window shows: Mono leaves one made before without its editor.
+            host.MainForm.Shown += (s, e) => { if (Arg("--server") != null) host.NewQuery(); };
             if (Arg("--results") != null) host.Results = System.IO.File.ReadAllText(Arg("--results"));
             var group = Arg("--group")?.Split(':');
             if (group != null) host.AddServerGroup(group[0], group[1].Split(','));

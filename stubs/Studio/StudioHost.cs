@@ -37,7 +37,7 @@ namespace Studio
         /// <summary>Builds the main window and sets StudioServices.Current; no add-in is loaded yet.</summary>
         public StudioHost()
         {
-            MainForm = new Form { Text = "Studio", ClientSize = new Size(1000, 640), KeyPreview = true };
+            MainForm = new Form { Text = "Studio", ClientSize = new Size(1260, 700), KeyPreview = true };
             MenuStrip = new MenuStrip();
             Toolbar = new ToolStrip();
             Tabs = new TabControl { Dock = DockStyle.Fill };
