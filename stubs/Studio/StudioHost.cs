@@ -38,7 +38,7 @@ namespace Studio
         public StudioHost()
         {
             MainForm = new Form { Text = "Studio", ClientSize = new Size(1260, 700), KeyPreview = true };
-            MenuStrip = new MenuStrip();
+            MenuStrip = new MenuStrip { LayoutStyle = ToolStripLayoutStyle.Flow }; // the add-in's menus wrap onto more rows
             Toolbar = new ToolStrip();
             Tabs = new TabControl { Dock = DockStyle.Fill };
             StatusStrip = new StatusStrip();
