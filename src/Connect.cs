@@ -78,6 +78,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         edPlus._aspectBootstrapHost = new AspectBootstrapHost();
         edPlus._aspectSetupHost = new AspectSetupHost();
         edPlus._itemFilter = new ItemFilter();
+        edPlus._starExpand = new StarExpandCommand();
         try
         {
             edPlus.AddMenu();
@@ -87,6 +88,10 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             HostCommandEvents reconnect = host.CommandEvents("Query.Reconnect");
             reconnect.BeforeExecute += edPlus.ConnectionLost;
             reconnect.AfterExecute += edPlus.ConnectionRestored;
+            // Expand SELECT *: open pop-ups close on the key first, then the key may expand a star.
+            host.TextViewEvents.ViewCreated += edPlus.IVsTextViewEvents_OnChangeScrollInfo;
+            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.CheckShortcuts;
+            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.SaveDocument;
         }
         catch (SettingsPropertyNotFoundException e)
         {

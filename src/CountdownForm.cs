@@ -57,9 +57,10 @@ public class CountdownForm : Form
     public void SetMessageText(string text)
     {
         lblText.Text = text;
-        // The height fits the label's bottom edge plus a 22-pixel margin, and is capped at 569.
+        // The height fits the label's bottom edge plus a 22-pixel margin, and is capped at 569; the
+        // width fits its right edge the same way, and is at least 390.
         Height = Math.Min((lblText.Top + lblText.Height) + 22, 569);
-        Width = Math.Max(Math.Min((lblText.Width + 61), 236), 390);
+        Width = Math.Max(lblText.Right + 22, 390);
     }
 
     private void btnClose_Click(object sender, EventArgs e)
@@ -135,7 +136,7 @@ public class CountdownForm : Form
         btnClose.BackgroundImageLayout = ImageLayout.Zoom;
         btnClose.FlatAppearance.BorderSize = 0;
         btnClose.FlatStyle = FlatStyle.Flat;
-        btnClose.Location = new Point(426, 4);
+        btnClose.Location = new Point(336, 4);
         btnClose.Name = "btnHome";
         btnClose.Size = new Size(50, 50);
         btnClose.TabIndex = 0;
@@ -159,11 +160,11 @@ public class CountdownForm : Form
         pnlHeader.TabIndex = 8;
         pnlHeader.MouseDown += new MouseEventHandler(Control_MouseDown);
         lblText.AutoSize = true;
-        lblText.Anchor = AnchorStyles.Right;
+        lblText.Anchor = AnchorStyles.Top | AnchorStyles.Left;
         lblText.BackColor = Color.White;
         lblText.Font = new Font("Segoe UI", 14f, FontStyle.Regular, GraphicsUnit.Pixel, 0);
         lblText.ForeColor = Color.DarkRed;
-        lblText.Location = new Point(27, 186);
+        lblText.Location = new Point(124, 186);
         lblText.MaximumSize = new Size(541, 0);
         lblText.Name = "lblText";
         lblText.Size = new Size(66, 31);

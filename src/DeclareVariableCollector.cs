@@ -102,8 +102,8 @@ internal sealed class DeclareVariableCollector : PositionFilterVisitor {
 
       // Iterates through each column definition in the body.
       foreach (ColumnDefinition columnDefinition in body.Definition.ColumnDefinitions) {
-         // Adds the column name to the list of column names.
-         sqlParserVariable.ColumnList.Add(columnDefinition.ColumnIdentifier.Value);
+         // Adds the column name, quoted as declared, to the list of column names.
+         sqlParserVariable.ColumnList.Add(this.WrapInQuotes(columnDefinition.ColumnIdentifier.Value, columnDefinition.ColumnIdentifier.QuoteType));
       }
 
       // Definition is assigned only after the column loop; for a table variable it holds the

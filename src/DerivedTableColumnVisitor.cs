@@ -209,9 +209,9 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
                             {
                                 string s = FragmentText.GetFragmentText(scalar.ColumnName);
                                 // A string-literal column name is checked for a leading and
-                                // trailing dot. When both are present it is re-quoted in square
+                                // trailing quote. When both are present it is re-quoted in square
                                 // brackets from its Value, and the raw text is skipped.
-                                if (s.First() == '.' && s.Last() == '.')
+                                if (s.First() == '\'' && s.Last() == '\'')
                                 {
                                     info.ColumnList.Add(this.WrapInQuotes(scalar.ColumnName.Value, QuoteType.SquareBracket));
                                     continue;

@@ -47,7 +47,7 @@ internal class PositionFilterVisitor : TSqlFragmentVisitor
     protected string WrapInQuotes(string s, QuoteType qt)
     {
         if (qt == QuoteType.DoubleQuote)
-            s = "&quot;" + s + "&quot;";
+            s = "\"" + s + "\"";
         else if (qt == QuoteType.SquareBracket)
             s = "[" + s + "]";
 

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using EnvDTE80;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.Grid;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Microsoft.VisualStudio.CommandBars;
 using SSMSToolsPackFeatures.EdPlus;
 
@@ -11,7 +14,7 @@ using SSMSToolsPackFeatures.EdPlus;
 public class PostSharpAspectHost : PackageBase
 {
     private string _MenuItemStatusBarTimeName = "EdPlusStartTime";
-    private StarExpandCommand _starExpand;
+    internal StarExpandCommand _starExpand;
     internal FindInOeCommands _findInOe;
     internal ItemFilter _itemFilter;
     internal AspectSetupHost _aspectSetupHost;
@@ -37,7 +40,7 @@ public class PostSharpAspectHost : PackageBase
         }
     }
 
-    private bool IVsTextViewEvents_OnChangeScrollInfo(Microsoft.VisualStudio.TextManager.Interop.IVsTextView sender)
+    internal bool IVsTextViewEvents_OnChangeScrollInfo(Microsoft.VisualStudio.TextManager.Interop.IVsTextView sender)
     {
         return base.Host.TextViewEvents.OnChangeScrollInfo(sender);
     }
@@ -336,6 +339,28 @@ public class PostSharpAspectHost : PackageBase
         var title = frame == null ? null : frame.FrameView.Title as Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
         if (title != null)
             title.Title = caller;
+    }
+
+    /// <summary>
+    /// The script between the two points parsed at the caret: its fragment when it parses, else its
+    /// first parse error, and the variables and table variables it declares.
+    /// </summary>
+    internal static ParsedScript GetEditLocation(EnvDTE.EditPoint start, EnvDTE.EditPoint end, int line, int column)
+    {
+        ParsedScript script = new ParsedScript();
+        IList<ParseError> errors;
+        TSqlFragment fragment = new TSql160Parser(true).Parse(new StringReader(start.GetText(end)), out errors);
+        if (errors.Count > 0)
+        {
+            script.SetParseError(errors[0]);
+            return script;
+        }
+
+        script.SetFragment(fragment);
+        DeclareVariableCollector variables = new DeclareVariableCollector(line, column);
+        fragment.Accept(variables);
+        script.GetMessages().AddRange(variables.GetVariables());
+        return script;
     }
 
     /// <summary>The first results grid of the window; null when it shows none.</summary>

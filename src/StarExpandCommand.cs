@@ -2,14 +2,13 @@ using System;
 using System.Windows.Forms;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.TextManager.Interop;
-using Microsoft.VisualStudio.Text;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 using SSMSToolsPackFeatures.EdPlus;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Window = EnvDTE.Window;
 using TextSelection = EnvDTE.TextSelection;
-using PostSharp.Extensibility;
 
 /// <summary>
 /// Expands the star of a select list into the columns of its tables
@@ -20,7 +19,7 @@ internal sealed partial class StarExpandCommand
     /// Closes every open CountdownForm on any command and always returns false, so the key press is
     /// never consumed here.
     /// </summary>
-    private bool CheckShortcuts(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
+    internal bool CheckShortcuts(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
     {
         try
         {
@@ -38,7 +37,7 @@ internal sealed partial class StarExpandCommand
     /// Returns true only when the star was expanded; every early false lets the editor handle the
     /// key as usual.
     /// </summary>
-    private bool SaveDocument(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
+    internal bool SaveDocument(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
     {
         if (EdPlusSettings.Default().Enabled == false)
             return false;
@@ -123,7 +122,9 @@ internal sealed partial class StarExpandCommand
             return false;
         }
 
-        var cVisitor = new SelectStarVisitor(lLine, lLineCharOffset);
+        // ScriptDom lines are 1-based; the 0-based caret column is the 1-based column of the character
+        // before the caret, the end of the star.
+        var cVisitor = new SelectStarVisitor(lLine + 1, lLineCharOffset);
 
         edLocation.GetFragment().Accept(cVisitor);
 
@@ -137,15 +138,68 @@ internal sealed partial class StarExpandCommand
         if (fromClause == null)
             return false;
 
-        var fromCollector = new FromClauseCollector(lLine, lLineCharOffset, edLocation.GetMessages());
+        var fromCollector = new FromClauseCollector(lLine + 1, lLineCharOffset, edLocation.GetMessages());
         fromClause.Accept(fromCollector);
 
         // The CTE pass runs after the FROM pass, because it works on the sources that pass
         // collected.
-        var cteCollector = new CteColumnCollector(fromCollector.GetSources(), lLine, lLineCharOffset);
+        var cteCollector = new CteColumnCollector(fromCollector.GetSources(), lLine + 1, lLineCharOffset);
         cVisitor.GetStatement().Accept(cteCollector);
 
         return ExpandStar(pvaIn, pLines, cVisitor.GetSelectStar(), fromCollector.GetSources());
+    }
+
+    /// <summary>
+    /// Replaces the star with the columns of the sources it stands for: those its qualifier names,
+    /// or all of them. Sources with no columns of their own are tables, read from the window's
+    /// server; when one has no columns there either, the star stays and those sources are listed.
+    /// </summary>
+    private bool ExpandStar(IVsTextView view, IVsTextLines lines, SelectStarExpression star, List<ColumnInfo> sources)
+    {
+        var covered = sources;
+        if (star.Qualifier != null)
+        {
+            var parts = star.Qualifier.Identifiers.Select(identifier => identifier.Value).ToList();
+            covered = sources.Where(source => source.QualifiedName == string.Join(".", parts) + "." ||
+                source.MatchesColumn(parts.Count > 1 ? parts[parts.Count - 2] : "", parts.Last())).ToList();
+        }
+
+        var connection = AddinHost.Current.Connection.CurrentConnectionInfo;
+        string database = UIConnectionInfoUtil.GetDatabaseName(connection);
+        bool includeAlias = IncludeTableAlias(sources.Count);
+        var missing = new List<ColumnInfo>();
+        var columns = new List<string>();
+
+        foreach (var source in covered)
+        {
+            var names = source.ColumnList;
+            if (names.Count == 0 && connection != null)
+                names = DatabaseColumnCache.GetColumns(connection, source.SourceAlias == "" ? database : source.SourceAlias, source.ColumnName, source.QuotedName).Select(WrapIdentifier).ToList();
+            if (names.Count == 0)
+                missing.Add(source);
+
+            // ExpandStarSort 0 keeps each source's column order, any other sorts its columns by name.
+            if (EdPlusSettings.Default().ExpandStarSort != 0)
+                names = names.OrderBy(name => name).ToList();
+            columns.AddRange(names.Select(name => (includeAlias ? source.Alias : "") + name));
+        }
+
+        if (missing.Count > 0)
+        {
+            ShowColumnDetails(missing, connection?.ServerName, database);
+            return false;
+        }
+
+        if (columns.Count == 0)
+            return false;
+
+        var lastToken = star.ScriptTokenStream[star.LastTokenIndex];
+        object startPoint;
+        object endPoint;
+        lines.CreateEditPoint(star.StartLine - 1, star.StartColumn - 1, out startPoint);
+        lines.CreateEditPoint(lastToken.Line - 1, lastToken.Column - 1 + lastToken.Text.Length, out endPoint);
+        ((EnvDTE.EditPoint)startPoint).ReplaceText(endPoint, string.Join(", ", columns), 0);
+        return true;
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
 
@@ -14,6 +15,7 @@ public class TextViewEvents
 {
     public delegate bool ViewHandler(IVsTextView view);
     public delegate bool KeyHandler(uint command, IVsTextView view);
+    public delegate bool EditorCommandHandler(VSConstants.VSStd2KCmdID command, IVsTextView view, IntPtr pvaOut);
 
     /// <summary>The group of the editor's typing commands (VSStd2K); TAB is 4, RETURN is 3.</summary>
     public static readonly Guid EditorCommands = new Guid("1496A755-94DE-11D0-8C3F-00C04FC2AAE2");
@@ -29,6 +31,9 @@ public class TextViewEvents
 
     /// <summary>An editor command typed in a view listened to; a handler that returns true has taken it.</summary>
     public event KeyHandler KeyTyped;
+
+    /// <summary>The same commands as the editor's command ids, with the output argument; after KeyTyped.</summary>
+    public event EditorCommandHandler EditorCommandTyped;
 
     public bool OnChangeScrollInfo(IVsTextView view)
     {
@@ -64,6 +69,9 @@ public class TextViewEvents
         {
             if (pguidCmdGroup == EditorCommands && events.KeyTyped != null
                 && events.KeyTyped.GetInvocationList().Cast<KeyHandler>().Any(handler => handler(nCmdID, view)))
+                return 0;
+            if (pguidCmdGroup == EditorCommands && events.EditorCommandTyped != null
+                && events.EditorCommandTyped.GetInvocationList().Cast<EditorCommandHandler>().Any(handler => handler((VSConstants.VSStd2KCmdID)nCmdID, view, pvaOut)))
                 return 0;
             return Next.Exec(ref pguidCmdGroup, nCmdID, nCmdexecopt, pvaIn, pvaOut);
         }

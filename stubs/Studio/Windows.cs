@@ -42,7 +42,7 @@ namespace Studio
             Page = new Forms.TabPage { Tag = this };
             Page.Controls.Add(Editor);
             TextDocument = new StudioTextDocument(this);
-            TextView = new StudioTextView(Editor);
+            TextView = new StudioTextView(TextDocument);
             Document = new StudioDocument(this);
             FrameTitle = new WindowFrameTitle();
             FrameTitle.TitleChanged += (s, e) => Page.Text = FrameTitle.Title;
