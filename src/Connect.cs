@@ -22,6 +22,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
 
         Register(new ImageExportCommands()).CreateMenus();
         Register(new RegionsSettingsPage()).AddCommands();
+        Register(new CacheSettingsPresenter()).AddCommands();
 
         // General: settings, About and the update check on the script context menu; the update check
         // also runs in the background at start-up when the settings ask for it.
@@ -84,6 +85,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         edPlus._aspectBootstrapHost = new AspectBootstrapHost();
         edPlus._aspectSetupHost = new AspectSetupHost();
         edPlus._itemFilter = new ItemFilter();
+        edPlus._starExpand = new StarExpandCommand();
         try
         {
             edPlus.AddMenu();
@@ -92,6 +94,10 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             HostCommandEvents reconnect = host.CommandEvents("Query.Reconnect");
             reconnect.BeforeExecute += edPlus.ConnectionLost;
             reconnect.AfterExecute += edPlus.ConnectionRestored;
+            // Expand SELECT *: open pop-ups close on the key first, then the key may expand a star.
+            host.TextViewEvents.ViewCreated += edPlus.IVsTextViewEvents_OnChangeScrollInfo;
+            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.CheckShortcuts;
+            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.SaveDocument;
         }
         catch (SettingsPropertyNotFoundException e)
         {

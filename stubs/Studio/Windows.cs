@@ -45,7 +45,7 @@ namespace Studio
             Page = new WindowPage { Window = this };
             Page.Controls.Add(Editor);
             TextDocument = new StudioTextDocument(this);
-            TextView = new StudioTextView(Editor);
+            TextView = new StudioTextView(TextDocument);
             Document = new StudioDocument(this);
             FrameTitle = new WindowFrameTitle();
             FrameTitle.TitleChanged += (s, e) => Page.Text = FrameTitle.Title;

@@ -1,0 +1,14 @@
+namespace SSMSToolsPackFeatures.DatabaseCache
+{
+    using System.Configuration;
+
+    internal sealed class DbCacheSettings : ApplicationSettingsBase
+    {
+        private static DbCacheSettings defaultInstance = (DbCacheSettings)Synchronized(new DbCacheSettings());
+
+        public static DbCacheSettings Default
+        {
+            get { return defaultInstance; }
+        }
+    }
+}
