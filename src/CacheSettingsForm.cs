@@ -3,9 +3,10 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 
 /// <summary>The database cache of the active window's database: how many objects it holds; OK resets it.</summary>
-internal sealed class CacheSettingsForm : Form
+internal sealed class CacheSettingsForm : PlainDialog
 {
     public CacheSettingsForm(AddinHost host)
+        : base("Database Cache Settings")
     {
         UIConnectionInfo connection = host.Connection.CurrentConnectionInfo;
         string server = connection == null ? "" : connection.ServerName;
@@ -16,14 +17,7 @@ internal sealed class CacheSettingsForm : Form
             Text = string.Format("Database {0} on {1}: {2} objects cached.\nOK resets the cached items of this database.",
                 database, server, DatabaseColumnCache.ItemsByDatabase(server, database).Count)
         };
-        var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
-        var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
-        var buttons = new Panel { Dock = DockStyle.Bottom, Height = 28 };
-        buttons.Controls.AddRange(new Control[] { ok, cancel });
-        Controls.AddRange(new Control[] { text, buttons });
-        Text = "Database Cache Settings";
+        AddControls(text);
         ClientSize = new System.Drawing.Size(380, 110);
-        AcceptButton = ok;
-        CancelButton = cancel;
     }
 }

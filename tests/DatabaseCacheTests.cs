@@ -29,7 +29,7 @@ public class DatabaseCacheTests
         studio.RunCommand("Connect.DatabaseCacheSettings");
         Assert.Single(DatabaseColumnCache.ItemsByDatabase("srv1", "Sales"));
 
-        Dialogs.When<Form>(form => form.AcceptButton.PerformClick());
+        Dialogs.When<Form>(form => Dialogs.Click(form, "OK"));
         studio.RunCommand("Connect.DatabaseCacheSettings");
         Assert.Empty(DatabaseColumnCache.ItemsByDatabase("srv1", "Sales"));
         Assert.Single(DatabaseColumnCache.ItemsByDatabase("srv1", "Archive"));

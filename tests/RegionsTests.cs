@@ -63,7 +63,7 @@ public class RegionsTests
         Dialogs.Answer(form =>
         {
             ((DebugReleaseAndRegionSettings)Dialogs.All(form).OfType<PropertyGrid>().Single().SelectedObject).ParseRegionsShortCut = "Ctrl+K, Ctrl+L";
-            form.AcceptButton.PerformClick();
+            Dialogs.Click(form, "OK");
         });
 
         studio.RunCommand("Connect.RegionsSettings");
