@@ -7,7 +7,19 @@ using System.Windows.Forms;
 /// <summary>Answers the next modal window that the code under test opens, from a timer on the test's thread.</summary>
 internal static class Dialogs
 {
-    public static void Answer(Action<Form> answer) => When(answer);
+    public static void Answer(Action<Form> answer)
+    {
+        var timer = new Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+            if (form == null)
+                return;
+            timer.Dispose();
+            answer(form);
+        };
+        timer.Start();
+    }
 
     /// <summary>Runs the action on the dialog of that type once it is open, within the seconds given.</summary>
     internal static void When<T>(Action<T> act, int seconds = 2) where T : Form
