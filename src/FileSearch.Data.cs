@@ -61,26 +61,4 @@ sealed partial class FileSearch
     {
         return TabFileSession.Matches(Path.GetFileName(file)).Cast<Match>().Select(match => match.Groups[1].Value).ToList();
     }
-
-    private sealed class GridRowInfo<TA, TB>
-    {
-        private readonly TA first;
-        private readonly TB second;
-
-        public GridRowInfo(TA first, TB second)
-        {
-            this.first = first;
-            this.second = second;
-        }
-
-        public TA a()
-        {
-            return first;
-        }
-
-        public TB b()
-        {
-            return second;
-        }
-    }
 }

@@ -160,7 +160,7 @@ sealed partial class FileSearch
         IList<string> result = default(IList<string>);
 
         result = commFilters
-            .SelectMany(f => RerurnListRegexMatches(f), (f, match) => new GridRowInfo<string, string>(f, match))
+            .SelectMany(f => RerurnListRegexMatches(f), (f, match) => new NodePropertyPair<string, string>(f, match))
             .Where(pair => pair.b() != null && list.Contains(pair.b()))
             .Select(pair => pair.a())
             .Distinct()
