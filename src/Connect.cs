@@ -25,14 +25,22 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         Register(new CacheSettingsPresenter()).AddCommands();
 
         // General: settings, About and the update check on the script context menu; the update check
-        // also runs in the background at start-up when the settings ask for it.
+        // also runs in the background at start-up when the settings ask for it, once the studio has
+        // shown its main window and is idle, so that its notice cannot come up while the studio is
+        // still building its windows.
         var general = Register(new PageCache());
         general.AddCommandBarControls();
         if (GeneralSettings.GetInstance().CheckForUpdatesAtStartup)
         {
             BackgroundWorker updateCheck = new BackgroundWorker();
             updateCheck.DoWork += general.DoWorkaround;
-            updateCheck.RunWorkerAsync();
+            EventHandler startUpdateCheck = null;
+            startUpdateCheck = (sender, e) =>
+            {
+                System.Windows.Forms.Application.Idle -= startUpdateCheck;
+                updateCheck.RunWorkerAsync();
+            };
+            System.Windows.Forms.Application.Idle += startUpdateCheck;
         }
 
         // Licensing: the licence menu; the licence data of the key file, which the licence machinery

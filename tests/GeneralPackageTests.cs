@@ -151,25 +151,61 @@ public class GeneralPackageTests
         Assert.Equal("s95291", CheckForUpdates(current.ToString()));
     }
 
-    [Fact]
-    public void StartUpChecksForUpdatesInTheBackgroundAndStaysSilentWithoutANewerVersion()
+    /// <summary>Starts the studio with the start-up update check asking a server that answers the version, runs its
+    /// main window until the check has asked, then opens a query window; hands back the notice shown meanwhile, closed, or null.</summary>
+    private static string StartUp(string latest)
     {
         var settings = GeneralSettings.GetInstance();
-        using (var server = new VersionServer("0.1"))
+        string notice = null;
+        using (var server = new VersionServer(latest))
             try
             {
                 settings.LatestVersionUrl = server.Url;
+                var studio = StudioHost.Start();
+                Thread.Sleep(500);
+                // Nothing is asked before the studio shows its main window and is idle.
+                Assert.Equal(0, server.Requests);
                 var shownBefore = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
-                StudioHost.Start();
-                for (int i = 0; i < 50 && server.Requests == 0; i++) Thread.Sleep(100);
-                Thread.Sleep(300);
-                Assert.NotEqual(0, server.Requests);
-                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Visible && !shownBefore.Contains(f));
+                var loop = new ApplicationContext();
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                int quiet = 0;
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != studio.MainForm && !shownBefore.Contains(f));
+                    if (box != null && notice == null)
+                    {
+                        notice = TextOf(box);
+                        box.BeginInvoke(new Action(box.Close));
+                    }
+                    else if (box == null && server.Requests > 0 && ++quiet == 5)
+                    {
+                        timer.Dispose();
+                        studio.NewQuery();
+                        loop.ExitThread();
+                    }
+                };
+                timer.Start();
+                studio.MainForm.Show();
+                Application.Run(loop);
+                Assert.Single(studio.QueryWindows);
             }
             finally
             {
                 settings.LatestVersionUrl = "";
             }
+        return notice;
+    }
+
+    [Fact]
+    public void StartUpCheckShowsTheNoticeOfANewerVersionOnceTheStudioIsUpAndTheStudioGoesOn()
+    {
+        Assert.Equal(string.Join(Environment.NewLine, "s95103", "s95112", "s95174"), StartUp("99.0"));
+    }
+
+    [Fact]
+    public void StartUpCheckStaysSilentWithoutANewerVersion()
+    {
+        Assert.Null(StartUp("0.1"));
     }
 
     [Fact]
