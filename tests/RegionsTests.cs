@@ -24,13 +24,13 @@ public class RegionsTests
     [Fact]
     public void AddRegionWrapsTheSelectedLinesInMarkersAndFoldsThem()
     {
-        var window = QueryWindow("SELECT 1\r\nSELECT 2\r\nSELECT 3");
-        window.TextDocument.Selection.MoveToLineAndOffset(2, 1, false);
-        window.TextDocument.Selection.MoveToLineAndOffset(3, 9, true);
+        var window = QueryWindow("SELECT 1\r\nSELECT 2\r\nSELECT 3\r\nSELECT 4");
+        // Lines 2 and 3 selected in the text box, as the mouse selects them.
+        window.Editor.Select(10, 18);
 
         Press(DebugReleaseAndRegionSettings.GetInstance().CreateRegionShortCut);
 
-        Assert.Equal("SELECT 1\r\n--#region\r\n\r\nSELECT 2\r\nSELECT 3\r\n--#endregion", window.Editor.Text);
+        Assert.Equal("SELECT 1\r\n--#region\r\n\r\nSELECT 2\r\nSELECT 3\r\n--#endregion\r\nSELECT 4", window.Editor.Text);
         Assert.Single(window.TextDocument.Outlines);
     }
 

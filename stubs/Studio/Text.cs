@@ -57,7 +57,7 @@ namespace Studio
         internal int Edit(int start, int length, string text)
         {
             text = (text ?? "").Replace("\r\n", "\n").Replace('\r', '\n');
-            int anchor = FromBox(Box.SelectionStart), active = FromBox(Box.SelectionStart + Box.SelectionLength);
+            int anchor = FromBox(Box.SelectionStart), active = FromBox(Box.SelectionStart + Box.SelectedText.Length);
             // The selection moves with the text as in the editor: a point at or after the edit shifts with it.
             int Shift(int p) => p >= start + length ? p - length + text.Length : p > start ? start + text.Length : p;
             Box.Text = Text.Remove(start, length).Insert(start, text).Replace("\n", "\r\n");
