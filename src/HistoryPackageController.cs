@@ -22,6 +22,8 @@ public partial class HistoryPackageController : PackageBase
     internal QueryMonitor m_queryMonitor;
     internal TabContentWriter m_tabContentWriter;
     internal Dictionary<IntPtr, DateTime> m_windowLastExecution;
+    /// <summary>Names this run in the sessions of its entries.</summary>
+    internal readonly string m_run = DateTime.Now.Ticks.ToString("x");
 
     static HistoryPackageController()
     {
@@ -154,7 +156,7 @@ public partial class HistoryPackageController : PackageBase
 
     private bool PreHandlerTabSessionsWindow()
     {
-        var mainForm = new MainForm(Host, new Action<string>(m_queryMonitor.OpenQuery));
+        var mainForm = new MainForm(Host, m_run, new Action<string>(m_queryMonitor.OpenQuery));
         mainForm.Show(ActiveDocumentLocator.MainWindow);
         return true;
     }
@@ -255,7 +257,8 @@ public partial class HistoryPackageController : PackageBase
             UserName = WindowsIdentity.GetCurrent().Name,
             Source = System.Environment.MachineName + " / " + serverInfo,
             WindowColor = WindowColoringHelper.FindControlColor(Host.QueryEditor.EditorControl),
-            WindowHandle = window.HWnd
+            WindowHandle = window.HWnd,
+            Run = m_run
         };
 
         // The current-window pane receives the entry before the exclusion check, so excluded

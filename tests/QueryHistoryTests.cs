@@ -222,7 +222,7 @@ public class QueryHistoryTests : IDisposable
         Assert.Equal(new[] { "select * from orders", "select count(*) from orders" }, queries.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["COMM"].Value));
         Assert.Equal(2, Find<DataGridView>(form, "dataGridViewSqlQueryLogEntries").Rows.Count);
         DataGridView tabs = Find<DataGridView>(form, "m_resultsGrd");
-        DataGridViewRow secondTab = tabs.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[1].Value).EndsWith("_" + second.HWnd + ".sql"));
+        DataGridViewRow secondTab = tabs.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[1].Value).EndsWith("_" + HistoryEntry.SessionOf(second.HWnd, Package().m_run) + ".sql"));
         Raise(tabs, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, secondTab.Index));
         form.Close();
 
@@ -270,6 +270,29 @@ public class QueryHistoryTests : IDisposable
 
         Assert.Equal(3, studio.QueryWindows.Count);
         Assert.Equal("select 1\r\nselect 2", studio.ActiveQueryWindow.Editor.Text);
+    }
+
+    [Fact]
+    public void CurrentWindowSessionOfANewWindowLeavesOutTheTabsOfAnEarlierRunsWindowWithTheSameHandle()
+    {
+        StudioHost earlier = Start();
+        Run(earlier, "select 1");
+        string saved = Directory.GetFiles(Path.Combine(root, "Tabs")).Single();
+        StudioHost studio = StudioHost.Start(server: @"srv\inst", database: "sales", user: "ann");
+        // The earlier run's window had the handle of this run's window.
+        File.Move(saved, saved.Replace("_" + earlier.ActiveQueryWindow.HWnd, "_" + studio.ActiveQueryWindow.HWnd));
+        int SavedTabs()
+        {
+            StartTests.MenuItem(studio, "Query History", "Current Window Session").PerformClick();
+            MainForm form = Application.OpenForms.OfType<MainForm>().Single();
+            int rows = Find<DataGridView>(form, "m_resultsGrd").Rows.Count;
+            form.Close();
+            return rows;
+        }
+
+        Assert.Equal(0, SavedTabs());
+        Run(studio, "select 2");
+        Assert.Equal(1, SavedTabs());
     }
 
     [Fact]

@@ -17,6 +17,8 @@ namespace SSMSToolsPackFeatures.SqlHistory
         public string Source;
         public Color WindowColor;
         public IntPtr WindowHandle;
+        /// <summary>This load of the add-in: window handles repeat from one run of the studio to the next.</summary>
+        public string Run;
 
         /// <summary>A connection entry (never made by the recorder) and the start of its session.</summary>
         public bool IsConnectionCommand;
@@ -47,10 +49,15 @@ namespace SSMSToolsPackFeatures.SqlHistory
             get { return SourcePart(2); }
         }
 
-        /// <summary>The query window the entry was run in: one session per window.</summary>
+        /// <summary>The query window the entry was run in: one session per window and run.</summary>
         public string SessionSpid
         {
-            get { return WindowHandle.ToString(); }
+            get { return SessionOf(WindowHandle, Run); }
+        }
+
+        public static string SessionOf(IntPtr windowHandle, string run)
+        {
+            return windowHandle + "-" + run;
         }
 
         private string SourcePart(int index)
