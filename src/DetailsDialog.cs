@@ -40,7 +40,7 @@ internal sealed class DetailsDialog : Form
             grid.Rows.Add(property.Name, value is StringCollection ? string.Join(";", ((StringCollection)value).Cast<string>()) : TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(value));
         }
 
-        Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+        Button ok = new Button { Text = "OK" };
         Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
         ok.Click += OnOkClick;
         FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
@@ -69,13 +69,13 @@ internal sealed class DetailsDialog : Form
             {
                 MessageBox.Show(this, "\"" + text + "\" is not a value for " + property.Name + ".", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 grid.CurrentCell = row.Cells[1];
-                DialogResult = DialogResult.None;
                 return;
             }
         }
         foreach (var value in values)
             settings[value.Key] = value.Value;
         settings.Save();
+        DialogResult = DialogResult.OK;
     }
 
     private static StringCollection ToList(string text)

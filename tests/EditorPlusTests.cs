@@ -111,9 +111,13 @@ public class EditorPlusTests : IDisposable
             Row("MaxLinesToAllow").Cells[1].Value = "many";
             WhenShown<Form>(message => message.Close(), f => f != dialog && f.Modal);
             dialog.AcceptButton.PerformClick();
-            keptOpen = dialog.Visible;
-            Row("MaxLinesToAllow").Cells[1].Value = "500";
-            dialog.AcceptButton.PerformClick();
+            // Once the warning is closed and the click is over, the dialog is still open on the bad value.
+            WhenShown<DetailsDialog>(open =>
+            {
+                keptOpen = grid.CurrentCell == Row("MaxLinesToAllow").Cells[1];
+                Row("MaxLinesToAllow").Cells[1].Value = "500";
+                dialog.AcceptButton.PerformClick();
+            });
         });
 
         Item(studio.MenuStrip.Items, "Tools", "Editor+", "Settings...").PerformClick();
