@@ -17,6 +17,7 @@ internal sealed partial class SelectionForm : Form
 	public SelectionForm(List<ScriptTarget2> objects, string text)
 	{
 		InitializeComponent();
+		KeyPreview = true;
 		KeyDown += SelectionForm_KeyDown;
 		this.objects = objects;
 		isObjectMode = objects != null;

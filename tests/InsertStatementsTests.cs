@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.InsertStatements;
@@ -171,8 +172,11 @@ public class InsertStatementsTests : IDisposable
             }
             var boxes = form.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<TextBox>()).ToList();
             input = boxes.First(b => b.Multiline && !b.ReadOnly).Text;
-            form.Controls.OfType<TextBox>().Single(b => b.Text == "s43570").Text = "10";
-            form.Controls.OfType<Button>().Single(b => b.Text == "s43331").PerformClick();
+            var count = form.Controls.OfType<TextBox>().Single(b => b.Text == "s43570");
+            count.Text = "10";
+            // Enter in the row count box, handed on as the text box hands on a key.
+            var enter = Message.Create(count.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
+            typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(count, new object[] { enter });
         }, () => Application.OpenForms.Count == 1 && !studio.ActiveQueryWindow.Editor.Text.StartsWith("dbo"));
 
         Assert.Equal("dbo.T", input);
