@@ -1,8 +1,10 @@
 using System.Configuration;
+using System.Linq;
 using System.IO;
 using System.Text;
 using System.Xml;
 using SSMSToolsPackFeatures.Licensing;
+using SSMSToolsPackFeatures.Search;
 using Xunit;
 
 public class FrameworkTests
@@ -20,6 +22,28 @@ public class FrameworkTests
         Assert.Equal(27L, EmbeddedResourceReader.GetLongValue(27));
         Assert.Equal(5.0, EmbeddedResourceReader.GetDoubleValue(5));
         Assert.Equal(3f, EmbeddedResourceReader.GetFloatValue(3));
+    }
+
+    [Fact]
+    public void SavedSettingsReadBackTheirTextDefaultsAndTheListsChangedInPlace()
+    {
+        var settings = SearchTabPageSettings.GetDefault();
+        settings.SearchItems.Clear();
+        settings.SearchItems.Add("Alpha");
+        settings.SearchItems.Add("Beta");
+        try
+        {
+            settings.Save();
+            settings.Reload();
+
+            Assert.Equal("Ctrl+Alt+K", settings.RunSearchShortCut);
+            Assert.Equal(new[] { "Alpha", "Beta" }, settings.SearchItems.Cast<string>());
+        }
+        finally
+        {
+            settings.SearchItems.Clear();
+            settings.Save();
+        }
     }
 
     [Fact]

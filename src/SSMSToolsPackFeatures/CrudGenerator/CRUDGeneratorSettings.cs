@@ -5,7 +5,7 @@ namespace SSMSToolsPackFeatures.CrudGenerator
     using System.Xml.Linq;
 
     /// <summary>The saved template sets of the CRUD generator (a RecordStore as XML) and the one in use.</summary>
-    internal sealed class CRUDGeneratorSettings : ApplicationSettingsBase
+    internal sealed class CRUDGeneratorSettings : AddinSettingsBase
     {
         public static CRUDGeneratorSettings a()
         {

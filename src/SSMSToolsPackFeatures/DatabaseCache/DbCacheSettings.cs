@@ -2,7 +2,7 @@ namespace SSMSToolsPackFeatures.DatabaseCache
 {
     using System.Configuration;
 
-    internal sealed class DbCacheSettings : ApplicationSettingsBase
+    internal sealed class DbCacheSettings : AddinSettingsBase
     {
         private static DbCacheSettings defaultInstance = (DbCacheSettings)Synchronized(new DbCacheSettings());
 

@@ -8,7 +8,7 @@ namespace SSMSToolsPackFeatures.EdPlus
 {
   [CompilerGenerated]
   [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.14.0.0")]
-  internal sealed class EdPlusSettings : ApplicationSettingsBase
+  internal sealed class EdPlusSettings : AddinSettingsBase
   {
     private static EdPlusSettings defaultInstance = (EdPlusSettings) Synchronized((SettingsBase) new EdPlusSettings());
 

@@ -1,5 +1,5 @@
 namespace SSMSToolsPackFeatures.ExcelExport {
-    internal sealed partial class ExcelExportSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class ExcelExportSettings : AddinSettingsBase {
         
         private static ExcelExportSettings defaultInstance = ((ExcelExportSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new ExcelExportSettings())));
         

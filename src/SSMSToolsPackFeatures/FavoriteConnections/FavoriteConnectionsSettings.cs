@@ -1,6 +1,6 @@
 namespace SSMSToolsPackFeatures.FavoriteConnections {
      [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.14.0.0")]
-    internal sealed class FavoriteConnectionsSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed class FavoriteConnectionsSettings : AddinSettingsBase {
         
         /// <summary>
         /// Synchronized wraps the settings so that access from several threads is serialized. Every

@@ -4,7 +4,7 @@ namespace SSMSToolsPackFeatures.General
     
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
-    internal sealed class GeneralSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class GeneralSettings : AddinSettingsBase
     {
         
         private static GeneralSettings defaultInstance = ((GeneralSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new GeneralSettings())));

@@ -1,5 +1,5 @@
 namespace SSMSToolsPackFeatures.GridDataOperations {
-    internal sealed partial class GridDataOperationsSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class GridDataOperationsSettings : AddinSettingsBase {
         
         private static GridDataOperationsSettings defaultInstance = ((GridDataOperationsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new GridDataOperationsSettings())));
         

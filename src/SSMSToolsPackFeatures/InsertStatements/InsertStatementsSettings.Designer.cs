@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.InsertStatements {
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
-    internal sealed partial class InsertStatementsSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class InsertStatementsSettings : AddinSettingsBase {
         
         private static InsertStatementsSettings defaultInstance = ((InsertStatementsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new InsertStatementsSettings())));
         

@@ -4,7 +4,7 @@ using System.CodeDom.Compiler;
 using System.Configuration;
 
 [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-internal sealed class LicensingSettings : ApplicationSettingsBase
+internal sealed class LicensingSettings : AddinSettingsBase
 {
     private static LicensingSettings defaultInstance = (LicensingSettings)Synchronized(new LicensingSettings());
 

@@ -5,7 +5,7 @@ namespace SSMSToolsPackFeatures.NewQueryTemplate
 
 
     [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed class NewQueryTemplateSettings : ApplicationSettingsBase
+    internal sealed class NewQueryTemplateSettings : AddinSettingsBase
     {
         public static NewQueryTemplateSettings GetInstance()
         {

@@ -6,7 +6,7 @@ using System.Configuration;
 /// Whether the Object Explorer shows custom folders, and the folder groups as one XML document: one
 /// element per group, named after the Object Explorer node it belongs to.
 /// </summary>
-internal sealed class OeCustomFoldersSettings : ApplicationSettingsBase
+internal sealed class OeCustomFoldersSettings : AddinSettingsBase
 {
     private static OeCustomFoldersSettings defaultInstance = (OeCustomFoldersSettings)Synchronized(new OeCustomFoldersSettings());
 

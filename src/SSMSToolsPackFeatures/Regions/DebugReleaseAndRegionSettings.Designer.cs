@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.Regions
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed class DebugReleaseAndRegionSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed class DebugReleaseAndRegionSettings : AddinSettingsBase
     {
         #region Public Methods and Operators
 

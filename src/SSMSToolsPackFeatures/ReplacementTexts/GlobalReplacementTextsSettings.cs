@@ -7,7 +7,7 @@ namespace SSMSToolsPackFeatures.ReplacementTexts
     /// The saved replacement texts: three parallel lists, the keys, their values and whether each
     /// value is SQL to run on the connection.
     /// </summary>
-    internal sealed class GlobalReplacementTextsSettings : ApplicationSettingsBase
+    internal sealed class GlobalReplacementTextsSettings : AddinSettingsBase
     {
         public static GlobalReplacementTextsSettings Instance
         {

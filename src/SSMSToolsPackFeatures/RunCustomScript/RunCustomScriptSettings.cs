@@ -7,7 +7,7 @@ namespace SSMSToolsPackFeatures.RunCustomScript
     /// The saved custom scripts: parallel lists of their names, SQL, whether they run once opened,
     /// whether they need a selection, their node and their position in the menu.
     /// </summary>
-    internal sealed class RunCustomScriptSettings : ApplicationSettingsBase
+    internal sealed class RunCustomScriptSettings : AddinSettingsBase
     {
         public static RunCustomScriptSettings Default
         {

@@ -7,7 +7,7 @@ using System.Configuration;
 /// The options of the target dialog (stored as 0/1 flags) and the database groups saved per
 /// server, one "server::group::flag::databases" entry each.
 /// </summary>
-internal sealed class RunScriptOnMultipleTargetsSettings : ApplicationSettingsBase
+internal sealed class RunScriptOnMultipleTargetsSettings : AddinSettingsBase
 {
     private static RunScriptOnMultipleTargetsSettings defaultInstance = (RunScriptOnMultipleTargetsSettings)Synchronized(new RunScriptOnMultipleTargetsSettings());
 

@@ -6,7 +6,7 @@ namespace SSMSToolsPackFeatures.Search
 
 
     [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed class SearchTabPageSettings : ApplicationSettingsBase
+    internal sealed class SearchTabPageSettings : AddinSettingsBase
     {
         public static SearchTabPageSettings GetDefault()
         {

@@ -7,7 +7,7 @@ namespace SSMSToolsPackFeatures.SqlEPA {
     ///    Strongly-typed and grouped application settings.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed class EPACustomSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed class EPACustomSettings : AddinSettingsBase {
         
         private static EPACustomSettings defaultInstance = ((EPACustomSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new EPACustomSettings())));
 

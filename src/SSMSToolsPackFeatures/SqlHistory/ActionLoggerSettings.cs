@@ -7,24 +7,13 @@ namespace SSMSToolsPackFeatures.SqlHistory
 
 
     [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed class ActionLoggerSettings : ApplicationSettingsBase
+    internal sealed class ActionLoggerSettings : AddinSettingsBase
     {
         private static ActionLoggerSettings defaultInstance = (ActionLoggerSettings)Synchronized(new ActionLoggerSettings());
 
         public static ActionLoggerSettings GetInstance()
         {
             return defaultInstance;
-        }
-
-        /// <summary>
-        /// Mono's settings provider saves a value still at its default as empty; set again, each
-        /// value is saved as itself.
-        /// </summary>
-        public override void Save()
-        {
-            foreach (SettingsPropertyValue value in PropertyValues)
-                value.PropertyValue = value.PropertyValue;
-            base.Save();
         }
 
         /// <summary>The history and tab folders left empty are put under the user's documents.</summary>

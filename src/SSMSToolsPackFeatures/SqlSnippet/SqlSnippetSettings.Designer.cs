@@ -1,7 +1,7 @@
 namespace SSMSToolsPackFeatures.SqlSnippet {
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.14.0.0")]
-    internal sealed class SqlSnippetSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed class SqlSnippetSettings : AddinSettingsBase {
         public static SqlSnippetSettings GetInstance() {
             return defaultInstance;
         }

@@ -7,7 +7,7 @@ namespace SSMSToolsPackFeatures.TextFormat
     /// What the formatter does: keywords of the active list upper-cased, semicolons after the
     /// statements, names qualified; the warning before a long script; the key of the command.
     /// </summary>
-    internal sealed class TextFormatSettings : ApplicationSettingsBase
+    internal sealed class TextFormatSettings : AddinSettingsBase
     {
         // The reserved words of T-SQL.
         private const string ReservedKeyWords = "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">"

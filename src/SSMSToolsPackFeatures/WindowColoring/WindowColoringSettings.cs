@@ -9,7 +9,7 @@ namespace SSMSToolsPackFeatures.WindowColoring
     /// expression, whether it is on, the strip side (a DockStyle value), the strip colour (ARGB) and
     /// the custom caption with its colour (ARGB).
     /// </summary>
-    internal sealed class WindowColoringSettings : ApplicationSettingsBase
+    internal sealed class WindowColoringSettings : AddinSettingsBase
     {
         private const string EmptyList = "<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" />";
 
