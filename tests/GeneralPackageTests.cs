@@ -172,9 +172,10 @@ public class GeneralPackageTests
                 timer.Tick += (s, e) =>
                 {
                     var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != studio.MainForm && !shownBefore.Contains(f));
-                    if (box != null && notice == null)
+                    if (box != null)
                     {
-                        notice = TextOf(box);
+                        shownBefore.Add(box);
+                        notice = notice ?? TextOf(box);
                         box.BeginInvoke(new Action(box.Close));
                     }
                     else if (box == null && server.Requests > 0 && ++quiet == 5)
