@@ -519,7 +519,9 @@ internal sealed class ScriptTargetsForm : Form
         // Edits and new groups are persisted even if the dialog is cancelled.
         foreach (var group in comboBoxGroups.Items.OfType<SavedGroup>())
         {
-            var saveText = _selectedServerName + ResourceStrings.GetString(63119) + group.Name + ResourceStrings.GetString(63114);
+            // The server and group names are format arguments ({2}, {3}), so a brace in a name is
+            // written as it is and not read as part of the template.
+            var saveText = "{2}" + ResourceStrings.GetString(63119) + "{3}" + ResourceStrings.GetString(63114);
 
             // An all-databases group stores its saved DatabaseNames. Otherwise the currently
             // ticked CheckedDatabases are stored. Names are sorted either way, so the text does
@@ -527,12 +529,12 @@ internal sealed class ScriptTargetsForm : Form
             if (group.UsesAllDatabases)
             {
                 saveText = string.Format(saveText, ResourceStrings.GetString(63153),
-                                         string.Join(ResourceStrings.GetString(63167), group.DatabaseNames.OrderBy(n => n).ToArray()));
+                                         string.Join(ResourceStrings.GetString(63167), group.DatabaseNames.OrderBy(n => n).ToArray()), _selectedServerName, group.Name);
             }
             else
             {
                 saveText = string.Format(saveText, ResourceStrings.GetString(63162),
-                                         string.Join(ResourceStrings.GetString(63167), group.CheckedDatabases.Select(n => n).OrderBy(n => n).ToArray()));
+                                         string.Join(ResourceStrings.GetString(63167), group.CheckedDatabases.Select(n => n).OrderBy(n => n).ToArray()), _selectedServerName, group.Name);
             }
 
             // A new group is appended, which keeps existing StoreIndex values valid.

@@ -144,7 +144,9 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
                     return;
                 }
                 this.pageSelector.BringToFront();
-                this.pageSelector.Location = new Point(button.Right + EmbeddedResourceReader.GetIntValue(47), button.Bottom - button.Height / 2 + 2);
+                // The selector sits in this control's parent, so the button's place in the button
+                // panel is shifted by the panel's and this control's own places.
+                this.pageSelector.Location = new Point(this.Left + this.buttonPanel.Left + button.Right + EmbeddedResourceReader.GetIntValue(47), this.Top + this.buttonPanel.Top + button.Bottom - button.Height / 2 + 2);
                 this.pageSelector.Focus();
             }
             this.OnPageSelectorSelectionChanged(this.pageSelector, new CacheEntryArgs(this.pageSelector.GetSelectedText(), 1));
@@ -225,6 +227,11 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         if (disposing && this.components != null)
         {
             this.components.Dispose();
+        }
+        // The selector is no child of this control (it is added to the parent), so it goes here.
+        if (disposing)
+        {
+            this.pageSelector.Dispose();
         }
         base.Dispose(disposing);
     }
