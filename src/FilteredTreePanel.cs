@@ -68,7 +68,10 @@ internal sealed partial class ObjectTreeHost
                             r.Height += lastNode.Bounds.Bottom - r.Bottom;
                         }
                         
-                        e.Graphics.FillRectangle(new SolidBrush(c), r);
+                        using (var brush = new SolidBrush(c))
+                        {
+                            e.Graphics.FillRectangle(brush, r);
+                        }
                     }
                     else
                     {

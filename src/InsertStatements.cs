@@ -231,10 +231,10 @@ internal class FormatterBase : StatementWriter
             }
             else if (value_type == typeof(float) || value_type == typeof(double))
             {
-                double num = System.Convert.ToDouble(value);
-                // Float and double both go through double. The invariant culture writes a dot as
-                // decimal separator, so the literal does not depend on the user's locale.
-                result = num.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                // Float and double each write their own round-trip text, so a float is not widened
+                // to double digits and a double keeps all its digits. The invariant culture writes
+                // a dot as decimal separator, so the literal does not depend on the user's locale.
+                result = ((System.IFormattable)value).ToString("R", System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (value_type == typeof(decimal))
             {

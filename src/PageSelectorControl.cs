@@ -181,15 +181,15 @@ internal sealed class PageSelectorControl : UserControl
 
         isMoved = isMoved == true ? false : true;
 
-        updownButton.Image = (Image) FlipImage(updownButton.Image as Bitmap);
+        Image previous = updownButton.Image;
+        updownButton.Image = (Image) FlipImage(previous as Bitmap);
+        previous.Dispose();
     }
 
     private Bitmap FlipImage(Bitmap srcBitmap)
     {
         Bitmap rotatedImage = new Bitmap(srcBitmap.Width, srcBitmap.Height);
 
-        // The Graphics object is never disposed and the replaced image is not released on each
-        // toggle.
         Graphics g = Graphics.FromImage(rotatedImage);
 
         // Rotating about the centre turns the arrow 180 degrees within the same bounds, so one
@@ -201,6 +201,7 @@ internal sealed class PageSelectorControl : UserControl
         g.TranslateTransform(-(float) srcBitmap.Width / 2, -(float) srcBitmap.Height / 2);
 
         g.DrawImage(srcBitmap, new Point(0, 0));
+        g.Dispose();
 
         return rotatedImage;
     }

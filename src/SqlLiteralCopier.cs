@@ -171,10 +171,8 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
 
         if (type == typeof(float) || type == typeof(double))
         {
-            // float is widened to double before formatting, which can print extra digits compared
-            // with the float's own text.
-            double number = Convert.ToDouble(value);
-            return number.ToString(CultureInfo.InvariantCulture);
+            // Each writes its own round-trip text, so a float is not widened to double digits.
+            return ((IFormattable)value).ToString("R", CultureInfo.InvariantCulture);
         }
 
         if (type == typeof(decimal))

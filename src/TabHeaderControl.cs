@@ -557,8 +557,8 @@ internal sealed class TabHeaderControl : UserControl
             else
             {
                 // Left, Right and None docks fill the entire client area with the band color, with
-                // no border.
-                this.label.Visible = true;
+                // no border; of these only None shows the caption.
+                this.label.Visible = this.Dock == DockStyle.None;
                 using (Brush solidBrush4 = new SolidBrush(this.GetBackColor()))
                 {
                     e.Graphics.FillRectangle(solidBrush4, this.ClientRectangle);

@@ -140,6 +140,8 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             Color color;
             color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[serverIndex]));
             image = CreateDockImage(color);
+            // The images of the previous update are released once replaced.
+            Image[] previous = { zy.Image, aaa.Image, aab.Image, zz.Image };
             // Each menu item gets its own copy, because the source bitmap is disposed at the end
             // of this method.
             zy.Image = (Bitmap)image.Clone();
@@ -159,6 +161,10 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             zz.Image = rotated;
 
             image.Dispose();
+            foreach (Image old in previous)
+            {
+                old?.Dispose();
+            }
         }
     }
     private void InitializeComponent()
