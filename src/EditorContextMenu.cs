@@ -406,10 +406,9 @@ internal sealed class EditorContextMenu:
                         // same row, not from the clicked cell.
                         dataGridViewCell = dataGridView.SelectedCells[
                             global::EmbeddedResourceReader.GetIntValue(0)];
-                        // A null cell Value throws here, and the failure is then handled by the
-                        // aspect rather than giving an empty string.
-                        result = dataGridView[global::EmbeddedResourceReader.GetIntValue(0),
-                            dataGridViewCell.RowIndex].Value.ToString();
+                        // A null cell Value gives an empty string.
+                        result = global::System.Convert.ToString(dataGridView[
+                            global::EmbeddedResourceReader.GetIntValue(0), dataGridViewCell.RowIndex].Value);
                     }
                 }
             }

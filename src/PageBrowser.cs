@@ -69,6 +69,9 @@ internal sealed partial class PageBrowser : UserControl
         m_searchAscendLinks.Clear();
 
         m_searchTbx.Text = "";
+        // Clear only removes the pages; disposing them frees their handles and handlers.
+        foreach (Control page in m_resultsPnl.Controls.Cast<Control>().ToList())
+            page.Dispose();
         m_resultsPnl.Controls.Clear();
         m_ascendTbx.Text = "";
         m_contextTbx.Text = "";

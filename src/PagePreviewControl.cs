@@ -69,6 +69,7 @@ internal sealed class PagePreviewControl : UserControl
             return;
         }
 
+        lblAdornment.Visible = false;
         picPop.BackgroundImageLayout = ImageLayout.Center;
 
         // The bitmap is held, not copied, and Dispose never disposes it; the caller keeps
@@ -258,10 +259,10 @@ internal sealed class PagePreviewControl : UserControl
         // panelDown
         //
         this.panelDown.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), 255, ((int)(((byte)(128)))));
-        this.panelDown.Dock = DockStyle.Fill;
+        this.panelDown.Dock = DockStyle.Bottom;
         this.panelDown.Location = new System.Drawing.Point(0, 101);
         this.panelDown.Name = "panelDown";
-        this.panelDown.Size = new System.Drawing.Size(66, 44);
+        this.panelDown.Size = new System.Drawing.Size(66, 8);
         this.panelDown.TabIndex = 8;
         this.panelDown.Visible = false;
 

@@ -415,7 +415,9 @@ internal sealed partial class SearchForm : Form
 
     private void dtpFrom_KeyUp(object sender, KeyEventArgs e)
     {
-        if (e.KeyData == Keys.Enter)
+        // Enter searches only a range in order. The Search button's warning is not shown here,
+        // since the Enter that closes it would come back up here and show it again.
+        if (e.KeyData == Keys.Enter && dtpFrom.Value <= dtpTo.Value)
         {
             QueryFiles();
         }
@@ -423,7 +425,7 @@ internal sealed partial class SearchForm : Form
 
     private void dtpTo_KeyUp(object sender, KeyEventArgs e)
     {
-        if (e.KeyData == Keys.Enter)
+        if (e.KeyData == Keys.Enter && dtpFrom.Value <= dtpTo.Value)
         {
             QueryFiles();
         }
@@ -533,6 +535,7 @@ internal sealed partial class SearchForm : Form
             // Tabs are turned into spaces and text over 500 characters is cut, with "..." added.
             // Only the shown value changes; the cell keeps the full text.
             string text = e.Value.ToString().Replace('\t', ' ');
+            e.Value = text;
 
             if (text.Length > 500)
             {

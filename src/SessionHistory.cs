@@ -87,7 +87,11 @@ internal sealed class SessionHistory
         }
         else
         {
-            this.sqlHistoryCommands.Enqueue(commandToAdd);
+            // The timer saves on a thread-pool thread, so the queue is only touched under the lock.
+            lock (this.fileWriteLock)
+            {
+                this.sqlHistoryCommands.Enqueue(commandToAdd);
+            }
 
             // If no interval set, callhandle every time
             if (ActionLoggerSettings.GetInstance().FileSaveInterval > 0)
@@ -105,7 +109,10 @@ internal sealed class SessionHistory
             {
                 // An interval of zero or less writes each entry as soon as it is added instead of
                 // batching.
-                this.Save();
+                lock (this.fileWriteLock)
+                {
+                    this.Save();
+                }
 
                 this.timer.Enabled = false;
             }
@@ -119,9 +126,12 @@ internal sealed class SessionHistory
     {
         if (this.timer != null)
             this.timer.Enabled = false;
-        // Shutdown stops the timer first, so a timer tick cannot start a save while this final
-        // flush runs.
-        this.Save();
+        // Shutdown stops the timer first, so no new tick starts; the lock waits for a tick that is
+        // already saving.
+        lock (this.fileWriteLock)
+        {
+            this.Save();
+        }
     }
 
     // Private Methods (4)

@@ -264,6 +264,11 @@ public class QueryHistoryTests : IDisposable
         MainForm form = Application.OpenForms.OfType<MainForm>().Single();
         DataGridView tabs = Find<DataGridView>(form, "m_resultsGrd");
         Assert.Equal(2, tabs.Rows.Count);
+        // The current page's marker leaves its picture in view and under the mouse.
+        PagePreviewControl page = form.Controls.Find("PopDialog", true).Cast<PagePreviewControl>().Single(p => p.IsFooterVisible());
+        Control picture = page.Controls["picPop"];
+        System.Drawing.Rectangle shown = System.Drawing.Rectangle.Intersect(picture.Bounds, page.ClientRectangle);
+        Assert.Same(picture, page.GetChildAtPoint(new System.Drawing.Point(shown.Left + shown.Width / 2, shown.Top + shown.Height / 2)));
         tabs.CurrentCell = tabs[0, 1];
         Raise(tabs, "OnKeyUp", new KeyEventArgs(Keys.Enter));
         form.Close();
