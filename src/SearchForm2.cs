@@ -369,7 +369,8 @@ internal sealed partial class SearchForm2 : Form
 
     private void checkBoxAllObjects_CheckedChanged(object sender, EventArgs e)
     {
-        if (suppressCheckAll) return;
+        // Before the objects are loaded there is no DataSet, so only the box itself changes.
+        if (suppressCheckAll || GetDataSet() == null) return;
 
         bool allIsChecked = (sender as CheckBox).Checked;
 
@@ -381,7 +382,8 @@ internal sealed partial class SearchForm2 : Form
 
     private void checkBoxAll_CheckedChanged(object sender, EventArgs e)
     {
-        if (suppressCheckAll) return;
+        // Before the databases are loaded there is no list, so only the box itself changes.
+        if (suppressCheckAll || dbsBindingSource.DataSource == null) return;
 
         bool allIsChecked = (sender as CheckBox).Checked;
 
@@ -478,9 +480,9 @@ internal sealed partial class SearchForm2 : Form
     }
 
     /// <summary>
-    /// Toggles one row's tick. suppressCheckAll stops the "all" handlers from running while
-    /// checkBoxAllObjects is updated, so unticking one row does not untick every other row. The
-    /// flag is not reset if the cast throws.
+    /// Toggles one row's tick. suppressCheckAll stops the "all" handlers from running while the
+    /// grid's "all" box (checkBoxAll for the databases, else checkBoxAllObjects) is updated, so
+    /// unticking one row does not untick every other row. The flag is not reset if the cast throws.
     /// </summary>
     private void SetCheckboxValue(DataGridViewCell cell)
     {
@@ -490,7 +492,7 @@ internal sealed partial class SearchForm2 : Form
         // Only an untick clears the "all" box. Ticking a row never sets the box back to checked,
         // even when every row is ticked again.
         if (wasChecked)
-            checkBoxAllObjects.Checked = false;
+            (cell.DataGridView == dataGridViewByDB ? checkBoxAll : checkBoxAllObjects).Checked = false;
         suppressCheckAll = false;
     }
 
@@ -603,6 +605,8 @@ internal sealed partial class SearchForm2 : Form
             // database row. Only names listed in the saved search are then ticked again. Reversing
             // the order would wipe the restored selection.
             checkBoxAll.Checked = false;
+            // A box that is already clear raises no change, so the handler is run here as well.
+            checkBoxAll_CheckedChanged(checkBoxAll, EventArgs.Empty);
             string[] databaseNames = tokens[6].Split(new char[] { (char)EmbeddedResourceReader.GetIntValue(101) }, StringSplitOptions.RemoveEmptyEntries);
 
             // Throws if the database list has not been loaded yet, because
@@ -617,9 +621,11 @@ internal sealed partial class SearchForm2 : Form
         else
         {
             // Unticks all object rows through checkBoxAllObjects_CheckedChanged before the saved
-            // entries re-tick them. This needs GetDataSet() to be non-null, which means the
+            // entries re-tick them. The entries need GetDataSet() to be non-null, which means the
             // objects must already be loaded.
             checkBoxAllObjects.Checked = false;
+            // A box that is already clear raises no change, so the handler is run here as well.
+            checkBoxAllObjects_CheckedChanged(checkBoxAllObjects, EventArgs.Empty);
             string[] objectEntries = tokens[6].Split(new char[] { (char)EmbeddedResourceReader.GetIntValue(101) }, StringSplitOptions.RemoveEmptyEntries);
 
             foreach (string entry in objectEntries)

@@ -214,4 +214,34 @@ public class SearchTests
         Assert.Equal(new object[] { true, true }, new[] { saved.Rows[0][0], columns.Rows[0][0] });
         Assert.Equal(false, columns.Rows[1][0]);
     }
+
+    [Fact]
+    public void TheAllObjectsBoxBeforeTheObjectsLoadChangesOnlyItselfAndASavedSearchUnticksTheRowsItDoesNotList()
+    {
+        StudioHost.Start();
+        var options = new SearchForm2(new TableExportWorker(), new UIConnectionInfo { ServerName = "nosuch\\dev", UserName = "sa", AuthenticationType = 1 });
+        options.Show();
+        var worker = (SearchWorker)typeof(SearchForm2).GetField("bgWorkerGridFiller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(options);
+        Call(options, "bgWorkerGridFiller_RunWorkerCompleted", worker, new RunWorkerCompletedEventArgs(new List<string> { "Sal" }, null, false));
+
+        Find<CheckBox>(options, "s62032").Checked = false;
+
+        // A row ticked before the saved search is applied, in the table the "all objects" box
+        // clears, and the saved search's own (here empty) objects table.
+        var data = Objects();
+        var all = data.Tables.Add("s64821");
+        all.Columns.Add("s64828", typeof(bool));
+        all.Rows.Add(true);
+        data.Tables.Add("s65416").Columns.Add("s65420", typeof(bool));
+        Call(options, "SetDataSet", data);
+        var names = Find<ComboBox>(options, "s61821");
+        names.Text = "None";
+        Find<Button>(options, "s61743").PerformClick();
+        names.SelectedIndex = names.Items.Count - 1;
+        DismissDialog();
+        Find<Button>(options, "s61764").PerformClick();
+
+        Assert.Equal(false, all.Rows[0][0]);
+        options.Close();
+    }
 }
