@@ -258,8 +258,8 @@ public class SnippetImportForm2 : Form
 		this.selectAllCheckBox.Checked = false;
 		this.suppressSelectAll = false;
 		// Set last so that the next column-0 CellClick does not toggle the same rows a second
-		// time.
-		this.skipNextCellClick = true;
+		// time; that click follows only when the current cell is in column 0.
+		this.skipNextCellClick = dataGridView.CurrentCell != null && dataGridView.CurrentCell.ColumnIndex == 0;
 	}
 
 	private void SelectAllCheckBox_CheckedChanged(object sender, EventArgs e)
@@ -298,8 +298,9 @@ public class SnippetImportForm2 : Form
 
 	private void SnippetGrid_RowEnter(object sender, DataGridViewCellEventArgs e)
 	{
-		// The existing-snippet pane is hidden when this row's cell holds null.
-		if ((sender as DataGridView)[ResourceStrings.GetString(24864), e.RowIndex].Value == null)
+		// The existing-snippet pane is hidden when this row's cell holds no text (LoadSnippets
+		// stores "" for a snippet with no existing counterpart).
+		if (string.IsNullOrEmpty((sender as DataGridView)[ResourceStrings.GetString(24864), e.RowIndex].Value as string))
 		{
 			this.existingSnippetPanel.Visible = false;
 		}

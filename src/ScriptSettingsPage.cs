@@ -41,9 +41,8 @@ public partial class ScriptSettingsPage : PackageBase
         {
             if (this.replaceWhatFunction == null)
             {
-                // A token built without a provider always expands to an empty string, so its name
-                // is removed from the script.
-                return "";
+                // A token built without a provider expands to its fixed replacement text.
+                return this.replaceForWhat;
             }
             else
             {

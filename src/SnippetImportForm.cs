@@ -185,10 +185,10 @@ public class SnippetImportForm : Form
         this.suppressCheckAllChange = true;
         this.selectAllCheckBox.Checked = false;
         this.suppressCheckAllChange = false;
-        // The key that toggled the selected rows is often followed by a cell click on the same
-        // checkbox column; this flag makes the next such click a no-op so the row is not toggled
-        // back.
-        this.skipNextCellClick = true;
+        // The key that toggled the selected rows is followed by a cell click on the checkbox
+        // column when the current cell is in it; this flag makes that click a no-op so the row is
+        // not toggled back.
+        this.skipNextCellClick = grid.CurrentCell != null && grid.CurrentCell.ColumnIndex == 0;
     }
 
     private void selectAllCheckBox_CheckedChanged(object sender, EventArgs e)

@@ -397,11 +397,11 @@ public class SnippetManager : PackageBase
     {
         try
         {
-            // Clearing the store first forces SaveSnippetsToSettings to rebuild it from the lists
-            // as they stand before the base import runs.
+            // Clearing the store after the base import forces SaveSnippetsToSettings to rebuild it
+            // from the imported lists.
+            base.ImportFromXml(doc);
             SqlSnippetSettings.GetInstance().SqlSnippets = "";
             this.SaveSnippetsToSettings();
-            base.ImportFromXml(doc);
         }
         catch (Exception)
         {

@@ -50,6 +50,18 @@ public class CustomScriptTests
     }
 
     [Fact]
+    public void ATokenWithAFixedTextAndNoProviderPutsThatTextInTheScript()
+    {
+        SaveScripts("Owner", "SELECT '$(Owner)'", "False", "False");
+        var studio = StudioHost.Start(server: "srv", database: "sales", user: "u");
+        ScriptSettingsPage.Tokens.Add(new ScriptSettingsPage.TokenDefinition("$(Owner)", "Ann", null));
+
+        ScriptItem(studio, "Owner").PerformClick();
+
+        Assert.Equal("SELECT 'Ann'", studio.ActiveQueryWindow.Editor.Text);
+    }
+
+    [Fact]
     public void ScriptThatNeedsASelectionSaysSoAndRunsNothingWhenNoneIsSelected()
     {
         SaveScripts("Count rows", "SELECT COUNT(*) FROM $(Selection)", "True", "True");

@@ -2,6 +2,7 @@ using System.Collections.Specialized;
 using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using System.Xml.Linq;
 using SSMSToolsPackFeatures.NewQueryTemplate;
 using SSMSToolsPackFeatures.SqlSnippet;
@@ -126,5 +127,29 @@ public class SnippetTests
         Assert.Equal(new[] { "x\\y", "" }, saved.Select(s => s.Element("text").Value));
         Assert.Equal(new[] { "False", "True" }, saved.Select(s => s.Element("ignorecase").Value));
         Assert.Empty(shortcuts);
+    }
+
+    [Fact]
+    public void ImportedSettingsPutTheSnippetsOfTheFileInTheStoreInPlaceOfTheOldOnes()
+    {
+        HiddenKey(20554, "<SnippetCollection Date=\"1\">" + new SettingEntry("old", "SELECT 0", true).ToXml() + "</SnippetCollection>");
+        HiddenKey(20606, "");
+        HiddenKey(24490, new StringCollection());
+        HiddenKey(20520, new StringCollection());
+        HiddenKey(24564, new StringCollection());
+        // A settings file whose snippets are in the old lists, its store empty.
+        var doc = new XmlDocument();
+        var section = doc.AppendChild(doc.CreateElement("Settings")).AppendChild(doc.CreateElement("SnippetManager"));
+        void Setting(int id, string value) => section.AppendChild(doc.CreateElement(ResourceStrings.GetString(id))).InnerText = value;
+        Setting(20554, "");
+        Setting(24490, "<ArrayOfString><string>imp</string></ArrayOfString>");
+        Setting(20520, "<ArrayOfString><string>SELECT 1</string></ArrayOfString>");
+        Setting(24564, "<ArrayOfString><string>False</string></ArrayOfString>");
+
+        new SnippetManager().ImportFromXml(doc);
+
+        var saved = XDocument.Parse(Written).Root.Elements("snippet").ToList();
+        Assert.Equal(new[] { "imp" }, saved.Select(s => s.Element("shortcut").Value));
+        Assert.Equal(new[] { "SELECT 1" }, saved.Select(s => s.Element("text").Value));
     }
 }

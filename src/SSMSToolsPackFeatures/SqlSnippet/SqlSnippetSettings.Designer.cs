@@ -40,7 +40,7 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
             "TV</string>\r\n  <string>CRTT</string>\r\n  <string>CRCI</string>\r\n  <string>CRNCI</" +
             "string>\r\n  <string>CRUNQ</string>\r\n  <string>CRCHK</string>\r\n  <string>EX</strin" +
             "g>\r\n  <string>NEX</string>\r\n  <string>WTF</string>\r\n  <string>TT</string>\r\n  <st" +
-            "ring>EX</string>\r\n  <string>JO</string>\r\n  <string>RJ</string>\r\n  <string>LJ</str" +
+            "ring>EXE</string>\r\n  <string>JO</string>\r\n  <string>RJ</string>\r\n  <string>LJ</str" +
             "ing>\r\n  <string>FJ</string>\r\n  <string>CJ</string>\r\n  <string>OA</string>\r\n  <st" +
             "ring>CA</string>\r\n</ArrayOfString>")]
         public global::System.Collections.Specialized.StringCollection SqlSnippetShortCut {
