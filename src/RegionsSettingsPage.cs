@@ -156,6 +156,13 @@ public class RegionsSettingsPage : PackageBase
 		// The bottom point is created after the top inserts, so it reflects the shifted selection
 		// end.
 		var bottom = point.BottomPoint.CreateEditPoint() as EditPoint2;
+		// A selection of whole lines ends at the start of the next line; the end marker goes after
+		// the last selected line, not in front of that next line's text.
+		if (bottom.LineCharOffset == 1)
+		{
+			bottom.LineUp(1);
+			bottom.EndOfLine();
+		}
 		bottom.InsertNewLine(1);
 		bottom.Insert(regionEnd);
 		top.OutlineSection(bottom);
@@ -163,7 +170,8 @@ public class RegionsSettingsPage : PackageBase
 
 		if (Host.Dte.UndoContext.IsOpen)
 		{
-			point.MoveToLineAndOffset((int)topLine, regionStart.Length + 10, false);
+			// The caret goes to the start of the empty line after the start marker.
+			point.MoveToLineAndOffset((int)topLine, 1, false);
 			Host.Dte.UndoContext.Close();
 		}
 

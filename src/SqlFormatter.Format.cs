@@ -15,14 +15,15 @@ public partial class SqlFormatter
     /// <summary>
     /// Parses the script and writes its tokens back, layout and comments kept: the words of the
     /// active keyword list upper-cased, the tokens qualified, and a semicolon after each statement
-    /// that has none, except before ELSE. A script with parse errors comes back unchanged.
+    /// that has none, except before ELSE. A script with parse errors gets its semicolons only after
+    /// the statements the parser could read; one it gives no tokens for comes back as it is.
     /// </summary>
     internal string f(string text, out IList<ParseError> parseErrors)
     {
         TSqlScript script = (TSqlScript)new TSql160Parser(true).Parse(new StringReader(text), out parseErrors);
-        if (parseErrors.Count > 0)
+        IList<TSqlParserToken> tokens = script?.ScriptTokenStream;
+        if (tokens == null)
             return text;
-        IList<TSqlParserToken> tokens = script.ScriptTokenStream;
         var statementEnds = new HashSet<int>();
         if (TextFormatSettings.a().AddSemicolonsToStatements)
         {

@@ -139,8 +139,8 @@ public partial class SqlFormatter : PackageBase
         lineCharOffset = textDocument.Selection.ActivePoint.LineCharOffset;
         IList<ParseError> parseErrors;
         text = this.f(text, out parseErrors);
-        // On any parse error the document is never modified. Yes moves the caret to the first
-        // reported error and No just returns, and both return false.
+        // On any parse error Yes moves the caret to the first reported error and No just returns,
+        // both leaving the document as it is; Cancel formats it anyway.
         if (parseErrors.Count > 0)
         {
             var errorText = "";
@@ -148,10 +148,11 @@ public partial class SqlFormatter : PackageBase
             {
                 errorText = string.Concat(new string[] { errorText, "(Line ", parseError.Line.ToString(), ", column ", parseError.Column.ToString(), "): ", parseError.Message, Environment.NewLine });
             }
-            var dialogResult = MessageBox.Show(string.Concat(new string[] { "Your code contains syntax errors.", Environment.NewLine, errorText, Environment.NewLine, "Cancel to ignore them and modify your code anyway." }), "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+            var dialogResult = MessageBox.Show(string.Concat(new string[] { "Your code contains syntax errors.", Environment.NewLine, errorText, Environment.NewLine, "Cancel to ignore them and modify your code anyway." }), "Warning", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
             if (dialogResult == DialogResult.Yes)
                 textDocument.Selection.MoveToLineAndOffset(parseErrors[0].Line, parseErrors[0].Column, false);
-            return false;
+            if (dialogResult != DialogResult.Cancel)
+                return false;
         }
         // An undo context left open by another action is closed first, so this replacement gets
         // its own undo step and one undo reverts the whole format.

@@ -37,7 +37,7 @@ public class SqlFormatterTests
     }
 
     [Fact]
-    public void AScriptThatDoesNotParseStaysAsItIsAndYesGoesToTheFirstError()
+    public void AScriptThatDoesNotParseStaysAsItIsAndYesGoesToTheFirstErrorButCancelFormatsItAnyway()
     {
         var studio = Start("select 1\nselect * from where x = 1");
         WindowColoringTests.OnDialog(f => f.Text == "Warning", f => f.DialogResult = DialogResult.Yes);
@@ -47,6 +47,10 @@ public class SqlFormatterTests
         Assert.Equal("select 1\r\nselect * from where x = 1", studio.ActiveQueryWindow.Editor.Text);
         var caret = studio.ActiveQueryWindow.TextDocument.Selection.ActivePoint;
         Assert.Equal(new[] { 2, 10 }, new[] { caret.Line, caret.LineCharOffset });
+
+        WindowColoringTests.OnDialog(f => f.Text == "Warning", f => f.DialogResult = DialogResult.Cancel);
+        studio.RunCommand(FormatCommand);
+        Assert.Equal("SELECT 1;\r\nSELECT * FROM WHERE x = 1", studio.ActiveQueryWindow.Editor.Text);
     }
 
     [Fact]
