@@ -77,6 +77,7 @@ public class CountdownForm : Form
         Timer timer = new Timer();
         timer.Interval = 222;
         timer.Tick += new EventHandler(Timer_Tick);
+        FormClosed += (s, a) => timer.Dispose();
         timer.Enabled = true;
         timer.Start();
     }

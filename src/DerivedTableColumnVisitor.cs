@@ -187,61 +187,62 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
                     info.QualifiedName = this.derivedTable.Alias.Value + ".";
                 }
 
-                // An explicit column list, as in AS t(a, b), is added first. The select list below
-                // is then appended after it, not used in its place.
+                // An explicit column list, as in AS t(a, b), names the columns; the select list below
+                // names them only when there is none.
                 info.ColumnList = (from Identifier _Identifier in this.derivedTable.Columns select this.WrapInQuotes(_Identifier)).ToList<string>();
                 // The record is added before its ColumnList is filled. This works because the list
                 // is changed in place through the same reference.
                 this.GetColumns().Add(info);
-                foreach (SelectElement _SelectElement in node.SelectElements)
-                {
-                    if (_SelectElement is SelectScalarExpression)
+                if (info.ColumnList.Count == 0)
+                    foreach (SelectElement _SelectElement in node.SelectElements)
                     {
-                        SelectScalarExpression scalar = (SelectScalarExpression) _SelectElement;
-                        if (scalar.ColumnName != null)
+                        if (_SelectElement is SelectScalarExpression)
                         {
-                            if (scalar.ColumnName.Identifier != null)
+                            SelectScalarExpression scalar = (SelectScalarExpression) _SelectElement;
+                            if (scalar.ColumnName != null)
                             {
-                                Identifier s = scalar.ColumnName.Identifier;
+                                if (scalar.ColumnName.Identifier != null)
+                                {
+                                    Identifier s = scalar.ColumnName.Identifier;
+                                    info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
+                                }
+                                else if (scalar.ColumnName.ValueExpression is StringLiteral)
+                                {
+                                    string s = FragmentText.GetFragmentText(scalar.ColumnName);
+                                    // A string-literal column name is checked for a leading and
+                                    // trailing quote. When both are present it is re-quoted in square
+                                    // brackets from its Value, and the raw text is skipped.
+                                    if (s.First() == '\'' && s.Last() == '\'')
+                                    {
+                                        info.ColumnList.Add(this.WrapInQuotes(scalar.ColumnName.Value, QuoteType.SquareBracket));
+                                        continue;
+                                    }
+
+                                    info.ColumnList.Add(s);
+                                }
+                                else
+                                    info.ColumnList.Add("[" + FragmentText.GetFragmentText(scalar.ColumnName) + "]");
+                            }
+                            else if (scalar.Expression is ColumnReferenceExpression)
+                            {
+                                // Only the last part of a multi-part reference is the exposed name, so
+                                // a.b.c contributes c.
+                                Identifier s = 
+                                    ((ColumnReferenceExpression)scalar.Expression).MultiPartIdentifier.Identifiers
+                                        .Last<Identifier>();
+                                // Unaliased expressions and other select elements are added as their
+                                // full source text in brackets. This gives each one a placeholder
+                                // entry, so ColumnList has one item per select element.
                                 info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
                             }
-                            else if (scalar.ColumnName.ValueExpression is StringLiteral)
-                            {
-                                string s = FragmentText.GetFragmentText(scalar.ColumnName);
-                                // A string-literal column name is checked for a leading and
-                                // trailing quote. When both are present it is re-quoted in square
-                                // brackets from its Value, and the raw text is skipped.
-                                if (s.First() == '\'' && s.Last() == '\'')
-                                {
-                                    info.ColumnList.Add(this.WrapInQuotes(scalar.ColumnName.Value, QuoteType.SquareBracket));
-                                    continue;
-                                }
-
-                                info.ColumnList.Add(s);
-                            }
                             else
-                                info.ColumnList.Add("[" + FragmentText.GetFragmentText(scalar.ColumnName) + "]");
+                                info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
                         }
-                        else if (scalar.Expression is ColumnReferenceExpression)
-                        {
-                            // Only the last part of a multi-part reference is the exposed name, so
-                            // a.b.c contributes c.
-                            Identifier s = 
-                                ((ColumnReferenceExpression)scalar.Expression).MultiPartIdentifier.Identifiers
-                                    .Last<Identifier>();
-                            // Unaliased expressions and other select elements are added as their
-                            // full source text in brackets. This gives each one a placeholder
-                            // entry, so ColumnList has one item per select element.
-                            info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
-                        }
+                        else if (_SelectElement is SelectStarExpression)
+                            info.ColumnList.Add("*");
                         else
                             info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
                     }
-                    else if (_SelectElement is SelectStarExpression)
-                        info.ColumnList.Add("*");
-                    else
-                        info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
-                }
 
                 // The flag is set before base.Visit, so any QuerySpecification nested deeper in
                 // this one is ignored.

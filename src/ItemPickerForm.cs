@@ -114,10 +114,9 @@ internal sealed class ItemPickerForm: System.Windows.Forms.Form
 
     private void HandleKey(KeyEventArgs e)
     {
-        // The result is taken on every key release, so it tracks the highlighted row even before
-        // Enter.
-        if (this.itemsGrid.SelectedRows.Count == 1)
-            this.SetResult(this.itemsGrid.SelectedRows[0].Cells[0].Value.ToString());
+        // The result is taken on every key, so it tracks the highlighted row even before Enter;
+        // with no single row highlighted there is no pick.
+        this.SetResult(this.itemsGrid.SelectedRows.Count == 1 ? this.itemsGrid.SelectedRows[0].Cells[0].Value.ToString() : null);
         if (e.KeyCode == Keys.Enter)
         {
             this.DialogResult = DialogResult.OK;
@@ -151,7 +150,8 @@ internal sealed class ItemPickerForm: System.Windows.Forms.Form
         this.HandleKey(new System.Windows.Forms.KeyEventArgs(Keys.Enter));
     }
 
-    private void OnGridKeyUp(object sender, KeyEventArgs e)
+    // Taken on key-down, before the grid's own Enter moves the selection to the next row.
+    private void OnGridKeyDown(object sender, KeyEventArgs e)
     {
         this.HandleKey(e);
     }
@@ -213,7 +213,7 @@ internal sealed class ItemPickerForm: System.Windows.Forms.Form
         this.itemsGrid.Size = new System.Drawing.Size(441, 312);
         this.itemsGrid.TabIndex = 1;
         this.itemsGrid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.OnGridCellDoubleClick);
-        this.itemsGrid.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnGridKeyUp);
+        this.itemsGrid.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnGridKeyDown);
         // 
         // dataGridViewTextBoxColumn1
         // 

@@ -128,7 +128,7 @@ public class TextPromptDialog : Form
 		this.panelBottom.TabIndex = EmbeddedResourceReader.GetIntValue(30);
 		this.panelBottom.MouseDown += new MouseEventHandler(this.Form_MouseDown);
 		this.btnReplace.Anchor = (AnchorStyles)EmbeddedResourceReader.GetIntValue(35);
-		this.btnReplace.DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(1);
+		this.btnReplace.DialogResult = DialogResult.None;
 		this.btnReplace.Location = new System.Drawing.Point(EmbeddedResourceReader.GetIntValue(73), EmbeddedResourceReader.GetIntValue(396));
 		this.btnReplace.Name = ResourceStrings.GetString(78166);
 		this.btnReplace.Size = new System.Drawing.Size(EmbeddedResourceReader.GetIntValue(68), EmbeddedResourceReader.GetIntValue(56));

@@ -84,6 +84,9 @@ public class EditorPlusTests : IDisposable
     internal static void Press(Control control, Keys key) =>
         typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
 
+    private static void Release(Control control, Keys key) =>
+        typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+
     /// <summary>A studio with three query windows: SQLQuery1 on srv1.Sales, SQLQuery2 on srv1.Archive, SQLQuery3 on srv0.Budget.</summary>
     internal static StudioHost ThreeWindows()
     {
@@ -168,6 +171,27 @@ public class EditorPlusTests : IDisposable
 
         Item(studio.ContextMenu("Easy MDI Document Window").Items, "Select Editor Tab").PerformClick();
 
+        Assert.Equal("SQLQuery1.sql", studio.ActiveQueryWindow.Name);
+    }
+
+    [Fact]
+    public void EnterOnARowOfTheTabPickerActivatesThatRowsDocument()
+    {
+        var studio = ThreeWindows();
+        string picked = null;
+        WhenShown<ItemPickerForm>(picker =>
+        {
+            var grid = Field<DataGridView>(picker, "itemsGrid");
+            grid.Focus();
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            picked = (string)grid.Rows[0].Cells[0].Value;
+            Press(grid, Keys.Enter);
+            Release(grid, Keys.Enter);
+        });
+
+        Item(studio.ContextMenu("Easy MDI Document Window").Items, "Select Editor Tab").PerformClick();
+
+        Assert.StartsWith("SQLQuery1.sql", picked);
         Assert.Equal("SQLQuery1.sql", studio.ActiveQueryWindow.Name);
     }
 

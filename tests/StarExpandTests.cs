@@ -42,6 +42,12 @@ public class StarExpandTests : IDisposable
         Assert.True(window.TextView.PressKey(Keys.Tab));
 
         Assert.Equal("SELECT Id, Name, [Kind], \"Total Due\"\r\nFROM (SELECT Id, c.Name, 'x' AS 'Kind', 1 AS \"Total Due\" FROM dbo.Customers c) d", window.Editor.Text);
+
+        window = Window("SELECT d.*\nFROM (SELECT Id, Name FROM dbo.Customers) d (CustomerId, [Customer Name])", 1, 9);
+
+        Assert.True(window.TextView.PressKey(Keys.Tab));
+
+        Assert.Equal("SELECT CustomerId, [Customer Name]\r\nFROM (SELECT Id, Name FROM dbo.Customers) d (CustomerId, [Customer Name])", window.Editor.Text);
     }
 
     [Fact]
