@@ -59,7 +59,9 @@ public class TextPromptDialog : Form
 			return;
 		}
 		this.lblError.Text = ResourceStrings.GetString(78059);
-		// On a duplicate the dialog stays open with the error shown.
+		// On a duplicate the dialog stays open with the error shown: the result that the button
+		// presets is taken back.
+		this.DialogResult = DialogResult.None;
 		this.lblError.Visible = EmbeddedResourceReader.GetIntValue(1) != 0;
 	}
 
@@ -128,7 +130,7 @@ public class TextPromptDialog : Form
 		this.panelBottom.TabIndex = EmbeddedResourceReader.GetIntValue(30);
 		this.panelBottom.MouseDown += new MouseEventHandler(this.Form_MouseDown);
 		this.btnReplace.Anchor = (AnchorStyles)EmbeddedResourceReader.GetIntValue(35);
-		this.btnReplace.DialogResult = DialogResult.None;
+		this.btnReplace.DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(1);
 		this.btnReplace.Location = new System.Drawing.Point(EmbeddedResourceReader.GetIntValue(73), EmbeddedResourceReader.GetIntValue(396));
 		this.btnReplace.Name = ResourceStrings.GetString(78166);
 		this.btnReplace.Size = new System.Drawing.Size(EmbeddedResourceReader.GetIntValue(68), EmbeddedResourceReader.GetIntValue(56));

@@ -32,6 +32,12 @@ public class RegionsTests
 
         Assert.Equal("SELECT 1\r\n--#region\r\n\r\nSELECT 2\r\nSELECT 3\r\n--#endregion\r\nSELECT 4", window.Editor.Text);
         Assert.Single(window.TextDocument.Outlines);
+
+        // Whole lines, up to the start of the next line: the end marker goes after the last of them.
+        window.Editor.Text = "SELECT 1\r\nSELECT 2\r\nSELECT 3\r\nSELECT 4";
+        window.Editor.Select(10, 20);
+        Press(DebugReleaseAndRegionSettings.GetInstance().CreateRegionShortCut);
+        Assert.Equal("SELECT 1\r\n--#region\r\n\r\nSELECT 2\r\nSELECT 3\r\n--#endregion\r\nSELECT 4", window.Editor.Text);
     }
 
     [Fact]

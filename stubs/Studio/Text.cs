@@ -60,6 +60,9 @@ namespace Studio
             int anchor = FromBox(Box.SelectionStart), active = FromBox(Box.SelectionStart + Box.SelectedText.Length);
             // The selection moves with the text as in the editor: a point at or after the edit shifts with it.
             int Shift(int p) => p >= start + length ? p - length + text.Length : p > start ? start + text.Length : p;
+            // Mono's text box keeps a selection that ends at a line start across a new text and then
+            // refuses the next Select, so the selection is emptied first.
+            Box.Select(0, 0);
             Box.Text = Text.Remove(start, length).Insert(start, text).Replace("\n", "\r\n");
             Box.Select(ToBox(Shift(anchor)), ToBox(Shift(active)) - ToBox(Shift(anchor)));
             editPoints.RemoveAll(w => !w.TryGetTarget(out _));
