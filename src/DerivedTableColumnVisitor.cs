@@ -193,56 +193,55 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
                 // The record is added before its ColumnList is filled. This works because the list
                 // is changed in place through the same reference.
                 this.GetColumns().Add(info);
-                if (info.ColumnList.Count == 0)
-                    foreach (SelectElement _SelectElement in node.SelectElements)
+                foreach (SelectElement _SelectElement in info.ColumnList.Count > 0 ? Enumerable.Empty<SelectElement>() : node.SelectElements)
+                {
+                    if (_SelectElement is SelectScalarExpression)
                     {
-                        if (_SelectElement is SelectScalarExpression)
+                        SelectScalarExpression scalar = (SelectScalarExpression) _SelectElement;
+                        if (scalar.ColumnName != null)
                         {
-                            SelectScalarExpression scalar = (SelectScalarExpression) _SelectElement;
-                            if (scalar.ColumnName != null)
+                            if (scalar.ColumnName.Identifier != null)
                             {
-                                if (scalar.ColumnName.Identifier != null)
-                                {
-                                    Identifier s = scalar.ColumnName.Identifier;
-                                    info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
-                                }
-                                else if (scalar.ColumnName.ValueExpression is StringLiteral)
-                                {
-                                    string s = FragmentText.GetFragmentText(scalar.ColumnName);
-                                    // A string-literal column name is checked for a leading and
-                                    // trailing quote. When both are present it is re-quoted in square
-                                    // brackets from its Value, and the raw text is skipped.
-                                    if (s.First() == '\'' && s.Last() == '\'')
-                                    {
-                                        info.ColumnList.Add(this.WrapInQuotes(scalar.ColumnName.Value, QuoteType.SquareBracket));
-                                        continue;
-                                    }
-
-                                    info.ColumnList.Add(s);
-                                }
-                                else
-                                    info.ColumnList.Add("[" + FragmentText.GetFragmentText(scalar.ColumnName) + "]");
-                            }
-                            else if (scalar.Expression is ColumnReferenceExpression)
-                            {
-                                // Only the last part of a multi-part reference is the exposed name, so
-                                // a.b.c contributes c.
-                                Identifier s = 
-                                    ((ColumnReferenceExpression)scalar.Expression).MultiPartIdentifier.Identifiers
-                                        .Last<Identifier>();
-                                // Unaliased expressions and other select elements are added as their
-                                // full source text in brackets. This gives each one a placeholder
-                                // entry, so ColumnList has one item per select element.
+                                Identifier s = scalar.ColumnName.Identifier;
                                 info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
                             }
+                            else if (scalar.ColumnName.ValueExpression is StringLiteral)
+                            {
+                                string s = FragmentText.GetFragmentText(scalar.ColumnName);
+                                // A string-literal column name is checked for a leading and
+                                // trailing quote. When both are present it is re-quoted in square
+                                // brackets from its Value, and the raw text is skipped.
+                                if (s.First() == '\'' && s.Last() == '\'')
+                                {
+                                    info.ColumnList.Add(this.WrapInQuotes(scalar.ColumnName.Value, QuoteType.SquareBracket));
+                                    continue;
+                                }
+
+                                info.ColumnList.Add(s);
+                            }
                             else
-                                info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
+                                info.ColumnList.Add("[" + FragmentText.GetFragmentText(scalar.ColumnName) + "]");
                         }
-                        else if (_SelectElement is SelectStarExpression)
-                            info.ColumnList.Add("*");
+                        else if (scalar.Expression is ColumnReferenceExpression)
+                        {
+                            // Only the last part of a multi-part reference is the exposed name, so
+                            // a.b.c contributes c.
+                            Identifier s = 
+                                ((ColumnReferenceExpression)scalar.Expression).MultiPartIdentifier.Identifiers
+                                    .Last<Identifier>();
+                            // Unaliased expressions and other select elements are added as their
+                            // full source text in brackets. This gives each one a placeholder
+                            // entry, so ColumnList has one item per select element.
+                            info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
+                        }
                         else
                             info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
                     }
+                    else if (_SelectElement is SelectStarExpression)
+                        info.ColumnList.Add("*");
+                    else
+                        info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
+                }
 
                 // The flag is set before base.Visit, so any QuerySpecification nested deeper in
                 // this one is ignored.
