@@ -152,14 +152,21 @@ public class SearchTests
         options.Close();
     }
 
-    [Fact]
-    public void TypeBoxesTickTheirObjectsAndASavedSearchComesBackWithItsTypes()
+    /// <summary>The options dialog of a studio, shown, with its database list loaded as one database, Sal.</summary>
+    private static SearchForm2 OptionsWithTheDatabaseSal()
     {
         StudioHost.Start();
         var options = new SearchForm2(new TableExportWorker(), new UIConnectionInfo { ServerName = "nosuch\\dev", UserName = "sa", AuthenticationType = 1 });
         options.Show();
         var worker = (SearchWorker)typeof(SearchForm2).GetField("bgWorkerGridFiller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(options);
         Call(options, "bgWorkerGridFiller_RunWorkerCompleted", worker, new RunWorkerCompletedEventArgs(new List<string> { "Sal" }, null, false));
+        return options;
+    }
+
+    [Fact]
+    public void TypeBoxesTickTheirObjectsAndASavedSearchComesBackWithItsTypes()
+    {
+        var options = OptionsWithTheDatabaseSal();
         var data = Objects();
         Call(options, "SetDataSet", data);
 
@@ -218,11 +225,7 @@ public class SearchTests
     [Fact]
     public void TheAllObjectsBoxBeforeTheObjectsLoadChangesOnlyItselfAndASavedSearchUnticksTheRowsItDoesNotList()
     {
-        StudioHost.Start();
-        var options = new SearchForm2(new TableExportWorker(), new UIConnectionInfo { ServerName = "nosuch\\dev", UserName = "sa", AuthenticationType = 1 });
-        options.Show();
-        var worker = (SearchWorker)typeof(SearchForm2).GetField("bgWorkerGridFiller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(options);
-        Call(options, "bgWorkerGridFiller_RunWorkerCompleted", worker, new RunWorkerCompletedEventArgs(new List<string> { "Sal" }, null, false));
+        var options = OptionsWithTheDatabaseSal();
 
         Find<CheckBox>(options, "s62032").Checked = false;
 
