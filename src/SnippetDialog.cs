@@ -71,7 +71,7 @@ public class SnippetDialog : PlainDialog
     /// <summary>Writes the snippets ticked in the saved store to the chosen file, in the store's own form.</summary>
     private void Export()
     {
-        using (SnippetImportForm form = new SnippetImportForm())
+        using (SnippetExportForm form = new SnippetExportForm())
         {
             if (form.ShowDialog(this) != DialogResult.OK || form.GetPathText() == "")
                 return;

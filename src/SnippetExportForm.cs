@@ -12,7 +12,7 @@ using SSMSToolsPackFeatures.SqlSnippet;
 /// Lists every stored snippet as a checkable row, with text and description previewed beside the
 /// grid, and hands back the checked ones with the chosen target path.
 /// </summary>
-public class SnippetImportForm : Form
+public class SnippetExportForm : Form
 {
     private bool suppressCheckAllChange;
     private bool skipNextCellClick;
@@ -33,7 +33,7 @@ public class SnippetImportForm : Form
     private Panel separatorPanel;
     private TextBox descriptionTextBox;
 
-    public SnippetImportForm()
+    public SnippetExportForm()
     {
         this.InitializeComponent();
         this.LoadSnippets();
@@ -219,7 +219,7 @@ public class SnippetImportForm : Form
         }
     }
 
-    private void SnippetImportForm_Shown(object sender, EventArgs e)
+    private void SnippetExportForm_Shown(object sender, EventArgs e)
     {
         // Clearing the current cell keeps the grid from starting with a highlighted row, and the
         // caret is put at the end of the path.
@@ -442,7 +442,7 @@ public class SnippetImportForm : Form
         this.countLabel.TabIndex = EmbeddedResourceReader.GetIntValue(159);
         this.countLabel.Text = ResourceStrings.GetString(28549);
         // 
-        // SnippetImportForm
+        // SnippetExportForm
         // 
         this.AcceptButton = this.okButton;
         this.AutoScaleDimensions = new SizeF(EmbeddedResourceReader.GetFloatValue(7), EmbeddedResourceReader.GetFloatValue(8));
@@ -463,7 +463,7 @@ public class SnippetImportForm : Form
         this.ShowIcon = false;
         this.StartPosition = FormStartPosition.CenterScreen;
         this.Text = ResourceStrings.GetString(28602);
-        this.Shown += new EventHandler(this.SnippetImportForm_Shown);
+        this.Shown += new EventHandler(this.SnippetExportForm_Shown);
         ((ISupportInitialize)this.snippetsGrid).EndInit();
         this.splitContainer.Panel1.ResumeLayout(false);
         this.splitContainer.Panel2.ResumeLayout(false);
