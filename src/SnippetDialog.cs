@@ -55,7 +55,7 @@ public class SnippetDialog : PlainDialog
     /// <summary>The snippets ticked in the chosen file join the list, each in place of one with the same shortcut.</summary>
     private void Import()
     {
-        using (SnippetImportForm2 form = new SnippetImportForm2())
+        using (SnippetImportForm form = new SnippetImportForm())
         {
             if (form.ShowDialog(this) != DialogResult.OK)
                 return;

@@ -11,7 +11,7 @@ using System.Xml;
 using System.Xml.Linq;
 using SSMSToolsPackFeatures.SqlSnippet;
 
-public class SnippetImportForm2 : Form
+public class SnippetImportForm : Form
 {
 	private bool suppressSelectAll;
 
@@ -55,7 +55,7 @@ public class SnippetImportForm2 : Form
 
 	private Panel separatorPanel;
 
-	public SnippetImportForm2()
+	public SnippetImportForm()
 	{
 		this.InitializeComponent();
 		this.selectAllCheckBox.Checked = true;
@@ -289,7 +289,7 @@ public class SnippetImportForm2 : Form
 		}
 	}
 
-	private void SnippetImportForm2_Shown(object sender, EventArgs e)
+	private void SnippetImportForm_Shown(object sender, EventArgs e)
 	{
 		// Clears the current cell so no row looks selected before the user picks a file.
 		this.snippetGrid.CurrentCell = null;
@@ -566,7 +566,7 @@ public class SnippetImportForm2 : Form
 		this.selectedCountLabel.TabIndex = EmbeddedResourceReader.GetIntValue(159);
 		this.selectedCountLabel.Text = ResourceStrings.GetString(25343);
 		// 
-		// SnippetImportForm2
+		// SnippetImportForm
 		// 
 		this.AcceptButton = this.okButton;
 		this.AutoScaleDimensions = new SizeF(EmbeddedResourceReader.GetFloatValue(7), EmbeddedResourceReader.GetFloatValue(8));
@@ -587,7 +587,7 @@ public class SnippetImportForm2 : Form
 		this.ShowIcon = false;
 		this.StartPosition = FormStartPosition.CenterScreen;
 		this.Text = ResourceStrings.GetString(25364);
-		this.Shown += new EventHandler(this.SnippetImportForm2_Shown);
+		this.Shown += new EventHandler(this.SnippetImportForm_Shown);
 		((ISupportInitialize)this.snippetGrid).EndInit();
 		this.splitContainer.Panel1.ResumeLayout(false);
 		this.splitContainer.Panel2.ResumeLayout(false);
