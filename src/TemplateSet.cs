@@ -11,7 +11,7 @@ public class TemplateSet
 
     public TemplateSettings Insert { get; set; }
 
-    public TemplateSettings2 Update { get; set; }
+    public UpdateTemplateSettings Update { get; set; }
 
     public SprocTemplateOptions Delete { get; set; }
 
@@ -24,7 +24,7 @@ public class TemplateSet
 
         this.Select = new GeneratorSettings();
         this.Insert = new TemplateSettings();
-        this.Update = new TemplateSettings2();
+        this.Update = new UpdateTemplateSettings();
         this.Delete = new SprocTemplateOptions();
     }
 

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Windows.Forms;
 
-public class TemplateSettings2
+public class UpdateTemplateSettings
 {
     /// <summary>
     /// The strings start empty rather than null, so a new instance is written out with empty
