@@ -192,7 +192,7 @@ ORDER BY c.column_id";
 
     private bool ShowSettingsDialog()
     {
-        using (SettingsForm2 settingsForm = new SettingsForm2(this.replacementTextsProvider))
+        using (CrudGeneratorSettingsForm settingsForm = new CrudGeneratorSettingsForm(this.replacementTextsProvider))
             settingsForm.ShowDialog();
         return true;
     }

@@ -71,7 +71,7 @@ public class CrudGeneratorTests
     public void DialogShowsTheSetsAndSavesANewOneAsTheSetInUse()
     {
         var studio = Start();
-        Dialogs.When<SettingsForm2>(d =>
+        Dialogs.When<CrudGeneratorSettingsForm>(d =>
         {
             Dialogs.Click(d, "New set");
             var select = Dialogs.All(d).OfType<TabPage>().First(p => p.Text == "Select");

@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.CrudGenerator;
 /// The CRUD generator's template sets: the set in use and, for each of Select, Insert, Update and
 /// Delete, the procedure name's prefix and suffix, the template and its options. OK saves them.
 /// </summary>
-public class SettingsForm2 : PlainDialog
+public class CrudGeneratorSettingsForm : PlainDialog
 {
     private readonly RecordStore store = CRUDGeneratorSettings.a().LoadTemplateSets();
     private readonly ComboBox setsComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
@@ -15,7 +15,7 @@ public class SettingsForm2 : PlainDialog
     private readonly Part delete = new Part("Delete", null);
     private TemplateSet current;
 
-    public SettingsForm2(ReplacementTextsProvider replacementTextsProvider) : base("CRUD Generator")
+    public CrudGeneratorSettingsForm(ReplacementTextsProvider replacementTextsProvider) : base("CRUD Generator")
     {
         Button newButton = new Button { Text = "New set" };
         newButton.Click += (sender, e) =>
