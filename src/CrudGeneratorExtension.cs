@@ -41,14 +41,14 @@ ORDER BY c.column_id";
     static CrudGeneratorExtension()
     {
         // Set once per process, before any instance, so the schema option starts enabled.
-        CRUDGeneratorSettings.a().Context["UseDbSchemaRadioButton"] = "true";
+        CRUDGeneratorSettings.GetInstance().Context["UseDbSchemaRadioButton"] = "true";
     }
 
     public override ApplicationSettingsBase Settings
     {
         get
         {
-            return CRUDGeneratorSettings.a();
+            return CRUDGeneratorSettings.GetInstance();
         }
     }
 
@@ -157,7 +157,7 @@ ORDER BY c.column_id";
             return false;
         }
         connectionSettings = new ConnectionSettings { ConnectionInfo = this.Host.Connection.CurrentConnectionInfo, SchemaName = name.Length > 1 ? name[name.Length - 2] : "dbo", TableName = name[name.Length - 1] };
-        templateSet = CRUDGeneratorSettings.a().LoadCurrentTemplateSet();
+        templateSet = CRUDGeneratorSettings.GetInstance().LoadCurrentTemplateSet();
         SearchWorker worker = new SearchWorker();
         worker.DoWork += (sender, e) => RunBackgroundWork(worker);
         worker.RunWorkerCompleted += (sender, e) =>

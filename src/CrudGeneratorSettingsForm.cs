@@ -7,7 +7,7 @@ using SSMSToolsPackFeatures.CrudGenerator;
 /// </summary>
 public class CrudGeneratorSettingsForm : PlainDialog
 {
-    private readonly RecordStore store = CRUDGeneratorSettings.a().LoadTemplateSets();
+    private readonly RecordStore store = CRUDGeneratorSettings.GetInstance().LoadTemplateSets();
     private readonly ComboBox setsComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
     private readonly Part select = new Part("Select", "All rows when the key is null");
     private readonly Part insert = new Part("Insert", "Return the row");
@@ -33,7 +33,7 @@ public class CrudGeneratorSettingsForm : PlainDialog
         setsComboBox.DataSource = store.Items;
         setsComboBox.SelectedIndexChanged += (sender, e) => ShowSet((TemplateSet)setsComboBox.SelectedItem);
         foreach (TemplateSet set in store.Items)
-            if (set.TemplateName == CRUDGeneratorSettings.a().CurrentTemplateSet)
+            if (set.TemplateName == CRUDGeneratorSettings.GetInstance().CurrentTemplateSet)
                 setsComboBox.SelectedItem = set;
         ShowSet((TemplateSet)setsComboBox.SelectedItem);
     }
@@ -61,9 +61,9 @@ public class CrudGeneratorSettingsForm : PlainDialog
     protected override void Save()
     {
         KeepSet();
-        CRUDGeneratorSettings.a().TemplateSets = store.ToXml().ToString();
-        CRUDGeneratorSettings.a().CurrentTemplateSet = current.TemplateName;
-        CRUDGeneratorSettings.a().Save();
+        CRUDGeneratorSettings.GetInstance().TemplateSets = store.ToXml().ToString();
+        CRUDGeneratorSettings.GetInstance().CurrentTemplateSet = current.TemplateName;
+        CRUDGeneratorSettings.GetInstance().Save();
     }
 
     /// <summary>The page of one of the four templates.</summary>

@@ -15,8 +15,8 @@ public class CrudGeneratorTests
     {
         NewQueryTemplateSettings.GetInstance().Enabled = false;
         NewQueryTemplateTests.SetReplacements(true, "{who}", "Ann", "False");
-        CRUDGeneratorSettings.a().TemplateSets = "";
-        CRUDGeneratorSettings.a().CurrentTemplateSet = "";
+        CRUDGeneratorSettings.GetInstance().TemplateSets = "";
+        CRUDGeneratorSettings.GetInstance().CurrentTemplateSet = "";
         return StudioHost.Start(server: server, database: "sales", user: "sa");
     }
 
@@ -34,7 +34,7 @@ public class CrudGeneratorTests
     public void DefaultSetMakesTheFourProceduresFromTheColumnsWithTypeSizes()
     {
         Start();
-        var set = CRUDGeneratorSettings.a().LoadCurrentTemplateSet();
+        var set = CRUDGeneratorSettings.GetInstance().LoadCurrentTemplateSet();
         set.Delete.Template = "DELETE FROM {Table} WHERE {Where} -- {who}";
 
         string script = Generator().Generate(set, "dbo", "Orders", Orders).Replace("\r\n", "\n");
@@ -52,7 +52,7 @@ public class CrudGeneratorTests
     public void OptionsGiveAllRowsForANullKeyTheInsertedRowAndBareScriptsAndAnEmptyTableFails()
     {
         Start();
-        var set = CRUDGeneratorSettings.a().LoadCurrentTemplateSet();
+        var set = CRUDGeneratorSettings.GetInstance().LoadCurrentTemplateSet();
         set.Select.AllDataIfNullInput = true;
         set.Insert.ReturnRow = true;
         set.Update.CreateSproc = false;
@@ -82,9 +82,9 @@ public class CrudGeneratorTests
 
         StartTests.MenuItem(studio, "CRUD", "CRUD Generator").PerformClick();
 
-        var sets = XDocument.Parse(CRUDGeneratorSettings.a().TemplateSets).Root.Elements("SqlFormattingTemplateItem").ToList();
+        var sets = XDocument.Parse(CRUDGeneratorSettings.GetInstance().TemplateSets).Root.Elements("SqlFormattingTemplateItem").ToList();
         Assert.Equal(new[] { "Default", "Set 2" }, sets.Select(s => s.Attribute("Name").Value));
-        Assert.Equal("Set 2", CRUDGeneratorSettings.a().CurrentTemplateSet);
+        Assert.Equal("Set 2", CRUDGeneratorSettings.GetInstance().CurrentTemplateSet);
         Assert.Equal(new[] { "get_", "SELECT * FROM {Table}" }, new[] { "prefix", "template" }.Select(n => sets[1].Element("settings").Element(n).Value));
         Assert.Equal(new[] { "settings", ResourceStrings.GetString(68648), "SqlHelper", "XmlOptions" }, sets[0].Elements().Select(e => e.Name.LocalName));
     }

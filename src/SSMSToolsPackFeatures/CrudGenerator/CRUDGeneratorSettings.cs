@@ -7,7 +7,7 @@ namespace SSMSToolsPackFeatures.CrudGenerator
     /// <summary>The saved template sets of the CRUD generator (a RecordStore as XML) and the one in use.</summary>
     internal sealed class CRUDGeneratorSettings : AddinSettingsBase
     {
-        public static CRUDGeneratorSettings a()
+        public static CRUDGeneratorSettings GetInstance()
         {
             return defaultInstance;
         }
