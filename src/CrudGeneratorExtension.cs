@@ -61,7 +61,7 @@ ORDER BY c.column_id";
             return false;
         // The generated result is stored on the worker so InsertIntoDocument can read it after the
         // background run.
-        worker.f = this.f(worker);
+        worker.f = this.GenerateScript(worker);
         worker.ReportProgress(100);
         return true;
     }
@@ -72,17 +72,17 @@ ORDER BY c.column_id";
 
         if (window == null)
             return false;
-        TextDocument activeTextView = ActiveDocumentLocator.GetTextDocument(window);
+        TextDocument document = ActiveDocumentLocator.GetTextDocument(window);
 
-        if (activeTextView == null)
+        if (document == null)
             return false;
         // The script goes in at the start of the active document; existing text is kept below it.
-        activeTextView.StartPoint.CreateEditPoint().Insert(worker.f.ToString());
+        document.StartPoint.CreateEditPoint().Insert(worker.f.ToString());
 
         return true;
     }
 
-    private string f(SearchWorker worker)
+    private string GenerateScript(SearchWorker worker)
     {
         return Generate(templateSet, connectionSettings.SchemaName, connectionSettings.TableName, ReadColumns(connectionSettings));
     }
@@ -173,7 +173,7 @@ ORDER BY c.column_id";
 
     internal void AddMenuCommand()
     {
-        // The button is only added when h is set, so the menu may lack it.
+        // The buttons are only added when there is a menu bar, so the menu may lack them.
         if (this.Host.Menus.MenuBar != null)
         {
             CommandBar commandBar = this.Host.Menus.Builder.GetPopup(this.Host.Menus.MenuBar, "CRUD").CommandBar;
@@ -204,16 +204,16 @@ ORDER BY c.column_id";
     /// </summary>
     private string GetTypeSizeSuffix(string typeName, int precision, int scale, int maxLength)
     {
-        string str = string.Empty;
+        string suffix = string.Empty;
         if (typeName == "NUMERIC" || typeName == "DECIMAL")
         {
-            str = "(" + precision.ToString() + "," + scale.ToString() + ")";
+            suffix = "(" + precision.ToString() + "," + scale.ToString() + ")";
         }
         else if (typeName == "DATETIMEOFFSET" || typeName == "DATETIME2" || typeName == "TIME")
         {
             // These time types take only a fractional-seconds precision, which is read from scale;
             // DATETIME2 with scale 7 gives "(7)".
-            str = "(" + scale.ToString() + ")";
+            suffix = "(" + scale.ToString() + ")";
         }
         else if (typeName == "VARCHAR" || typeName == "CHAR" || typeName == "NVARCHAR" || typeName == "NCHAR"
             || typeName == ResourceStrings.GetString(72926) || typeName == ResourceStrings.GetString(72900))
@@ -221,11 +221,11 @@ ORDER BY c.column_id";
             // A maxLength of -1 marks a max-length column, so it becomes "(max)" instead of
             // "(-1)".
             if (maxLength == -1)
-                str = "(max)";
+                suffix = "(max)";
             else
-                str = "(" + maxLength.ToString() + ")";
+                suffix = "(" + maxLength.ToString() + ")";
         }
-        return str;
+        return suffix;
     }
 
     private struct ConnectionSettings
