@@ -83,23 +83,23 @@ public class UpdateTemplateSettings
     /// <summary>
     /// Reads the settings from form controls.
     /// </summary>
-    /// <param name="px"></param>
-    /// <param name="sx"></param>
-    /// <param name="tx"></param>
-    /// <param name="ret"></param>
-    /// <param name="sp"></param>
-    public void LoadFromControls(TextBox px, TextBox sx, RichTextBox tx, CheckBox ret, CheckBox sp)
+    /// <param name="prefixBox"></param>
+    /// <param name="suffixBox"></param>
+    /// <param name="templateBox"></param>
+    /// <param name="returnRowBox"></param>
+    /// <param name="createSprocBox"></param>
+    public void LoadFromControls(TextBox prefixBox, TextBox suffixBox, RichTextBox templateBox, CheckBox returnRowBox, CheckBox createSprocBox)
     {
 
-        this.Prefix = px.Text;
+        this.Prefix = prefixBox.Text;
 
-        this.Template = tx.Text;
+        this.Template = templateBox.Text;
 
-        this.CreateSproc = sp.Checked;
+        this.CreateSproc = createSprocBox.Checked;
 
-        this.Suffix = sx.Text;
+        this.Suffix = suffixBox.Text;
 
-        this.ReturnRow = ret.Checked;
+        this.ReturnRow = returnRowBox.Checked;
 
     }
 }
