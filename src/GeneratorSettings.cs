@@ -41,8 +41,7 @@ public class GeneratorSettings
     public XElement ToXml()
     {
         // Booleans are written as "true"/"false", which LoadFromXml parses back.
-        XElement xElement = new XElement("settings", new XElement("prefix", Prefix), new XElement("suffix", Suffix), new XElement("template", Template), new XElement("createsproc", CreateSproc), new XElement("alldataifnull", AllDataIfNullInput));
-        return xElement;
+        return new XElement("settings", new XElement("prefix", Prefix), new XElement("suffix", Suffix), new XElement("template", Template), new XElement("createsproc", CreateSproc), new XElement("alldataifnull", AllDataIfNullInput));
     }
 
 
@@ -61,7 +60,7 @@ public class GeneratorSettings
     }
 
 
-    public void LoadFromControls(global::System.Windows.Forms.TextBox txtFunctionPrefix, global::System.Windows.Forms.TextBox txtFunctionSuffix, global::System.Windows.Forms.RichTextBox txtQueryCode, global::System.Windows.Forms.CheckBox chkSpOutSelectedData, global::System.Windows.Forms.CheckBox chkSpOutCreateSp)
+    public void LoadFromControls(TextBox txtFunctionPrefix, TextBox txtFunctionSuffix, RichTextBox txtQueryCode, CheckBox chkSpOutSelectedData, CheckBox chkSpOutCreateSp)
     {
         Prefix = txtFunctionPrefix.Text;
         Suffix = txtFunctionSuffix.Text;

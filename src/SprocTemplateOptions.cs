@@ -55,19 +55,15 @@ public class SprocTemplateOptions
     // that can be used for a saved file.
     public XElement ToXml()
     {
-        XElement returnElement;
-
         // Element names must match those read in LoadFromXml; a renamed element makes older saved
         // files fail to load.
-        returnElement =
+        return
             new XElement("XmlOptions",
                 new XElement("prefix", Prefix),
                 new XElement("suffix", Suffix),
                 new XElement("template", Template),
                 new XElement("createSproc", CreateSproc)
             );
-
-        return returnElement;
     }
 
     // Takes values from the saved XML and loads them
@@ -80,8 +76,8 @@ public class SprocTemplateOptions
         // matching what ToXml writes for createSproc; other text throws FormatException. A missing
         // element throws NullReferenceException here and on the other reads.
         CreateSproc = bool.Parse(xmlOptions.Element("createSproc").Value);
-        Suffix = (string)xmlOptions.Element("suffix").Value;
-        Template = (string)xmlOptions.Element("template").Value;
+        Suffix = xmlOptions.Element("suffix").Value;
+        Template = xmlOptions.Element("template").Value;
     }
 
     #region Function for the Form

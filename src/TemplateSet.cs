@@ -36,7 +36,7 @@ public class TemplateSet
     /// </summary>
     public XElement ToXml()
     {
-        XElement element = new XElement(
+        return new XElement(
                         "SqlFormattingTemplateItem",
                         new XAttribute("Name", TemplateName),
                         new XAttribute("CreatedOn", CreatedOn),
@@ -44,8 +44,6 @@ public class TemplateSet
                         this.Insert.ToXml(),
                         this.Update.ToXml(),
                         this.Delete.ToXml());
-
-        return element;
     }
 
     public void FromXml(XElement element)
