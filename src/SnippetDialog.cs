@@ -37,7 +37,7 @@ public class SnippetDialog : PlainDialog
     }
 
     /// <summary>Shows the snippet whose shortcut or text is the given text; false when there is none.</summary>
-    internal bool h(string text)
+    internal bool SelectSnippet(string text)
     {
         DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => !r.IsNewRow
             && (string.Equals((string)r.Cells[0].Value, text.Trim(), StringComparison.OrdinalIgnoreCase) || (string)r.Cells[1].Value == text));
@@ -46,7 +46,7 @@ public class SnippetDialog : PlainDialog
     }
 
     /// <summary>Opens with a new snippet of that text, its shortcut to be typed.</summary>
-    internal void g(string title, string text)
+    internal void AddNewSnippet(string title, string text)
     {
         Text = title;
         shownRow = grid.Rows[grid.Rows.Add("", text, true)];

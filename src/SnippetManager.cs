@@ -276,9 +276,9 @@ public class SnippetManager : PackageBase
                 SnippetDialog dialog = new SnippetDialog(base.Host, replacementTexts);
                 try
                 {
-                    // If h returns false for the selected text, an information box is shown and
+                    // If no snippet matches the selected text, an information box is shown and
                     // the dialog never opens.
-                    if (!dialog.h(textDocument.Selection.Text))
+                    if (!dialog.SelectSnippet(textDocument.Selection.Text))
                     {
                         MessageBox.Show("選択されているクエリーに対応するスニペットがない", "情報", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return false;
@@ -330,7 +330,7 @@ public class SnippetManager : PackageBase
                 {
                     using (SnippetDialog dialog = new SnippetDialog(base.Host, replacementTexts))
                     {
-                        dialog.g("追加スニペット", queryText);
+                        dialog.AddNewSnippet("追加スニペット", queryText);
                         if (dialog.ShowDialog() != DialogResult.Cancel)
                         {
                             LoadSnippets();
