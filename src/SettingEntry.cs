@@ -3,91 +3,91 @@ using System;
 using System.Security;
 
 /// <summary>
-/// Field names differ from accessor names: GetKey returns the search text, GetPath the tag,
-/// IsEnabled the no-dialog flag, GetLabel the user name and GetExpiry the last-used time.
+/// One snippet of the store: its shortcut, its text, whether the shortcut ignores case, its date
+/// and the time it was last modified.
 /// </summary>
 internal sealed class SettingEntry
 {
-    private string mSearchString;
-    private string mTag;
-    private bool mNoDialogPopup;
-    private string mUserName;
-    private DateTime? mLastUsed;
+    private string mShortcut;
+    private string mText;
+    private bool mIgnoreCase;
+    private string mDate;
+    private DateTime? mDateModified;
 
     [SettingsException]
-    public SettingEntry(string aSearchString, string aTag, bool aNoDialogPopup) : this(aSearchString,aTag,aNoDialogPopup,"",null)
+    public SettingEntry(string aShortcut, string aText, bool aIgnoreCase) : this(aShortcut,aText,aIgnoreCase,"",null)
     {
 
     }
 
     [SettingsException]
-    public SettingEntry(string aSearchString, string aTag, bool aNoDialogPopup, string aUserName, DateTime? aLastUsed)
+    public SettingEntry(string aShortcut, string aText, bool aIgnoreCase, string aDate, DateTime? aDateModified)
     {
-        SetKey(aSearchString);
-        SetPath(aTag);
-        SetEnabled(aNoDialogPopup);
-        SetLabel(aUserName);
-        SetExpiry(aLastUsed);
+        SetShortcut(aShortcut);
+        SetText(aText);
+        SetIgnoresCase(aIgnoreCase);
+        SetDate(aDate);
+        SetDateModified(aDateModified);
     }
 
     [SettingsException]
-    public string GetKey()
+    public string GetShortcut()
     {
-        return mSearchString;
+        return mShortcut;
     }
 
     [SettingsException]
-    private void SetKey(string value)
+    private void SetShortcut(string value)
     {
-        mSearchString = value;
+        mShortcut = value;
     }
 
     [SettingsException]
-    public string GetPath()
+    public string GetText()
     {
-        return mTag;
+        return mText;
     }
 
     [SettingsException]
-    private void SetPath(string value)
+    private void SetText(string value)
     {
-        mTag = value;
+        mText = value;
     }
 
     [SettingsException]
-    public bool IsEnabled()
+    public bool IgnoresCase()
     {
-        return mNoDialogPopup;
+        return mIgnoreCase;
     }
 
     [SettingsException]
-    private void SetEnabled(bool value)
+    private void SetIgnoresCase(bool value)
     {
-        mNoDialogPopup = value;
+        mIgnoreCase = value;
     }
 
     [SettingsException]
-    public string GetLabel()
+    public string GetDate()
     {
-        return mUserName;
+        return mDate;
     }
 
     [SettingsException]
-    private void SetLabel(string value)
+    private void SetDate(string value)
     {
-        mUserName = value;
+        mDate = value;
     }
 
     [SettingsException]
-    public DateTime? GetExpiry()
+    public DateTime? GetDateModified()
     {
-        return mLastUsed;
+        return mDateModified;
     }
 
     [SettingsException]
-    public void SetExpiry(DateTime? value)
+    public void SetDateModified(DateTime? value)
     {
-        mLastUsed = value;
+        mDateModified = value;
     }
 
     [SettingsException]
@@ -95,13 +95,13 @@ internal sealed class SettingEntry
     {
         // One snippet element of the store. SecurityElement.Escape turns &, <, >, " and ' into
         // entities so user text cannot break the fragment. The flag is written as True or False,
-        // and LastUsed as DateTime.Ticks, for example 635000000000000000, or as an empty element
-        // when unset.
+        // and the modified time as DateTime.Ticks, for example 635000000000000000, or as an empty
+        // element when unset.
         return String.Format("<snippet><shortcut>{0}</shortcut><text>{1}</text><ignorecase>{2}</ignorecase><date>{3}</date><datemodified>{4}</datemodified></snippet>",
-            SecurityElement.Escape(GetKey()),
-            SecurityElement.Escape(GetPath()),
-            IsEnabled(),
-            SecurityElement.Escape(GetLabel()),
-            (GetExpiry()==null?"":GetExpiry().Value.Ticks.ToString()));
+            SecurityElement.Escape(GetShortcut()),
+            SecurityElement.Escape(GetText()),
+            IgnoresCase(),
+            SecurityElement.Escape(GetDate()),
+            (GetDateModified()==null?"":GetDateModified().Value.Ticks.ToString()));
     }
 }

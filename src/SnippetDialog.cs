@@ -61,7 +61,7 @@ public class SnippetDialog : PlainDialog
                 return;
             foreach (SettingEntry entry in form.GetSelectedSnippets())
             {
-                foreach (DataGridViewRow row in grid.Rows.Cast<DataGridViewRow>().Where(r => string.Equals((string)r.Cells[0].Value, entry.GetKey(), StringComparison.OrdinalIgnoreCase)).ToList())
+                foreach (DataGridViewRow row in grid.Rows.Cast<DataGridViewRow>().Where(r => string.Equals((string)r.Cells[0].Value, entry.GetShortcut(), StringComparison.OrdinalIgnoreCase)).ToList())
                     grid.Rows.Remove(row);
                 AddRow(XElement.Parse(entry.ToXml()));
             }

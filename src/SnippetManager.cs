@@ -90,25 +90,25 @@ public class SnippetManager : PackageBase
         {
             var obj = new ShortcutFilter();
             obj.snippet = datum;
-            if (obj.snippet != null && obj.snippet.GetExpiry() != null)
+            if (obj.snippet != null && obj.snippet.GetDateModified() != null)
             {
                 var item = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets);
-                // The match is on the exact shortcut text compared with GetKey. Only the first
+                // The match is on the exact shortcut text compared with GetShortcut. Only the first
                 // match is updated.
                 var xElement = item.Root.Elements("snippet").Where(obj.MatchesShortcut).FirstOrDefault();
                 if (xElement != null)
                 {
                     if (xElement.Element("datemodified") != null)
                     {
-                        // The expiry is written as ticks, the same format LoadSnippets parses back
-                        // into dateModified.
-                        xElement.Element("datemodified").Value = obj.snippet.GetExpiry().Value.Ticks.ToString();
+                        // The modified time is written as ticks, the same format LoadSnippets parses
+                        // back into dateModified.
+                        xElement.Element("datemodified").Value = obj.snippet.GetDateModified().Value.Ticks.ToString();
                     }
                     else
                     {
                         xElement.Add(new XElement("datemodified")
                         {
-                            Value = obj.snippet.GetExpiry().Value.Ticks.ToString()
+                            Value = obj.snippet.GetDateModified().Value.Ticks.ToString()
                         });
                     }
                     SqlSnippetSettings.GetInstance().SqlSnippets = item.ToString();
@@ -200,15 +200,15 @@ public class SnippetManager : PackageBase
             start.StartOfLine();
             string line = start.GetText(selection.ActivePoint);
             string shortcut = Regex.Match(line, "\\S*$").Value;
-            SettingEntry snippet = snippets.Values.FirstOrDefault(entry => string.Equals(entry.GetKey(), shortcut, entry.IsEnabled() ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal));
+            SettingEntry snippet = snippets.Values.FirstOrDefault(entry => string.Equals(entry.GetShortcut(), shortcut, entry.IgnoresCase() ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal));
             if (shortcut == "" || snippet == null)
             {
                 return false;
             }
-            string text = InsertLineBreaks(snippet.GetPath(), Regex.Match(line, "^\\s*").Value);
+            string text = InsertLineBreaks(snippet.GetText(), Regex.Match(line, "^\\s*").Value);
             start.MoveToLineAndOffset(start.Line, line.Length - shortcut.Length + 1);
             start.ReplaceText(selection.ActivePoint, replacementTexts.ReplaceText(text, base.Host.Connection.CurrentConnectionInfo), 0);
-            snippet.SetExpiry(DateTime.Now);
+            snippet.SetDateModified(DateTime.Now);
             UpdateModifiedDate(snippet);
             return true;
         }
@@ -444,7 +444,7 @@ public class SnippetManager : PackageBase
 
         internal bool MatchesShortcut(XElement x)
         {
-            return x.Element("shortcut").Value == snippet.GetKey();
+            return x.Element("shortcut").Value == snippet.GetShortcut();
         }
     }
 
