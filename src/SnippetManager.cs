@@ -39,44 +39,44 @@ public class SnippetManager : PackageBase
             // the entries read before the error.
             snippets = new Dictionary<string, SettingEntry>();
             var xDocument = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets);
-            var num = 0;
-            foreach (var item in xDocument.Root.Elements("snippet"))
+            var position = 0;
+            foreach (var snippet in xDocument.Root.Elements("snippet"))
             {
-                var value = item.Element("shortcut").Value;
-                var text = item.Element("text").Value;
+                var shortcut = snippet.Element("shortcut").Value;
+                var text = snippet.Element("text").Value;
                 // An empty text is stored as "0" rather than "".
                 if (text == "")
                 {
                     text = "0";
                 }
-                var ignorecase = bool.Parse(item.Element("ignorecase").Value);
-                var text2 = item.Element("date").Value;
-                XElement xElement = item.Element("datemodified");
+                var ignorecase = bool.Parse(snippet.Element("ignorecase").Value);
+                var date = snippet.Element("date").Value;
+                XElement dateModifiedElement = snippet.Element("datemodified");
                 DateTime? dateModified = null;
-                if (xElement != null)
+                if (dateModifiedElement != null)
                 {
-                    long result = 0L;
+                    long ticks = 0L;
                     // "datemodified" holds DateTime ticks. It is optional, and an unparsable value
                     // leaves the date null instead of failing the load.
-                    if (long.TryParse(xElement.Value, out result))
+                    if (long.TryParse(dateModifiedElement.Value, out ticks))
                     {
-                        dateModified = new DateTime(result);
+                        dateModified = new DateTime(ticks);
                     }
                 }
 
                 // Keys are upper-cased, so shortcuts that differ only by case collide. A later
                 // duplicate is stored under key plus "_" plus its position, for example the third
                 // element "sel" after "SEL" becomes "SEL_2". The first entry keeps the plain key.
-                string key = value.ToUpper();
+                string key = shortcut.ToUpper();
                 if (snippets.ContainsKey(key))
                 {
-                    snippets.Add(key + "_" + num.ToString(), new SettingEntry(value, text, ignorecase, text2, dateModified));
+                    snippets.Add(key + "_" + position.ToString(), new SettingEntry(shortcut, text, ignorecase, date, dateModified));
                 }
                 else
                 {
-                    snippets.Add(key, new SettingEntry(value, text, ignorecase, text2, dateModified));
+                    snippets.Add(key, new SettingEntry(shortcut, text, ignorecase, date, dateModified));
                 }
-                num++;
+                position++;
             }
         }
         catch (Exception)
@@ -84,34 +84,34 @@ public class SnippetManager : PackageBase
         }
     }
 
-    private void UpdateModifiedDate(SettingEntry datum)
+    private void UpdateModifiedDate(SettingEntry snippet)
     {
         try
         {
-            var obj = new ShortcutFilter();
-            obj.snippet = datum;
-            if (obj.snippet != null && obj.snippet.GetDateModified() != null)
+            var filter = new ShortcutFilter();
+            filter.snippet = snippet;
+            if (filter.snippet != null && filter.snippet.GetDateModified() != null)
             {
-                var item = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets);
+                var document = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets);
                 // The match is on the exact shortcut text compared with GetShortcut. Only the first
                 // match is updated.
-                var xElement = item.Root.Elements("snippet").Where(obj.MatchesShortcut).FirstOrDefault();
-                if (xElement != null)
+                var element = document.Root.Elements("snippet").Where(filter.MatchesShortcut).FirstOrDefault();
+                if (element != null)
                 {
-                    if (xElement.Element("datemodified") != null)
+                    if (element.Element("datemodified") != null)
                     {
                         // The modified time is written as ticks, the same format LoadSnippets parses
                         // back into dateModified.
-                        xElement.Element("datemodified").Value = obj.snippet.GetDateModified().Value.Ticks.ToString();
+                        element.Element("datemodified").Value = filter.snippet.GetDateModified().Value.Ticks.ToString();
                     }
                     else
                     {
-                        xElement.Add(new XElement("datemodified")
+                        element.Add(new XElement("datemodified")
                         {
-                            Value = obj.snippet.GetDateModified().Value.Ticks.ToString()
+                            Value = filter.snippet.GetDateModified().Value.Ticks.ToString()
                         });
                     }
-                    SqlSnippetSettings.GetInstance().SqlSnippets = item.ToString();
+                    SqlSnippetSettings.GetInstance().SqlSnippets = document.ToString();
                     SqlSnippetSettings.GetInstance().Save();
                 }
             }
@@ -128,17 +128,17 @@ public class SnippetManager : PackageBase
             if (base.Host.Menus.MenuBar != null)
             {
                 CommandBar commandBar = base.Host.Menus.Builder.GetPopup(base.Host.Menus.MenuBar, "Query").CommandBar;
-                CommandControl hVar = base.Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQuerySnippet", "クエリーテキストの変換", "クエリーテキストの変換", 0, "", vsCommandStyle.vsCommandStyleText);
-                hVar.AddClickHandler(AddSnippetFromQuery);
+                CommandControl addFromQueryCommand = base.Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQuerySnippet", "クエリーテキストの変換", "クエリーテキストの変換", 0, "", vsCommandStyle.vsCommandStyleText);
+                addFromQueryCommand.AddClickHandler(AddSnippetFromQuery);
                 // Each command is appended after the current last control, so its position depends
                 // on the order of these calls.
-                hVar.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, true);
-                CommandControl hVar2 = base.Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQueryInsertSnippet", "テキストにクエリーを挿入（行末に挿入）", "テキストにクエリーを挿入（行末に挿入）", 57, "");
-                hVar2.AddToCommandBar(commandBar);
-                hVar2.AddClickHandler(EditSnippets);
-                CommandControl hVar3 = base.Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoInsertSnippet", "テキストにクエリーを挿入（下の行に挿入）", "テキストにクエリーを挿入（下の行に挿入）", 0, "", vsCommandStyle.vsCommandStyleText);
-                hVar3.AddClickHandler(EditSnippetForSelection);
-                hVar3.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
+                addFromQueryCommand.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, true);
+                CommandControl editCommand = base.Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoQueryInsertSnippet", "テキストにクエリーを挿入（行末に挿入）", "テキストにクエリーを挿入（行末に挿入）", 57, "");
+                editCommand.AddToCommandBar(commandBar);
+                editCommand.AddClickHandler(EditSnippets);
+                CommandControl editSelectionCommand = base.Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Snippets.BhoInsertSnippet", "テキストにクエリーを挿入（下の行に挿入）", "テキストにクエリーを挿入（下の行に挿入）", 0, "", vsCommandStyle.vsCommandStyleText);
+                editSelectionCommand.AddClickHandler(EditSnippetForSelection);
+                editSelectionCommand.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
             }
         }
         catch (Exception)
@@ -317,9 +317,9 @@ public class SnippetManager : PackageBase
                 // last.
                 if (textDocument.Selection.Text == string.Empty)
                 {
-                    EditPoint editPoint = textDocument.StartPoint.CreateEditPoint();
-                    EditPoint editPoint2 = textDocument.EndPoint.CreateEditPoint();
-                    queryText = editPoint.GetLines(editPoint.Line, editPoint2.Line + 1);
+                    EditPoint startPoint = textDocument.StartPoint.CreateEditPoint();
+                    EditPoint endPoint = textDocument.EndPoint.CreateEditPoint();
+                    queryText = startPoint.GetLines(startPoint.Line, endPoint.Line + 1);
                 }
                 else
                 {
@@ -361,10 +361,10 @@ public class SnippetManager : PackageBase
                 // Only the shortcut list sets the entry count. A missing text defaults to "" and a
                 // missing ignore-case flag to true. An unparsable flag becomes false, because
                 // TryParse writes false on failure.
-                var num = SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Count;
-                for (var i = 0; i < num; i++)
+                var count = SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Count;
+                for (var i = 0; i < count; i++)
                 {
-                    var text = SqlSnippetSettings.GetInstance().SqlSnippetShortCut[i];
+                    var shortcut = SqlSnippetSettings.GetInstance().SqlSnippetShortCut[i];
                     var sqlSnippetText = "";
                     if (SqlSnippetSettings.GetInstance().SqlSnippetText.Count > i)
                     {
@@ -375,8 +375,8 @@ public class SnippetManager : PackageBase
                     {
                         bool.TryParse(SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase[i], out ignoreCase);
                     }
-                    var datum = new SettingEntry(text, sqlSnippetText, ignoreCase);
-                    stringBuilder.Append(datum.ToXml());
+                    var snippet = new SettingEntry(shortcut, sqlSnippetText, ignoreCase);
+                    stringBuilder.Append(snippet.ToXml());
                 }
                 stringBuilder.Append("</SnippetCollection>");
                 SqlSnippetSettings.GetInstance().SqlSnippets = stringBuilder.ToString();
@@ -417,11 +417,11 @@ public class SnippetManager : PackageBase
             SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Clear();
             foreach (XElement current in XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Elements("snippet"))
             {
-                string text = current.Element("shortcut").Value;
-                string text2 = current.Element("text").Value;
+                string shortcut = current.Element("shortcut").Value;
+                string text = current.Element("text").Value;
                 bool ignorecase = bool.Parse(current.Element("ignorecase").Value);
-                SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Add(text);
-                SqlSnippetSettings.GetInstance().SqlSnippetText.Add(text2);
+                SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Add(shortcut);
+                SqlSnippetSettings.GetInstance().SqlSnippetText.Add(text);
                 SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Add(ignorecase.ToString());
             }
             // The lists are filled from the XML store only for the duration of the base export and
