@@ -62,9 +62,9 @@ public class SnippetExportForm : Form
         {
             string name = snippet.Element(ResourceStrings.GetString(28147)).Value;
             string text = snippet.Element(ResourceStrings.GetString(28131)).Value;
-            bool enabled = bool.Parse(snippet.Element(ResourceStrings.GetString(28183)).Value);
+            bool ignoreCase = bool.Parse(snippet.Element(ResourceStrings.GetString(28183)).Value);
             string description = snippet.Element(ResourceStrings.GetString(28165)).Value;
-            table.Rows.Add(new object[] { true, name, enabled, text, description });
+            table.Rows.Add(new object[] { true, name, ignoreCase, text, description });
         }
 
         this.snippetsGrid.DataSource = table;
@@ -171,9 +171,9 @@ public class SnippetExportForm : Form
         {
             return;
         }
-        foreach (DataGridViewRow dgrow in grid.SelectedRows)
+        foreach (DataGridViewRow selectedRow in grid.SelectedRows)
         {
-            grid[0, dgrow.Index].Value = !Convert.ToBoolean(grid[0, dgrow.Index].Value);
+            grid[0, selectedRow.Index].Value = !Convert.ToBoolean(grid[0, selectedRow.Index].Value);
         }
         int count = this.snippetsGrid.Rows.Count;
         string all = count.ToString();
@@ -201,9 +201,9 @@ public class SnippetExportForm : Form
         }
         bool check = this.selectAllCheckBox.Checked;
         // Writing each cell changes the bound table, which GetSelectedSnippets later reads.
-        foreach (DataGridViewRow tablerow in this.snippetsGrid.Rows)
+        foreach (DataGridViewRow row in this.snippetsGrid.Rows)
         {
-            this.snippetsGrid[0, tablerow.Index].Value = check;
+            this.snippetsGrid[0, row.Index].Value = check;
         }
         int all = this.snippetsGrid.Rows.Count;
         string allText = all.ToString();

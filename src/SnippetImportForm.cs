@@ -114,7 +114,7 @@ public class SnippetImportForm : Form
 			}
 			// bool.Parse accepts only "true" or "false" in any case, plus surrounding whitespace.
 			// Any other value throws and stops the whole load.
-			bool flag = bool.Parse(snippet.Element(ResourceStrings.GetString(24746)).Value);
+			bool ignoreCase = bool.Parse(snippet.Element(ResourceStrings.GetString(24746)).Value);
 			string extra = "";
 			XElement extraElement = snippet.Element(ResourceStrings.GetString(24792));
 			if (extraElement != null)
@@ -126,11 +126,11 @@ public class SnippetImportForm : Form
 			{
 				// Values must follow the column order defined above: checked, name, flag, text,
 				// existing text, extra. Every row starts out checked to match the select-all box.
-				table.Rows.Add(new object[] { true, name, flag, text, existingTexts[index], extra });
+				table.Rows.Add(new object[] { true, name, ignoreCase, text, existingTexts[index], extra });
 			}
 			else
 			{
-				table.Rows.Add(new object[] { true, name, flag, text, "", extra });
+				table.Rows.Add(new object[] { true, name, ignoreCase, text, "", extra });
 			}
 		}
 
@@ -170,11 +170,9 @@ public class SnippetImportForm : Form
 	/// </summary>
 	internal IList<SettingEntry> GetSelectedSnippets()
 	{
-		IList<SettingEntry> result;
-		result = (from DataRow row in (this.snippetGrid.DataSource as DataTable).Rows
+		return (from DataRow row in (this.snippetGrid.DataSource as DataTable).Rows
 		where System.Convert.ToBoolean(row[ResourceStrings.GetString(25344)])
 		select new SettingEntry(row[ResourceStrings.GetString(25355)].ToString(), row[ResourceStrings.GetString(25382)].ToString(), System.Convert.ToBoolean(row[ResourceStrings.GetString(25438)]), row[ResourceStrings.GetString(25413)].ToString(), default(DateTime?))).ToList<SettingEntry>();
-		return result;
 	}
 
 	private void BrowseButton_Click(object sender, EventArgs e)
@@ -214,13 +212,13 @@ public class SnippetImportForm : Form
 				// The grid is read-only, so the checkbox is toggled by code rather than by the
 				// cell editor.
 				dataGridView[0, e.RowIndex].Value = (System.Convert.ToBoolean(dataGridView[0, e.RowIndex].Value) == false);
-				int num = this.snippetGrid.Rows.Count;
-				string text = num.ToString();
-				num = (from DataGridViewRow row in this.snippetGrid.Rows
+				int count = this.snippetGrid.Rows.Count;
+				string all = count.ToString();
+				count = (from DataGridViewRow row in this.snippetGrid.Rows
 				where System.Convert.ToBoolean(row.Cells[ResourceStrings.GetString(25471)].Value)
 				select row).Count<DataGridViewRow>();
-				string text2 = num.ToString();
-				this.selectedCountLabel.Text = text2 + ResourceStrings.GetString(24891) + text;
+				string selected = count.ToString();
+				this.selectedCountLabel.Text = selected + ResourceStrings.GetString(24891) + all;
 				// Unchecking the select-all box would otherwise run its handler and clear every
 				// row. The flag makes that handler return early.
 				this.suppressSelectAll = true;
@@ -247,13 +245,13 @@ public class SnippetImportForm : Form
 			int rowIndex = selectedRow.Index;
 			dataGridView[0, rowIndex].Value = (System.Convert.ToBoolean(dataGridView[0, rowIndex].Value) == false);
 		}
-		int num = this.snippetGrid.Rows.Count;
-		string text = num.ToString();
-		num = (from DataGridViewRow row in this.snippetGrid.Rows
+		int count = this.snippetGrid.Rows.Count;
+		string all = count.ToString();
+		count = (from DataGridViewRow row in this.snippetGrid.Rows
 		where System.Convert.ToBoolean(row.Cells[ResourceStrings.GetString(25446)].Value)
 		select row).Count<DataGridViewRow>();
-		string text2 = num.ToString();
-		this.selectedCountLabel.Text = text2 + ResourceStrings.GetString(24889) + text;
+		string selected = count.ToString();
+		this.selectedCountLabel.Text = selected + ResourceStrings.GetString(24889) + all;
 		this.suppressSelectAll = true;
 		this.selectAllCheckBox.Checked = false;
 		this.suppressSelectAll = false;
@@ -275,17 +273,17 @@ public class SnippetImportForm : Form
 		{
 			this.snippetGrid[0, row.Index].Value = isChecked;
 		}
-		int num = this.snippetGrid.Rows.Count;
-		string text = num.ToString();
+		int count = this.snippetGrid.Rows.Count;
+		string all = count.ToString();
 		if (isChecked)
 		{
-			this.selectedCountLabel.Text = text + ResourceStrings.GetString(24871) + text;
+			this.selectedCountLabel.Text = all + ResourceStrings.GetString(24871) + all;
 		}
 		else
 		{
 			// When unchecked, the label shows zero selected, with the prefix taken from a resource
 			// string.
-			this.selectedCountLabel.Text = ResourceStrings.GetString(24869) + text;
+			this.selectedCountLabel.Text = ResourceStrings.GetString(24869) + all;
 		}
 	}
 
