@@ -11,7 +11,7 @@ internal sealed class ScriptEntry
 
     private string query;
 
-    private bool getnode;
+    private bool external;
 
     private bool execute;
 
@@ -22,13 +22,13 @@ internal sealed class ScriptEntry
     /// <summary>
     /// Defaults are set before loading so an unsaved caption still yields a usable entry.
     /// </summary>
-    public ScriptEntry(string lpCaption)
+    public ScriptEntry(string caption)
     {
         title = string.Empty;
         query = string.Empty;
         execute = true;
-        title = lpCaption;
-        LoadSettings(RunCustomScriptSettings.Default.ScriptNames.IndexOf(lpCaption));
+        title = caption;
+        LoadSettings(RunCustomScriptSettings.Default.ScriptNames.IndexOf(caption));
     }
 
     private void LoadSettings(int index)
@@ -53,13 +53,13 @@ internal sealed class ScriptEntry
         {
             execute = tempExecute;
         }
-        if (!bool.TryParse(RunCustomScriptSettings.Default.External[index], out bool extemp))
+        if (!bool.TryParse(RunCustomScriptSettings.Default.External[index], out bool tempExternal))
         {
-            getnode = false;
+            external = false;
         }
         else
         {
-            getnode = extemp;
+            external = tempExternal;
         }
         if (!long.TryParse(RunCustomScriptSettings.Default.ScriptNodes[index], out long tempnode))
         {
@@ -119,12 +119,12 @@ internal sealed class ScriptEntry
 
     public bool IsExternal()
     {
-        return getnode;
+        return external;
     }
 
     public void SetExternal(bool value)
     {
-        getnode = value;
+        external = value;
     }
 
     public bool RunsScript()
