@@ -75,8 +75,8 @@ internal sealed class EditorContextMenu:
         try
         {
             text = this.GetSelectedText();
-            // The target window comes from a member that is not shown here; when it gives null,
-            // nothing is replaced and no error is raised.
+            // The target is the window of the active document; when there is none, nothing is
+            // replaced and no error is raised.
             window = global::DiagnosticsHost.ActiveDocumentSource.n();
             if(window != null)
             {
@@ -125,8 +125,8 @@ internal sealed class EditorContextMenu:
         {
             try
             {
-                // Only documents that ActiveDocumentLocator.b can turn into a TextDocument are
-                // edited; for any other kind of document the click does nothing.
+                // Only documents that ActiveDocumentLocator.GetTextDocument can turn into a
+                // TextDocument are edited; for any other kind of document the click does nothing.
                 textDocument = global::ActiveDocumentLocator.GetTextDocument(global::ShellServices.Dte.ActiveDocument);
                 if(textDocument != null)
                 {
@@ -446,11 +446,9 @@ internal sealed class EditorContextMenu:
     /// <param name="disposing">true to release managed resources.</param>
     protected override void Dispose(bool disposing)
     {
-        bool releaseManaged;
-        releaseManaged = disposing;
         // The container is only disposed on an explicit Dispose call, not from a finalizer,
         // because managed objects may already be gone then.
-        if (releaseManaged && components != null)
+        if (disposing && components != null)
         {
             components.Dispose();
         }
