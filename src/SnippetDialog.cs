@@ -37,7 +37,7 @@ public class SnippetDialog : PlainDialog
     }
 
     /// <summary>Shows the snippet whose shortcut or text is the given text; false when there is none.</summary>
-    internal bool h(string text)
+    internal bool SelectSnippet(string text)
     {
         DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => !r.IsNewRow
             && (string.Equals((string)r.Cells[0].Value, text.Trim(), StringComparison.OrdinalIgnoreCase) || (string)r.Cells[1].Value == text));
@@ -46,7 +46,7 @@ public class SnippetDialog : PlainDialog
     }
 
     /// <summary>Opens with a new snippet of that text, its shortcut to be typed.</summary>
-    internal void g(string title, string text)
+    internal void AddNewSnippet(string title, string text)
     {
         Text = title;
         shownRow = grid.Rows[grid.Rows.Add("", text, true)];
@@ -55,13 +55,13 @@ public class SnippetDialog : PlainDialog
     /// <summary>The snippets ticked in the chosen file join the list, each in place of one with the same shortcut.</summary>
     private void Import()
     {
-        using (SnippetImportForm2 form = new SnippetImportForm2())
+        using (SnippetImportForm form = new SnippetImportForm())
         {
             if (form.ShowDialog(this) != DialogResult.OK)
                 return;
             foreach (SettingEntry entry in form.GetSelectedSnippets())
             {
-                foreach (DataGridViewRow row in grid.Rows.Cast<DataGridViewRow>().Where(r => string.Equals((string)r.Cells[0].Value, entry.GetKey(), StringComparison.OrdinalIgnoreCase)).ToList())
+                foreach (DataGridViewRow row in grid.Rows.Cast<DataGridViewRow>().Where(r => string.Equals((string)r.Cells[0].Value, entry.GetShortcut(), StringComparison.OrdinalIgnoreCase)).ToList())
                     grid.Rows.Remove(row);
                 AddRow(XElement.Parse(entry.ToXml()));
             }
@@ -71,7 +71,7 @@ public class SnippetDialog : PlainDialog
     /// <summary>Writes the snippets ticked in the saved store to the chosen file, in the store's own form.</summary>
     private void Export()
     {
-        using (SnippetImportForm form = new SnippetImportForm())
+        using (SnippetExportForm form = new SnippetExportForm())
         {
             if (form.ShowDialog(this) != DialogResult.OK || form.GetPathText() == "")
                 return;

@@ -11,7 +11,7 @@ public class TemplateSet
 
     public TemplateSettings Insert { get; set; }
 
-    public TemplateSettings2 Update { get; set; }
+    public UpdateTemplateSettings Update { get; set; }
 
     public SprocTemplateOptions Delete { get; set; }
 
@@ -24,7 +24,7 @@ public class TemplateSet
 
         this.Select = new GeneratorSettings();
         this.Insert = new TemplateSettings();
-        this.Update = new TemplateSettings2();
+        this.Update = new UpdateTemplateSettings();
         this.Delete = new SprocTemplateOptions();
     }
 
@@ -36,7 +36,7 @@ public class TemplateSet
     /// </summary>
     public XElement ToXml()
     {
-        XElement element = new XElement(
+        return new XElement(
                         "SqlFormattingTemplateItem",
                         new XAttribute("Name", TemplateName),
                         new XAttribute("CreatedOn", CreatedOn),
@@ -44,8 +44,6 @@ public class TemplateSet
                         this.Insert.ToXml(),
                         this.Update.ToXml(),
                         this.Delete.ToXml());
-
-        return element;
     }
 
     public void FromXml(XElement element)

@@ -5,9 +5,9 @@ using SSMSToolsPackFeatures.CrudGenerator;
 /// The CRUD generator's template sets: the set in use and, for each of Select, Insert, Update and
 /// Delete, the procedure name's prefix and suffix, the template and its options. OK saves them.
 /// </summary>
-public class SettingsForm2 : PlainDialog
+public class CrudGeneratorSettingsForm : PlainDialog
 {
-    private readonly RecordStore store = CRUDGeneratorSettings.a().LoadTemplateSets();
+    private readonly RecordStore store = CRUDGeneratorSettings.GetInstance().LoadTemplateSets();
     private readonly ComboBox setsComboBox = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 300 };
     private readonly Part select = new Part("Select", "All rows when the key is null");
     private readonly Part insert = new Part("Insert", "Return the row");
@@ -15,7 +15,7 @@ public class SettingsForm2 : PlainDialog
     private readonly Part delete = new Part("Delete", null);
     private TemplateSet current;
 
-    public SettingsForm2(ReplacementTextsProvider replacementTextsProvider) : base("CRUD Generator")
+    public CrudGeneratorSettingsForm(ReplacementTextsProvider replacementTextsProvider) : base("CRUD Generator")
     {
         Button newButton = new Button { Text = "New set" };
         newButton.Click += (sender, e) =>
@@ -33,7 +33,7 @@ public class SettingsForm2 : PlainDialog
         setsComboBox.DataSource = store.Items;
         setsComboBox.SelectedIndexChanged += (sender, e) => ShowSet((TemplateSet)setsComboBox.SelectedItem);
         foreach (TemplateSet set in store.Items)
-            if (set.TemplateName == CRUDGeneratorSettings.a().CurrentTemplateSet)
+            if (set.TemplateName == CRUDGeneratorSettings.GetInstance().CurrentTemplateSet)
                 setsComboBox.SelectedItem = set;
         ShowSet((TemplateSet)setsComboBox.SelectedItem);
     }
@@ -61,9 +61,9 @@ public class SettingsForm2 : PlainDialog
     protected override void Save()
     {
         KeepSet();
-        CRUDGeneratorSettings.a().TemplateSets = store.ToXml().ToString();
-        CRUDGeneratorSettings.a().CurrentTemplateSet = current.TemplateName;
-        CRUDGeneratorSettings.a().Save();
+        CRUDGeneratorSettings.GetInstance().TemplateSets = store.ToXml().ToString();
+        CRUDGeneratorSettings.GetInstance().CurrentTemplateSet = current.TemplateName;
+        CRUDGeneratorSettings.GetInstance().Save();
     }
 
     /// <summary>The page of one of the four templates.</summary>
