@@ -25,7 +25,7 @@ internal sealed partial class SearchDialog : Form
 	private long lastValue = 0L;
 
 	/// <summary>The options dialog: the loaded objects the search looks in, and its filters.</summary>
-	internal SearchForm2 Options;
+	internal SearchOptionsForm Options;
 
 	/// <summary>
 	/// Required designer variable.

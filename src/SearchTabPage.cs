@@ -56,7 +56,7 @@ public partial class SearchTabPage : PackageBase
             return false;
 
         var frm = new SearchDialog();
-        frm.Options = new SearchForm2(this.objectsRepository, base.Host.Connection.CurrentConnectionInfo);
+        frm.Options = new SearchOptionsForm(this.objectsRepository, base.Host.Connection.CurrentConnectionInfo);
         frm.AddSearchRequested(new EventHandler(this.OnSearchRequested));
         frm.AddCancelRequested(new EventHandler(this.OnCancelRequested));
         frm.AddConfirmRequested(new EventHandler(this.OnConfirmRequested));

@@ -124,10 +124,10 @@ public class SearchTests
     public void LoadFillsTheDatabasesThenTheObjectsAndAFailedLoadCanBeRetried()
     {
         StudioHost.Start();
-        var options = new SearchForm2(new TableExportWorker(), new UIConnectionInfo { ServerName = "nosuch\\dev", UserName = "sa" });
+        var options = new SearchOptionsForm(new TableExportWorker(), new UIConnectionInfo { ServerName = "nosuch\\dev", UserName = "sa" });
         options.Show();
         var load = Find<Button>(options, "s61571");
-        var worker = (SearchWorker)typeof(SearchForm2).GetField("bgWorkerGridFiller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(options);
+        var worker = (SearchWorker)typeof(SearchOptionsForm).GetField("bgWorkerGridFiller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(options);
 
         DismissDialog();
         load.PerformClick();
@@ -153,12 +153,12 @@ public class SearchTests
     }
 
     /// <summary>The options dialog of a studio, shown, with its database list loaded as one database, Sal.</summary>
-    private static SearchForm2 OptionsWithTheDatabaseSal()
+    private static SearchOptionsForm OptionsWithTheDatabaseSal()
     {
         StudioHost.Start();
-        var options = new SearchForm2(new TableExportWorker(), new UIConnectionInfo { ServerName = "nosuch\\dev", UserName = "sa", AuthenticationType = 1 });
+        var options = new SearchOptionsForm(new TableExportWorker(), new UIConnectionInfo { ServerName = "nosuch\\dev", UserName = "sa", AuthenticationType = 1 });
         options.Show();
-        var worker = (SearchWorker)typeof(SearchForm2).GetField("bgWorkerGridFiller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(options);
+        var worker = (SearchWorker)typeof(SearchOptionsForm).GetField("bgWorkerGridFiller", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(options);
         Call(options, "bgWorkerGridFiller_RunWorkerCompleted", worker, new RunWorkerCompletedEventArgs(new List<string> { "Sal" }, null, false));
         return options;
     }

@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-internal sealed partial class SearchForm2 : Form
+internal sealed partial class SearchOptionsForm : Form
 {
     private TableExportWorker objectsRepository;
     private SearchWorker bgWorkerGridFiller;
@@ -28,7 +28,7 @@ internal sealed partial class SearchForm2 : Form
     /// search in, the object types and how the text is matched. Load fills the database list first,
     /// then the objects.
     /// </summary>
-    public SearchForm2(TableExportWorker objectsRepository, UIConnectionInfo connection)
+    public SearchOptionsForm(TableExportWorker objectsRepository, UIConnectionInfo connection)
     {
         InitializeComponent();
         this.objectsRepository = objectsRepository;
@@ -397,7 +397,7 @@ internal sealed partial class SearchForm2 : Form
     /// CancelAsync only requests a stop. The worker is disposed right away, while its DoWork may
     /// still be running.
     /// </summary>
-    private void SearchForm2_FormClosing(object sender, FormClosingEventArgs e)
+    private void SearchOptionsForm_FormClosing(object sender, FormClosingEventArgs e)
     {
         if (bgWorkerGridFiller.IsBusy)
         {
@@ -496,7 +496,7 @@ internal sealed partial class SearchForm2 : Form
         suppressCheckAll = false;
     }
 
-    private void SearchForm2_KeyDown(object sender, KeyEventArgs e)
+    private void SearchOptionsForm_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.KeyCode == (Keys)EmbeddedResourceReader.GetIntValue(146))
         {
@@ -668,7 +668,7 @@ internal sealed partial class SearchForm2 : Form
     /// <summary>
     /// The dialog opens with the options panel hidden and the form at the small size.
     /// </summary>
-    private void SearchForm2_Load(object sender, EventArgs e)
+    private void SearchOptionsForm_Load(object sender, EventArgs e)
     {
         searchOptionsPanel.Visible = false;
         Size = small;

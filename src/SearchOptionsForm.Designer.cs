@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-partial class SearchForm2
+partial class SearchOptionsForm
 {
     /// <summary>
     /// Required designer variable.
@@ -519,7 +519,7 @@ partial class SearchForm2
         this.checkBoxRegex.Text = ResourceStrings.GetString(62102);
         this.checkBoxRegex.UseVisualStyleBackColor = true;
         // 
-        // SearchForm2
+        // SearchOptionsForm
         // 
         this.AcceptButton = this.searchButton;
         this.AutoScaleDimensions = new System.Drawing.SizeF(EmbeddedResourceReader.GetFloatValue(7), EmbeddedResourceReader.GetFloatValue(8));
@@ -538,9 +538,9 @@ partial class SearchForm2
         this.ShowIcon = false;
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
         this.Text = ResourceStrings.GetString(62142);
-        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SearchForm2_FormClosing);
-        this.Load += new System.EventHandler(this.SearchForm2_Load);
-        this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SearchForm2_KeyDown);
+        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SearchOptionsForm_FormClosing);
+        this.Load += new System.EventHandler(this.SearchOptionsForm_Load);
+        this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SearchOptionsForm_KeyDown);
         this.searchOptionsPanel.ResumeLayout(false);
         this.searchOptionsPanel.PerformLayout();
         this.databasesFrame.ResumeLayout(false);
