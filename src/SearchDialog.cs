@@ -153,34 +153,34 @@ internal sealed partial class SearchDialog : Form
 		return this.searchTextBox.Text;
 	}
 
-	public ItemValuePair GetSearchType()
+	public SearchMode GetSearchType()
 	{
-		ItemValuePair result;
+		SearchMode result;
 		if (this.searchTypeComboBox.Text == "Objects (2005+)")
 		{
-			result = ItemValuePair.Objects;
+			result = SearchMode.Objects;
 		}
 		else
 		{
 			if (this.searchTypeComboBox.Text == "Text (2005+)")
 			{
-				result = ItemValuePair.Text;
+				result = SearchMode.Text;
 			}
 			else
 			{
 				if (this.searchTypeComboBox.Text == "Both (2005+)")
 				{
-					result = ItemValuePair.Both;
+					result = SearchMode.Both;
 				}
 				else
 				{
 					if (this.searchTypeComboBox.Text == "Extended Char Regex (2008+)")
 					{
-						result = ItemValuePair.Unset;
+						result = SearchMode.Unset;
 					}
 					else
 					{
-						result = ItemValuePair.Default;
+						result = SearchMode.Default;
 					}
 				}
 			}

@@ -136,13 +136,13 @@ internal sealed partial class SearchOptionsForm : Form
     /// Any combo text that matches none of the three compared strings, including an empty
     /// selection, falls back to Contains.
     /// </summary>
-    public ItemValuePair GetMatchMode()
+    public SearchMode GetMatchMode()
     {
-        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64477)) return ItemValuePair.StartsWith;
-        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64449)) return ItemValuePair.EndsWith;
-        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64503)) return ItemValuePair.Exact;
+        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64477)) return SearchMode.StartsWith;
+        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64449)) return SearchMode.EndsWith;
+        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64503)) return SearchMode.Exact;
 
-        return ItemValuePair.Contains;
+        return SearchMode.Contains;
     }
 
     /// <summary>

@@ -135,24 +135,24 @@ public partial class SearchTabPage : PackageBase
     /// regular expression, the text is matched as it is, by the match mode and as a whole word when
     /// asked; a name is matched without its schema.
     /// </summary>
-    internal static IList<DataRow> FindObjects(DataTable objects, IList<string> databases, string text, ItemValuePair searchType, ItemValuePair matchMode, bool wholeWord, bool useRegex)
+    internal static IList<DataRow> FindObjects(DataTable objects, IList<string> databases, string text, SearchMode searchType, SearchMode matchMode, bool wholeWord, bool useRegex)
     {
         string pattern = text;
-        if (!useRegex && searchType != ItemValuePair.Default && searchType != ItemValuePair.Unset)
+        if (!useRegex && searchType != SearchMode.Default && searchType != SearchMode.Unset)
         {
             pattern = Regex.Escape(text);
             if (wholeWord)
                 pattern = @"\b" + pattern + @"\b";
-            if (matchMode == ItemValuePair.StartsWith || matchMode == ItemValuePair.Exact)
+            if (matchMode == SearchMode.StartsWith || matchMode == SearchMode.Exact)
                 pattern = "^" + pattern;
-            if (matchMode == ItemValuePair.EndsWith || matchMode == ItemValuePair.Exact)
+            if (matchMode == SearchMode.EndsWith || matchMode == SearchMode.Exact)
                 pattern += "$";
         }
 
-        Regex regex = new Regex(pattern, searchType == ItemValuePair.Unset ? RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace : RegexOptions.IgnoreCase);
+        Regex regex = new Regex(pattern, searchType == SearchMode.Unset ? RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace : RegexOptions.IgnoreCase);
         return objects.Rows.Cast<DataRow>().Where(row => Convert.ToBoolean(row[0]) && databases.Contains(row[1].ToString())
-            && (searchType != ItemValuePair.Text && regex.IsMatch(row[2].ToString().Substring(row[2].ToString().IndexOf('.') + 1))
-                || searchType != ItemValuePair.Objects && regex.IsMatch(row[5].ToString()))).ToList();
+            && (searchType != SearchMode.Text && regex.IsMatch(row[2].ToString().Substring(row[2].ToString().IndexOf('.') + 1))
+                || searchType != SearchMode.Objects && regex.IsMatch(row[5].ToString()))).ToList();
     }
 
     private sealed class RowFilter

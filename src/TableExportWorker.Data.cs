@@ -213,7 +213,7 @@ WHERE o.is_ms_shipped = 0 AND o.type IN ('U', 'V')";
         worker.Status = string.Concat(index.ToString(), "/", rowCount.ToString(), " ", schema, ".", table);
         try
         {
-            string script = this.BuildScript(this.ToSearchPattern(settings.Name, ItemValuePair.Contains), database, schema, table, settings.IsExpanded, row.GetChildRows(ResourceStrings.GetString(3445)));
+            string script = this.BuildScript(this.ToSearchPattern(settings.Name, SearchMode.Contains), database, schema, table, settings.IsExpanded, row.GetChildRows(ResourceStrings.GetString(3445)));
             using (SqlConnection connection = OpenConnection(server.Group.ConnectionInfo, server.ServerName, server.Group.ConnectionInfo.UserName, database))
             {
                 DataTable counts = new DataTable();

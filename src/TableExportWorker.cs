@@ -552,7 +552,7 @@ public partial class TableExportWorker : PackageBase
         return 1;
     }
 
-    private string ToSearchPattern(string value, ItemValuePair mode)
+    private string ToSearchPattern(string value, SearchMode mode)
     {
         // Special characters are escaped before the wildcards are added, so that a literal
         // wildcard in the value does not act as a pattern.

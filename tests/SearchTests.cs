@@ -106,18 +106,18 @@ public class SearchTests
     public void ObjectsMatchByTypeModeWholeWordAndRegularExpression()
     {
         var objects = Objects().Tables[0];
-        string[] Names(string text, ItemValuePair type, ItemValuePair mode = ItemValuePair.Contains, bool wholeWord = false, bool regex = false, string database = "Sales") =>
+        string[] Names(string text, SearchMode type, SearchMode mode = SearchMode.Contains, bool wholeWord = false, bool regex = false, string database = "Sales") =>
             SearchTabPage.FindObjects(objects, new[] { database }, text, type, mode, wholeWord, regex).Select(r => (string)r[2]).ToArray();
 
-        Assert.Equal(new[] { "dbo.Customer" }, Names("customer", ItemValuePair.Objects, wholeWord: true));
-        Assert.Equal(new[] { "dbo.Customer" }, Names("Cust", ItemValuePair.Objects, ItemValuePair.StartsWith));
-        Assert.Equal(new[] { "dbo.Customer", "dbo.GetCustomer" }, Names("mer", ItemValuePair.Objects, ItemValuePair.EndsWith));
-        Assert.Equal(new[] { "dbo.Orders" }, Names("Orders", ItemValuePair.Objects, ItemValuePair.Exact));
-        Assert.Equal(new[] { "dbo.GetCustomer" }, Names("FROM dbo.Customer", ItemValuePair.Text));
-        Assert.Equal(new[] { "dbo.Orders", "dbo.GetCustomer" }, Names("^Get|Orders$", ItemValuePair.Default));
-        Assert.Equal(new[] { "dbo.Orders" }, Names("s$", ItemValuePair.Objects, regex: true));
-        Assert.Equal(new[] { "dbo.GetCustomer" }, Names("Get Cust", ItemValuePair.Unset));
-        Assert.Equal(new[] { "dbo.Customer" }, Names("Customer", ItemValuePair.Both, database: "Ops"));
+        Assert.Equal(new[] { "dbo.Customer" }, Names("customer", SearchMode.Objects, wholeWord: true));
+        Assert.Equal(new[] { "dbo.Customer" }, Names("Cust", SearchMode.Objects, SearchMode.StartsWith));
+        Assert.Equal(new[] { "dbo.Customer", "dbo.GetCustomer" }, Names("mer", SearchMode.Objects, SearchMode.EndsWith));
+        Assert.Equal(new[] { "dbo.Orders" }, Names("Orders", SearchMode.Objects, SearchMode.Exact));
+        Assert.Equal(new[] { "dbo.GetCustomer" }, Names("FROM dbo.Customer", SearchMode.Text));
+        Assert.Equal(new[] { "dbo.Orders", "dbo.GetCustomer" }, Names("^Get|Orders$", SearchMode.Default));
+        Assert.Equal(new[] { "dbo.Orders" }, Names("s$", SearchMode.Objects, regex: true));
+        Assert.Equal(new[] { "dbo.GetCustomer" }, Names("Get Cust", SearchMode.Unset));
+        Assert.Equal(new[] { "dbo.Customer" }, Names("Customer", SearchMode.Both, database: "Ops"));
     }
 
     [Fact]

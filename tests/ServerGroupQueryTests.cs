@@ -162,10 +162,10 @@ public class ServerGroupQueryTests
         Assert.Equal(30, Call(worker, "GetObjectType", "s64281"));
         Assert.Equal(1, Call(worker, "GetObjectType", "nvarchar"));
 
-        Assert.Equal("s64266as64264bs64266", Call(worker, "ToSearchPattern", "as64266b", ItemValuePair.Contains));
-        Assert.Equal("as64271s64266", Call(worker, "ToSearchPattern", "as64257", ItemValuePair.StartsWith));
-        Assert.Equal("s64266a", Call(worker, "ToSearchPattern", "a", ItemValuePair.EndsWith));
-        Assert.Equal("a", Call(worker, "ToSearchPattern", "a", ItemValuePair.Exact));
+        Assert.Equal("s64266as64264bs64266", Call(worker, "ToSearchPattern", "as64266b", SearchMode.Contains));
+        Assert.Equal("as64271s64266", Call(worker, "ToSearchPattern", "as64257", SearchMode.StartsWith));
+        Assert.Equal("s64266a", Call(worker, "ToSearchPattern", "a", SearchMode.EndsWith));
+        Assert.Equal("a", Call(worker, "ToSearchPattern", "a", SearchMode.Exact));
     }
 
     [Fact]

@@ -3,7 +3,7 @@
 /// types: Default for RegEx, Unset for the extended form that ignores white space in the pattern)
 /// and the match mode the options dialog picks. ToSearchPattern reads the match modes by number.
 /// </summary>
-internal enum ItemValuePair
+internal enum SearchMode
 {
     Objects = 0,
     Text = 1,
