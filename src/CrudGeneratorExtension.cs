@@ -61,7 +61,7 @@ ORDER BY c.column_id";
             return false;
         // The generated result is stored on the worker so InsertIntoDocument can read it after the
         // background run.
-        worker.f = this.f(worker);
+        worker.Payload = this.f(worker);
         worker.ReportProgress(100);
         return true;
     }
@@ -77,7 +77,7 @@ ORDER BY c.column_id";
         if (activeTextView == null)
             return false;
         // The script goes in at the start of the active document; existing text is kept below it.
-        activeTextView.StartPoint.CreateEditPoint().Insert(worker.f.ToString());
+        activeTextView.StartPoint.CreateEditPoint().Insert(worker.Payload.ToString());
 
         return true;
     }

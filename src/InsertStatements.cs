@@ -454,7 +454,7 @@ internal sealed partial class GridRowExporter : FormatterBase
         DiagnosticsHost.GridFinder.PopulateCollections();
         gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
         SearchWorker worker = new SearchWorker();
-        worker.f = gridControls.Sum(grid => grid.GridStorage.NumRows());
+        worker.Payload = gridControls.Sum(grid => grid.GridStorage.NumRows());
         RunWorker(worker, TryGetAllStatements, TryCopyToBuffer);
     }
 
@@ -479,14 +479,14 @@ internal sealed partial class GridRowExporter : FormatterBase
 
         try
         {
-            // On entry, e.f must hold the total row count as a boxed long. The unboxing cast fails
+            // On entry, e.Payload must hold the total row count as a boxed long. The unboxing cast fails
             // for any other boxed type. A null value ends the run without output.
-            if (e.f == null)
+            if (e.Payload == null)
             {
                 return EmbeddedResourceReader.GetIntValue(0) != 0;
             }
 
-            long totalRows = (long)e.f;
+            long totalRows = (long)e.Payload;
             System.Text.StringBuilder collector = new System.Text.StringBuilder();
             long rowOffset = EmbeddedResourceReader.GetIntValue(0);
             int tableIndex = EmbeddedResourceReader.GetIntValue(0);
@@ -494,7 +494,7 @@ internal sealed partial class GridRowExporter : FormatterBase
             for (; tableIndex < gridControls.Count; tableIndex += EmbeddedResourceReader.GetIntValue(1))
             {
                 // Cancellation is checked only between grids. A grid that has started is finished
-                // first. The partial text is then discarded, and e.f keeps the row count.
+                // first. The partial text is then discarded, and e.Payload keeps the row count.
                 if (e.CancellationPending)
                 {
                     return EmbeddedResourceReader.GetIntValue(0) != 0;
@@ -510,9 +510,9 @@ internal sealed partial class GridRowExporter : FormatterBase
 
             e.ReportProgress(EmbeddedResourceReader.GetIntValue(66));
 
-            // e.f now changes from the row count to the collected text. TryCopyToBuffer relies on
+            // e.Payload now changes from the row count to the collected text. TryCopyToBuffer relies on
             // this and calls ToString on it.
-            e.f = collector;
+            e.Payload = collector;
             result = EmbeddedResourceReader.GetIntValue(1) != 0;
         }
         catch (System.Exception ex)
@@ -556,8 +556,8 @@ internal sealed partial class GridRowExporter : FormatterBase
 
         try
         {
-            // A null e.f means nothing was collected, so no target is written.
-            if (e.f == null)
+            // A null e.Payload means nothing was collected, so no target is written.
+            if (e.Payload == null)
             {
                 return EmbeddedResourceReader.GetIntValue(0) != 0;
             }
@@ -569,7 +569,7 @@ internal sealed partial class GridRowExporter : FormatterBase
                     // The same paired calls as the single-grid path. The finally keeps them
                     // balanced if InsertText throws.
                     DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
-                    base.InsertText(e.f.ToString());
+                    base.InsertText(e.Payload.ToString());
                 }
                 finally
                 {
@@ -578,7 +578,7 @@ internal sealed partial class GridRowExporter : FormatterBase
             }
             else if (Offset == EmbeddedResourceReader.GetIntValue(7))
             {
-                System.Windows.Forms.Clipboard.SetText(e.f.ToString(), (System.Windows.Forms.TextDataFormat)EmbeddedResourceReader.GetIntValue(1));
+                System.Windows.Forms.Clipboard.SetText(e.Payload.ToString(), (System.Windows.Forms.TextDataFormat)EmbeddedResourceReader.GetIntValue(1));
                 System.Windows.Forms.MessageBox.Show(ResourceStrings.GetString(36887), ResourceStrings.GetString(36959), (System.Windows.Forms.MessageBoxButtons)EmbeddedResourceReader.GetIntValue(0), (System.Windows.Forms.MessageBoxIcon)EmbeddedResourceReader.GetIntValue(46));
             }
 

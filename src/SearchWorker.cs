@@ -10,7 +10,7 @@ public class SearchWorker : BackgroundWorker
     }
 
     /// <summary>What the job hands from one step to the next: its input, then its result.</summary>
-    public object f { get; set; }
+    public object Payload { get; set; }
 
     /// <summary>The text the job built, to be delivered.</summary>
     public object Query { get; set; }

@@ -68,14 +68,14 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             request.FolderPath = form.GetFolderPath();
         }
         SearchWorker worker = new SearchWorker();
-        worker.f = request;
+        worker.Payload = request;
         RunWorker(worker, DoProgress, DoWork);
     }
 
     /// <summary>Scripts the rows of each table into one script, or into a file a table.</summary>
     private void ExportTheResult(SearchWorker worker)
     {
-        InsertRequest request = (InsertRequest)worker.f;
+        InsertRequest request = (InsertRequest)worker.Payload;
         bool toFiles = Offset != 3 && Offset != 4;
         IEnumerable<string> tables = request.Items.Count > 0
             ? request.Items.Select(item => QuoteName(item.GetLabel()) + "." + QuoteName(item.GetName()))

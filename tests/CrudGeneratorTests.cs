@@ -114,7 +114,7 @@ public class CrudGeneratorTests
         var studio = Start("srv");
         studio.SetQueryText("SELECT 1");
 
-        Assert.True(Generator().InsertIntoDocument(new SearchWorker { f = "CREATE PROCEDURE p AS SELECT 2\r\nGO\r\n" }));
+        Assert.True(Generator().InsertIntoDocument(new SearchWorker { Payload = "CREATE PROCEDURE p AS SELECT 2\r\nGO\r\n" }));
 
         Assert.Equal("CREATE PROCEDURE p AS SELECT 2\r\nGO\r\nSELECT 1", studio.ActiveQueryWindow.Editor.Text);
     }
