@@ -20,9 +20,9 @@ internal sealed partial class SearchDialog : Form
 
 	private EventHandler cancelRequested;
 
-	private long firstValue = 0L;
+	private long foundCount = 0L;
 
-	private long lastValue = 0L;
+	private long foundPosition = 0L;
 
 	/// <summary>The options dialog: the loaded objects the search looks in, and its filters.</summary>
 	internal SearchOptionsForm Options;
@@ -198,19 +198,19 @@ internal sealed partial class SearchDialog : Form
 		this.searchButton.Enabled = enabled;
 	}
 
-	public void SetFirstValue(long value)
+	public void SetFoundCount(long value)
 	{
-		this.firstValue = value;
+		this.foundCount = value;
 	}
 
 	/// <summary>
-	/// The label is rebuilt only here, so call SetFirstValue first. With first 12 and last 3, the
+	/// The label is rebuilt only here, so call SetFoundCount first. With count 12 and position 3, the
 	/// label reads "3", then the resource separator, then "12".
 	/// </summary>
-	public void SetLastValue(long value)
+	public void SetFoundPosition(long value)
 	{
-		this.lastValue = value;
-		this.foundLabel.Text = this.lastValue.ToString() + ResourceStrings.GetString(62322) + this.firstValue.ToString();
+		this.foundPosition = value;
+		this.foundLabel.Text = this.foundPosition.ToString() + ResourceStrings.GetString(62322) + this.foundCount.ToString();
 	}
 
 	/// <summary>

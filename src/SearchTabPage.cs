@@ -98,7 +98,7 @@ public partial class SearchTabPage : PackageBase
         this.foundObjects = objects == null ? new List<DataRow>()
             : FindObjects(objects.Tables[ResourceStrings.GetString(64766)], databases, dialog.GetSearchText(), dialog.GetSearchType(), dialog.Options.GetMatchMode(), dialog.Options.GetWholeWord(), dialog.Options.GetUseRegex());
         this.foundIndex = 0;
-        dialog.SetFirstValue(this.foundObjects.Count);
+        dialog.SetFoundCount(this.foundObjects.Count);
         this.ShowFoundObject(dialog);
     }
 
@@ -125,7 +125,7 @@ public partial class SearchTabPage : PackageBase
     /// <summary>The position of the hit in the dialog's label, and its database and name in the status bar.</summary>
     private void ShowFoundObject(SearchDialog dialog)
     {
-        dialog.SetLastValue(this.foundObjects.Count == 0 ? 0 : this.foundIndex + 1);
+        dialog.SetFoundPosition(this.foundObjects.Count == 0 ? 0 : this.foundIndex + 1);
         base.Host.Workbench.StatusStrip.Items[0].Text = this.foundObjects.Count == 0 ? "" : string.Concat(this.foundObjects[this.foundIndex][1], ".", this.foundObjects[this.foundIndex][2]);
     }
 
