@@ -16,9 +16,9 @@ internal sealed partial class SearchDialog : Form
 
 	private EventHandler searchRequested;
 
-	private EventHandler confirmRequested;
+	private EventHandler nextRequested;
 
-	private EventHandler cancelRequested;
+	private EventHandler previousRequested;
 
 	private long foundCount = 0L;
 
@@ -96,54 +96,54 @@ internal sealed partial class SearchDialog : Form
 		while (current != previous);
 	}
 
-	public void AddConfirmRequested(EventHandler handler)
+	public void AddNextRequested(EventHandler handler)
 	{
-		EventHandler current = this.confirmRequested;
+		EventHandler current = this.nextRequested;
 		EventHandler previous;
 		do
 		{
 			previous = current;
 			EventHandler value = (EventHandler)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref this.confirmRequested, value, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref this.nextRequested, value, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveConfirmRequested(EventHandler handler)
+	public void RemoveNextRequested(EventHandler handler)
 	{
-		EventHandler current = this.confirmRequested;
+		EventHandler current = this.nextRequested;
 		EventHandler previous;
 		do
 		{
 			previous = current;
 			EventHandler value = (EventHandler)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref this.confirmRequested, value, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref this.nextRequested, value, previous);
 		}
 		while (current != previous);
 	}
 
-	public void AddCancelRequested(EventHandler handler)
+	public void AddPreviousRequested(EventHandler handler)
 	{
-		EventHandler current = this.cancelRequested;
+		EventHandler current = this.previousRequested;
 		EventHandler previous;
 		do
 		{
 			previous = current;
 			EventHandler value = (EventHandler)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref this.cancelRequested, value, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref this.previousRequested, value, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveCancelRequested(EventHandler handler)
+	public void RemovePreviousRequested(EventHandler handler)
 	{
-		EventHandler current = this.cancelRequested;
+		EventHandler current = this.previousRequested;
 		EventHandler previous;
 		do
 		{
 			previous = current;
 			EventHandler value = (EventHandler)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref this.cancelRequested, value, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref this.previousRequested, value, previous);
 		}
 		while (current != previous);
 	}
@@ -298,17 +298,17 @@ internal sealed partial class SearchDialog : Form
 
 	private void PreviousButton_Click(object sender, EventArgs e)
 	{
-		if (this.cancelRequested != null)
+		if (this.previousRequested != null)
 		{
-			this.cancelRequested(this, new EventArgs());
+			this.previousRequested(this, new EventArgs());
 		}
 	}
 
 	private void NextButton_Click(object sender, EventArgs e)
 	{
-		if (this.confirmRequested != null)
+		if (this.nextRequested != null)
 		{
-			this.confirmRequested(this, new EventArgs());
+			this.nextRequested(this, new EventArgs());
 		}
 	}
 
@@ -333,17 +333,17 @@ internal sealed partial class SearchDialog : Form
 
 	private void NextButton_KeyDown(object sender, KeyEventArgs e)
 	{
-		if (this.confirmRequested != null && (e.KeyCode == Keys.Right || e.KeyCode == Keys.Left))
+		if (this.nextRequested != null && (e.KeyCode == Keys.Right || e.KeyCode == Keys.Left))
 		{
-			this.confirmRequested(this, new EventArgs());
+			this.nextRequested(this, new EventArgs());
 		}
 	}
 
 	private void PreviousButton_KeyDown(object sender, KeyEventArgs e)
 	{
-		if (this.cancelRequested != null && (e.KeyCode == Keys.Prior || e.KeyCode == Keys.Next))
+		if (this.previousRequested != null && (e.KeyCode == Keys.Prior || e.KeyCode == Keys.Next))
 		{
-			this.cancelRequested(this, new EventArgs());
+			this.previousRequested(this, new EventArgs());
 		}
 	}
 

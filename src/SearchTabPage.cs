@@ -58,10 +58,10 @@ public partial class SearchTabPage : PackageBase
         var frm = new SearchDialog();
         frm.Options = new SearchOptionsForm(this.objectsRepository, base.Host.Connection.CurrentConnectionInfo);
         frm.AddSearchRequested(new EventHandler(this.OnSearchRequested));
-        frm.AddCancelRequested(new EventHandler(this.OnCancelRequested));
-        frm.AddConfirmRequested(new EventHandler(this.OnConfirmRequested));
+        frm.AddPreviousRequested(new EventHandler(this.OnPreviousRequested));
+        frm.AddNextRequested(new EventHandler(this.OnNextRequested));
         frm.FormClosed += new FormClosedEventHandler(this.OnSearchDialogClosed);
-        // The dialog is modeless, so this method returns before any search, confirm or cancel is
+        // The dialog is modeless, so this method returns before any search, next or previous is
         // raised.
         frm.Show(ActiveDocumentLocator.MainWindow);
 
@@ -102,12 +102,12 @@ public partial class SearchTabPage : PackageBase
         this.ShowFoundObject(dialog);
     }
 
-    private void OnConfirmRequested(object sender, EventArgs e)
+    private void OnNextRequested(object sender, EventArgs e)
     {
         this.MoveToFoundObject((SearchDialog)sender, 1);
     }
 
-    private void OnCancelRequested(object sender, EventArgs e)
+    private void OnPreviousRequested(object sender, EventArgs e)
     {
         this.MoveToFoundObject((SearchDialog)sender, -1);
     }
