@@ -92,7 +92,7 @@ internal sealed partial class SearchOptionsForm : Form
     /// Returns the names of the ticked database rows. The result is an empty list when nothing is
     /// loaded yet.
     /// </summary>
-    public IList<string> GetPageNames()
+    public IList<string> GetCheckedDatabaseNames()
     {
         List<string> checkedItems = new List<string>();
         if (this.dbsBindingSource.DataSource != null)
@@ -513,7 +513,7 @@ internal sealed partial class SearchOptionsForm : Form
     {
         ConnectionTarget target = bgWorkerGridFiller.State as ConnectionTarget;
         string listSeparator = ((char)EmbeddedResourceReader.GetIntValue(101)).ToString();
-        IEnumerable<string> items = target.useWindowsAuth ? GetPageNames()
+        IEnumerable<string> items = target.useWindowsAuth ? GetCheckedDatabaseNames()
             : GetDataSet().Tables[ResourceStrings.GetString(65416)].Rows.Cast<DataRow>()
                 .Where(row => Convert.ToBoolean(row[ResourceStrings.GetString(65420)]))
                 .Select(row => string.Join(((char)EmbeddedResourceReader.GetIntValue(303)).ToString(), new[] { row[ResourceStrings.GetString(65459)].ToString(), row[ResourceStrings.GetString(65444)].ToString() }

@@ -94,7 +94,7 @@ public partial class SearchTabPage : PackageBase
             dialog.Options.ShowDialog(dialog);
 
         DataSet objects = dialog.Options.GetDataSet();
-        IList<string> databases = dialog.IsFilterChecked() ? new[] { UIConnectionInfoUtil.GetDatabaseName(base.Host.Connection.CurrentConnectionInfo) } : dialog.Options.GetPageNames();
+        IList<string> databases = dialog.IsFilterChecked() ? new[] { UIConnectionInfoUtil.GetDatabaseName(base.Host.Connection.CurrentConnectionInfo) } : dialog.Options.GetCheckedDatabaseNames();
         this.foundObjects = objects == null ? new List<DataRow>()
             : FindObjects(objects.Tables[ResourceStrings.GetString(64766)], databases, dialog.GetSearchText(), dialog.GetSearchType(), dialog.Options.GetMatchMode(), dialog.Options.GetWholeWord(), dialog.Options.GetUseRegex());
         this.foundIndex = 0;
