@@ -13,7 +13,7 @@ internal sealed partial class SearchOptionsForm : Form
 {
     private TableExportWorker objectsRepository;
     private SearchWorker bgWorkerGridFiller;
-    private BindingSource databyBindingSource;
+    private BindingSource detailBindingSource;
     private BindingSource dbsBindingSource;
     private BindingSource objectsBindingSource;
     private AutoCompleteStringCollection autocomplete = new AutoCompleteStringCollection();
@@ -36,10 +36,10 @@ internal sealed partial class SearchOptionsForm : Form
         this.small = MinimumSize;
         this.dbsBindingSource = new BindingSource();
         this.objectsBindingSource = new BindingSource();
-        this.databyBindingSource = new BindingSource();
+        this.detailBindingSource = new BindingSource();
         Bind(dataGridViewByDB, dbsBindingSource);
         Bind(dataGridViewByObject, objectsBindingSource);
-        Bind(dataGridViewByDetail, databyBindingSource);
+        Bind(dataGridViewByDetail, detailBindingSource);
         this.bgWorkerGridFiller = new SearchWorker();
         bgWorkerGridFiller.State = new ConnectionTarget { connection = connection, serverName = "", databaseName = UIConnectionInfoUtil.GetDatabaseName(connection), userName = connection.UserName, useWindowsAuth = connection.AuthenticationType == 0 };
         bgWorkerGridFiller.DoWork += new DoWorkEventHandler(this.bgWorkerGridFiller_DoWork);
@@ -48,8 +48,8 @@ internal sealed partial class SearchOptionsForm : Form
     }
 
     /// <summary>
-    /// Binds the grid to the source, again each time the source's data changes: the grid of the
-    /// studio stand-in's runtime (Mono) makes no new columns otherwise.
+    /// Binds the grid to the source, again each time the source's data changes: the grid under
+    /// Mono makes no new columns otherwise.
     /// </summary>
     private static void Bind(DataGridView grid, BindingSource source)
     {
@@ -221,7 +221,7 @@ internal sealed partial class SearchOptionsForm : Form
     }
 
     /// <summary>
-    /// Binds the DataSet as a master/detail pair: databyBindingSource follows the current row of
+    /// Binds the DataSet as a master/detail pair: detailBindingSource follows the current row of
     /// objectsBindingSource through a relation. The object grid expects four columns and the detail
     /// grid six; fewer columns throw ArgumentOutOfRangeException.
     /// </summary>
@@ -238,8 +238,8 @@ internal sealed partial class SearchOptionsForm : Form
             SetDataSet(data);
             objectsBindingSource.DataSource = data;
             objectsBindingSource.DataMember = ResourceStrings.GetString(64766);
-            databyBindingSource.DataSource = objectsBindingSource;
-            databyBindingSource.DataMember = ResourceStrings.GetString(64730);
+            detailBindingSource.DataSource = objectsBindingSource;
+            detailBindingSource.DataMember = ResourceStrings.GetString(64730);
 
             dataGridViewByObject.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             dataGridViewByObject.Columns[0].Width = EmbeddedResourceReader.GetIntValue(61);

@@ -55,15 +55,15 @@ public partial class SearchTabPage : PackageBase
         if (base.Host.Dte.ActiveDocument == null)
             return false;
 
-        var frm = new SearchDialog();
-        frm.Options = new SearchOptionsForm(this.objectsRepository, base.Host.Connection.CurrentConnectionInfo);
-        frm.AddSearchRequested(new EventHandler(this.OnSearchRequested));
-        frm.AddPreviousRequested(new EventHandler(this.OnPreviousRequested));
-        frm.AddNextRequested(new EventHandler(this.OnNextRequested));
-        frm.FormClosed += new FormClosedEventHandler(this.OnSearchDialogClosed);
+        var dialog = new SearchDialog();
+        dialog.Options = new SearchOptionsForm(this.objectsRepository, base.Host.Connection.CurrentConnectionInfo);
+        dialog.AddSearchRequested(new EventHandler(this.OnSearchRequested));
+        dialog.AddPreviousRequested(new EventHandler(this.OnPreviousRequested));
+        dialog.AddNextRequested(new EventHandler(this.OnNextRequested));
+        dialog.FormClosed += new FormClosedEventHandler(this.OnSearchDialogClosed);
         // The dialog is modeless, so this method returns before any search, next or previous is
         // raised.
-        frm.Show(ActiveDocumentLocator.MainWindow);
+        dialog.Show(ActiveDocumentLocator.MainWindow);
 
         return true;
     }
