@@ -43,8 +43,8 @@ public partial class HistoryPackageController : PackageBase
             {
                 // Both inserts use the same i, so the first goes after c and the second before it,
                 // wrapping c in the two PatternMatcher strings.
-                s = s.Insert(i + 1, PatternMatcher.MatchAnyCharacterString);
-                s = s.Insert(i, PatternMatcher.StartOfParagraph);
+                s = s.Insert(i + 1, PatternMatcher.CharacterClassEnd);
+                s = s.Insert(i, PatternMatcher.CharacterClassStart);
             }
             else if (c == '[') // match characters: [
                 s = s.Insert(i, PatternMatcher.EscapeCharacter);

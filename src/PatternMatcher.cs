@@ -4,7 +4,7 @@
 /// </summary>
 public static class PatternMatcher
 {
-    public const string StartOfParagraph = "[";
-    public const string MatchAnyCharacterString = "]";
+    public const string CharacterClassStart = "[";
+    public const string CharacterClassEnd = "]";
     public const string EscapeCharacter = "\\";
 }
