@@ -32,24 +32,24 @@ public partial class HistoryPackageController : PackageBase
         ActionLoggerSettings.GetInstance().Context["XmlTrackingFile"] = "Security.Log";
     }
 
-    public static string QuoteIdentifier(string s)
+    public static string EscapePatternCharacters(string text)
     {
         // The loop walks backwards so that inserting text at or after index i never shifts
         // characters still to be visited.
-        for (int i = s.Length - 1; i >= 0; i--)
+        for (int i = text.Length - 1; i >= 0; i--)
         {
-            char c = s[i];
+            char c = text[i];
             if (c == '-' || c == '_' || c == '#' || c == '*') // match characters: # _ * -
             {
                 // Both inserts use the same i, so the first goes after c and the second before it,
                 // wrapping c in the two PatternMatcher strings.
-                s = s.Insert(i + 1, PatternMatcher.CharacterClassEnd);
-                s = s.Insert(i, PatternMatcher.CharacterClassStart);
+                text = text.Insert(i + 1, PatternMatcher.CharacterClassEnd);
+                text = text.Insert(i, PatternMatcher.CharacterClassStart);
             }
             else if (c == '[') // match characters: [
-                s = s.Insert(i, PatternMatcher.EscapeCharacter);
+                text = text.Insert(i, PatternMatcher.EscapeCharacter);
         }
-        return s;
+        return text;
     }
 
     public override void Save2()

@@ -1,6 +1,6 @@
 /// <summary>
-/// The pieces QuoteIdentifier puts around the characters a search pattern would read as syntax:
-/// each is wrapped as a one-character class, and an opening bracket is escaped.
+/// The pieces EscapePatternCharacters puts around the characters a search pattern would read as
+/// syntax: each is wrapped as a one-character class, and an opening bracket is escaped.
 /// </summary>
 public static class PatternMatcher
 {
