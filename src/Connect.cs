@@ -175,7 +175,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         history.m_windowLastExecution = new Dictionary<IntPtr, DateTime>();
         history.m_historyWindow = new HistoryWindowController(host);
         history.m_queryMonitor = new QueryMonitor(host, history.CommandEvents_BeforeExecute, history.backgroundWorker1_DoWork);
-        history.CreateActionLayerMenu();
+        history.CreateHistoryMenu();
         history.CreateToolbarButton();
     }
 

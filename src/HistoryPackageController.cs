@@ -80,7 +80,7 @@ public partial class HistoryPackageController : PackageBase
         }));
     }
 
-    internal void CreateActionLayerMenu()
+    internal void CreateHistoryMenu()
     {
         if (Host.Menus.MenuBar != null)
         {
