@@ -181,11 +181,11 @@ public partial class HistoryPackageController : PackageBase
     internal void CommandEvents_BeforeExecute(string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault)
     {
         // Only the host's Execute command passes through here, while the query monitor is on;
-        // SplitActionLog decides what is recorded.
-        SplitActionLog();
+        // RecordQuery decides what is recorded.
+        RecordQuery();
     }
 
-    private void SplitActionLog()
+    private void RecordQuery()
     {
         Window window = Host.Dte.ActiveWindow;
         // Only document windows are tracked. Tool windows and other window types are ignored.
