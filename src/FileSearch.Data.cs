@@ -57,7 +57,7 @@ sealed partial class FileSearch
     }
 
     /// <summary>The session a saved tab file belongs to, from its name; none for another file.</summary>
-    private IList<string> RerurnListRegexMatches(string file)
+    private IList<string> GetTabFileSessions(string file)
     {
         return TabFileSession.Matches(Path.GetFileName(file)).Cast<Match>().Select(match => match.Groups[1].Value).ToList();
     }

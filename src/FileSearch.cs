@@ -155,17 +155,13 @@ sealed partial class FileSearch
         return result;
     }
 
-    public IList<string> SelectDistinctMatches(IList<string> list, IList<string> commFilters, SearchWorker wrk)
+    public IList<string> SelectDistinctMatches(IList<string> sessions, IList<string> files, SearchWorker wrk)
     {
-        IList<string> result = default(IList<string>);
-
-        result = commFilters
-            .SelectMany(f => RerurnListRegexMatches(f), (f, match) => new NodePropertyPair<string, string>(f, match))
-            .Where(pair => pair.b() != null && list.Contains(pair.b()))
+        return files
+            .SelectMany(file => GetTabFileSessions(file), (file, match) => new NodePropertyPair<string, string>(file, match))
+            .Where(pair => pair.b() != null && sessions.Contains(pair.b()))
             .Select(pair => pair.a())
             .Distinct()
             .ToList();
-
-        return result;
     }
 }
