@@ -217,21 +217,21 @@ internal sealed partial class SearchForm : Form
         // Each new search opens on the Queries tab.
         tabControl1.SelectedTab = tabPage1;
 
-        SearchArgs qd = new SearchArgs();
+        SearchArgs args = new SearchArgs();
 
-        qd.StartDate = dtpFrom.Value;
-        qd.EndDate = dtpTo.Value;
-        qd.Pattern = _regexSearch;
+        args.StartDate = dtpFrom.Value;
+        args.EndDate = dtpTo.Value;
+        args.Pattern = _regexSearch;
 
         if (cbDurationFilter.Checked)
         {
-            qd.ScopeIndex = cmbDurationFilterCondition.SelectedIndex;
+            args.ScopeIndex = cmbDurationFilterCondition.SelectedIndex;
         }
         else
         {
             // A scope index of -1 means the duration filter is off. Otherwise the index follows
             // the condition list: 0 is ">=", 1 is "<=" and 2 is "=".
-            qd.ScopeIndex = -1;
+            args.ScopeIndex = -1;
         }
 
         // Unit index 0 is minutes and 1 is seconds. Any other index, including -1 when nothing is
@@ -242,52 +242,52 @@ internal sealed partial class SearchForm : Form
             // The value box allows 0 to 3600, so the largest minute limit is 3600 * 60000 =
             // 216,000,000 ms, which still fits in an int. For example, 5 min gives a limit of
             // 300000.
-            qd.Limit = (int)nudDurationFilterValue.Value * 1000 * 60;
+            args.Limit = (int)nudDurationFilterValue.Value * 1000 * 60;
         }
         else if (unitIndex == 1)
         {
-            qd.Limit = (int)nudDurationFilterValue.Value * 1000;
+            args.Limit = (int)nudDurationFilterValue.Value * 1000;
         }
         else
         {
-            qd.Limit = (int)nudDurationFilterValue.Value;
+            args.Limit = (int)nudDurationFilterValue.Value;
         }
 
-        qd.Results = new DataTable();
-        qd.FileEntries = new List<string>();
-        qd.TabEntries = new List<string>();
+        args.Results = new DataTable();
+        args.FileEntries = new List<string>();
+        args.TabEntries = new List<string>();
 
         //Process query in bw, where all necessary files will be read
-        bwQueryFiles.RunWorkerAsync(qd);
+        bwQueryFiles.RunWorkerAsync(args);
     }
 
     private void bwQueryFiles_DoWork(object sender, DoWorkEventArgs e)
     {
         // These are the SearchArgs built in QueryFiles. Every later stage reads its inputs from
         // them and stores its output in them.
-        SearchArgs qd = e.Argument as SearchArgs;
+        SearchArgs args = e.Argument as SearchArgs;
 
-        GetLogData(qd);
+        GetLogData(args);
 
         // Cancellation is checked between stages. The args are still returned as the result, so a
         // cancelled run hands back whatever the finished stages filled in.
         if (bwQueryFiles.CancellationPending)
         {
-            e.Result = qd;
+            e.Result = args;
             return;
         }
 
-        GetTabContent(qd);
+        GetTabContent(args);
 
         if (bwQueryFiles.CancellationPending)
         {
-            e.Result = qd;
+            e.Result = args;
             return;
         }
 
-        GetTabEntries(qd);
+        GetTabEntries(args);
 
-        e.Result = qd;
+        e.Result = args;
     }
 
     private void bwQueryFiles_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -300,8 +300,8 @@ internal sealed partial class SearchForm : Form
             return;
         }
 
-        SearchArgs qd = (SearchArgs)e.Result;
-        if (qd.Results.Rows.Count == 0 && qd.FileEntries.Count == 0)
+        SearchArgs args = (SearchArgs)e.Result;
+        if (args.Results.Rows.Count == 0 && args.FileEntries.Count == 0)
         {
             ShowInfo("Nothing in the history matches the search.");
             return;
@@ -309,13 +309,13 @@ internal sealed partial class SearchForm : Form
 
         lbQueryInfo.Visible = false;
         tabControl1.Visible = true;
-        dataGridViewRes.DataSource = qd.Results;
-        HighlightMatchingCells(qd.Pattern);
+        dataGridViewRes.DataSource = args.Results;
+        HighlightMatchingCells(args.Pattern);
         // The pane under the grid shows the query of the current row.
-        richTextBoxResXmlValue.DataBindings.Add("Text", qd.Results, "COMM", false, DataSourceUpdateMode.Never, "");
-        foreach (string file in qd.FileEntries)
+        richTextBoxResXmlValue.DataBindings.Add("Text", args.Results, "COMM", false, DataSourceUpdateMode.Never, "");
+        foreach (string file in args.FileEntries)
             dataGridViewSqlQueryLogEntries.Rows.Add(file);
-        pageBrowser.ShowPages(qd.TabEntries, qd.Pattern, _openQuery);
+        pageBrowser.ShowPages(args.TabEntries, args.Pattern, _openQuery);
     }
 
     private void ShowInfo(string text)
@@ -326,10 +326,10 @@ internal sealed partial class SearchForm : Form
     }
 
     /// <summary>The saved tabs of the sessions in which a found query ran.</summary>
-    private void GetTabEntries(SearchArgs qd)
+    private void GetTabEntries(SearchArgs args)
     {
-        IList<string> sessions = qd.Results.Rows.Cast<DataRow>().Select(row => (string)row["ID"]).Distinct().ToList();
-        qd.TabEntries = _fileSearch.SelectDistinctMatches(sessions, qd.FileEntries, bwQueryFiles);
+        IList<string> sessions = args.Results.Rows.Cast<DataRow>().Select(row => (string)row["ID"]).Distinct().ToList();
+        args.TabEntries = _fileSearch.SelectDistinctMatches(sessions, args.FileEntries, bwQueryFiles);
     }
 
     private void HighlightMatchingCells(Regex regex)
@@ -348,7 +348,7 @@ internal sealed partial class SearchForm : Form
     }
 
     //Retrieval of ActionLog data
-    private void GetLogData(SearchArgs qd)
+    private void GetLogData(SearchArgs args)
     {
         if (bwQueryFiles.CancellationPending)
         {
@@ -357,18 +357,18 @@ internal sealed partial class SearchForm : Form
 
         // Query files are listed from the main save path and then filtered by pattern and
         // duration. The worker is passed in so the long scan can watch for cancellation.
-        IList<string> files = _fileSearch.ListFilesBetween(qd.StartDate, qd.EndDate, ActionLoggerSettings.GetInstance().FileSaveMainPath, "*.xml");
+        IList<string> files = _fileSearch.ListFilesBetween(args.StartDate, args.EndDate, ActionLoggerSettings.GetInstance().FileSaveMainPath, "*.xml");
 
         if (bwQueryFiles.CancellationPending)
         {
             return;
         }
 
-        qd.Results = _fileSearch.BuildTable(files.ToArray(), qd.Pattern, qd.ScopeIndex, qd.Limit, bwQueryFiles);
+        args.Results = _fileSearch.BuildTable(files.ToArray(), args.Pattern, args.ScopeIndex, args.Limit, bwQueryFiles);
     }
 
     //Get any tab logs that match condition
-    private void GetTabContent(SearchArgs qd)
+    private void GetTabContent(SearchArgs args)
     {
         if (bwQueryFiles.CancellationPending)
         {
@@ -377,14 +377,14 @@ internal sealed partial class SearchForm : Form
 
         // Tab content files come from their own save path and are filtered by pattern only. The
         // duration filter does not apply to them.
-        IList<string> files = _fileSearch.ListFilesBetween(qd.StartDate, qd.EndDate, ActionLoggerSettings.GetInstance().TabContentSaveMainPath, "*.sql");
+        IList<string> files = _fileSearch.ListFilesBetween(args.StartDate, args.EndDate, ActionLoggerSettings.GetInstance().TabContentSaveMainPath, "*.sql");
 
         if (bwQueryFiles.CancellationPending)
         {
             return;
         }
 
-        qd.FileEntries = _fileSearch.FilterFilesByContent(files, qd.Pattern, bwQueryFiles);
+        args.FileEntries = _fileSearch.FilterFilesByContent(files, args.Pattern, bwQueryFiles);
     }
 
     #region FORM INTERACTIONS
