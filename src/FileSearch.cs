@@ -131,7 +131,7 @@ sealed partial class FileSearch
                     }
                 }
             }
-            catch (OutOfMemoryException memoryexp)
+            catch (OutOfMemoryException)
             {
                 MessageBox.Show("Your computer RAM memory is not able to handle '" + files.Count + "' log files..." + Environment.NewLine
                     + "Sorry for that, please limit the search by time criteria...", "Low RAM memory!", 

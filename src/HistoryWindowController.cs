@@ -70,7 +70,7 @@ internal sealed class HistoryWindowController
   private bool OnTextViewClosed(IVsTextView view)
   {
     // Closing a view when no host exists reports false instead of throwing.
-    if ((object) this.GetHost() == null)
+    if (this.GetHost() == null)
       return false;
     this.GetHost().DetachTextView(view);
     return true;

@@ -24,7 +24,7 @@ internal sealed partial class PendingEntryWriter
         return;
       this.timer.Start();
     }
-    catch (Exception ex)
+    catch (Exception)
     {
     }
   }
@@ -50,7 +50,7 @@ internal sealed partial class PendingEntryWriter
         this.timer.Enabled = true;
       }
     }
-    catch (Exception ex)
+    catch (Exception)
     {
     }
   }
@@ -63,7 +63,7 @@ internal sealed partial class PendingEntryWriter
       if (ActionLoggerSettings.GetInstance().DbSaveEnabled)
         this.ProcessQueue();
     }
-    catch (Exception ex)
+    catch (Exception)
     {
     }
   }
@@ -79,7 +79,7 @@ internal sealed partial class PendingEntryWriter
       if (ActionLoggerSettings.GetInstance().DbSaveEnabled)
         this.ProcessQueue();
     }
-    catch (Exception ex)
+    catch (Exception)
     {
     }
   }

@@ -261,10 +261,9 @@ internal sealed partial class SearchDialog : Form
 	/// </summary>
 	private void SearchTextBox_KeyDown(object sender, KeyEventArgs e)
 	{
-		TextBox textBox = null;
 		this.navigationPanel.Visible = false;
 		this.optionsPanel.Visible = true;
-		textBox = sender as TextBox;
+		TextBox textBox = sender as TextBox;
 		if (e.KeyCode == Keys.Down)
 		{
 			// Down deletes the current term from the history and clears the box. The deletion

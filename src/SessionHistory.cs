@@ -179,7 +179,7 @@ internal sealed class SessionHistory
             var directory = Directory.CreateDirectory(Path.Combine(mainFolder, currentDateTime.ToString("yyyyMMdd")));
 
             // A named instance "srv\inst" gives "srv$inst.xml", not a sub-folder.
-            fileName = Path.Combine(directory.FullName, commandToAdd.ServerInstance.ToString().Replace('\\', '$') + ".xml");
+            fileName = Path.Combine(directory.FullName, commandToAdd.ServerInstance.Replace('\\', '$') + ".xml");
 
             // Monitor locks are re-entrant, so taking this lock again inside a Save that already
             // holds it does not deadlock.
@@ -192,7 +192,7 @@ internal sealed class SessionHistory
                 catch
                 {
                     // Try append date and time to the file name
-                    fileName = Path.Combine(directory.FullName, commandToAdd.ServerInstance.ToString().Replace('\\', '$') + "_" + DateTime.Now.ToString("yyMMdd-HHmmssfff") + ".xml");
+                    fileName = Path.Combine(directory.FullName, commandToAdd.ServerInstance.Replace('\\', '$') + "_" + DateTime.Now.ToString("yyMMdd-HHmmssfff") + ".xml");
                     this.SaveCommandXmlToFile(fileName, commandToAdd);
                 }
             }
