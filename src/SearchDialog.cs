@@ -16,16 +16,16 @@ internal sealed partial class SearchDialog : Form
 
 	private EventHandler searchRequested;
 
-	private EventHandler confirmRequested;
+	private EventHandler nextRequested;
 
-	private EventHandler cancelRequested;
+	private EventHandler previousRequested;
 
-	private long firstValue = 0L;
+	private long foundCount = 0L;
 
-	private long lastValue = 0L;
+	private long foundPosition = 0L;
 
 	/// <summary>The options dialog: the loaded objects the search looks in, and its filters.</summary>
-	internal SearchForm2 Options;
+	internal SearchOptionsForm Options;
 
 	/// <summary>
 	/// Required designer variable.
@@ -96,54 +96,54 @@ internal sealed partial class SearchDialog : Form
 		while (current != previous);
 	}
 
-	public void AddConfirmRequested(EventHandler handler)
+	public void AddNextRequested(EventHandler handler)
 	{
-		EventHandler current = this.confirmRequested;
+		EventHandler current = this.nextRequested;
 		EventHandler previous;
 		do
 		{
 			previous = current;
 			EventHandler value = (EventHandler)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref this.confirmRequested, value, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref this.nextRequested, value, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveConfirmRequested(EventHandler handler)
+	public void RemoveNextRequested(EventHandler handler)
 	{
-		EventHandler current = this.confirmRequested;
+		EventHandler current = this.nextRequested;
 		EventHandler previous;
 		do
 		{
 			previous = current;
 			EventHandler value = (EventHandler)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref this.confirmRequested, value, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref this.nextRequested, value, previous);
 		}
 		while (current != previous);
 	}
 
-	public void AddCancelRequested(EventHandler handler)
+	public void AddPreviousRequested(EventHandler handler)
 	{
-		EventHandler current = this.cancelRequested;
+		EventHandler current = this.previousRequested;
 		EventHandler previous;
 		do
 		{
 			previous = current;
 			EventHandler value = (EventHandler)Delegate.Combine(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref this.cancelRequested, value, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref this.previousRequested, value, previous);
 		}
 		while (current != previous);
 	}
 
-	public void RemoveCancelRequested(EventHandler handler)
+	public void RemovePreviousRequested(EventHandler handler)
 	{
-		EventHandler current = this.cancelRequested;
+		EventHandler current = this.previousRequested;
 		EventHandler previous;
 		do
 		{
 			previous = current;
 			EventHandler value = (EventHandler)Delegate.Remove(previous, handler);
-			current = Interlocked.CompareExchange<EventHandler>(ref this.cancelRequested, value, previous);
+			current = Interlocked.CompareExchange<EventHandler>(ref this.previousRequested, value, previous);
 		}
 		while (current != previous);
 	}
@@ -153,34 +153,34 @@ internal sealed partial class SearchDialog : Form
 		return this.searchTextBox.Text;
 	}
 
-	public ItemValuePair GetSearchType()
+	public SearchMode GetSearchType()
 	{
-		ItemValuePair result;
+		SearchMode result;
 		if (this.searchTypeComboBox.Text == "Objects (2005+)")
 		{
-			result = ItemValuePair.Objects;
+			result = SearchMode.Objects;
 		}
 		else
 		{
 			if (this.searchTypeComboBox.Text == "Text (2005+)")
 			{
-				result = ItemValuePair.Text;
+				result = SearchMode.Text;
 			}
 			else
 			{
 				if (this.searchTypeComboBox.Text == "Both (2005+)")
 				{
-					result = ItemValuePair.Both;
+					result = SearchMode.Both;
 				}
 				else
 				{
 					if (this.searchTypeComboBox.Text == "Extended Char Regex (2008+)")
 					{
-						result = ItemValuePair.Unset;
+						result = SearchMode.Unset;
 					}
 					else
 					{
-						result = ItemValuePair.Default;
+						result = SearchMode.Default;
 					}
 				}
 			}
@@ -198,19 +198,19 @@ internal sealed partial class SearchDialog : Form
 		this.searchButton.Enabled = enabled;
 	}
 
-	public void SetFirstValue(long value)
+	public void SetFoundCount(long value)
 	{
-		this.firstValue = value;
+		this.foundCount = value;
 	}
 
 	/// <summary>
-	/// The label is rebuilt only here, so call SetFirstValue first. With first 12 and last 3, the
+	/// The label is rebuilt only here, so call SetFoundCount first. With count 12 and position 3, the
 	/// label reads "3", then the resource separator, then "12".
 	/// </summary>
-	public void SetLastValue(long value)
+	public void SetFoundPosition(long value)
 	{
-		this.lastValue = value;
-		this.foundLabel.Text = this.lastValue.ToString() + ResourceStrings.GetString(62322) + this.firstValue.ToString();
+		this.foundPosition = value;
+		this.foundLabel.Text = this.foundPosition.ToString() + ResourceStrings.GetString(62322) + this.foundCount.ToString();
 	}
 
 	/// <summary>
@@ -261,10 +261,9 @@ internal sealed partial class SearchDialog : Form
 	/// </summary>
 	private void SearchTextBox_KeyDown(object sender, KeyEventArgs e)
 	{
-		TextBox textBox = null;
 		this.navigationPanel.Visible = false;
 		this.optionsPanel.Visible = true;
-		textBox = sender as TextBox;
+		TextBox textBox = sender as TextBox;
 		if (e.KeyCode == Keys.Down)
 		{
 			// Down deletes the current term from the history and clears the box. The deletion
@@ -298,17 +297,17 @@ internal sealed partial class SearchDialog : Form
 
 	private void PreviousButton_Click(object sender, EventArgs e)
 	{
-		if (this.cancelRequested != null)
+		if (this.previousRequested != null)
 		{
-			this.cancelRequested(this, new EventArgs());
+			this.previousRequested(this, new EventArgs());
 		}
 	}
 
 	private void NextButton_Click(object sender, EventArgs e)
 	{
-		if (this.confirmRequested != null)
+		if (this.nextRequested != null)
 		{
-			this.confirmRequested(this, new EventArgs());
+			this.nextRequested(this, new EventArgs());
 		}
 	}
 
@@ -333,17 +332,17 @@ internal sealed partial class SearchDialog : Form
 
 	private void NextButton_KeyDown(object sender, KeyEventArgs e)
 	{
-		if (this.confirmRequested != null && (e.KeyCode == Keys.Right || e.KeyCode == Keys.Left))
+		if (this.nextRequested != null && (e.KeyCode == Keys.Right || e.KeyCode == Keys.Left))
 		{
-			this.confirmRequested(this, new EventArgs());
+			this.nextRequested(this, new EventArgs());
 		}
 	}
 
 	private void PreviousButton_KeyDown(object sender, KeyEventArgs e)
 	{
-		if (this.cancelRequested != null && (e.KeyCode == Keys.Prior || e.KeyCode == Keys.Next))
+		if (this.previousRequested != null && (e.KeyCode == Keys.Prior || e.KeyCode == Keys.Next))
 		{
-			this.cancelRequested(this, new EventArgs());
+			this.previousRequested(this, new EventArgs());
 		}
 	}
 

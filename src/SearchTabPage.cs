@@ -55,15 +55,15 @@ public partial class SearchTabPage : PackageBase
         if (base.Host.Dte.ActiveDocument == null)
             return false;
 
-        var frm = new SearchDialog();
-        frm.Options = new SearchForm2(this.objectsRepository, base.Host.Connection.CurrentConnectionInfo);
-        frm.AddSearchRequested(new EventHandler(this.OnSearchRequested));
-        frm.AddCancelRequested(new EventHandler(this.OnCancelRequested));
-        frm.AddConfirmRequested(new EventHandler(this.OnConfirmRequested));
-        frm.FormClosed += new FormClosedEventHandler(this.OnSearchDialogClosed);
-        // The dialog is modeless, so this method returns before any search, confirm or cancel is
+        var dialog = new SearchDialog();
+        dialog.Options = new SearchOptionsForm(this.objectsRepository, base.Host.Connection.CurrentConnectionInfo);
+        dialog.AddSearchRequested(new EventHandler(this.OnSearchRequested));
+        dialog.AddPreviousRequested(new EventHandler(this.OnPreviousRequested));
+        dialog.AddNextRequested(new EventHandler(this.OnNextRequested));
+        dialog.FormClosed += new FormClosedEventHandler(this.OnSearchDialogClosed);
+        // The dialog is modeless, so this method returns before any search, next or previous is
         // raised.
-        frm.Show(ActiveDocumentLocator.MainWindow);
+        dialog.Show(ActiveDocumentLocator.MainWindow);
 
         return true;
     }
@@ -94,20 +94,20 @@ public partial class SearchTabPage : PackageBase
             dialog.Options.ShowDialog(dialog);
 
         DataSet objects = dialog.Options.GetDataSet();
-        IList<string> databases = dialog.IsFilterChecked() ? new[] { UIConnectionInfoUtil.GetDatabaseName(base.Host.Connection.CurrentConnectionInfo) } : dialog.Options.GetPageNames();
+        IList<string> databases = dialog.IsFilterChecked() ? new[] { UIConnectionInfoUtil.GetDatabaseName(base.Host.Connection.CurrentConnectionInfo) } : dialog.Options.GetCheckedDatabaseNames();
         this.foundObjects = objects == null ? new List<DataRow>()
             : FindObjects(objects.Tables[ResourceStrings.GetString(64766)], databases, dialog.GetSearchText(), dialog.GetSearchType(), dialog.Options.GetMatchMode(), dialog.Options.GetWholeWord(), dialog.Options.GetUseRegex());
         this.foundIndex = 0;
-        dialog.SetFirstValue(this.foundObjects.Count);
+        dialog.SetFoundCount(this.foundObjects.Count);
         this.ShowFoundObject(dialog);
     }
 
-    private void OnConfirmRequested(object sender, EventArgs e)
+    private void OnNextRequested(object sender, EventArgs e)
     {
         this.MoveToFoundObject((SearchDialog)sender, 1);
     }
 
-    private void OnCancelRequested(object sender, EventArgs e)
+    private void OnPreviousRequested(object sender, EventArgs e)
     {
         this.MoveToFoundObject((SearchDialog)sender, -1);
     }
@@ -125,7 +125,7 @@ public partial class SearchTabPage : PackageBase
     /// <summary>The position of the hit in the dialog's label, and its database and name in the status bar.</summary>
     private void ShowFoundObject(SearchDialog dialog)
     {
-        dialog.SetLastValue(this.foundObjects.Count == 0 ? 0 : this.foundIndex + 1);
+        dialog.SetFoundPosition(this.foundObjects.Count == 0 ? 0 : this.foundIndex + 1);
         base.Host.Workbench.StatusStrip.Items[0].Text = this.foundObjects.Count == 0 ? "" : string.Concat(this.foundObjects[this.foundIndex][1], ".", this.foundObjects[this.foundIndex][2]);
     }
 
@@ -135,24 +135,24 @@ public partial class SearchTabPage : PackageBase
     /// regular expression, the text is matched as it is, by the match mode and as a whole word when
     /// asked; a name is matched without its schema.
     /// </summary>
-    internal static IList<DataRow> FindObjects(DataTable objects, IList<string> databases, string text, ItemValuePair searchType, ItemValuePair matchMode, bool wholeWord, bool useRegex)
+    internal static IList<DataRow> FindObjects(DataTable objects, IList<string> databases, string text, SearchMode searchType, SearchMode matchMode, bool wholeWord, bool useRegex)
     {
         string pattern = text;
-        if (!useRegex && searchType != ItemValuePair.Default && searchType != ItemValuePair.Unset)
+        if (!useRegex && searchType != SearchMode.Default && searchType != SearchMode.Unset)
         {
             pattern = Regex.Escape(text);
             if (wholeWord)
                 pattern = @"\b" + pattern + @"\b";
-            if (matchMode == ItemValuePair.StartsWith || matchMode == ItemValuePair.Exact)
+            if (matchMode == SearchMode.StartsWith || matchMode == SearchMode.Exact)
                 pattern = "^" + pattern;
-            if (matchMode == ItemValuePair.EndsWith || matchMode == ItemValuePair.Exact)
+            if (matchMode == SearchMode.EndsWith || matchMode == SearchMode.Exact)
                 pattern += "$";
         }
 
-        Regex regex = new Regex(pattern, searchType == ItemValuePair.Unset ? RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace : RegexOptions.IgnoreCase);
+        Regex regex = new Regex(pattern, searchType == SearchMode.Unset ? RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace : RegexOptions.IgnoreCase);
         return objects.Rows.Cast<DataRow>().Where(row => Convert.ToBoolean(row[0]) && databases.Contains(row[1].ToString())
-            && (searchType != ItemValuePair.Text && regex.IsMatch(row[2].ToString().Substring(row[2].ToString().IndexOf('.') + 1))
-                || searchType != ItemValuePair.Objects && regex.IsMatch(row[5].ToString()))).ToList();
+            && (searchType != SearchMode.Text && regex.IsMatch(row[2].ToString().Substring(row[2].ToString().IndexOf('.') + 1))
+                || searchType != SearchMode.Objects && regex.IsMatch(row[5].ToString()))).ToList();
     }
 
     private sealed class RowFilter

@@ -9,11 +9,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-internal sealed partial class SearchForm2 : Form
+internal sealed partial class SearchOptionsForm : Form
 {
     private TableExportWorker objectsRepository;
     private SearchWorker bgWorkerGridFiller;
-    private BindingSource databyBindingSource;
+    private BindingSource detailBindingSource;
     private BindingSource dbsBindingSource;
     private BindingSource objectsBindingSource;
     private AutoCompleteStringCollection autocomplete = new AutoCompleteStringCollection();
@@ -28,7 +28,7 @@ internal sealed partial class SearchForm2 : Form
     /// search in, the object types and how the text is matched. Load fills the database list first,
     /// then the objects.
     /// </summary>
-    public SearchForm2(TableExportWorker objectsRepository, UIConnectionInfo connection)
+    public SearchOptionsForm(TableExportWorker objectsRepository, UIConnectionInfo connection)
     {
         InitializeComponent();
         this.objectsRepository = objectsRepository;
@@ -36,10 +36,10 @@ internal sealed partial class SearchForm2 : Form
         this.small = MinimumSize;
         this.dbsBindingSource = new BindingSource();
         this.objectsBindingSource = new BindingSource();
-        this.databyBindingSource = new BindingSource();
+        this.detailBindingSource = new BindingSource();
         Bind(dataGridViewByDB, dbsBindingSource);
         Bind(dataGridViewByObject, objectsBindingSource);
-        Bind(dataGridViewByDetail, databyBindingSource);
+        Bind(dataGridViewByDetail, detailBindingSource);
         this.bgWorkerGridFiller = new SearchWorker();
         bgWorkerGridFiller.State = new ConnectionTarget { connection = connection, serverName = "", databaseName = UIConnectionInfoUtil.GetDatabaseName(connection), userName = connection.UserName, useWindowsAuth = connection.AuthenticationType == 0 };
         bgWorkerGridFiller.DoWork += new DoWorkEventHandler(this.bgWorkerGridFiller_DoWork);
@@ -48,8 +48,8 @@ internal sealed partial class SearchForm2 : Form
     }
 
     /// <summary>
-    /// Binds the grid to the source, again each time the source's data changes: the grid of the
-    /// studio stand-in's runtime (Mono) makes no new columns otherwise.
+    /// Binds the grid to the source, again each time the source's data changes: the grid under
+    /// Mono makes no new columns otherwise.
     /// </summary>
     private static void Bind(DataGridView grid, BindingSource source)
     {
@@ -92,7 +92,7 @@ internal sealed partial class SearchForm2 : Form
     /// Returns the names of the ticked database rows. The result is an empty list when nothing is
     /// loaded yet.
     /// </summary>
-    public IList<string> GetPageNames()
+    public IList<string> GetCheckedDatabaseNames()
     {
         List<string> checkedItems = new List<string>();
         if (this.dbsBindingSource.DataSource != null)
@@ -136,13 +136,13 @@ internal sealed partial class SearchForm2 : Form
     /// Any combo text that matches none of the three compared strings, including an empty
     /// selection, falls back to Contains.
     /// </summary>
-    public ItemValuePair GetMatchMode()
+    public SearchMode GetMatchMode()
     {
-        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64477)) return ItemValuePair.StartsWith;
-        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64449)) return ItemValuePair.EndsWith;
-        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64503)) return ItemValuePair.Exact;
+        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64477)) return SearchMode.StartsWith;
+        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64449)) return SearchMode.EndsWith;
+        if (comboBoxComparisonMode.Text == ResourceStrings.GetString(64503)) return SearchMode.Exact;
 
-        return ItemValuePair.Contains;
+        return SearchMode.Contains;
     }
 
     /// <summary>
@@ -221,7 +221,7 @@ internal sealed partial class SearchForm2 : Form
     }
 
     /// <summary>
-    /// Binds the DataSet as a master/detail pair: databyBindingSource follows the current row of
+    /// Binds the DataSet as a master/detail pair: detailBindingSource follows the current row of
     /// objectsBindingSource through a relation. The object grid expects four columns and the detail
     /// grid six; fewer columns throw ArgumentOutOfRangeException.
     /// </summary>
@@ -238,8 +238,8 @@ internal sealed partial class SearchForm2 : Form
             SetDataSet(data);
             objectsBindingSource.DataSource = data;
             objectsBindingSource.DataMember = ResourceStrings.GetString(64766);
-            databyBindingSource.DataSource = objectsBindingSource;
-            databyBindingSource.DataMember = ResourceStrings.GetString(64730);
+            detailBindingSource.DataSource = objectsBindingSource;
+            detailBindingSource.DataMember = ResourceStrings.GetString(64730);
 
             dataGridViewByObject.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             dataGridViewByObject.Columns[0].Width = EmbeddedResourceReader.GetIntValue(61);
@@ -397,7 +397,7 @@ internal sealed partial class SearchForm2 : Form
     /// CancelAsync only requests a stop. The worker is disposed right away, while its DoWork may
     /// still be running.
     /// </summary>
-    private void SearchForm2_FormClosing(object sender, FormClosingEventArgs e)
+    private void SearchOptionsForm_FormClosing(object sender, FormClosingEventArgs e)
     {
         if (bgWorkerGridFiller.IsBusy)
         {
@@ -496,7 +496,7 @@ internal sealed partial class SearchForm2 : Form
         suppressCheckAll = false;
     }
 
-    private void SearchForm2_KeyDown(object sender, KeyEventArgs e)
+    private void SearchOptionsForm_KeyDown(object sender, KeyEventArgs e)
     {
         if (e.KeyCode == (Keys)EmbeddedResourceReader.GetIntValue(146))
         {
@@ -513,7 +513,7 @@ internal sealed partial class SearchForm2 : Form
     {
         ConnectionTarget target = bgWorkerGridFiller.State as ConnectionTarget;
         string listSeparator = ((char)EmbeddedResourceReader.GetIntValue(101)).ToString();
-        IEnumerable<string> items = target.useWindowsAuth ? GetPageNames()
+        IEnumerable<string> items = target.useWindowsAuth ? GetCheckedDatabaseNames()
             : GetDataSet().Tables[ResourceStrings.GetString(65416)].Rows.Cast<DataRow>()
                 .Where(row => Convert.ToBoolean(row[ResourceStrings.GetString(65420)]))
                 .Select(row => string.Join(((char)EmbeddedResourceReader.GetIntValue(303)).ToString(), new[] { row[ResourceStrings.GetString(65459)].ToString(), row[ResourceStrings.GetString(65444)].ToString() }
@@ -668,7 +668,7 @@ internal sealed partial class SearchForm2 : Form
     /// <summary>
     /// The dialog opens with the options panel hidden and the form at the small size.
     /// </summary>
-    private void SearchForm2_Load(object sender, EventArgs e)
+    private void SearchOptionsForm_Load(object sender, EventArgs e)
     {
         searchOptionsPanel.Visible = false;
         Size = small;
