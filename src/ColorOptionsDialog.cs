@@ -48,7 +48,7 @@ internal sealed class ColorOptionsDialog : Form
         AcceptButton = ok;
         CancelButton = cancel;
 
-        WindowColoringSettings settings = WindowColoringSettings.a();
+        WindowColoringSettings settings = WindowColoringSettings.Default();
         enabled.Checked = settings.Enabled;
         animation.Checked = settings.ShowExecAnimationOnTab;
         for (int i = 0; i < settings.ServerName.Count; i++)
@@ -99,7 +99,7 @@ internal sealed class ColorOptionsDialog : Form
     private void OnOkClick(object sender, EventArgs e)
     {
         rules.EndEdit();
-        WindowColoringSettings settings = WindowColoringSettings.a();
+        WindowColoringSettings settings = WindowColoringSettings.Default();
         settings.Enabled = enabled.Checked;
         settings.ShowExecAnimationOnTab = animation.Checked;
         foreach (DataGridViewColumn column in rules.Columns)

@@ -17,7 +17,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
     {
         // IndexOf returns -1 for an unknown server, and UpdateDockImages then leaves the previews
         // unchanged.
-        serverIndex = (SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().ServerName.IndexOf(serverName));
+        serverIndex = (SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().ServerName.IndexOf(serverName));
         UpdateDockImages();
     }
     private void OnDockBottomClick(object sender, EventArgs e)
@@ -40,12 +40,12 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
     {
         // The side is stored as the DockStyle enum value written as a decimal string, e.g.
         // DockStyle.Left becomes "3".
-        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripDock[serverIndex] = ((int)dock).ToString();
+        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripDock[serverIndex] = ((int)dock).ToString();
         SaveSettings();
     }
     private void SaveSettings()
     {
-        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().Save();
+        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().Save();
         // false tells the owner the saved settings changed. Only choosing an accent color passes
         // true.
         settingChanged.Invoke(false);
@@ -62,7 +62,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             dialog.AnyColor = true;
             // The strip color is stored as a decimal ARGB integer string, so FromArgb restores the
             // alpha along with the RGB channels.
-            dialog.Color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[serverIndex]));
+            dialog.Color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripColor[serverIndex]));
             if (dialog.ShowDialog() != DialogResult.OK)
             {
                 return;
@@ -71,7 +71,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             {
                 // Picking a new strip color also clears any accent on the tab header, so the new
                 // strip color shows unmixed.
-                SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[serverIndex] = (dialog.Color.ToArgb()).ToString();
+                SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripColor[serverIndex] = (dialog.Color.ToArgb()).ToString();
                 ((TabHeaderControl)SourceControl).SetAccentColor(Color.Empty);
                 SaveSettings();
                 SourceControl.Refresh();
@@ -95,7 +95,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             dialog.FullOpen = true;
             dialog.SolidColorOnly = false;
             dialog.AnyColor = true;
-            dialog.Color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[serverIndex]));
+            dialog.Color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripColor[serverIndex]));
             if (dialog.ShowDialog() != DialogResult.OK)
             {
                 return;
@@ -138,7 +138,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
         if (serverIndex >= 0)
         {
             Color color;
-            color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[serverIndex]));
+            color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripColor[serverIndex]));
             image = CreateDockImage(color);
             // The images of the previous update are released once replaced.
             Image[] previous = { zy.Image, aaa.Image, aab.Image, zz.Image };

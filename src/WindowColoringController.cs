@@ -32,7 +32,7 @@ public partial class WindowColoringController : PackageBase
 
     internal ObjectTreeHost objectTreeHost;
 
-    public override ApplicationSettingsBase Settings => WindowColoringSettings.a();
+    public override ApplicationSettingsBase Settings => WindowColoringSettings.Default();
 
     static WindowColoringController()
     {
@@ -40,7 +40,7 @@ public partial class WindowColoringController : PackageBase
         {
             // The settings context is given a fresh GUID once per process. Any failure here is
             // swallowed so the type initializer never throws.
-            WindowColoringSettings.a().Context["Gaffer"] = Guid.NewGuid().ToString();
+            WindowColoringSettings.Default().Context["Gaffer"] = Guid.NewGuid().ToString();
         }
         catch (Exception)
         {
@@ -55,7 +55,7 @@ public partial class WindowColoringController : PackageBase
     {
         try
         {
-            if (WindowColoringSettings.a().ShowExecAnimationOnTab)
+            if (WindowColoringSettings.Default().ShowExecAnimationOnTab)
             {
                 Control control = base.Host.QueryEditor.EditorControl;
                 if (control != null)
@@ -77,7 +77,7 @@ public partial class WindowColoringController : PackageBase
     {
         try
         {
-            if (!WindowColoringSettings.a().ShowExecAnimationOnTab)
+            if (!WindowColoringSettings.Default().ShowExecAnimationOnTab)
             {
                 return;
             }
@@ -139,9 +139,9 @@ public partial class WindowColoringController : PackageBase
         int num = 1;
         DateTime now = DateTime.Now;
         Random random = new Random(now.Millisecond);
-        for (int i = 0; i < WindowColoringSettings.a().ServerName.Count; i++)
+        for (int i = 0; i < WindowColoringSettings.Default().ServerName.Count; i++)
         {
-            string item = WindowColoringSettings.a().ServerName[i];
+            string item = WindowColoringSettings.Default().ServerName[i];
             // Entry keys are upper-cased, so names differing only in case collide. A duplicate
             // gets a "[n]" prefix with a running counter, e.g. a second "prod" becomes "[1]prod",
             // which keeps SortedList.Add from throwing.
@@ -150,35 +150,35 @@ public partial class WindowColoringController : PackageBase
                 item = string.Format("[{0}]{1}", num, item);
                 num++;
             }
-            if (WindowColoringSettings.a().StripIsRegex.Count <= i)
+            if (WindowColoringSettings.Default().StripIsRegex.Count <= i)
             {
-                WindowColoringSettings.a().StripIsRegex.Add(bool.FalseString);
+                WindowColoringSettings.Default().StripIsRegex.Add(bool.FalseString);
             }
-            if (WindowColoringSettings.a().ColoringEnabled.Count <= i)
+            if (WindowColoringSettings.Default().ColoringEnabled.Count <= i)
             {
-                WindowColoringSettings.a().ColoringEnabled.Add(bool.TrueString);
+                WindowColoringSettings.Default().ColoringEnabled.Add(bool.TrueString);
             }
-            if (WindowColoringSettings.a().StripDock.Count <= i)
+            if (WindowColoringSettings.Default().StripDock.Count <= i)
             {
-                WindowColoringSettings.a().StripDock.Add(((int)DockStyle.Top).ToString());
+                WindowColoringSettings.Default().StripDock.Add(((int)DockStyle.Top).ToString());
             }
-            if (WindowColoringSettings.a().StripColor.Count <= i)
+            if (WindowColoringSettings.Default().StripColor.Count <= i)
             {
                 // The default strip colour is random, with each channel drawn from 0 to 35. The
                 // generator is seeded from the current millisecond, so two servers padded in one
                 // pass usually get different colours.
                 System.Drawing.Color color = System.Drawing.Color.FromArgb(random.Next(0, 0x24), random.Next(0, 0x24), random.Next(0, 0x24));
-                WindowColoringSettings.a().StripColor.Add(color.ToArgb().ToString());
+                WindowColoringSettings.Default().StripColor.Add(color.ToArgb().ToString());
             }
-            if (WindowColoringSettings.a().CustomText.Count <= i)
+            if (WindowColoringSettings.Default().CustomText.Count <= i)
             {
-                WindowColoringSettings.a().CustomText.Add("");
+                WindowColoringSettings.Default().CustomText.Add("");
             }
-            if (WindowColoringSettings.a().CustomTextColor.Count <= i)
+            if (WindowColoringSettings.Default().CustomTextColor.Count <= i)
             {
-                WindowColoringSettings.a().CustomTextColor.Add(System.Drawing.Color.Black.ToArgb().ToString());
+                WindowColoringSettings.Default().CustomTextColor.Add(System.Drawing.Color.Black.ToArgb().ToString());
             }
-            DisplayStyle value = new DisplayStyle(WindowColoringSettings.a().ServerName[i], Convert.ToBoolean(WindowColoringSettings.a().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.a().ColoringEnabled[i]), Convert.ToInt32(WindowColoringSettings.a().StripDock[i]), System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[i])), WindowColoringSettings.a().CustomText[i], System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().CustomTextColor[i])));
+            DisplayStyle value = new DisplayStyle(WindowColoringSettings.Default().ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.Default().ColoringEnabled[i]), Convert.ToInt32(WindowColoringSettings.Default().StripDock[i]), System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default().StripColor[i])), WindowColoringSettings.Default().CustomText[i], System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default().CustomTextColor[i])));
             entries.Add(item.ToUpper(), value);
         }
         ApplyColoring(null);
@@ -284,7 +284,7 @@ public partial class WindowColoringController : PackageBase
             // animates between a fixed dark colour and the tab colour over 3 seconds,
             // auto-reversing and repeating forever. The animation lasts until the tab is recolored
             // after SetActive(false).
-            if (WindowColoringSettings.a().ShowExecAnimationOnTab && tab.IsActive())
+            if (WindowColoringSettings.Default().ShowExecAnimationOnTab && tab.IsActive())
             {
                 color = Color.FromRgb((byte)36, (byte)37, (byte)38);
                 ColorAnimation colorAnimation = new ColorAnimation();

@@ -52,7 +52,7 @@ internal sealed class WindowColoringHelper
 
 	public static Color GetWindowColor(UIConnectionInfo connectionInfo)
 	{
-		if (connectionInfo == null || !WindowColoringSettings.a().Enabled)
+		if (connectionInfo == null || !WindowColoringSettings.Default().Enabled)
 		{
 			return Color.Empty;
 		}
@@ -61,9 +61,9 @@ internal sealed class WindowColoringHelper
 		string text = connectionInfo.ServerName.ToUpper();
 		string text2 = UIConnectionInfoUtil.GetDatabaseName(connectionInfo).ToUpper();
 		DisplayStyle q2 = null;
-		for (int i = EmbeddedResourceReader.GetIntValue(0); i < WindowColoringSettings.a().ServerName.Count; i = i + EmbeddedResourceReader.GetIntValue(1))
+		for (int i = EmbeddedResourceReader.GetIntValue(0); i < WindowColoringSettings.Default().ServerName.Count; i = i + EmbeddedResourceReader.GetIntValue(1))
 		{
-			DisplayStyle q3 = new DisplayStyle(WindowColoringSettings.a().ServerName[i], Convert.ToBoolean(WindowColoringSettings.a().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.a().ColoringEnabled[i]), EmbeddedResourceReader.GetIntValue(0), Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[i])), "", Color.Empty);
+			DisplayStyle q3 = new DisplayStyle(WindowColoringSettings.Default().ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.Default().ColoringEnabled[i]), EmbeddedResourceReader.GetIntValue(0), Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default().StripColor[i])), "", Color.Empty);
 			// The IsDefault branch treats Code and Alias as regular expressions; the other branch
 			// compares them as exact strings.
 			if (q3.IsEnabled() && q3.IsDefault())

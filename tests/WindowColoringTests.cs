@@ -12,7 +12,7 @@ using Xunit;
 // WPF colour field Mono cannot load. These tests take the paths that do not go through it.
 public class WindowColoringTests
 {
-    private static WindowColoringSettings Settings => WindowColoringSettings.a();
+    private static WindowColoringSettings Settings => WindowColoringSettings.Default();
 
     /// <summary>Runs the action on the first open form that matches, once it shows (for modal dialogs).</summary>
     internal static void OnDialog(Func<Form, bool> match, Action<Form> action)

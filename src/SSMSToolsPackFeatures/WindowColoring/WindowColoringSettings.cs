@@ -15,7 +15,7 @@ namespace SSMSToolsPackFeatures.WindowColoring
 
         private static WindowColoringSettings defaultInstance = (WindowColoringSettings)Synchronized(new WindowColoringSettings());
 
-        public static WindowColoringSettings a()
+        public static WindowColoringSettings Default()
         {
             return defaultInstance;
         }
