@@ -4,25 +4,25 @@ using System.Drawing;
 
 internal sealed class DisplayStyle
 {
-    private readonly string _code;
-    private readonly string _alias;
+    private readonly string _serverName;
+    private readonly string _databaseName;
     private readonly bool _isEnabled;
     private readonly DockStyle _dock;
     private readonly Color _backColor;
     private readonly System.Windows.Media.Color _mediaColor;
-    private readonly bool _isDefault;
+    private readonly bool _isRegex;
     private readonly string _source;
     private readonly string _text;
     private readonly Color _foreColor;
 
-    public string Code()
+    public string ServerName()
     {
-        return _code;
+        return _serverName;
     }
 
-    public string Alias()
+    public string DatabaseName()
     {
-        return _alias;
+        return _databaseName;
     }
 
     public bool IsEnabled()
@@ -45,9 +45,9 @@ internal sealed class DisplayStyle
         return _mediaColor;
     }
 
-    public bool IsDefault()
+    public bool IsRegex()
     {
-        return _isDefault;
+        return _isRegex;
     }
 
     public string Source()
@@ -65,23 +65,23 @@ internal sealed class DisplayStyle
         return _foreColor;
     }
 
-    public DisplayStyle(string source, bool isDefault, bool isEnabled, int dock, Color backColor, string text, Color foreColor)
+    public DisplayStyle(string source, bool isRegex, bool isEnabled, int dock, Color backColor, string text, Color foreColor)
     {
         _source = source;
         // The separator comes from ResourceStrings entry 31776; with StringSplitOptions.None,
         // empty pieces are kept, so parts[0] always exists, and any text after a second separator
         // is ignored.
         string[] parts = source.Split(new string[] { ResourceStrings.GetString(31776) }, StringSplitOptions.None);
-        _code = parts[0].ToUpper();
-        // Without a separator the alias is empty, not null.
-        _alias = (parts.Length > 1 ? parts[1] : "").ToUpper();
+        _serverName = parts[0].ToUpper();
+        // Without a separator the database name is empty, not null.
+        _databaseName = (parts.Length > 1 ? parts[1] : "").ToUpper();
         _text = text;
         _isEnabled = isEnabled;
         // The media color copies all four channels, alpha included, so both forms stay in step;
         // they are fixed at construction.
         _mediaColor = System.Windows.Media.Color.FromArgb(backColor.A, backColor.R, backColor.G, backColor.B);
         _backColor = backColor;
-        _isDefault = isDefault;
+        _isRegex = isRegex;
         // The int is cast without a range check, so an undefined value is kept as is.
         _dock = (DockStyle)dock;
         _foreColor = foreColor;

@@ -49,11 +49,11 @@ internal sealed partial class ObjectTreeHost
                 foreach (System.Windows.Forms.TreeNode childNode in nodes)
                 {
                     var sObjectName = childNode.Text.ToUpper();
-                    // Default entries match the upper-cased text as a regular expression, others
-                    // by exact equality; of the enabled matches with an empty alias, the last one
+                    // Regex entries match the upper-cased text as a regular expression, others
+                    // by exact equality; of the enabled matches with an empty database name, the last one
                     // wins.
-                    var color = _controller.GetEntries().Values.Where(bbb => (bbb.IsDefault() ? 
-                    System.Text.RegularExpressions.Regex.IsMatch(sObjectName, bbb.Code()) : bbb.Code() == sObjectName) && bbb.IsEnabled()).ToList().LastOrDefault(ccc => ccc.Alias() == "");
+                    var color = _controller.GetEntries().Values.Where(bbb => (bbb.IsRegex() ? 
+                    System.Text.RegularExpressions.Regex.IsMatch(sObjectName, bbb.ServerName()) : bbb.ServerName() == sObjectName) && bbb.IsEnabled()).ToList().LastOrDefault(ccc => ccc.DatabaseName() == "");
 
                     if (color != null)
                     {

@@ -26,7 +26,7 @@ internal sealed partial class TreeViewHost
       foreach (TreeNode node in nodes)
       {
         string name = node.Text.ToUpper();
-        DisplayStyle style = m_Controller.GetEntries().Values.FirstOrDefault(entry => entry.IsEnabled() && (entry.IsDefault() ? Regex.IsMatch(name, entry.Code()) : entry.Code() == name));
+        DisplayStyle style = m_Controller.GetEntries().Values.FirstOrDefault(entry => entry.IsEnabled() && (entry.IsRegex() ? Regex.IsMatch(name, entry.ServerName()) : entry.ServerName() == name));
         if (style != null)
         {
           using (Brush brush = new SolidBrush(style.BackColor()))

@@ -86,10 +86,10 @@ public partial class WindowColoringController
     {
         string server = connection.ServerName.ToUpper();
         string database = UIConnectionInfoUtil.GetDatabaseName(connection).ToUpper();
-        return entries.Values.Where(style => style.IsEnabled() && (style.IsDefault()
-                ? Regex.IsMatch(server, style.Code()) && (style.Alias() == "" || Regex.IsMatch(database, style.Alias()))
-                : style.Code() == server && (style.Alias() == "" || style.Alias() == database)))
-            .OrderBy(style => style.Alias() == "").FirstOrDefault();
+        return entries.Values.Where(style => style.IsEnabled() && (style.IsRegex()
+                ? Regex.IsMatch(server, style.ServerName()) && (style.DatabaseName() == "" || Regex.IsMatch(database, style.DatabaseName()))
+                : style.ServerName() == server && (style.DatabaseName() == "" || style.DatabaseName() == database)))
+            .OrderBy(style => style.DatabaseName() == "").FirstOrDefault();
     }
 
     /// <summary>The tab's border is coloured once the host is done with the current message.</summary>

@@ -64,27 +64,27 @@ internal sealed class WindowColoringHelper
 		for (int i = EmbeddedResourceReader.GetIntValue(0); i < WindowColoringSettings.Default().ServerName.Count; i = i + EmbeddedResourceReader.GetIntValue(1))
 		{
 			DisplayStyle q3 = new DisplayStyle(WindowColoringSettings.Default().ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.Default().ColoringEnabled[i]), EmbeddedResourceReader.GetIntValue(0), Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default().StripColor[i])), "", Color.Empty);
-			// The IsDefault branch treats Code and Alias as regular expressions; the other branch
-			// compares them as exact strings.
-			if (q3.IsEnabled() && q3.IsDefault())
+			// The IsRegex branch treats ServerName and DatabaseName as regular expressions; the
+			// other branch compares them as exact strings.
+			if (q3.IsEnabled() && q3.IsRegex())
 			{
-				if (Regex.IsMatch(text, q3.Code()) && (Regex.IsMatch(text2, q3.Alias()) || q3.Alias() == ""))
+				if (Regex.IsMatch(text, q3.ServerName()) && (Regex.IsMatch(text2, q3.DatabaseName()) || q3.DatabaseName() == ""))
 				{
 					q2 = q3;
-					// A rule with an empty Alias matches any database and only holds as a
+					// A rule with an empty DatabaseName matches any database and only holds as a
 					// fallback: the loop goes on, and a later match replaces it. A rule with a
 					// database pattern ends the search.
-					if (q3.Alias() == "")
+					if (q3.DatabaseName() == "")
 					{
 						continue;
 					}
 					break;
 				}
 			}
-			else if (q3.IsEnabled() && text == q3.Code() && (text2 == q3.Alias() || q3.Alias() == ""))
+			else if (q3.IsEnabled() && text == q3.ServerName() && (text2 == q3.DatabaseName() || q3.DatabaseName() == ""))
 			{
 				q2 = q3;
-				if (q3.Alias() != "")
+				if (q3.DatabaseName() != "")
 				{
 					break;
 				}
