@@ -16,8 +16,7 @@ internal sealed class WindowColoringHelper
 {
 	public static string GetText()
 	{
-		string result = ResourceStrings.GetString(31773);
-		return result;
+		return ResourceStrings.GetString(31773);
 	}
 
 	public static bool IsServerTreeNode(TreeNode node)
@@ -40,8 +39,7 @@ internal sealed class WindowColoringHelper
 			{
 				if (control.Visible)
 				{
-					Color result = (control as TabHeaderControl).GetBackColor();
-					return result;
+					return (control as TabHeaderControl).GetBackColor();
 				}
 			}
 		}
@@ -58,45 +56,44 @@ internal sealed class WindowColoringHelper
 		}
 		// Server and database names are upper-cased before matching, so exact-match rules only hit
 		// when stored in upper case.
-		string text = connectionInfo.ServerName.ToUpper();
-		string text2 = UIConnectionInfoUtil.GetDatabaseName(connectionInfo).ToUpper();
-		DisplayStyle q2 = null;
+		string serverName = connectionInfo.ServerName.ToUpper();
+		string databaseName = UIConnectionInfoUtil.GetDatabaseName(connectionInfo).ToUpper();
+		DisplayStyle match = null;
 		for (int i = EmbeddedResourceReader.GetIntValue(0); i < WindowColoringSettings.Default().ServerName.Count; i = i + EmbeddedResourceReader.GetIntValue(1))
 		{
-			DisplayStyle q3 = new DisplayStyle(WindowColoringSettings.Default().ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.Default().ColoringEnabled[i]), EmbeddedResourceReader.GetIntValue(0), Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default().StripColor[i])), "", Color.Empty);
+			DisplayStyle style = new DisplayStyle(WindowColoringSettings.Default().ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.Default().ColoringEnabled[i]), EmbeddedResourceReader.GetIntValue(0), Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default().StripColor[i])), "", Color.Empty);
 			// The IsRegex branch treats ServerName and DatabaseName as regular expressions; the
 			// other branch compares them as exact strings.
-			if (q3.IsEnabled() && q3.IsRegex())
+			if (style.IsEnabled() && style.IsRegex())
 			{
-				if (Regex.IsMatch(text, q3.ServerName()) && (Regex.IsMatch(text2, q3.DatabaseName()) || q3.DatabaseName() == ""))
+				if (Regex.IsMatch(serverName, style.ServerName()) && (Regex.IsMatch(databaseName, style.DatabaseName()) || style.DatabaseName() == ""))
 				{
-					q2 = q3;
+					match = style;
 					// A rule with an empty DatabaseName matches any database and only holds as a
 					// fallback: the loop goes on, and a later match replaces it. A rule with a
 					// database pattern ends the search.
-					if (q3.DatabaseName() == "")
+					if (style.DatabaseName() == "")
 					{
 						continue;
 					}
 					break;
 				}
 			}
-			else if (q3.IsEnabled() && text == q3.ServerName() && (text2 == q3.DatabaseName() || q3.DatabaseName() == ""))
+			else if (style.IsEnabled() && serverName == style.ServerName() && (databaseName == style.DatabaseName() || style.DatabaseName() == ""))
 			{
-				q2 = q3;
-				if (q3.DatabaseName() != "")
+				match = style;
+				if (style.DatabaseName() != "")
 				{
 					break;
 				}
 			}
 		}
 		// No enabled rule matched, or there are no rules at all.
-		if (q2 == null)
+		if (match == null)
 		{
 			return Color.Empty;
 		}
-		Color result = q2.BackColor();
-		return result;
+		return match.BackColor();
 	}
 
 	public static bool ShouldFormatText()
