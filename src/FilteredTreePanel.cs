@@ -48,29 +48,29 @@ internal sealed partial class ObjectTreeHost
             {
                 foreach (System.Windows.Forms.TreeNode childNode in nodes)
                 {
-                    var sObjectName = childNode.Text.ToUpper();
+                    var name = childNode.Text.ToUpper();
                     // Regex entries match the upper-cased text as a regular expression, others
-                    // by exact equality; of the enabled matches with an empty database name, the last one
-                    // wins.
-                    var color = _controller.GetEntries().Values.Where(bbb => (bbb.IsRegex() ? 
-                    System.Text.RegularExpressions.Regex.IsMatch(sObjectName, bbb.ServerName()) : bbb.ServerName() == sObjectName) && bbb.IsEnabled()).ToList().LastOrDefault(ccc => ccc.DatabaseName() == "");
+                    // by exact equality; of the enabled matches with an empty database name, the
+                    // last one wins.
+                    var style = _controller.GetEntries().Values.Where(entry => (entry.IsRegex() ? 
+                    System.Text.RegularExpressions.Regex.IsMatch(name, entry.ServerName()) : entry.ServerName() == name) && entry.IsEnabled()).ToList().LastOrDefault(entry => entry.DatabaseName() == "");
 
-                    if (color != null)
+                    if (style != null)
                     {
-                        var c = color.BackColor();
-                        var r = new Rectangle(0, childNode.Bounds.Y, this.Width, childNode.Bounds.Height);
+                        var color = style.BackColor();
+                        var strip = new Rectangle(0, childNode.Bounds.Y, this.Width, childNode.Bounds.Height);
 
                         if (childNode.IsExpanded)
                         {
                             var lastNode = GetLastVisibleNode(childNode);
                             // Extends the strip to the bottom of the deepest visible descendant,
                             // so an expanded coloured node covers its whole subtree.
-                            r.Height += lastNode.Bounds.Bottom - r.Bottom;
+                            strip.Height += lastNode.Bounds.Bottom - strip.Bottom;
                         }
                         
-                        using (var brush = new SolidBrush(c))
+                        using (var brush = new SolidBrush(color))
                         {
-                            e.Graphics.FillRectangle(brush, r);
+                            e.Graphics.FillRectangle(brush, strip);
                         }
                     }
                     else

@@ -8,7 +8,7 @@ using EnvDTE;
 internal sealed partial class ObjectTreeHost
 {
     private FilteredTreePanel panel;
-    private TreeHandleWindow horizontalScrollWindow;
+    private TreeHandleWindow treeWindow;
     private WindowColoringController _controller;
 
     public ObjectTreeHost(WindowColoringController controller)
@@ -24,9 +24,9 @@ internal sealed partial class ObjectTreeHost
     {
         if (gotFocus.Type == EnvDTE.vsWindowType.vsWindowTypeToolWindow)
         {
-            var matchString = gotFocus.ObjectKind.ToUpper();
-            var matchStringGuid = typeof(Microsoft.SqlServer.Management.RegisteredServers.RegisteredServersToolWindow).GUID.ToString("B").ToUpper();
-            if (matchString == matchStringGuid)
+            var windowKind = gotFocus.ObjectKind.ToUpper();
+            var registeredServersKind = typeof(Microsoft.SqlServer.Management.RegisteredServers.RegisteredServersToolWindow).GUID.ToString("B").ToUpper();
+            if (windowKind == registeredServersKind)
             {
                 AttachToTreeView();
             }
@@ -39,42 +39,42 @@ internal sealed partial class ObjectTreeHost
     /// </summary>
     void AttachToTreeView()
     {
-        if (horizontalScrollWindow != null)
+        if (treeWindow != null)
         {
             // The old tree is found through the subclassed handle, which may no longer map to a
             // live TreeView.
-            var tv = System.Windows.Forms.Control.FromHandle(horizontalScrollWindow.Handle) as System.Windows.Forms.TreeView;
-            if (tv != null)
+            var oldTree = System.Windows.Forms.Control.FromHandle(treeWindow.Handle) as System.Windows.Forms.TreeView;
+            if (oldTree != null)
             {
-                foreach (var control in tv.Controls.OfType<FilteredTreePanel>())
+                foreach (var control in oldTree.Controls.OfType<FilteredTreePanel>())
                 {
-                    tv.Controls.Remove(control);
+                    oldTree.Controls.Remove(control);
                 }
 
                 // Removing handlers before adding them again prevents each activation from
                 // stacking another Refresh per event.
-                tv.AfterExpand -= tv_AfterExpand;
-                tv.AfterCollapse -= tv_AfterCollapse;
-                tv.AfterSelect -= tv_AfterSelect;
+                oldTree.AfterExpand -= tv_AfterExpand;
+                oldTree.AfterCollapse -= tv_AfterCollapse;
+                oldTree.AfterSelect -= tv_AfterSelect;
             }
             // Stops subclassing the old handle so its scroll messages no longer reach a discarded
             // panel.
-            horizontalScrollWindow.ReleaseHandle();
-            horizontalScrollWindow = null;
+            treeWindow.ReleaseHandle();
+            treeWindow = null;
             panel = null;
         }
 
-        var tv2 = _controller.Host.ObjectExplorer.TreeView;
-        if (tv2 != null)
+        var tree = _controller.Host.ObjectExplorer.TreeView;
+        if (tree != null)
         {
             panel = new FilteredTreePanel(_controller);
             // Subclasses the tree's native handle because scroll bar movement raises no TreeView
             // event the panel could subscribe to.
-            horizontalScrollWindow = new TreeHandleWindow(tv2.Handle, panel);
-            tv2.Controls.Add(panel);
-            tv2.AfterSelect += tv_AfterSelect;
-            tv2.AfterCollapse += tv_AfterCollapse;
-            tv2.AfterExpand += tv_AfterExpand;
+            treeWindow = new TreeHandleWindow(tree.Handle, panel);
+            tree.Controls.Add(panel);
+            tree.AfterSelect += tv_AfterSelect;
+            tree.AfterCollapse += tv_AfterCollapse;
+            tree.AfterExpand += tv_AfterExpand;
         }
     }
 
