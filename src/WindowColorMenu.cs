@@ -10,7 +10,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
     /// -1 means no server is selected yet.
     /// </summary>
     private int serverIndex = -1;
-    public delegate void SettingChangedHandler(bool changed);
+    public delegate void SettingChangedHandler(bool accent);
     private SettingChangedHandler settingChanged;
 
     public void SelectServer(string serverName)
@@ -109,9 +109,8 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
         }
         UpdateDockImages();
     }
-    private Bitmap CreateDockImage(Color clr)
+    private Bitmap CreateDockImage(Color color)
     {
-        Bitmap result;
         Bitmap bitmap = new Bitmap(42, 42);
         using (Graphics graphics = Graphics.FromImage(bitmap))
         {
@@ -119,7 +118,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             graphics.FillRectangle(Brushes.White, 0, 0, bitmap.Width - 1, bitmap.Height - 1);
             graphics.DrawRectangle(Pens.Black, 0, 0, bitmap.Width - 1, bitmap.Height - 1);
 
-            using (Brush brush = new SolidBrush(clr))
+            using (Brush brush = new SolidBrush(color))
             {
                 // The colored band covers rows 1 to 33 and is 38 pixels wide, leaving white below
                 // it. Unrotated, the band sits at the top; the rotations below move it to the
@@ -127,8 +126,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
                 graphics.FillRectangle(brush, 1, 1, bitmap.Width - 4, 33);
             }
         }
-        result = bitmap;
-        return result;
+        return bitmap;
     }
     private void UpdateDockImages()
     {
@@ -141,24 +139,24 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripColor[serverIndex]));
             image = CreateDockImage(color);
             // The images of the previous update are released once replaced.
-            Image[] previous = { zy.Image, aaa.Image, aab.Image, zz.Image };
+            Image[] previous = { topItem.Image, rightItem.Image, bottomItem.Image, leftItem.Image };
             // Each menu item gets its own copy, because the source bitmap is disposed at the end
             // of this method.
-            zy.Image = (Bitmap)image.Clone();
+            topItem.Image = (Bitmap)image.Clone();
 
             rotated = (Bitmap)image.Clone();
             // Rotate90FlipNone turns the image clockwise, so the band moves to the right edge. A
             // 180-degree turn puts it at the bottom, and a 270-degree turn puts it at the left.
             rotated.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            aaa.Image = rotated;
+            rightItem.Image = rotated;
 
             rotated = (Bitmap)image.Clone();
             rotated.RotateFlip(RotateFlipType.Rotate180FlipNone);
-            aab.Image = rotated;
+            bottomItem.Image = rotated;
 
             rotated = (Bitmap)image.Clone();
             rotated.RotateFlip(RotateFlipType.Rotate270FlipNone);
-            zz.Image = rotated;
+            leftItem.Image = rotated;
 
             image.Dispose();
             foreach (Image old in previous)
