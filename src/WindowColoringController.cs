@@ -136,9 +136,8 @@ public partial class WindowColoringController : PackageBase
         // The whole map is rebuilt from settings on every load. Coloring is reapplied and the tree
         // hosts are refreshed after the rebuild, so they never read a half-filled list.
         entries.Clear();
-        int num = 1;
-        DateTime now = DateTime.Now;
-        Random random = new Random(now.Millisecond);
+        int duplicateNumber = 1;
+        Random random = new Random(DateTime.Now.Millisecond);
         for (int i = 0; i < WindowColoringSettings.Default().ServerName.Count; i++)
         {
             string item = WindowColoringSettings.Default().ServerName[i];
@@ -147,8 +146,8 @@ public partial class WindowColoringController : PackageBase
             // which keeps SortedList.Add from throwing.
             if (entries.ContainsKey(item.ToUpper()))
             {
-                item = string.Format("[{0}]{1}", num, item);
-                num++;
+                item = string.Format("[{0}]{1}", duplicateNumber, item);
+                duplicateNumber++;
             }
             if (WindowColoringSettings.Default().StripIsRegex.Count <= i)
             {
@@ -196,9 +195,9 @@ public partial class WindowColoringController : PackageBase
     {
         // Children are scanned from last to first, so the most recently added TabHeaderControl
         // wins when there are several.
-        for (int num = parent.Controls.Count - 1; num >= 0; num--)
+        for (int i = parent.Controls.Count - 1; i >= 0; i--)
         {
-            Control control = parent.Controls[num];
+            Control control = parent.Controls[i];
             if (control is TabHeaderControl)
             {
                 return control as TabHeaderControl;
@@ -286,7 +285,7 @@ public partial class WindowColoringController : PackageBase
             // after SetActive(false).
             if (WindowColoringSettings.Default().ShowExecAnimationOnTab && tab.IsActive())
             {
-                color = Color.FromRgb((byte)36, (byte)37, (byte)38);
+                color = Color.FromRgb(36, 37, 38);
                 ColorAnimation colorAnimation = new ColorAnimation();
                 colorAnimation.Duration = (Duration)TimeSpan.FromSeconds(3.0);
                 colorAnimation.RepeatBehavior = RepeatBehavior.Forever;
@@ -294,15 +293,15 @@ public partial class WindowColoringController : PackageBase
                 colorAnimation.To = Color.FromArgb(tab.GetBackColor().A, tab.GetBackColor().R, tab.GetBackColor().G, tab.GetBackColor().B);
                 colorAnimation.AutoReverse = true;
                 LinearGradientBrush linearGradientBrush = new LinearGradientBrush();
-                GradientStop gradientStop = new GradientStop(color, 0.0);
+                GradientStop animatedStop = new GradientStop(color, 0.0);
                 // The second stop has offset 2.0, beyond the 0 to 1 brush range, so only part of
                 // the gradient toward the tab colour shows on the border.
-                GradientStop gradientStop2 = new GradientStop(Color.FromArgb(tab.GetBackColor().A, tab.GetBackColor().R, tab.GetBackColor().G, tab.GetBackColor().B), 2.0);
-                linearGradientBrush.GradientStops.Add(gradientStop);
-                linearGradientBrush.GradientStops.Add(gradientStop2);
+                GradientStop tabColorStop = new GradientStop(Color.FromArgb(tab.GetBackColor().A, tab.GetBackColor().R, tab.GetBackColor().G, tab.GetBackColor().B), 2.0);
+                linearGradientBrush.GradientStops.Add(animatedStop);
+                linearGradientBrush.GradientStops.Add(tabColorStop);
                 border.BorderBrush = linearGradientBrush;
                 border.BorderThickness = new System.Windows.Thickness(2.0, 4.0, 2.0, 2.0);
-                gradientStop.BeginAnimation(GradientStop.ColorProperty, colorAnimation);
+                animatedStop.BeginAnimation(GradientStop.ColorProperty, colorAnimation);
             }
             else
             {
