@@ -216,7 +216,7 @@ internal sealed class TabHeaderControl : UserControl
         AspectCacheTen.ConstructorAspect.OnEntry(methodExecutionArgs);
         try
         {
-            int num = 0;
+            int labelHeight = 0;
             // Must run first, because the label used below is created there.
             this.InitializeComponent();
             // UserPaint lets OnPaintBackground draw the band. ResizeRedraw repaints the whole
@@ -227,14 +227,14 @@ internal sealed class TabHeaderControl : UserControl
             this.SetStyle(ControlStyles.ResizeRedraw, true);
             // Sizes the caption font from the label's height. With the 33-pixel height set in
             // InitializeComponent, this gives a 33-point font until the first paint replaces it.
-            num = this.label.Height;
+            labelHeight = this.label.Height;
             // Falls back to 15 when the label has no height yet, so the Font constructor never
             // gets a size of zero.
-            if (num <= 0)
+            if (labelHeight <= 0)
             {
-                num = 15;
+                labelHeight = 15;
             }
-            this.label.Font = new Font(this.label.Font.Name, Convert.ToSingle(num * 1));
+            this.label.Font = new Font(this.label.Font.Name, Convert.ToSingle(labelHeight * 1));
             this.drawFlat = drawFlat;
             // No accent or base color has been set yet, so this assigns Color.Empty. The label
             // then shows its parent's back color until colors are set.
@@ -477,30 +477,30 @@ internal sealed class TabHeaderControl : UserControl
                 {
                     // The band is shifted up by one pixel and made two pixels shorter, which
                     // leaves a system-colored strip along the bottom edge.
-                    Rectangle clientRectangle = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y - 1, this.ClientRectangle.Width, this.ClientRectangle.Height - 2);
+                    Rectangle band = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y - 1, this.ClientRectangle.Width, this.ClientRectangle.Height - 2);
                     // Filling with SystemColors.Control first makes any strip the band does not
                     // cover match the surrounding chrome.
-                    using (Brush solidBrush = new SolidBrush(SystemColors.Control))
+                    using (Brush backgroundBrush = new SolidBrush(SystemColors.Control))
                     {
-                        e.Graphics.FillRectangle(solidBrush, this.ClientRectangle);
+                        e.Graphics.FillRectangle(backgroundBrush, this.ClientRectangle);
                     }
-                    using (Brush brush = new SolidBrush(this.GetBackColor()))
+                    using (Brush bandBrush = new SolidBrush(this.GetBackColor()))
                     {
-                        e.Graphics.FillRectangle(brush, clientRectangle);
+                        e.Graphics.FillRectangle(bandBrush, band);
                     }
                 }
                 else
                 {
                     // The non-flat band is one pixel narrower, which leaves room for the right
                     // edge of the border drawn below.
-                    Rectangle rectangle = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y - 1, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 2);
-                    using (Brush solidBrush1 = new SolidBrush(SystemColors.Control))
+                    Rectangle band = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y - 1, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 2);
+                    using (Brush backgroundBrush = new SolidBrush(SystemColors.Control))
                     {
-                        e.Graphics.FillRectangle(solidBrush1, this.ClientRectangle);
+                        e.Graphics.FillRectangle(backgroundBrush, this.ClientRectangle);
                     }
-                    using (Brush brush1 = new SolidBrush(this.GetBackColor()))
+                    using (Brush bandBrush = new SolidBrush(this.GetBackColor()))
                     {
-                        e.Graphics.FillRectangle(brush1, rectangle);
+                        e.Graphics.FillRectangle(bandBrush, band);
                     }
                     using (Pen pen = new Pen(SystemColors.ControlDark))
                     {
@@ -518,18 +518,18 @@ internal sealed class TabHeaderControl : UserControl
                 this.label.Visible = false;
                 // Starts one pixel down. The bottom of the band extends past the client area and
                 // is clipped.
-                Rectangle rectangle1 = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y + 1, this.ClientRectangle.Width - 1, this.ClientRectangle.Height);
-                using (Brush brush2 = new SolidBrush(SystemColors.Control))
+                Rectangle band = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y + 1, this.ClientRectangle.Width - 1, this.ClientRectangle.Height);
+                using (Brush backgroundBrush = new SolidBrush(SystemColors.Control))
                 {
-                    e.Graphics.FillRectangle(brush2, this.ClientRectangle);
+                    e.Graphics.FillRectangle(backgroundBrush, this.ClientRectangle);
                 }
-                using (Brush solidBrush2 = new SolidBrush(this.GetBackColor()))
+                using (Brush bandBrush = new SolidBrush(this.GetBackColor()))
                 {
-                    e.Graphics.FillRectangle(solidBrush2, rectangle1);
+                    e.Graphics.FillRectangle(bandBrush, band);
                 }
-                using (Pen pen1 = new Pen(SystemColors.ControlDark))
+                using (Pen pen = new Pen(SystemColors.ControlDark))
                 {
-                    e.Graphics.DrawRectangle(pen1, this.ClientRectangle.X, this.ClientRectangle.Y + 1, this.ClientRectangle.Width - 2, this.ClientRectangle.Height - 1);
+                    e.Graphics.DrawRectangle(pen, this.ClientRectangle.X, this.ClientRectangle.Y + 1, this.ClientRectangle.Width - 2, this.ClientRectangle.Height - 1);
                 }
                 // A white line along the bottom row, drawn after the outline so it sits over it.
                 e.Graphics.DrawLine(Pens.White, this.ClientRectangle.X, this.ClientRectangle.Bottom - 1, this.ClientRectangle.Width - 2, this.ClientRectangle.Bottom - 1);
@@ -539,18 +539,18 @@ internal sealed class TabHeaderControl : UserControl
                 this.label.Visible = false;
                 // Inset two pixels from the top and left, inside the one-pixel outline drawn
                 // below.
-                Rectangle clientRectangle1 = new Rectangle(this.ClientRectangle.X + 2, this.ClientRectangle.Y + 2, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1);
-                using (Brush solidBrush3 = new SolidBrush(SystemColors.Control))
+                Rectangle band = new Rectangle(this.ClientRectangle.X + 2, this.ClientRectangle.Y + 2, this.ClientRectangle.Width - 1, this.ClientRectangle.Height - 1);
+                using (Brush backgroundBrush = new SolidBrush(SystemColors.Control))
                 {
-                    e.Graphics.FillRectangle(solidBrush3, this.ClientRectangle);
+                    e.Graphics.FillRectangle(backgroundBrush, this.ClientRectangle);
                 }
-                using (Brush brush3 = new SolidBrush(this.GetBackColor()))
+                using (Brush bandBrush = new SolidBrush(this.GetBackColor()))
                 {
-                    e.Graphics.FillRectangle(brush3, clientRectangle1);
+                    e.Graphics.FillRectangle(bandBrush, band);
                 }
-                using (Pen pen2 = new Pen(SystemColors.ControlDark))
+                using (Pen pen = new Pen(SystemColors.ControlDark))
                 {
-                    e.Graphics.DrawRectangle(pen2, this.ClientRectangle.X + 1, this.ClientRectangle.Y + 1, this.ClientRectangle.Width - 2, this.ClientRectangle.Height - 2);
+                    e.Graphics.DrawRectangle(pen, this.ClientRectangle.X + 1, this.ClientRectangle.Y + 1, this.ClientRectangle.Width - 2, this.ClientRectangle.Height - 2);
                 }
                 e.Graphics.DrawLine(Pens.White, this.ClientRectangle.X + 1, this.ClientRectangle.Bottom - 1, this.ClientRectangle.Width - 1, this.ClientRectangle.Bottom - 1);
             }
@@ -559,9 +559,9 @@ internal sealed class TabHeaderControl : UserControl
                 // Left, Right and None docks fill the entire client area with the band color, with
                 // no border; of these only None shows the caption.
                 this.label.Visible = this.Dock == DockStyle.None;
-                using (Brush solidBrush4 = new SolidBrush(this.GetBackColor()))
+                using (Brush bandBrush = new SolidBrush(this.GetBackColor()))
                 {
-                    e.Graphics.FillRectangle(solidBrush4, this.ClientRectangle);
+                    e.Graphics.FillRectangle(bandBrush, this.ClientRectangle);
                 }
             }
         }
