@@ -38,7 +38,7 @@ public partial class RunScriptSettings
                     continue;
                 }
                 UIConnectionInfo targetConnection = connection.Copy();
-                targetConnection.AdvancedOptions["DATABASE"] = target.SchemaName();
+                targetConnection.AdvancedOptions["DATABASE"] = target.RawDatabaseName();
                 Open(targetConnection, targetScript, form.IsSingleScriptMode());
             }
             if (!newWindow)

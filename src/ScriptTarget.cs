@@ -8,16 +8,16 @@ using SSMSToolsPackFeatures.RunScriptOnMultipleTargets;
 internal sealed class ScriptTarget {
     private string serverName;
     private string databaseName;
-    private string schemaName;
+    private string rawDatabaseName;
 
     /// <summary>
     /// Server and database are stored wrapped between the same two resource strings, while the
-    /// schema name keeps the raw database name.
+    /// raw database name keeps it unwrapped.
     /// </summary>
     public ScriptTarget(string server, string database) {
         this.SetServerName(ResourceStrings.GetString(59887) + server + ResourceStrings.GetString(59885));
         this.SetDatabaseName(ResourceStrings.GetString(59887) + database + ResourceStrings.GetString(59885));
-        this.SetSchemaName(database);
+        this.SetRawDatabaseName(database);
     }
 
     public string ServerName() {
@@ -36,12 +36,12 @@ internal sealed class ScriptTarget {
         databaseName = value;
     }
 
-    public string SchemaName() {
-        return schemaName;
+    public string RawDatabaseName() {
+        return rawDatabaseName;
     }
 
-    private void SetSchemaName(string value) {
-        schemaName = value;
+    private void SetRawDatabaseName(string value) {
+        rawDatabaseName = value;
     }
 
     public string BuildScript(string script, bool addDatabaseInfo, bool useOnlyIfEnabled) {
