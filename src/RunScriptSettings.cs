@@ -22,9 +22,9 @@ public partial class RunScriptSettings : PackageBase {
             return;
         }
 
-        CommandControl helper = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "RunScriptforId", "RscriptonMultipleTargets", "Run Script On Multiple Targets", 0, "", vsCommandStyle.vsCommandStyleText);
-        helper.AddClickHandler(new CommandControl.ClickHandler(Run));
+        CommandControl button = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "RunScriptforId", "RscriptonMultipleTargets", "Run Script On Multiple Targets", 0, "", vsCommandStyle.vsCommandStyleText);
+        button.AddClickHandler(new CommandControl.ClickHandler(Run));
         // Positions the button after the toolbar's existing controls.
-        helper.InsertIntoCommandBar(Host.Menus.Toolbar, Host.Menus.Toolbar.Controls.Count + 1, true);
+        button.InsertIntoCommandBar(Host.Menus.Toolbar, Host.Menus.Toolbar.Controls.Count + 1, true);
     }
 }

@@ -157,23 +157,23 @@ internal sealed class ScriptTargetsForm : Form
         // them one database at a time.
         server.SetDefaultInitFields(typeof(Database), "IsSystemObject", "Name");
 
-        foreach (Database currentDt in server.Databases)
+        foreach (Database database in server.Databases)
         {
             // Databases without the Normal status flag are listed in the status view only and can
             // never be chosen as targets.
-            if ((currentDt.Status & DatabaseStatus.Normal) != DatabaseStatus.Normal)
+            if ((database.Status & DatabaseStatus.Normal) != DatabaseStatus.Normal)
             {
                 //Show not "normal" state dbs like: read only, restoring
-                var lvItem = new ListViewItem(currentDt.Name);
-                lvItem.SubItems.Add(currentDt.Status.ToString());
+                var lvItem = new ListViewItem(database.Name);
+                lvItem.SubItems.Add(database.Status.ToString());
                 listView1.Items.Add(lvItem);
                 continue;
             }
 
-            var target = new ScriptTarget(server.Name, currentDt.Name);
+            var target = new ScriptTarget(server.Name, database.Name);
             // System databases are held back and added to the checked list only while "show system
             // databases" is on.
-            if (currentDt.IsSystemObject)
+            if (database.IsSystemObject)
             {
                 _sysDatabases.Add(target);
             }
@@ -599,11 +599,11 @@ internal sealed class ScriptTargetsForm : Form
             {
                 if (checkedListBoxDatabases.Items.Contains(database))
                 {
-                    var itemValue = checkedListBoxDatabases.Items.IndexOf(database);
+                    var index = checkedListBoxDatabases.Items.IndexOf(database);
                     // The item is unchecked before removal so that ItemCheck drops the database
                     // from the selected group's CheckedDatabases. Removing it directly would leave
                     // the name in the group.
-                    checkedListBoxDatabases.SetItemChecked(itemValue, false);
+                    checkedListBoxDatabases.SetItemChecked(index, false);
                     checkedListBoxDatabases.Items.Remove(database);
                 }
             }
