@@ -7,7 +7,7 @@ internal sealed class GroupSettings
   public string Description;
   public bool IsExpanded;
   public ServerGroup Group;
-  public ObjectTypes SortOrder;
+  public ObjectTypes ObjectTypeFilter;
   public bool IsDefault;
   public bool IsHidden;
 }

@@ -75,7 +75,7 @@ WHERE o.is_ms_shipped = 0 AND o.type IN ('U', 'V')";
             return false;
 
         ServerGroup group = new ServerGroup { Name = selected.Name, ConnectionInfo = Host.Connection.CurrentConnectionInfo ?? selected.FirstOrDefault() };
-        group.Settings = new GroupSettings { Name = value, Description = "", Group = group, SortOrder = (ObjectTypes)EmbeddedResourceReader.GetIntValue(190), IsDefault = true };
+        group.Settings = new GroupSettings { Name = value, Description = "", Group = group, ObjectTypeFilter = (ObjectTypes)EmbeddedResourceReader.GetIntValue(190), IsDefault = true };
         foreach (UIConnectionInfo server in selected)
             group.Servers.Add(new RegisteredServer { Group = group, Name = server.DisplayName ?? server.ServerName, ServerName = server.ServerName, Description = UIConnectionInfoUtil.GetDatabaseName(server) });
 

@@ -143,7 +143,7 @@ public partial class TableExportWorker : PackageBase
                 }
             }
 
-            if (Convert.ToInt32(server.Group.Settings.SortOrder) != EmbeddedResourceReader.GetIntValue(190))
+            if (Convert.ToInt32(server.Group.Settings.ObjectTypeFilter) != EmbeddedResourceReader.GetIntValue(190))
             {
                 DataRow[] childRows = row.GetChildRows(ResourceStrings.GetString(3445));
                 int removed = 0;
@@ -152,9 +152,9 @@ public partial class TableExportWorker : PackageBase
                     DataRow childRow = childRows[j];
                     int objectType = Convert.ToInt32(childRow[ResourceStrings.GetString(3429)]);
                     // The child's stored type number is turned into a value of the same enum as
-                    // SortOrder, so HasFlag can test it against the selected bits.
-                    Enum objectTypeFlag = (Enum)Enum.ToObject(server.Group.Settings.SortOrder.GetType(), objectType);
-                    if (!server.Group.Settings.SortOrder.HasFlag(objectTypeFlag))
+                    // ObjectTypeFilter, so HasFlag can test it against the selected bits.
+                    Enum objectTypeFlag = (Enum)Enum.ToObject(server.Group.Settings.ObjectTypeFilter.GetType(), objectType);
+                    if (!server.Group.Settings.ObjectTypeFilter.HasFlag(objectTypeFlag))
                     {
                         childTable.Rows.Remove(childRow);
                         removed++;

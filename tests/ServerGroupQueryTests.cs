@@ -47,7 +47,7 @@ public class ServerGroupQueryTests
     private static GroupSettings Group(int servers, bool filtered)
     {
         var group = new ServerGroup { Name = "Production" };
-        group.Settings = new GroupSettings { Name = "Smith", Group = group, SortOrder = ObjectTypes.Tables, IsDefault = filtered };
+        group.Settings = new GroupSettings { Name = "Smith", Group = group, ObjectTypeFilter = ObjectTypes.Tables, IsDefault = filtered };
         for (int i = 1; i <= servers; i++)
             group.Servers.Add(new RegisteredServer { Group = group, Name = "srv" + i, ServerName = "nosuch\\srv" + i });
         return group.Settings;
