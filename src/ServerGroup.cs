@@ -14,6 +14,6 @@ internal sealed class ServerGroup
   public ServerGroup()
   {
     // Starts non-null so servers can be added without a check.
-    this.Servers = (IList<RegisteredServer>) new List<RegisteredServer>();
+    this.Servers = new List<RegisteredServer>();
   }
 }

@@ -557,17 +557,17 @@ public partial class TableExportWorker : PackageBase
         // Special characters are escaped before the wildcards are added, so that a literal
         // wildcard in the value does not act as a pattern.
         value = value.Replace(ResourceStrings.GetString(64257), ResourceStrings.GetString(64271)).Replace(ResourceStrings.GetString(64266), ResourceStrings.GetString(64264));
-        // Mode 5 wraps the value in wildcards on both sides, mode 3 adds one after it, and mode 4
-        // adds one before it. Any other mode leaves the value unwildcarded.
-        if ((int)mode == 5)
+        // Contains wraps the value in wildcards on both sides, StartsWith adds one after it, and
+        // EndsWith adds one before it. Any other mode leaves the value unwildcarded.
+        if (mode == ItemValuePair.Contains)
         {
             value = string.Concat(ResourceStrings.GetString(64266), value, ResourceStrings.GetString(64266));
         }
-        else if ((int)mode == 3)
+        else if (mode == ItemValuePair.StartsWith)
         {
             value += ResourceStrings.GetString(64266);
         }
-        else if ((int)mode == 4)
+        else if (mode == ItemValuePair.EndsWith)
         {
             value = string.Concat(ResourceStrings.GetString(64266), value);
         }
