@@ -126,11 +126,11 @@ public partial class CustomFoldersPanel : PackageBase
                     this.folders[group.GetTitle()] = group;
                 }
             }
-            // Counts are collected across every item of every group and duplicates dropped, so
-            // items with counts 2, 2 and 5 give the list [2, 5].
+            // Icon numbers are collected across every item of every group and duplicates dropped,
+            // so items with icon numbers 2, 2 and 5 give the list [2, 5].
             List<int> list = (from folderGroup in this.folders.Values
                               from folder in folderGroup.GetItems()
-                              select folder.GetCount()).Distinct<int>().ToList<int>();
+                              select folder.GetIconNumber()).Distinct<int>().ToList<int>();
             TreeView n = base.Host.ObjectExplorer.TreeView;
             RefreshFolderNodes(list, n);
         }

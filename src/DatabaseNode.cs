@@ -16,10 +16,10 @@ internal sealed class DatabaseNode : ExplorerNode, IDatabaseNode
 	{
 		SetFolder(folder);
 		ToolTipText = RefreshText().GetItemNames();
-		// The icon key is the panel key followed by the folder's item count, so the icon changes
-		// with the count.
-		ImageKey = CustomFoldersPanel.SelectedFolderKey + RefreshText().GetCount().ToString();
-		SelectedImageKey = CustomFoldersPanel.SelectedFolderKey + RefreshText().GetCount().ToString();
+		// The icon key is the panel key followed by the folder's icon number, so each folder
+		// shows the icon stored under its number.
+		ImageKey = CustomFoldersPanel.SelectedFolderKey + RefreshText().GetIconNumber().ToString();
+		SelectedImageKey = CustomFoldersPanel.SelectedFolderKey + RefreshText().GetIconNumber().ToString();
 	}
 
 	[Log]

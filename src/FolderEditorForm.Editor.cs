@@ -47,7 +47,7 @@ public partial class FolderEditorForm
         queryMenuSize.Value = folder == null ? 0 : folder.GetRevision();
         eachNodeSortCheckbox.Checked = folder != null && folder.GetPriority() != 0;
         colorTransformCheckBox.Checked = folder != null && folder.IsEnabled();
-        string key = folder == null ? null : CustomFoldersPanel.SelectedFolderKey + folder.GetCount();
+        string key = folder == null ? null : CustomFoldersPanel.SelectedFolderKey + folder.GetIconNumber();
         iconSelector.BackgroundImage = key != null && treeView.ImageList.Images.ContainsKey(key) ? treeView.ImageList.Images[key] : Resources.GetBitmap18();
     }
 
@@ -98,7 +98,7 @@ public partial class FolderEditorForm
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
                 iconSelector.BackgroundImage = Image.FromFile(dialog.FileName);
-                currentFolder.SetCount(treeView.ImageList.Images.Count + 1);
+                currentFolder.SetIconNumber(treeView.ImageList.Images.Count + 1);
             }
         }
     }

@@ -33,7 +33,7 @@ internal sealed class ScriptFolder
         string[] lines = element.Nodes().OfType<XText>().First().Value.Split('\n');
         ScriptFolder folder = new ScriptFolder(lines[0]);
         folder.SetTitle(lines[0]);
-        folder.SetCount(int.Parse(lines[1]));
+        folder.SetIconNumber(int.Parse(lines[1]));
         folder.SetPriority(int.Parse(lines[2]));
         folder.SetRevision(int.Parse(lines[3]));
         folder.SetEnabled(lines[4] == "TRUE");
@@ -54,12 +54,12 @@ internal sealed class ScriptFolder
         _HotKeyType = v;
     }
 
-    public int GetCount()
+    public int GetIconNumber()
     {
         return _NumberHotKeyType;
     }
 
-    public void SetCount(int v)
+    public void SetIconNumber(int v)
     {
         _NumberHotKeyType = v;
     }
@@ -145,7 +145,7 @@ internal sealed class ScriptFolder
     {
         var strToRet =
             SecurityElement.Escape(GetTitle()) + "\r\n" +
-            GetCount() + "\r\n" +
+            GetIconNumber() + "\r\n" +
             GetPriority() + "\r\n" +
             GetRevision() + "\r\n" +
             (IsEnabled() ? "TRUE" : "FALSE") + "\r\n" +
