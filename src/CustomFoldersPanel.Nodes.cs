@@ -48,7 +48,7 @@ public partial class CustomFoldersPanel
     /// Replaces the folder nodes under the parent with one per folder of the group, in the group's
     /// order, each holding copies of the nodes whose items match it, so that an item shows in every
     /// folder it matches. A folder is labelled with its count once filled and opened when its
-    /// priority is set. A disabled group shows no folders.
+    /// expand flag is set. A disabled group shows no folders.
     /// </summary>
     internal static void AppendFolderNodeWithText(TreeNode parentNode, List<TreeNode> nodes, SettingsGroup group, string text)
     {
@@ -72,7 +72,7 @@ public partial class CustomFoldersPanel
                 folderNode.Nodes.Add((TreeNode)item.Clone());
             }
             ((ExplorerNode)folderNode).RefreshText();
-            if (folder.GetPriority() != 0)
+            if (folder.GetExpandFlag() != 0)
             {
                 folderNode.Expand();
             }

@@ -45,7 +45,7 @@ public partial class FolderEditorForm
     {
         subFolderName.Text = folder == null ? "" : folder.GetTitle();
         queryMenuSize.Value = folder == null ? 0 : folder.GetRevision();
-        eachNodeSortCheckbox.Checked = folder != null && folder.GetPriority() != 0;
+        eachNodeSortCheckbox.Checked = folder != null && folder.GetExpandFlag() != 0;
         colorTransformCheckBox.Checked = folder != null && folder.IsEnabled();
         string key = folder == null ? null : CustomFoldersPanel.SelectedFolderKey + folder.GetIconNumber();
         iconSelector.BackgroundImage = key != null && treeView.ImageList.Images.ContainsKey(key) ? treeView.ImageList.Images[key] : Resources.GetBitmap18();

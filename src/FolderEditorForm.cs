@@ -436,7 +436,7 @@ public partial class FolderEditorForm : Form
         currentFolder.SetRevision(Convert.ToInt32(queryMenuSize.Value));
         // Stored as 1 when checked and 0 otherwise. The expand/collapse step below treats any
         // nonzero value as checked.
-        currentFolder.SetPriority(eachNodeSortCheckbox.Checked ? 1 : 0);
+        currentFolder.SetExpandFlag(eachNodeSortCheckbox.Checked ? 1 : 0);
         currentFolder.SetEnabled(colorTransformCheckBox.Checked);
 
         // Add the icon and selected icon key
@@ -465,8 +465,8 @@ public partial class FolderEditorForm : Form
             }
         }
 
-        // The selected tree node is expanded or collapsed to match the folder's priority.
-        if (currentFolder.GetPriority() != 0)
+        // The selected tree node is expanded or collapsed to match the folder's expand flag.
+        if (currentFolder.GetExpandFlag() != 0)
         {
             treeView.SelectedNode.Expand();
         }

@@ -34,7 +34,7 @@ internal sealed class ScriptFolder
         ScriptFolder folder = new ScriptFolder(lines[0]);
         folder.SetTitle(lines[0]);
         folder.SetIconNumber(int.Parse(lines[1]));
-        folder.SetPriority(int.Parse(lines[2]));
+        folder.SetExpandFlag(int.Parse(lines[2]));
         folder.SetRevision(int.Parse(lines[3]));
         folder.SetEnabled(lines[4] == "TRUE");
         foreach (XElement entry in element.Elements())
@@ -74,12 +74,12 @@ internal sealed class ScriptFolder
         _ListName = listName;
     }
 
-    public int GetPriority()
+    public int GetExpandFlag()
     {
         return _Priority;
     }
 
-    public void SetPriority(int priority)
+    public void SetExpandFlag(int priority)
     {
         _Priority = priority;
     }
@@ -146,7 +146,7 @@ internal sealed class ScriptFolder
         var strToRet =
             SecurityElement.Escape(GetTitle()) + "\r\n" +
             GetIconNumber() + "\r\n" +
-            GetPriority() + "\r\n" +
+            GetExpandFlag() + "\r\n" +
             GetRevision() + "\r\n" +
             (IsEnabled() ? "TRUE" : "FALSE") + "\r\n" +
             "MAPPING\r\n";
