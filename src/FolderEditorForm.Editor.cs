@@ -44,7 +44,7 @@ public partial class FolderEditorForm
     private void RefreshControls(ScriptFolder folder)
     {
         subFolderName.Text = folder == null ? "" : folder.GetTitle();
-        queryMenuSize.Value = folder == null ? 0 : folder.GetRevision();
+        queryMenuSize.Value = folder == null ? 0 : folder.GetPosition();
         eachNodeSortCheckbox.Checked = folder != null && folder.GetExpandFlag() != 0;
         colorTransformCheckBox.Checked = folder != null && folder.IsEnabled();
         string key = folder == null ? null : CustomFoldersPanel.SelectedFolderKey + folder.GetIconNumber();
@@ -69,7 +69,7 @@ public partial class FolderEditorForm
         order.Insert(order.IndexOf(target.RefreshText()), source.RefreshText());
         for (int i = 0; i < order.Count; i++)
         {
-            order[i].SetRevision(i);
+            order[i].SetPosition(i);
         }
         CustomFoldersPanel.AppendFolderNode(rootNode, nodesOldOrder, rootNode.GetParentFolder());
     }

@@ -433,7 +433,7 @@ public partial class FolderEditorForm : Form
 
         // Load the remaining folder properties that
         // apply to all folders.
-        currentFolder.SetRevision(Convert.ToInt32(queryMenuSize.Value));
+        currentFolder.SetPosition(Convert.ToInt32(queryMenuSize.Value));
         // Stored as 1 when checked and 0 otherwise. The expand/collapse step below treats any
         // nonzero value as checked.
         currentFolder.SetExpandFlag(eachNodeSortCheckbox.Checked ? 1 : 0);

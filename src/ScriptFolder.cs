@@ -35,7 +35,7 @@ internal sealed class ScriptFolder
         folder.SetTitle(lines[0]);
         folder.SetIconNumber(int.Parse(lines[1]));
         folder.SetExpandFlag(int.Parse(lines[2]));
-        folder.SetRevision(int.Parse(lines[3]));
+        folder.SetPosition(int.Parse(lines[3]));
         folder.SetEnabled(lines[4] == "TRUE");
         foreach (XElement entry in element.Elements())
         {
@@ -85,12 +85,12 @@ internal sealed class ScriptFolder
     }
 
 
-    public int GetRevision()
+    public int GetPosition()
     {
         return _NameGroupQueries;
     }
 
-    public void SetRevision(int nameGroupQueries)
+    public void SetPosition(int nameGroupQueries)
     {
         _NameGroupQueries = nameGroupQueries;
     }
@@ -137,9 +137,9 @@ internal sealed class ScriptFolder
 
 
     /// <summary>
-    /// Writes title, count, priority, revision and the flag one per line, then each entry's Tag()
-    /// text between MAPPING and ENDMAPPING. Only the title is XML-escaped, and the label is never
-    /// written.
+    /// Writes title, icon number, expand flag, position and the enabled flag one per line, then
+    /// each entry's Tag() text between MAPPING and ENDMAPPING. Only the title is XML-escaped, and
+    /// the label is never written.
     /// </summary>
     public string BuildReport()
     {
@@ -147,7 +147,7 @@ internal sealed class ScriptFolder
             SecurityElement.Escape(GetTitle()) + "\r\n" +
             GetIconNumber() + "\r\n" +
             GetExpandFlag() + "\r\n" +
-            GetRevision() + "\r\n" +
+            GetPosition() + "\r\n" +
             (IsEnabled() ? "TRUE" : "FALSE") + "\r\n" +
             "MAPPING\r\n";
 

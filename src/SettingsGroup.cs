@@ -51,7 +51,7 @@ internal sealed class SettingsGroup
     {
         // Replaces the list instead of sorting in place, so a BindingList taken earlier from
         // GetItems keeps the old order and no longer sees later adds or removes.
-        _items = new BindingList<ScriptFolder>(_items.OrderBy(e => e.GetRevision()).ToList());
+        _items = new BindingList<ScriptFolder>(_items.OrderBy(e => e.GetPosition()).ToList());
     }
 
     public ScriptFolder FindItem(INavigableItem item)

@@ -20,11 +20,11 @@ public class CustomFoldersTests : IDisposable
     private static string Group(string title, bool enabled, params string[] folders) =>
         $"<ItemNode {S(49936)}=\"{title}\" {S(49951)}=\"srv/{title}\" {S(49949)}=\"{enabled}\">" + string.Concat(folders) + "</ItemNode>";
 
-    private static string Folder(string title, int revision, ConditionTypeEnum type, string value)
+    private static string Folder(string title, int position, ConditionTypeEnum type, string value)
     {
         var folder = new ScriptFolder(title);
         folder.SetTitle(title);
-        folder.SetRevision(revision);
+        folder.SetPosition(position);
         folder.SetEnabled(true);
         folder.AddItem(new FolderCondition(type, value));
         return "<" + S(49944) + ">" + folder.BuildReport() + "</" + S(49944) + ">";
@@ -85,7 +85,7 @@ public class CustomFoldersTests : IDisposable
 
         Assert.Equal(new[] { "Sales", "srv/Sales", "True" }, new[] { group.GetTitle(), group.GetDescription(), group.IsEnabled().ToString() });
         Assert.Equal(new[] { "Orders 1 Create PM Support Folder (NameStartsWith: ord)", "Sales schema 0 Create PM Support Folder (Schema: sales)" },
-            group.GetItems().Select(f => f.GetTitle() + " " + f.GetRevision() + " " + f.GetItems().Single().Caption));
+            group.GetItems().Select(f => f.GetTitle() + " " + f.GetPosition() + " " + f.GetItems().Single().Caption));
         Assert.Null(CustomFoldersPanel.FindFolderByName("Budget"));
         Settings.CustomFolders = "<CustomFolders>";
         Assert.Null(CustomFoldersPanel.FindFolderByName("Sales"));
