@@ -8,19 +8,19 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
 internal sealed class ScriptFolder
 {
-    private BindingList<CustomFolder> _ExecutableQueriesList;
-    private string _HotKeyType;
-    private int _NumberHotKeyType;
+    private BindingList<CustomFolder> _items;
+    private string _title;
+    private int _iconNumber;
 
-    private string _ListName;
-    private int _Priority;
-    private int _NameGroupQueries;
-    private bool _QueriesArePrefix;
+    private string _label;
+    private int _expandFlag;
+    private int _position;
+    private bool _enabled;
 
     public ScriptFolder(string label)
     {
         SetLabel(label);
-        _ExecutableQueriesList = new BindingList<CustomFolder>();
+        _items = new BindingList<CustomFolder>();
     }
 
     /// <summary>
@@ -46,69 +46,69 @@ internal sealed class ScriptFolder
 
     public string GetTitle()
     {
-        return _HotKeyType;
+        return _title;
     }
 
-    public void SetTitle(string v)
+    public void SetTitle(string title)
     {
-        _HotKeyType = v;
+        _title = title;
     }
 
     public int GetIconNumber()
     {
-        return _NumberHotKeyType;
+        return _iconNumber;
     }
 
-    public void SetIconNumber(int v)
+    public void SetIconNumber(int iconNumber)
     {
-        _NumberHotKeyType = v;
+        _iconNumber = iconNumber;
     }
 
     public string GetLabel()
     {
-        return _ListName;
+        return _label;
     }
 
-    private void SetLabel(string listName)
+    private void SetLabel(string label)
     {
-        _ListName = listName;
+        _label = label;
     }
 
     public int GetExpandFlag()
     {
-        return _Priority;
+        return _expandFlag;
     }
 
-    public void SetExpandFlag(int priority)
+    public void SetExpandFlag(int expandFlag)
     {
-        _Priority = priority;
+        _expandFlag = expandFlag;
     }
 
 
     public int GetPosition()
     {
-        return _NameGroupQueries;
+        return _position;
     }
 
-    public void SetPosition(int nameGroupQueries)
+    public void SetPosition(int position)
     {
-        _NameGroupQueries = nameGroupQueries;
+        _position = position;
     }
 
     public bool IsEnabled()
     {
-        return _QueriesArePrefix;
+        return _enabled;
     }
 
-    public void SetEnabled(bool queriesArePrefix)
+    public void SetEnabled(bool enabled)
     {
-        _QueriesArePrefix = queriesArePrefix;
+        _enabled = enabled;
     }
 
 
     public BindingList<CustomFolder> GetItems()
     {
-        return _ExecutableQueriesList;
+        return _items;
     }
 
 
@@ -116,22 +116,22 @@ internal sealed class ScriptFolder
     /// Null entries are ignored here, but RemoveItem and ClearItems assume the list field has been
     /// assigned.
     /// </summary>
-    public void AddItem(CustomFolder executableQueriesList)
+    public void AddItem(CustomFolder item)
     {
-        if (executableQueriesList != null)
+        if (item != null)
         {
-            _ExecutableQueriesList.Add(executableQueriesList);
+            _items.Add(item);
         }
     }
 
-    public void RemoveItem(CustomFolder executableQueriesList)
+    public void RemoveItem(CustomFolder item)
     {
-        _ExecutableQueriesList.Remove(executableQueriesList);
+        _items.Remove(item);
     }
 
     public void ClearItems()
     {
-        _ExecutableQueriesList.Clear();
+        _items.Clear();
     }
 
 
@@ -143,7 +143,7 @@ internal sealed class ScriptFolder
     /// </summary>
     public string BuildReport()
     {
-        var strToRet =
+        var text =
             SecurityElement.Escape(GetTitle()) + "\r\n" +
             GetIconNumber() + "\r\n" +
             GetExpandFlag() + "\r\n" +
@@ -151,16 +151,16 @@ internal sealed class ScriptFolder
             (IsEnabled() ? "TRUE" : "FALSE") + "\r\n" +
             "MAPPING\r\n";
 
-        foreach (var langToolStripMenuItem in _ExecutableQueriesList)
+        foreach (var entry in _items)
         {
             // Entry text is appended as is, so each Tag() result must carry its own line break or
             // the next entry runs onto the same line.
-            strToRet += langToolStripMenuItem.Tag();
+            text += entry.Tag();
         }
 
-        strToRet = strToRet + "ENDMAPPING" + "\r\n";
+        text = text + "ENDMAPPING" + "\r\n";
 
-        return strToRet;
+        return text;
     }
 
 
@@ -172,11 +172,11 @@ internal sealed class ScriptFolder
     public bool HasMatchingItem(INavigableItem item)
     {
         // Returns on the first match; an empty list yields false.
-        foreach (var itm in _ExecutableQueriesList)
+        foreach (var entry in _items)
         {
-            if (!itm.ToBeDeleted)
+            if (!entry.ToBeDeleted)
             {
-                if (itm.Matches(item, IsEnabled()))
+                if (entry.Matches(item, IsEnabled()))
                 {
                     return true;
                 }
@@ -193,13 +193,13 @@ internal sealed class ScriptFolder
     /// </summary>
     public string GetItemNames()
     {
-        var strToRet = "";
+        var text = "";
         
-        foreach (CustomFolder execItem in _ExecutableQueriesList)
+        foreach (CustomFolder entry in _items)
         {
-            strToRet = strToRet + execItem.Caption + Environment.NewLine;
+            text = text + entry.Caption + Environment.NewLine;
         }
 
-        return strToRet;
+        return text;
     }
 }
