@@ -71,7 +71,7 @@ public partial class CustomFoldersPanel
             {
                 folderNode.Nodes.Add((TreeNode)item.Clone());
             }
-            ((ExplorerNode)folderNode).RefreshText();
+            folderNode.RefreshText();
             if (folder.GetExpandFlag() != 0)
             {
                 folderNode.Expand();
@@ -83,6 +83,6 @@ public partial class CustomFoldersPanel
     internal static void AppendFolderNodeAndSelect(TreeNode parentNode, List<TreeNode> nodes, SettingsGroup group, string label)
     {
         AppendFolderNode(parentNode, nodes, group);
-        parentNode.TreeView.SelectedNode = parentNode.Nodes.OfType<DatabaseNode>().FirstOrDefault(n => n.RefreshText().GetLabel() == label);
+        parentNode.TreeView.SelectedNode = parentNode.Nodes.OfType<DatabaseNode>().FirstOrDefault(n => n.GetFolder().GetLabel() == label);
     }
 }

@@ -15,15 +15,15 @@ internal sealed class DatabaseNode : ExplorerNode, IDatabaseNode
 		: base(folder.GetTitle())
 	{
 		SetFolder(folder);
-		ToolTipText = RefreshText().GetItemNames();
+		ToolTipText = GetFolder().GetItemNames();
 		// The icon key is the panel key followed by the folder's icon number, so each folder
 		// shows the icon stored under its number.
-		ImageKey = CustomFoldersPanel.SelectedFolderKey + RefreshText().GetIconNumber().ToString();
-		SelectedImageKey = CustomFoldersPanel.SelectedFolderKey + RefreshText().GetIconNumber().ToString();
+		ImageKey = CustomFoldersPanel.SelectedFolderKey + GetFolder().GetIconNumber().ToString();
+		SelectedImageKey = CustomFoldersPanel.SelectedFolderKey + GetFolder().GetIconNumber().ToString();
 	}
 
 	[Log]
-	public new ScriptFolder RefreshText()
+	public ScriptFolder GetFolder()
 	{
 		return folder;
 	}

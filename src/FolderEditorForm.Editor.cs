@@ -64,9 +64,9 @@ public partial class FolderEditorForm
             return;
         }
 
-        List<ScriptFolder> order = rootNode.Nodes.OfType<DatabaseNode>().Select(n => n.RefreshText()).ToList();
-        order.Remove(source.RefreshText());
-        order.Insert(order.IndexOf(target.RefreshText()), source.RefreshText());
+        List<ScriptFolder> order = rootNode.Nodes.OfType<DatabaseNode>().Select(n => n.GetFolder()).ToList();
+        order.Remove(source.GetFolder());
+        order.Insert(order.IndexOf(target.GetFolder()), source.GetFolder());
         for (int i = 0; i < order.Count; i++)
         {
             order[i].SetPosition(i);

@@ -162,11 +162,11 @@ public partial class FolderEditorForm : Form
                 DatabaseNode treeNode;
                 treeNode = e.Node as DatabaseNode;
                 
-                 // RefreshText returning null means the node carries no folder. The controls are
+                 // GetFolder returning null means the node carries no folder. The controls are
                  // cleared and groupBox3 stays disabled.
-                 if (null != treeNode && null != treeNode.RefreshText())
+                 if (null != treeNode && null != treeNode.GetFolder())
                  {
-                     currentFolder = treeNode.RefreshText();
+                     currentFolder = treeNode.GetFolder();
                      RefreshControls(currentFolder);
                      ResetExternalGroupBox(false);
                      groupBox3.Enabled = true;
