@@ -165,7 +165,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         host.ObjectExplorer.TreeView.AfterExpand += customFolders.OnTreeViewNodeEvent;
         host.ObjectExplorer.TreeView.NodeMouseDoubleClick += (sender, e) =>
         {
-            if (e.Node is IDatabaseNode)
+            if (e.Node is IFolderNode)
                 customFolders.EditSelectedFolder(e.Node.Text);
         };
         var history = Register(new HistoryPackageController());

@@ -52,7 +52,7 @@ public partial class CustomFoldersPanel
     /// </summary>
     internal static void AppendFolderNodeWithText(TreeNode parentNode, List<TreeNode> nodes, SettingsGroup group, string text)
     {
-        foreach (TreeNode folderNode in parentNode.Nodes.Cast<TreeNode>().Where(n => n is IDatabaseNode).ToList())
+        foreach (TreeNode folderNode in parentNode.Nodes.Cast<TreeNode>().Where(n => n is IFolderNode).ToList())
         {
             folderNode.Remove();
         }
@@ -64,7 +64,7 @@ public partial class CustomFoldersPanel
         int index = 0;
         foreach (ScriptFolder folder in group.GetItems())
         {
-            DatabaseNode folderNode = new DatabaseNode(folder);
+            FolderNode folderNode = new FolderNode(folder);
             folderNode.Text = text;
             parentNode.Nodes.Insert(index++, folderNode);
             foreach (TreeNode item in nodes.Where(n => folder.HasMatchingItem((INavigableItem)n)))
@@ -83,6 +83,6 @@ public partial class CustomFoldersPanel
     internal static void AppendFolderNodeAndSelect(TreeNode parentNode, List<TreeNode> nodes, SettingsGroup group, string label)
     {
         AppendFolderNode(parentNode, nodes, group);
-        parentNode.TreeView.SelectedNode = parentNode.Nodes.OfType<DatabaseNode>().FirstOrDefault(n => n.GetFolder().GetLabel() == label);
+        parentNode.TreeView.SelectedNode = parentNode.Nodes.OfType<FolderNode>().FirstOrDefault(n => n.GetFolder().GetLabel() == label);
     }
 }

@@ -34,7 +34,7 @@ internal partial class ExplorerNode : TreeNode, INodeWithIcon
 		// recursive count: three children, one a folder holding four, gives 3 - 1 + 4 = 6.
 		int total = node.Nodes.Count;
 		List<ExplorerNode> list = (from n in node.Nodes.OfType<ExplorerNode>()
-			where n is IDatabaseNode
+			where n is IFolderNode
 			select n).ToList();
 		return total - list.Count + list.Sum(delegate(ExplorerNode f)
 		{

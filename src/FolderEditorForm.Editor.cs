@@ -21,7 +21,7 @@ public partial class FolderEditorForm
         AssignColumnTemplateValues();
         Text = caption;
 
-        TreeNode itemNode = node is IDatabaseNode ? node.Parent : node;
+        TreeNode itemNode = node is IFolderNode ? node.Parent : node;
         SettingsGroup group = CustomFoldersPanel.FindFolderByName(itemNode.Text) ?? new SettingsGroup(itemNode.Text, itemNode.FullPath, true);
         rootNode = new FolderTreeNode(itemNode.Text, itemNode as INavigableItem, group);
         nodesOldOrder = itemNode.Nodes.OfType<HierarchyTreeNode>().ToList<TreeNode>();
@@ -57,14 +57,14 @@ public partial class FolderEditorForm
     /// </summary>
     private void treeView_DragDrop(object sender, DragEventArgs e)
     {
-        DatabaseNode source = e.Data.GetData(typeof(DatabaseNode)) as DatabaseNode;
-        DatabaseNode target = treeView.GetNodeAt(treeView.PointToClient(new Point(e.X, e.Y))) as DatabaseNode;
+        FolderNode source = e.Data.GetData(typeof(FolderNode)) as FolderNode;
+        FolderNode target = treeView.GetNodeAt(treeView.PointToClient(new Point(e.X, e.Y))) as FolderNode;
         if (source == null || target == null || source == target)
         {
             return;
         }
 
-        List<ScriptFolder> order = rootNode.Nodes.OfType<DatabaseNode>().Select(n => n.GetFolder()).ToList();
+        List<ScriptFolder> order = rootNode.Nodes.OfType<FolderNode>().Select(n => n.GetFolder()).ToList();
         order.Remove(source.GetFolder());
         order.Insert(order.IndexOf(target.GetFolder()), source.GetFolder());
         for (int i = 0; i < order.Count; i++)

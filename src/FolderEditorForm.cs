@@ -159,8 +159,8 @@ public partial class FolderEditorForm : Form
                 break;
 
             case false:
-                DatabaseNode treeNode;
-                treeNode = e.Node as DatabaseNode;
+                FolderNode treeNode;
+                treeNode = e.Node as FolderNode;
                 
                  // GetFolder returning null means the node carries no folder. The controls are
                  // cleared and groupBox3 stays disabled.
@@ -361,7 +361,7 @@ public partial class FolderEditorForm : Form
     private void treeView_ItemDrag(object sender, ItemDragEventArgs e)
     {
         // Only folder nodes dragged with the left button start a move.
-        if ((e.Item is DatabaseNode) && (e.Button == MouseButtons.Left))
+        if ((e.Item is FolderNode) && (e.Button == MouseButtons.Left))
         {
             DoDragDrop(e.Item, DragDropEffects.Move);
         }
@@ -377,7 +377,7 @@ public partial class FolderEditorForm : Form
         tree = (sender as TreeView);
         Point pt = tree.PointToClient(new Point(e.X, e.Y));
 
-        if (tree.GetNodeAt(pt) is DatabaseNode)
+        if (tree.GetNodeAt(pt) is FolderNode)
         {
             tree.SelectedNode = treeView.GetNodeAt(pt);
         }

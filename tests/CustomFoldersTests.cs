@@ -44,7 +44,7 @@ public class CustomFoldersTests : IDisposable
     }
 
     private static string[] Folders(TreeNode node) =>
-        node.Nodes.OfType<DatabaseNode>().Select(f => ((ExplorerNode)f).DisplayName() + ": " + string.Join(", ", f.Nodes.Cast<TreeNode>().Select(n => n.Text))).ToArray();
+        node.Nodes.OfType<FolderNode>().Select(f => ((ExplorerNode)f).DisplayName() + ": " + string.Join(", ", f.Nodes.Cast<TreeNode>().Select(n => n.Text))).ToArray();
 
     [Fact]
     public void ExpandingADatabaseLaysItsGroupsFoldersFirstInTheirOrderEachHoldingEveryObjectThatMatches()

@@ -1,17 +1,17 @@
 using PostSharp.Patterns.Diagnostics;
 
 [OAAspect]
-internal sealed class DatabaseNode : ExplorerNode, IDatabaseNode
+internal sealed class FolderNode : ExplorerNode, IFolderNode
 {
 	private ScriptFolder folder;
 
 	[Log]
-	public DatabaseNode()
+	public FolderNode()
 	{
 	}
 
 	[Log]
-	public DatabaseNode(ScriptFolder folder)
+	public FolderNode(ScriptFolder folder)
 		: base(folder.GetTitle())
 	{
 		SetFolder(folder);
