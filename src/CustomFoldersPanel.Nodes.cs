@@ -15,9 +15,9 @@ public partial class CustomFoldersPanel
     {
         foreach (int icon in icons)
         {
-            if (tree.ImageList != null && !tree.ImageList.Images.ContainsKey(SelectedFolderKey + icon))
+            if (tree.ImageList != null && !tree.ImageList.Images.ContainsKey(IconKeyPrefix + icon))
             {
-                tree.ImageList.Images.Add(SelectedFolderKey + icon, Resources.GetBitmap18());
+                tree.ImageList.Images.Add(IconKeyPrefix + icon, Resources.GetBitmap18());
             }
         }
         foreach (HierarchyTreeNode node in ExpandedNodes(tree.Nodes))

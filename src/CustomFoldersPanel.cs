@@ -16,7 +16,7 @@ public partial class CustomFoldersPanel : PackageBase
 {
     private Dictionary<string, SettingsGroup> folders;
 
-    public static string SelectedFolderKey = "CUSTOM_FOLDERS";
+    public static string IconKeyPrefix = "CUSTOM_FOLDERS";
 
     static CustomFoldersPanel()
     {

@@ -47,7 +47,7 @@ public partial class FolderEditorForm
         queryMenuSize.Value = folder == null ? 0 : folder.GetPosition();
         eachNodeSortCheckbox.Checked = folder != null && folder.GetExpandFlag() != 0;
         colorTransformCheckBox.Checked = folder != null && folder.IsEnabled();
-        string key = folder == null ? null : CustomFoldersPanel.SelectedFolderKey + folder.GetIconNumber();
+        string key = folder == null ? null : CustomFoldersPanel.IconKeyPrefix + folder.GetIconNumber();
         iconSelector.BackgroundImage = key != null && treeView.ImageList.Images.ContainsKey(key) ? treeView.ImageList.Images[key] : Resources.GetBitmap18();
     }
 

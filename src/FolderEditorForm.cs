@@ -440,7 +440,7 @@ public partial class FolderEditorForm : Form
         currentFolder.SetEnabled(colorTransformCheckBox.Checked);
 
         // Add the icon and selected icon key
-        key = CustomFoldersPanel.SelectedFolderKey + currentFolder.GetIconNumber().ToString();
+        key = CustomFoldersPanel.IconKeyPrefix + currentFolder.GetIconNumber().ToString();
 
         // Load the image into the TreeView unless it is already there.
         if (false == treeView.ImageList.Images.ContainsKey(key))

@@ -16,10 +16,10 @@ internal sealed class FolderNode : ExplorerNode, IFolderNode
 	{
 		SetFolder(folder);
 		ToolTipText = GetFolder().GetItemNames();
-		// The icon key is the panel key followed by the folder's icon number, so each folder
+		// The icon key is the key prefix followed by the folder's icon number, so each folder
 		// shows the icon stored under its number.
-		ImageKey = CustomFoldersPanel.SelectedFolderKey + GetFolder().GetIconNumber().ToString();
-		SelectedImageKey = CustomFoldersPanel.SelectedFolderKey + GetFolder().GetIconNumber().ToString();
+		ImageKey = CustomFoldersPanel.IconKeyPrefix + GetFolder().GetIconNumber().ToString();
+		SelectedImageKey = CustomFoldersPanel.IconKeyPrefix + GetFolder().GetIconNumber().ToString();
 	}
 
 	[Log]
