@@ -28,7 +28,7 @@ public partial class FolderEditorForm
         treeView.ImageList = new ImageList();
         treeView.Nodes.Add(rootNode);
         // Ticking the box lays the folders out (Refresh).
-        childOverrideCheckBox.Checked = group.IsEnabled();
+        groupEnabledCheckBox.Checked = group.IsEnabled();
         rootNode.Expand();
 
         templateComboBox.Items.AddRange(XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("ItemNode")
@@ -44,9 +44,9 @@ public partial class FolderEditorForm
     private void RefreshControls(ScriptFolder folder)
     {
         subFolderName.Text = folder == null ? "" : folder.GetTitle();
-        queryMenuSize.Value = folder == null ? 0 : folder.GetPosition();
-        eachNodeSortCheckbox.Checked = folder != null && folder.GetExpandFlag() != 0;
-        colorTransformCheckBox.Checked = folder != null && folder.IsEnabled();
+        positionUpDown.Value = folder == null ? 0 : folder.GetPosition();
+        expandCheckBox.Checked = folder != null && folder.GetExpandFlag() != 0;
+        enabledCheckBox.Checked = folder != null && folder.IsEnabled();
         string key = folder == null ? null : CustomFoldersPanel.IconKeyPrefix + folder.GetIconNumber();
         iconSelector.BackgroundImage = key != null && treeView.ImageList.Images.ContainsKey(key) ? treeView.ImageList.Images[key] : Resources.GetBitmap18();
     }

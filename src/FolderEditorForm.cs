@@ -26,9 +26,9 @@ public partial class FolderEditorForm : Form
     List<TreeNode> nodesOldOrder;
 
     /// <summary>
-    /// Indicates the initial width of the condition value box and the location of the icon column.
+    /// Indicates the initial width of the condition value box and the index of the delete column.
     /// </summary>
-    int conditionValueWidth, iconIndex;
+    int conditionValueWidth, deleteColumnIndex;
 
     /// <summary>
     /// Contains the currently selected folder.
@@ -57,7 +57,7 @@ public partial class FolderEditorForm : Form
     private void AssignColumnTemplateValues()
     {
         // Variables used to intialize the column templates.
-        DataGridViewTextBoxColumn iconNameColumn;
+        DataGridViewTextBoxColumn captionColumn;
         DataGridViewCheckBoxColumn checkBoxColumn;
 
         // Save the initial width of the conditionValueTextBox for later reference.
@@ -74,16 +74,16 @@ public partial class FolderEditorForm : Form
         checkBoxColumn.HeaderText = "Delete";
         checkBoxColumn.Name = "Delete";
         // The column index is kept so the cell click handler reacts only to this column.
-        iconIndex = dataGridView.Columns.Add(checkBoxColumn);
+        deleteColumnIndex = dataGridView.Columns.Add(checkBoxColumn);
 
         // Add the Caption column.
-        iconNameColumn = new DataGridViewTextBoxColumn();
-        iconNameColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-        iconNameColumn.HeaderText = "Condition";
-        iconNameColumn.DataPropertyName = "Caption";
-        dataGridView.Columns.Add(iconNameColumn);
+        captionColumn = new DataGridViewTextBoxColumn();
+        captionColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+        captionColumn.HeaderText = "Condition";
+        captionColumn.DataPropertyName = "Caption";
+        dataGridView.Columns.Add(captionColumn);
 
-        iconNameColumn.DefaultCellStyle = dataGridView.DefaultCellStyle;
+        captionColumn.DefaultCellStyle = dataGridView.DefaultCellStyle;
         // With automatic columns off, binding to a folder's items shows only the two columns
         // defined here.
         dataGridView.AutoGenerateColumns = false;
@@ -229,7 +229,7 @@ public partial class FolderEditorForm : Form
     /// </summary>
     private void addChildButton_Click(object sender, EventArgs e)
     {
-        CustomFolder qryString;
+        CustomFolder condition;
 
         // Both a condition type and a value are required. The filter value may be empty.
         if ((null != conditionComboBox.SelectedItem) &&
@@ -241,16 +241,16 @@ public partial class FolderEditorForm : Form
             if (conditionComboBox.SelectedItem.ToString() != Enum.GetName(
                 typeof(ConditionTypeEnum), ConditionTypeEnum.DisplaySearch))
             {
-                qryString = new FolderCondition((ConditionTypeEnum)Enum.Parse(typeof(ConditionTypeEnum),
+                condition = new FolderCondition((ConditionTypeEnum)Enum.Parse(typeof(ConditionTypeEnum),
                     conditionComboBox.SelectedItem.ToString()), conditionValueTextBox.Text);
             }
             else
             {
-                qryString = new NameValueSetting(conditionValueTextBox.Text, filterValueTextBox.Text);
+                condition = new NameValueSetting(conditionValueTextBox.Text, filterValueTextBox.Text);
             }
 
             // Refresh redraws the grid, which is bound to this folder's items.
-            currentFolder.AddItem(qryString);
+            currentFolder.AddItem(condition);
             dataGridView.Refresh();
             conditionValueTextBox.ResetText();
             filterValueTextBox.ResetText();
@@ -349,7 +349,7 @@ public partial class FolderEditorForm : Form
     /// <summary>
     /// Indicates the process is now dragging a folder item.
     /// </summary>
-    private void OECustomFolderOptionsForm_DragEnter(object sender, DragEventArgs e)
+    private void treeView_DragEnter(object sender, DragEventArgs e)
     {
         // Allow DragDrop.
         e.Effect = e.AllowedEffect;
@@ -396,7 +396,7 @@ public partial class FolderEditorForm : Form
     /// <summary>
     /// Shows the template group only when templates exist.
     /// </summary>
-    private void EOCustomFolderOptions_Presented(object sender, EventArgs e)
+    private void FolderEditorForm_Load(object sender, EventArgs e)
     {
         // Runs on Load, after the template list has been filled. An empty list hides the group.
         templateGroupBox.Visible = templateComboBox.Items.Count > 0;
@@ -433,11 +433,11 @@ public partial class FolderEditorForm : Form
 
         // Load the remaining folder properties that
         // apply to all folders.
-        currentFolder.SetPosition(Convert.ToInt32(queryMenuSize.Value));
+        currentFolder.SetPosition(Convert.ToInt32(positionUpDown.Value));
         // Stored as 1 when checked and 0 otherwise. The expand/collapse step below treats any
         // nonzero value as checked.
-        currentFolder.SetExpandFlag(eachNodeSortCheckbox.Checked ? 1 : 0);
-        currentFolder.SetEnabled(colorTransformCheckBox.Checked);
+        currentFolder.SetExpandFlag(expandCheckBox.Checked ? 1 : 0);
+        currentFolder.SetEnabled(enabledCheckBox.Checked);
 
         // Add the icon and selected icon key
         key = CustomFoldersPanel.IconKeyPrefix + currentFolder.GetIconNumber().ToString();
@@ -481,7 +481,7 @@ public partial class FolderEditorForm : Form
     /// <summary>
     /// Toggle extended properties on/off.
     /// </summary>
-    void iconConditionType_Show(object sender, EventArgs e)
+    void conditionComboBox_SelectionChangeCommitted(object sender, EventArgs e)
     {
         ComboBox combobox; 
         bool state;
@@ -512,9 +512,9 @@ public partial class FolderEditorForm : Form
     {
         DataGridViewCheckBoxCell cell;
 
-        // A row index of -1 is the header row. Only clicks on the icon checkbox column are
+        // A row index of -1 is the header row. Only clicks on the delete checkbox column are
         // handled.
-        if (e.RowIndex >= 0 && e.ColumnIndex == iconIndex)
+        if (e.RowIndex >= 0 && e.ColumnIndex == deleteColumnIndex)
         {
             cell = (sender as DataGridView)[e.ColumnIndex, e.RowIndex] as DataGridViewCheckBoxCell;
 
@@ -541,7 +541,7 @@ public partial class FolderEditorForm : Form
     private IContainer components;
     private Panel bottomPanel;
     private TreeView treeView;
-    private CheckBox childOverrideCheckBox;
+    private CheckBox groupEnabledCheckBox;
     private SplitContainer splitContainer;
     private Label createdByLabel;
     private Label titleLabel;
@@ -569,12 +569,12 @@ public partial class FolderEditorForm : Form
     private Label statusLabel;
     private Button iconSelector;
     private Label iconLabel;
-    private CheckBox eachNodeSortCheckbox;
-    private Label queryMenuLabel;
+    private CheckBox expandCheckBox;
+    private Label positionLabel;
     private ToolTip toolTip;
     private Label nodeInformationLabel;
-    private NumericUpDown queryMenuSize;
-    private CheckBox colorTransformCheckBox;
+    private NumericUpDown positionUpDown;
+    private CheckBox enabledCheckBox;
 
     /// <summary>
     /// Disposes designer components such as the tool tip along with the form.
@@ -598,19 +598,19 @@ public partial class FolderEditorForm : Form
         cellStyle = new DataGridViewCellStyle();
         bottomPanel = new Panel();
         treeView = new TreeView();
-        childOverrideCheckBox = new CheckBox();
+        groupEnabledCheckBox = new CheckBox();
         splitContainer = new SplitContainer();
         treeHeaderLabel = new Label();
-        colorTransformCheckBox = new CheckBox();
+        enabledCheckBox = new CheckBox();
         statusLabel = new Label();
         templateGroupBox = new GroupBox();
         templateComboBox = new ComboBox();
         templateButton = new Button();
         groupBox3 = new GroupBox();
-        queryMenuSize = new NumericUpDown();
+        positionUpDown = new NumericUpDown();
         nodeInformationLabel = new Label();
-        queryMenuLabel = new Label();
-        eachNodeSortCheckbox = new CheckBox();
+        positionLabel = new Label();
+        expandCheckBox = new CheckBox();
         iconLabel = new Label();
         iconSelector = new Button();
         setFolderTextLabel = new Label();
@@ -638,7 +638,7 @@ public partial class FolderEditorForm : Form
         splitContainer.SuspendLayout();
         templateGroupBox.SuspendLayout();
         groupBox3.SuspendLayout();
-        ((ISupportInitialize)queryMenuSize).BeginInit();
+        ((ISupportInitialize)positionUpDown).BeginInit();
         conditionPanel.SuspendLayout();
         filterPanel.SuspendLayout();
         ((ISupportInitialize)dataGridView).BeginInit();
@@ -666,19 +666,19 @@ public partial class FolderEditorForm : Form
         treeView.AfterSelect += new TreeViewEventHandler(treeViewAfterSelect);
         treeView.NodeMouseClick += new TreeNodeMouseClickEventHandler(treeViewNodeMouseClick);
         treeView.DragDrop += new DragEventHandler(treeView_DragDrop);
-        treeView.DragEnter += new DragEventHandler(OECustomFolderOptionsForm_DragEnter);
+        treeView.DragEnter += new DragEventHandler(treeView_DragEnter);
         treeView.DragOver += new DragEventHandler(tree_DragOver);
         // 
-        // childOverrideCheckBox
+        // groupEnabledCheckBox
         // 
-        childOverrideCheckBox.AutoSize = true;
-        childOverrideCheckBox.Location = new Point(7, 5);
-        childOverrideCheckBox.Name = ResourceStrings.GetString(50712);
-        childOverrideCheckBox.Size = new Size(EmbeddedResourceReader.GetIntValue(455), EmbeddedResourceReader.GetIntValue(76));
-        childOverrideCheckBox.TabIndex = 2;
-        childOverrideCheckBox.Text = ResourceStrings.GetString(50749);
-        childOverrideCheckBox.UseVisualStyleBackColor = true;
-        childOverrideCheckBox.CheckedChanged += new EventHandler(Refresh);
+        groupEnabledCheckBox.AutoSize = true;
+        groupEnabledCheckBox.Location = new Point(7, 5);
+        groupEnabledCheckBox.Name = ResourceStrings.GetString(50712);
+        groupEnabledCheckBox.Size = new Size(EmbeddedResourceReader.GetIntValue(455), EmbeddedResourceReader.GetIntValue(76));
+        groupEnabledCheckBox.TabIndex = 2;
+        groupEnabledCheckBox.Text = ResourceStrings.GetString(50749);
+        groupEnabledCheckBox.UseVisualStyleBackColor = true;
+        groupEnabledCheckBox.CheckedChanged += new EventHandler(Refresh);
         // 
         // splitContainer
         // 
@@ -692,7 +692,7 @@ public partial class FolderEditorForm : Form
         splitContainer.Panel2.Controls.Add(groupBox3);
         splitContainer.Panel2.Controls.Add(cancelButton);
         splitContainer.Panel2.Controls.Add(saveButton);
-        splitContainer.Panel2.Controls.Add(childOverrideCheckBox);
+        splitContainer.Panel2.Controls.Add(groupEnabledCheckBox);
         splitContainer.Size = new Size(EmbeddedResourceReader.GetIntValue(452), EmbeddedResourceReader.GetIntValue(309));
         splitContainer.SplitterDistance = EmbeddedResourceReader.GetIntValue(453);
         splitContainer.TabIndex = 0;
@@ -711,15 +711,15 @@ public partial class FolderEditorForm : Form
         treeHeaderLabel.Text = ResourceStrings.GetString(50832);
         treeHeaderLabel.TextAlign = ContentAlignment.MiddleLeft;
         // 
-        // colorTransformCheckBox
+        // enabledCheckBox
         // 
-        colorTransformCheckBox.AutoSize = true;
-        colorTransformCheckBox.Location = new Point(10, EmbeddedResourceReader.GetIntValue(79));
-        colorTransformCheckBox.Name = ResourceStrings.GetString(50858);
-        colorTransformCheckBox.Size = new Size(EmbeddedResourceReader.GetIntValue(456), EmbeddedResourceReader.GetIntValue(76));
-        colorTransformCheckBox.TabIndex = EmbeddedResourceReader.GetIntValue(344);
-        colorTransformCheckBox.Text = ResourceStrings.GetString(50892);
-        colorTransformCheckBox.UseVisualStyleBackColor = true;
+        enabledCheckBox.AutoSize = true;
+        enabledCheckBox.Location = new Point(10, EmbeddedResourceReader.GetIntValue(79));
+        enabledCheckBox.Name = ResourceStrings.GetString(50858);
+        enabledCheckBox.Size = new Size(EmbeddedResourceReader.GetIntValue(456), EmbeddedResourceReader.GetIntValue(76));
+        enabledCheckBox.TabIndex = EmbeddedResourceReader.GetIntValue(344);
+        enabledCheckBox.Text = ResourceStrings.GetString(50892);
+        enabledCheckBox.UseVisualStyleBackColor = true;
         // 
         // statusLabel
         // 
@@ -771,11 +771,11 @@ public partial class FolderEditorForm : Form
         // groupBox3
         // 
         groupBox3.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
-        groupBox3.Controls.Add(colorTransformCheckBox);
-        groupBox3.Controls.Add(queryMenuSize);
+        groupBox3.Controls.Add(enabledCheckBox);
+        groupBox3.Controls.Add(positionUpDown);
         groupBox3.Controls.Add(nodeInformationLabel);
-        groupBox3.Controls.Add(queryMenuLabel);
-        groupBox3.Controls.Add(eachNodeSortCheckbox);
+        groupBox3.Controls.Add(positionLabel);
+        groupBox3.Controls.Add(expandCheckBox);
         groupBox3.Controls.Add(iconLabel);
         groupBox3.Controls.Add(iconSelector);
         groupBox3.Controls.Add(setFolderTextLabel);
@@ -794,19 +794,19 @@ public partial class FolderEditorForm : Form
         groupBox3.TabStop = false;
         groupBox3.Text = ResourceStrings.GetString(51157);
         // 
-        // queryMenuSize
+        // positionUpDown
         // 
-        queryMenuSize.BorderStyle = BorderStyle.FixedSingle;
-        queryMenuSize.Location = new Point(EmbeddedResourceReader.GetIntValue(457), EmbeddedResourceReader.GetIntValue(234));
-        queryMenuSize.Maximum = new decimal(new int[] {
+        positionUpDown.BorderStyle = BorderStyle.FixedSingle;
+        positionUpDown.Location = new Point(EmbeddedResourceReader.GetIntValue(457), EmbeddedResourceReader.GetIntValue(234));
+        positionUpDown.Maximum = new decimal(new int[] {
             EmbeddedResourceReader.GetIntValue(229),
             0,
             0,
             0});
-        queryMenuSize.Name = ResourceStrings.GetString(51139);
-        queryMenuSize.Size = new Size(EmbeddedResourceReader.GetIntValue(71), EmbeddedResourceReader.GetIntValue(22));
-        queryMenuSize.TabIndex = EmbeddedResourceReader.GetIntValue(292);
-        queryMenuSize.TextAlign = HorizontalAlignment.Center;
+        positionUpDown.Name = ResourceStrings.GetString(51139);
+        positionUpDown.Size = new Size(EmbeddedResourceReader.GetIntValue(71), EmbeddedResourceReader.GetIntValue(22));
+        positionUpDown.TabIndex = EmbeddedResourceReader.GetIntValue(292);
+        positionUpDown.TextAlign = HorizontalAlignment.Center;
         // 
         // nodeInformationLabel
         // 
@@ -822,24 +822,24 @@ public partial class FolderEditorForm : Form
         nodeInformationLabel.TextAlign = ContentAlignment.MiddleLeft;
         nodeInformationLabel.Visible = false;
         // 
-        // queryMenuLabel
+        // positionLabel
         // 
-        queryMenuLabel.AutoSize = true;
-        queryMenuLabel.Location = new Point(EmbeddedResourceReader.GetIntValue(460), EmbeddedResourceReader.GetIntValue(190));
-        queryMenuLabel.Name = ResourceStrings.GetString(47106);
-        queryMenuLabel.Size = new Size(EmbeddedResourceReader.GetIntValue(70), 13);
-        queryMenuLabel.TabIndex = EmbeddedResourceReader.GetIntValue(234);
-        queryMenuLabel.Text = ResourceStrings.GetString(47159);
+        positionLabel.AutoSize = true;
+        positionLabel.Location = new Point(EmbeddedResourceReader.GetIntValue(460), EmbeddedResourceReader.GetIntValue(190));
+        positionLabel.Name = ResourceStrings.GetString(47106);
+        positionLabel.Size = new Size(EmbeddedResourceReader.GetIntValue(70), 13);
+        positionLabel.TabIndex = EmbeddedResourceReader.GetIntValue(234);
+        positionLabel.Text = ResourceStrings.GetString(47159);
         // 
-        // eachNodeSortCheckbox
+        // expandCheckBox
         // 
-        eachNodeSortCheckbox.AutoSize = true;
-        eachNodeSortCheckbox.Location = new Point(10, EmbeddedResourceReader.GetIntValue(344));
-        eachNodeSortCheckbox.Name = ResourceStrings.GetString(47140);
-        eachNodeSortCheckbox.Size = new Size(147, EmbeddedResourceReader.GetIntValue(76));
-        eachNodeSortCheckbox.TabIndex = EmbeddedResourceReader.GetIntValue(172);
-        eachNodeSortCheckbox.Text = ResourceStrings.GetString(47188);
-        eachNodeSortCheckbox.UseVisualStyleBackColor = true;
+        expandCheckBox.AutoSize = true;
+        expandCheckBox.Location = new Point(10, EmbeddedResourceReader.GetIntValue(344));
+        expandCheckBox.Name = ResourceStrings.GetString(47140);
+        expandCheckBox.Size = new Size(147, EmbeddedResourceReader.GetIntValue(76));
+        expandCheckBox.TabIndex = EmbeddedResourceReader.GetIntValue(172);
+        expandCheckBox.Text = ResourceStrings.GetString(47188);
+        expandCheckBox.UseVisualStyleBackColor = true;
         // 
         // iconLabel
         // 
@@ -930,7 +930,7 @@ public partial class FolderEditorForm : Form
         conditionComboBox.Name = ResourceStrings.GetString(47301);
         conditionComboBox.Size = new Size(EmbeddedResourceReader.GetIntValue(66), EmbeddedResourceReader.GetIntValue(56));
         conditionComboBox.TabIndex = 6;
-        conditionComboBox.SelectionChangeCommitted += new EventHandler(iconConditionType_Show);
+        conditionComboBox.SelectionChangeCommitted += new EventHandler(conditionComboBox_SelectionChangeCommitted);
         // 
         // addChildButton
         // 
@@ -1102,7 +1102,7 @@ public partial class FolderEditorForm : Form
         ShowInTaskbar = false;
         StartPosition = FormStartPosition.CenterScreen;
         Text = ResourceStrings.GetString(47629);
-        Load += new EventHandler(EOCustomFolderOptions_Presented);
+        Load += new EventHandler(FolderEditorForm_Load);
         splitContainer.Panel1.ResumeLayout(false);
         splitContainer.Panel2.ResumeLayout(false);
         splitContainer.Panel2.PerformLayout();
@@ -1111,7 +1111,7 @@ public partial class FolderEditorForm : Form
         templateGroupBox.ResumeLayout(false);
         groupBox3.ResumeLayout(false);
         groupBox3.PerformLayout();
-        ((ISupportInitialize)queryMenuSize).EndInit();
+        ((ISupportInitialize)positionUpDown).EndInit();
         conditionPanel.ResumeLayout(false);
         conditionPanel.PerformLayout();
         filterPanel.ResumeLayout(false);
