@@ -19,25 +19,25 @@ abstract class CustomFolder
     /// Returns null when the type attribute matches neither known kind. A missing attribute makes
     /// .Value throw NullReferenceException, and an unknown condition name makes Enum.Parse throw.
     /// </summary>
-    public static CustomFolder FromElement(XElement xEl)
+    public static CustomFolder FromElement(XElement element)
     {
-        CustomFolder conditionType = null;
-        var type = xEl.Attribute(ResourceStrings.GetString(49995)).Value;
+        CustomFolder condition = null;
+        var type = element.Attribute(ResourceStrings.GetString(49995)).Value;
 
         if (type == ResourceStrings.GetString(49993))
         {
-            var cType = System.Enum.Parse(typeof(ConditionTypeEnum), xEl.Attribute(ResourceStrings.GetString(50036)).Value);
-            var value = xEl.Attribute(ResourceStrings.GetString(50035)).Value;
-            conditionType = new FolderCondition((ConditionTypeEnum)cType, value);
+            var conditionType = System.Enum.Parse(typeof(ConditionTypeEnum), element.Attribute(ResourceStrings.GetString(50036)).Value);
+            var value = element.Attribute(ResourceStrings.GetString(50035)).Value;
+            condition = new FolderCondition((ConditionTypeEnum)conditionType, value);
         }
         else if (type == ResourceStrings.GetString(50046))
         {
-            var name = xEl.Attribute(ResourceStrings.GetString(50045)).Value;
-            var filter = xEl.Attribute(ResourceStrings.GetString(50040)).Value;
-            conditionType = new NameValueSetting(name, filter);
+            var name = element.Attribute(ResourceStrings.GetString(50045)).Value;
+            var filter = element.Attribute(ResourceStrings.GetString(50040)).Value;
+            condition = new NameValueSetting(name, filter);
         }
 
-        return conditionType;
+        return condition;
     }
 
     public virtual string Tag()
@@ -45,7 +45,7 @@ abstract class CustomFolder
         return "";
     }
 
-    public virtual bool Matches(Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INavigableItem ni, bool included)
+    public virtual bool Matches(Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INavigableItem item, bool included)
     {
         return false;
     }

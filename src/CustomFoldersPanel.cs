@@ -128,11 +128,11 @@ public partial class CustomFoldersPanel : PackageBase
             }
             // Icon numbers are collected across every item of every group and duplicates dropped,
             // so items with icon numbers 2, 2 and 5 give the list [2, 5].
-            List<int> list = (from folderGroup in this.folders.Values
+            List<int> iconNumbers = (from folderGroup in this.folders.Values
                               from folder in folderGroup.GetItems()
                               select folder.GetIconNumber()).Distinct<int>().ToList<int>();
-            TreeView n = base.Host.ObjectExplorer.TreeView;
-            RefreshFolderNodes(list, n);
+            TreeView tree = base.Host.ObjectExplorer.TreeView;
+            RefreshFolderNodes(iconNumbers, tree);
         }
         catch (Exception ex)
         {

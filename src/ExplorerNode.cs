@@ -24,7 +24,7 @@ internal partial class ExplorerNode : TreeNode, INodeWithIcon
 	[Log]
 	public void RefreshText()
 	{
-		Text = string.Format(ResourceStrings.GetString(50131), (object)DisplayName(), (object)CountItems(this));
+		Text = string.Format(ResourceStrings.GetString(50131), DisplayName(), CountItems(this));
 	}
 
 	[Log]
@@ -33,15 +33,15 @@ internal partial class ExplorerNode : TreeNode, INodeWithIcon
 		// Direct children count as items, except folder children, which are swapped for their own
 		// recursive count: three children, one a folder holding four, gives 3 - 1 + 4 = 6.
 		int total = node.Nodes.Count;
-		List<ExplorerNode> list = (from n in node.Nodes.OfType<ExplorerNode>()
+		List<ExplorerNode> folders = (from n in node.Nodes.OfType<ExplorerNode>()
 			where n is IFolderNode
 			select n).ToList();
-		return total - list.Count + list.Sum(delegate(ExplorerNode f)
+		return total - folders.Count + folders.Sum(delegate(ExplorerNode folder)
 		{
-			int count = CountItems(f);
+			int count = CountItems(folder);
 			// Side effect: each nested folder's label is rewritten with its count while the total
 			// is computed.
-			f.Text = string.Format(ResourceStrings.GetString(50137), (object)f.DisplayName(), (object)count);
+			folder.Text = string.Format(ResourceStrings.GetString(50137), folder.DisplayName(), count);
 			return count;
 		});
 	}

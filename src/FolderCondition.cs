@@ -54,9 +54,9 @@ internal sealed class FolderCondition : CustomFolder
 	/// Compares the text, ignoring case, with the item's name or schema; the Object Explorer shows
 	/// an object as "schema.name". A folder that is not enabled holds nothing.
 	/// </summary>
-	public override bool Matches(INavigableItem ni, bool included)
+	public override bool Matches(INavigableItem item, bool included)
 	{
-		string[] parts = ni.Name.Split(new[] { '.' }, 2);
+		string[] parts = item.Name.Split(new[] { '.' }, 2);
 		string name = parts[parts.Length - 1];
 		if (!included)
 		{
@@ -112,9 +112,9 @@ internal sealed class NameValueSetting : CustomFolder
 	/// The display search: the item's schema is the parent name and its name holds the child name,
 	/// ignoring case (an empty child name matches every name of the schema).
 	/// </summary>
-	public override bool Matches(INavigableItem ni, bool included)
+	public override bool Matches(INavigableItem item, bool included)
 	{
-		string[] parts = ni.Name.Split(new[] { '.' }, 2);
+		string[] parts = item.Name.Split(new[] { '.' }, 2);
 		return included && parts.Length == 2 && string.Equals(parts[0], m_parentName, StringComparison.OrdinalIgnoreCase)
 			&& parts[1].IndexOf(m_childName, StringComparison.OrdinalIgnoreCase) >= 0;
 	}
