@@ -388,7 +388,7 @@ public partial class TableExportWorker : PackageBase
         foreach (DataColumn column in valueColumns)
         {
             // Columns that are null or zero produce no row in the output.
-            if (firstRow[column] != (object)DBNull.Value)
+            if (firstRow[column] != DBNull.Value)
             {
                 if (Convert.ToInt64(firstRow[column]) != 0L)
                 {
