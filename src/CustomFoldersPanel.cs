@@ -80,25 +80,25 @@ public partial class CustomFoldersPanel : PackageBase
         {
             // Reads the settings XML on every call and takes the first "ItemNode" element whose
             // title attribute equals name; on a parse failure or no match the result is null.
-            XElement xelement = XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("ItemNode").Where((XElement cf) =>
+            XElement groupElement = XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("ItemNode").Where((XElement element) =>
             {
                 // An element without the title attribute yields null, so it matches only when
                 // name is null too.
-                XAttribute xattribute = cf.Attribute(ResourceStrings.GetString(49936));
-                string text;
-                if (xattribute == null)
+                XAttribute attribute = element.Attribute(ResourceStrings.GetString(49936));
+                string title;
+                if (attribute == null)
                 {
-                    text = null;
+                    title = null;
                 }
                 else
                 {
-                    text = xattribute.Value;
+                    title = attribute.Value;
                 }
-                return text == name;
+                return title == name;
             }).FirstOrDefault<XElement>();
-            if ((xelement != null))
+            if ((groupElement != null))
             {
-                return SettingsGroup.FromXml(xelement.ToString());
+                return SettingsGroup.FromXml(groupElement.ToString());
             }
             return null;
         }
@@ -116,9 +116,9 @@ public partial class CustomFoldersPanel : PackageBase
             // The dictionary is rebuilt from scratch each time; groups sharing a title overwrite
             // each other, so only the last one read is kept.
             this.folders = new Dictionary<string, SettingsGroup>();
-            foreach (XElement xelement in XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("ItemNode"))
+            foreach (XElement element in XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("ItemNode"))
             {
-                SettingsGroup group = SettingsGroup.FromXml(xelement.ToString());
+                SettingsGroup group = SettingsGroup.FromXml(element.ToString());
                 // Elements that SettingsGroup.FromXml cannot turn into a group are left out rather
                 // than stopping the reload.
                 if (group != null)
