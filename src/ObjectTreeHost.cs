@@ -7,7 +7,7 @@ using EnvDTE;
 
 internal sealed partial class ObjectTreeHost
 {
-    private FilteredTreePanel panel;
+    private ColorStripPanel panel;
     private TreeHandleWindow treeWindow;
     private WindowColoringController _controller;
 
@@ -46,7 +46,7 @@ internal sealed partial class ObjectTreeHost
             var oldTree = System.Windows.Forms.Control.FromHandle(treeWindow.Handle) as System.Windows.Forms.TreeView;
             if (oldTree != null)
             {
-                foreach (var control in oldTree.Controls.OfType<FilteredTreePanel>())
+                foreach (var control in oldTree.Controls.OfType<ColorStripPanel>())
                 {
                     oldTree.Controls.Remove(control);
                 }
@@ -67,7 +67,7 @@ internal sealed partial class ObjectTreeHost
         var tree = _controller.Host.ObjectExplorer.TreeView;
         if (tree != null)
         {
-            panel = new FilteredTreePanel(_controller);
+            panel = new ColorStripPanel(_controller);
             // Subclasses the tree's native handle because scroll bar movement raises no TreeView
             // event the panel could subscribe to.
             treeWindow = new TreeHandleWindow(tree.Handle, panel);

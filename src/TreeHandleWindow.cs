@@ -6,9 +6,9 @@ internal sealed partial class ObjectTreeHost
 {
     private class TreeHandleWindow : NativeWindow
     {
-        private FilteredTreePanel _panel;
+        private ColorStripPanel _panel;
 
-        public TreeHandleWindow(IntPtr windowHandle, FilteredTreePanel panel)
+        public TreeHandleWindow(IntPtr windowHandle, ColorStripPanel panel)
         {
             _panel = panel;
             this.AssignHandle(windowHandle);

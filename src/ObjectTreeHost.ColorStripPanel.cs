@@ -6,11 +6,11 @@ using System.Drawing;
 
 internal sealed partial class ObjectTreeHost
 {
-    private class FilteredTreePanel : System.Windows.Forms.Panel
+    private class ColorStripPanel : System.Windows.Forms.Panel
     {
         private WindowColoringController _controller;
 
-        public FilteredTreePanel(WindowColoringController controller)
+        public ColorStripPanel(WindowColoringController controller)
         {
             _controller = controller;
 
