@@ -15,9 +15,9 @@ public partial class CustomFoldersPanel
     {
         foreach (int icon in icons)
         {
-            if (tree.ImageList != null && !tree.ImageList.Images.ContainsKey(SelectedFolderKey + icon))
+            if (tree.ImageList != null && !tree.ImageList.Images.ContainsKey(IconKeyPrefix + icon))
             {
-                tree.ImageList.Images.Add(SelectedFolderKey + icon, Resources.GetBitmap18());
+                tree.ImageList.Images.Add(IconKeyPrefix + icon, Resources.GetBitmap18());
             }
         }
         foreach (HierarchyTreeNode node in ExpandedNodes(tree.Nodes))
@@ -48,11 +48,11 @@ public partial class CustomFoldersPanel
     /// Replaces the folder nodes under the parent with one per folder of the group, in the group's
     /// order, each holding copies of the nodes whose items match it, so that an item shows in every
     /// folder it matches. A folder is labelled with its count once filled and opened when its
-    /// priority is set. A disabled group shows no folders.
+    /// expand flag is set. A disabled group shows no folders.
     /// </summary>
     internal static void AppendFolderNodeWithText(TreeNode parentNode, List<TreeNode> nodes, SettingsGroup group, string text)
     {
-        foreach (TreeNode folderNode in parentNode.Nodes.Cast<TreeNode>().Where(n => n is IDatabaseNode).ToList())
+        foreach (TreeNode folderNode in parentNode.Nodes.Cast<TreeNode>().Where(n => n is IFolderNode).ToList())
         {
             folderNode.Remove();
         }
@@ -64,15 +64,15 @@ public partial class CustomFoldersPanel
         int index = 0;
         foreach (ScriptFolder folder in group.GetItems())
         {
-            DatabaseNode folderNode = new DatabaseNode(folder);
+            FolderNode folderNode = new FolderNode(folder);
             folderNode.Text = text;
             parentNode.Nodes.Insert(index++, folderNode);
             foreach (TreeNode item in nodes.Where(n => folder.HasMatchingItem((INavigableItem)n)))
             {
                 folderNode.Nodes.Add((TreeNode)item.Clone());
             }
-            ((ExplorerNode)folderNode).RefreshText();
-            if (folder.GetPriority() != 0)
+            folderNode.RefreshText();
+            if (folder.GetExpandFlag() != 0)
             {
                 folderNode.Expand();
             }
@@ -83,6 +83,6 @@ public partial class CustomFoldersPanel
     internal static void AppendFolderNodeAndSelect(TreeNode parentNode, List<TreeNode> nodes, SettingsGroup group, string label)
     {
         AppendFolderNode(parentNode, nodes, group);
-        parentNode.TreeView.SelectedNode = parentNode.Nodes.OfType<DatabaseNode>().FirstOrDefault(n => n.RefreshText().GetLabel() == label);
+        parentNode.TreeView.SelectedNode = parentNode.Nodes.OfType<FolderNode>().FirstOrDefault(n => n.GetFolder().GetLabel() == label);
     }
 }

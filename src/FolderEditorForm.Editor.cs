@@ -21,14 +21,14 @@ public partial class FolderEditorForm
         AssignColumnTemplateValues();
         Text = caption;
 
-        TreeNode itemNode = node is IDatabaseNode ? node.Parent : node;
+        TreeNode itemNode = node is IFolderNode ? node.Parent : node;
         SettingsGroup group = CustomFoldersPanel.FindFolderByName(itemNode.Text) ?? new SettingsGroup(itemNode.Text, itemNode.FullPath, true);
         rootNode = new FolderTreeNode(itemNode.Text, itemNode as INavigableItem, group);
         nodesOldOrder = itemNode.Nodes.OfType<HierarchyTreeNode>().ToList<TreeNode>();
         treeView.ImageList = new ImageList();
         treeView.Nodes.Add(rootNode);
         // Ticking the box lays the folders out (Refresh).
-        childOverrideCheckBox.Checked = group.IsEnabled();
+        groupEnabledCheckBox.Checked = group.IsEnabled();
         rootNode.Expand();
 
         templateComboBox.Items.AddRange(XDocument.Parse(OeCustomFoldersSettings.GetDefaultInstance().CustomFolders).Root.Elements("ItemNode")
@@ -44,10 +44,10 @@ public partial class FolderEditorForm
     private void RefreshControls(ScriptFolder folder)
     {
         subFolderName.Text = folder == null ? "" : folder.GetTitle();
-        queryMenuSize.Value = folder == null ? 0 : folder.GetRevision();
-        eachNodeSortCheckbox.Checked = folder != null && folder.GetPriority() != 0;
-        colorTransformCheckBox.Checked = folder != null && folder.IsEnabled();
-        string key = folder == null ? null : CustomFoldersPanel.SelectedFolderKey + folder.GetCount();
+        positionUpDown.Value = folder == null ? 0 : folder.GetPosition();
+        expandCheckBox.Checked = folder != null && folder.GetExpandFlag() != 0;
+        enabledCheckBox.Checked = folder != null && folder.IsEnabled();
+        string key = folder == null ? null : CustomFoldersPanel.IconKeyPrefix + folder.GetIconNumber();
         iconSelector.BackgroundImage = key != null && treeView.ImageList.Images.ContainsKey(key) ? treeView.ImageList.Images[key] : Resources.GetBitmap18();
     }
 
@@ -57,19 +57,19 @@ public partial class FolderEditorForm
     /// </summary>
     private void treeView_DragDrop(object sender, DragEventArgs e)
     {
-        DatabaseNode source = e.Data.GetData(typeof(DatabaseNode)) as DatabaseNode;
-        DatabaseNode target = treeView.GetNodeAt(treeView.PointToClient(new Point(e.X, e.Y))) as DatabaseNode;
+        FolderNode source = e.Data.GetData(typeof(FolderNode)) as FolderNode;
+        FolderNode target = treeView.GetNodeAt(treeView.PointToClient(new Point(e.X, e.Y))) as FolderNode;
         if (source == null || target == null || source == target)
         {
             return;
         }
 
-        List<ScriptFolder> order = rootNode.Nodes.OfType<DatabaseNode>().Select(n => n.RefreshText()).ToList();
-        order.Remove(source.RefreshText());
-        order.Insert(order.IndexOf(target.RefreshText()), source.RefreshText());
+        List<ScriptFolder> order = rootNode.Nodes.OfType<FolderNode>().Select(n => n.GetFolder()).ToList();
+        order.Remove(source.GetFolder());
+        order.Insert(order.IndexOf(target.GetFolder()), source.GetFolder());
         for (int i = 0; i < order.Count; i++)
         {
-            order[i].SetRevision(i);
+            order[i].SetPosition(i);
         }
         CustomFoldersPanel.AppendFolderNode(rootNode, nodesOldOrder, rootNode.GetParentFolder());
     }
@@ -98,7 +98,7 @@ public partial class FolderEditorForm
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
                 iconSelector.BackgroundImage = Image.FromFile(dialog.FileName);
-                currentFolder.SetCount(treeView.ImageList.Images.Count + 1);
+                currentFolder.SetIconNumber(treeView.ImageList.Images.Count + 1);
             }
         }
     }

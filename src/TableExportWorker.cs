@@ -143,7 +143,7 @@ public partial class TableExportWorker : PackageBase
                 }
             }
 
-            if (Convert.ToInt32(server.Group.Settings.SortOrder) != EmbeddedResourceReader.GetIntValue(190))
+            if (Convert.ToInt32(server.Group.Settings.ObjectTypeFilter) != EmbeddedResourceReader.GetIntValue(190))
             {
                 DataRow[] childRows = row.GetChildRows(ResourceStrings.GetString(3445));
                 int removed = 0;
@@ -152,9 +152,9 @@ public partial class TableExportWorker : PackageBase
                     DataRow childRow = childRows[j];
                     int objectType = Convert.ToInt32(childRow[ResourceStrings.GetString(3429)]);
                     // The child's stored type number is turned into a value of the same enum as
-                    // SortOrder, so HasFlag can test it against the selected bits.
-                    Enum objectTypeFlag = (Enum)Enum.ToObject(server.Group.Settings.SortOrder.GetType(), objectType);
-                    if (!server.Group.Settings.SortOrder.HasFlag(objectTypeFlag))
+                    // ObjectTypeFilter, so HasFlag can test it against the selected bits.
+                    Enum objectTypeFlag = (Enum)Enum.ToObject(server.Group.Settings.ObjectTypeFilter.GetType(), objectType);
+                    if (!server.Group.Settings.ObjectTypeFilter.HasFlag(objectTypeFlag))
                     {
                         childTable.Rows.Remove(childRow);
                         removed++;
@@ -388,7 +388,7 @@ public partial class TableExportWorker : PackageBase
         foreach (DataColumn column in valueColumns)
         {
             // Columns that are null or zero produce no row in the output.
-            if (firstRow[column] != (object)DBNull.Value)
+            if (firstRow[column] != DBNull.Value)
             {
                 if (Convert.ToInt64(firstRow[column]) != 0L)
                 {
@@ -557,17 +557,17 @@ public partial class TableExportWorker : PackageBase
         // Special characters are escaped before the wildcards are added, so that a literal
         // wildcard in the value does not act as a pattern.
         value = value.Replace(ResourceStrings.GetString(64257), ResourceStrings.GetString(64271)).Replace(ResourceStrings.GetString(64266), ResourceStrings.GetString(64264));
-        // Mode 5 wraps the value in wildcards on both sides, mode 3 adds one after it, and mode 4
-        // adds one before it. Any other mode leaves the value unwildcarded.
-        if ((int)mode == 5)
+        // Contains wraps the value in wildcards on both sides, StartsWith adds one after it, and
+        // EndsWith adds one before it. Any other mode leaves the value unwildcarded.
+        if (mode == ItemValuePair.Contains)
         {
             value = string.Concat(ResourceStrings.GetString(64266), value, ResourceStrings.GetString(64266));
         }
-        else if ((int)mode == 3)
+        else if (mode == ItemValuePair.StartsWith)
         {
             value += ResourceStrings.GetString(64266);
         }
-        else if ((int)mode == 4)
+        else if (mode == ItemValuePair.EndsWith)
         {
             value = string.Concat(ResourceStrings.GetString(64266), value);
         }

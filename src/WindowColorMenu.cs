@@ -10,14 +10,14 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
     /// -1 means no server is selected yet.
     /// </summary>
     private int serverIndex = -1;
-    public delegate void SettingChangedHandler(bool changed);
+    public delegate void SettingChangedHandler(bool accent);
     private SettingChangedHandler settingChanged;
 
     public void SelectServer(string serverName)
     {
         // IndexOf returns -1 for an unknown server, and UpdateDockImages then leaves the previews
         // unchanged.
-        serverIndex = (SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().ServerName.IndexOf(serverName));
+        serverIndex = (SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().ServerName.IndexOf(serverName));
         UpdateDockImages();
     }
     private void OnDockBottomClick(object sender, EventArgs e)
@@ -40,12 +40,12 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
     {
         // The side is stored as the DockStyle enum value written as a decimal string, e.g.
         // DockStyle.Left becomes "3".
-        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripDock[serverIndex] = ((int)dock).ToString();
+        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripDock[serverIndex] = ((int)dock).ToString();
         SaveSettings();
     }
     private void SaveSettings()
     {
-        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().Save();
+        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().Save();
         // false tells the owner the saved settings changed. Only choosing an accent color passes
         // true.
         settingChanged.Invoke(false);
@@ -62,7 +62,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             dialog.AnyColor = true;
             // The strip color is stored as a decimal ARGB integer string, so FromArgb restores the
             // alpha along with the RGB channels.
-            dialog.Color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[serverIndex]));
+            dialog.Color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripColor[serverIndex]));
             if (dialog.ShowDialog() != DialogResult.OK)
             {
                 return;
@@ -71,7 +71,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             {
                 // Picking a new strip color also clears any accent on the tab header, so the new
                 // strip color shows unmixed.
-                SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[serverIndex] = (dialog.Color.ToArgb()).ToString();
+                SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripColor[serverIndex] = (dialog.Color.ToArgb()).ToString();
                 ((TabHeaderControl)SourceControl).SetAccentColor(Color.Empty);
                 SaveSettings();
                 SourceControl.Refresh();
@@ -95,7 +95,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             dialog.FullOpen = true;
             dialog.SolidColorOnly = false;
             dialog.AnyColor = true;
-            dialog.Color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[serverIndex]));
+            dialog.Color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripColor[serverIndex]));
             if (dialog.ShowDialog() != DialogResult.OK)
             {
                 return;
@@ -109,9 +109,8 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
         }
         UpdateDockImages();
     }
-    private Bitmap CreateDockImage(Color clr)
+    private Bitmap CreateDockImage(Color color)
     {
-        Bitmap result;
         Bitmap bitmap = new Bitmap(42, 42);
         using (Graphics graphics = Graphics.FromImage(bitmap))
         {
@@ -119,7 +118,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
             graphics.FillRectangle(Brushes.White, 0, 0, bitmap.Width - 1, bitmap.Height - 1);
             graphics.DrawRectangle(Pens.Black, 0, 0, bitmap.Width - 1, bitmap.Height - 1);
 
-            using (Brush brush = new SolidBrush(clr))
+            using (Brush brush = new SolidBrush(color))
             {
                 // The colored band covers rows 1 to 33 and is 38 pixels wide, leaving white below
                 // it. Unrotated, the band sits at the top; the rotations below move it to the
@@ -127,8 +126,7 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
                 graphics.FillRectangle(brush, 1, 1, bitmap.Width - 4, 33);
             }
         }
-        result = bitmap;
-        return result;
+        return bitmap;
     }
     private void UpdateDockImages()
     {
@@ -138,27 +136,27 @@ internal sealed partial class WindowColorMenu : System.Windows.Forms.ContextMenu
         if (serverIndex >= 0)
         {
             Color color;
-            color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().StripColor[serverIndex]));
+            color = Color.FromArgb(System.Convert.ToInt32(SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default().StripColor[serverIndex]));
             image = CreateDockImage(color);
             // The images of the previous update are released once replaced.
-            Image[] previous = { zy.Image, aaa.Image, aab.Image, zz.Image };
+            Image[] previous = { topItem.Image, rightItem.Image, bottomItem.Image, leftItem.Image };
             // Each menu item gets its own copy, because the source bitmap is disposed at the end
             // of this method.
-            zy.Image = (Bitmap)image.Clone();
+            topItem.Image = (Bitmap)image.Clone();
 
             rotated = (Bitmap)image.Clone();
             // Rotate90FlipNone turns the image clockwise, so the band moves to the right edge. A
             // 180-degree turn puts it at the bottom, and a 270-degree turn puts it at the left.
             rotated.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            aaa.Image = rotated;
+            rightItem.Image = rotated;
 
             rotated = (Bitmap)image.Clone();
             rotated.RotateFlip(RotateFlipType.Rotate180FlipNone);
-            aab.Image = rotated;
+            bottomItem.Image = rotated;
 
             rotated = (Bitmap)image.Clone();
             rotated.RotateFlip(RotateFlipType.Rotate270FlipNone);
-            zz.Image = rotated;
+            leftItem.Image = rotated;
 
             image.Dispose();
             foreach (Image old in previous)

@@ -32,7 +32,7 @@ public partial class WindowColoringController : PackageBase
 
     internal ObjectTreeHost objectTreeHost;
 
-    public override ApplicationSettingsBase Settings => WindowColoringSettings.a();
+    public override ApplicationSettingsBase Settings => WindowColoringSettings.Default();
 
     static WindowColoringController()
     {
@@ -40,7 +40,7 @@ public partial class WindowColoringController : PackageBase
         {
             // The settings context is given a fresh GUID once per process. Any failure here is
             // swallowed so the type initializer never throws.
-            WindowColoringSettings.a().Context["Gaffer"] = Guid.NewGuid().ToString();
+            WindowColoringSettings.Default().Context["Gaffer"] = Guid.NewGuid().ToString();
         }
         catch (Exception)
         {
@@ -55,7 +55,7 @@ public partial class WindowColoringController : PackageBase
     {
         try
         {
-            if (WindowColoringSettings.a().ShowExecAnimationOnTab)
+            if (WindowColoringSettings.Default().ShowExecAnimationOnTab)
             {
                 Control control = base.Host.QueryEditor.EditorControl;
                 if (control != null)
@@ -77,7 +77,7 @@ public partial class WindowColoringController : PackageBase
     {
         try
         {
-            if (!WindowColoringSettings.a().ShowExecAnimationOnTab)
+            if (!WindowColoringSettings.Default().ShowExecAnimationOnTab)
             {
                 return;
             }
@@ -136,49 +136,48 @@ public partial class WindowColoringController : PackageBase
         // The whole map is rebuilt from settings on every load. Coloring is reapplied and the tree
         // hosts are refreshed after the rebuild, so they never read a half-filled list.
         entries.Clear();
-        int num = 1;
-        DateTime now = DateTime.Now;
-        Random random = new Random(now.Millisecond);
-        for (int i = 0; i < WindowColoringSettings.a().ServerName.Count; i++)
+        int duplicateNumber = 1;
+        Random random = new Random(DateTime.Now.Millisecond);
+        for (int i = 0; i < WindowColoringSettings.Default().ServerName.Count; i++)
         {
-            string item = WindowColoringSettings.a().ServerName[i];
+            string item = WindowColoringSettings.Default().ServerName[i];
             // Entry keys are upper-cased, so names differing only in case collide. A duplicate
             // gets a "[n]" prefix with a running counter, e.g. a second "prod" becomes "[1]prod",
             // which keeps SortedList.Add from throwing.
             if (entries.ContainsKey(item.ToUpper()))
             {
-                item = string.Format("[{0}]{1}", num, item);
-                num++;
+                item = string.Format("[{0}]{1}", duplicateNumber, item);
+                duplicateNumber++;
             }
-            if (WindowColoringSettings.a().StripIsRegex.Count <= i)
+            if (WindowColoringSettings.Default().StripIsRegex.Count <= i)
             {
-                WindowColoringSettings.a().StripIsRegex.Add(bool.FalseString);
+                WindowColoringSettings.Default().StripIsRegex.Add(bool.FalseString);
             }
-            if (WindowColoringSettings.a().ColoringEnabled.Count <= i)
+            if (WindowColoringSettings.Default().ColoringEnabled.Count <= i)
             {
-                WindowColoringSettings.a().ColoringEnabled.Add(bool.TrueString);
+                WindowColoringSettings.Default().ColoringEnabled.Add(bool.TrueString);
             }
-            if (WindowColoringSettings.a().StripDock.Count <= i)
+            if (WindowColoringSettings.Default().StripDock.Count <= i)
             {
-                WindowColoringSettings.a().StripDock.Add(((int)DockStyle.Top).ToString());
+                WindowColoringSettings.Default().StripDock.Add(((int)DockStyle.Top).ToString());
             }
-            if (WindowColoringSettings.a().StripColor.Count <= i)
+            if (WindowColoringSettings.Default().StripColor.Count <= i)
             {
                 // The default strip colour is random, with each channel drawn from 0 to 35. The
                 // generator is seeded from the current millisecond, so two servers padded in one
                 // pass usually get different colours.
                 System.Drawing.Color color = System.Drawing.Color.FromArgb(random.Next(0, 0x24), random.Next(0, 0x24), random.Next(0, 0x24));
-                WindowColoringSettings.a().StripColor.Add(color.ToArgb().ToString());
+                WindowColoringSettings.Default().StripColor.Add(color.ToArgb().ToString());
             }
-            if (WindowColoringSettings.a().CustomText.Count <= i)
+            if (WindowColoringSettings.Default().CustomText.Count <= i)
             {
-                WindowColoringSettings.a().CustomText.Add("");
+                WindowColoringSettings.Default().CustomText.Add("");
             }
-            if (WindowColoringSettings.a().CustomTextColor.Count <= i)
+            if (WindowColoringSettings.Default().CustomTextColor.Count <= i)
             {
-                WindowColoringSettings.a().CustomTextColor.Add(System.Drawing.Color.Black.ToArgb().ToString());
+                WindowColoringSettings.Default().CustomTextColor.Add(System.Drawing.Color.Black.ToArgb().ToString());
             }
-            DisplayStyle value = new DisplayStyle(WindowColoringSettings.a().ServerName[i], Convert.ToBoolean(WindowColoringSettings.a().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.a().ColoringEnabled[i]), Convert.ToInt32(WindowColoringSettings.a().StripDock[i]), System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[i])), WindowColoringSettings.a().CustomText[i], System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().CustomTextColor[i])));
+            DisplayStyle value = new DisplayStyle(WindowColoringSettings.Default().ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.Default().ColoringEnabled[i]), Convert.ToInt32(WindowColoringSettings.Default().StripDock[i]), System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default().StripColor[i])), WindowColoringSettings.Default().CustomText[i], System.Drawing.Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default().CustomTextColor[i])));
             entries.Add(item.ToUpper(), value);
         }
         ApplyColoring(null);
@@ -196,9 +195,9 @@ public partial class WindowColoringController : PackageBase
     {
         // Children are scanned from last to first, so the most recently added TabHeaderControl
         // wins when there are several.
-        for (int num = parent.Controls.Count - 1; num >= 0; num--)
+        for (int i = parent.Controls.Count - 1; i >= 0; i--)
         {
-            Control control = parent.Controls[num];
+            Control control = parent.Controls[i];
             if (control is TabHeaderControl)
             {
                 return control as TabHeaderControl;
@@ -284,9 +283,9 @@ public partial class WindowColoringController : PackageBase
             // animates between a fixed dark colour and the tab colour over 3 seconds,
             // auto-reversing and repeating forever. The animation lasts until the tab is recolored
             // after SetActive(false).
-            if (WindowColoringSettings.a().ShowExecAnimationOnTab && tab.IsActive())
+            if (WindowColoringSettings.Default().ShowExecAnimationOnTab && tab.IsActive())
             {
-                color = Color.FromRgb((byte)36, (byte)37, (byte)38);
+                color = Color.FromRgb(36, 37, 38);
                 ColorAnimation colorAnimation = new ColorAnimation();
                 colorAnimation.Duration = (Duration)TimeSpan.FromSeconds(3.0);
                 colorAnimation.RepeatBehavior = RepeatBehavior.Forever;
@@ -294,15 +293,15 @@ public partial class WindowColoringController : PackageBase
                 colorAnimation.To = Color.FromArgb(tab.GetBackColor().A, tab.GetBackColor().R, tab.GetBackColor().G, tab.GetBackColor().B);
                 colorAnimation.AutoReverse = true;
                 LinearGradientBrush linearGradientBrush = new LinearGradientBrush();
-                GradientStop gradientStop = new GradientStop(color, 0.0);
+                GradientStop animatedStop = new GradientStop(color, 0.0);
                 // The second stop has offset 2.0, beyond the 0 to 1 brush range, so only part of
                 // the gradient toward the tab colour shows on the border.
-                GradientStop gradientStop2 = new GradientStop(Color.FromArgb(tab.GetBackColor().A, tab.GetBackColor().R, tab.GetBackColor().G, tab.GetBackColor().B), 2.0);
-                linearGradientBrush.GradientStops.Add(gradientStop);
-                linearGradientBrush.GradientStops.Add(gradientStop2);
+                GradientStop tabColorStop = new GradientStop(Color.FromArgb(tab.GetBackColor().A, tab.GetBackColor().R, tab.GetBackColor().G, tab.GetBackColor().B), 2.0);
+                linearGradientBrush.GradientStops.Add(animatedStop);
+                linearGradientBrush.GradientStops.Add(tabColorStop);
                 border.BorderBrush = linearGradientBrush;
                 border.BorderThickness = new System.Windows.Thickness(2.0, 4.0, 2.0, 2.0);
-                gradientStop.BeginAnimation(GradientStop.ColorProperty, colorAnimation);
+                animatedStop.BeginAnimation(GradientStop.ColorProperty, colorAnimation);
             }
             else
             {

@@ -16,8 +16,7 @@ internal sealed class WindowColoringHelper
 {
 	public static string GetText()
 	{
-		string result = ResourceStrings.GetString(31773);
-		return result;
+		return ResourceStrings.GetString(31773);
 	}
 
 	public static bool IsServerTreeNode(TreeNode node)
@@ -40,8 +39,7 @@ internal sealed class WindowColoringHelper
 			{
 				if (control.Visible)
 				{
-					Color result = (control as TabHeaderControl).GetBackColor();
-					return result;
+					return (control as TabHeaderControl).GetBackColor();
 				}
 			}
 		}
@@ -52,51 +50,50 @@ internal sealed class WindowColoringHelper
 
 	public static Color GetWindowColor(UIConnectionInfo connectionInfo)
 	{
-		if (connectionInfo == null || !WindowColoringSettings.a().Enabled)
+		if (connectionInfo == null || !WindowColoringSettings.Default().Enabled)
 		{
 			return Color.Empty;
 		}
 		// Server and database names are upper-cased before matching, so exact-match rules only hit
 		// when stored in upper case.
-		string text = connectionInfo.ServerName.ToUpper();
-		string text2 = UIConnectionInfoUtil.GetDatabaseName(connectionInfo).ToUpper();
-		DisplayStyle q2 = null;
-		for (int i = EmbeddedResourceReader.GetIntValue(0); i < WindowColoringSettings.a().ServerName.Count; i = i + EmbeddedResourceReader.GetIntValue(1))
+		string serverName = connectionInfo.ServerName.ToUpper();
+		string databaseName = UIConnectionInfoUtil.GetDatabaseName(connectionInfo).ToUpper();
+		DisplayStyle match = null;
+		for (int i = EmbeddedResourceReader.GetIntValue(0); i < WindowColoringSettings.Default().ServerName.Count; i = i + EmbeddedResourceReader.GetIntValue(1))
 		{
-			DisplayStyle q3 = new DisplayStyle(WindowColoringSettings.a().ServerName[i], Convert.ToBoolean(WindowColoringSettings.a().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.a().ColoringEnabled[i]), EmbeddedResourceReader.GetIntValue(0), Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[i])), "", Color.Empty);
-			// The IsDefault branch treats Code and Alias as regular expressions; the other branch
-			// compares them as exact strings.
-			if (q3.IsEnabled() && q3.IsDefault())
+			DisplayStyle style = new DisplayStyle(WindowColoringSettings.Default().ServerName[i], Convert.ToBoolean(WindowColoringSettings.Default().StripIsRegex[i]), Convert.ToBoolean(WindowColoringSettings.Default().ColoringEnabled[i]), EmbeddedResourceReader.GetIntValue(0), Color.FromArgb(Convert.ToInt32(WindowColoringSettings.Default().StripColor[i])), "", Color.Empty);
+			// The IsRegex branch treats ServerName and DatabaseName as regular expressions; the
+			// other branch compares them as exact strings.
+			if (style.IsEnabled() && style.IsRegex())
 			{
-				if (Regex.IsMatch(text, q3.Code()) && (Regex.IsMatch(text2, q3.Alias()) || q3.Alias() == ""))
+				if (Regex.IsMatch(serverName, style.ServerName()) && (Regex.IsMatch(databaseName, style.DatabaseName()) || style.DatabaseName() == ""))
 				{
-					q2 = q3;
-					// A rule with an empty Alias matches any database and only holds as a
+					match = style;
+					// A rule with an empty DatabaseName matches any database and only holds as a
 					// fallback: the loop goes on, and a later match replaces it. A rule with a
 					// database pattern ends the search.
-					if (q3.Alias() == "")
+					if (style.DatabaseName() == "")
 					{
 						continue;
 					}
 					break;
 				}
 			}
-			else if (q3.IsEnabled() && text == q3.Code() && (text2 == q3.Alias() || q3.Alias() == ""))
+			else if (style.IsEnabled() && serverName == style.ServerName() && (databaseName == style.DatabaseName() || style.DatabaseName() == ""))
 			{
-				q2 = q3;
-				if (q3.Alias() != "")
+				match = style;
+				if (style.DatabaseName() != "")
 				{
 					break;
 				}
 			}
 		}
 		// No enabled rule matched, or there are no rules at all.
-		if (q2 == null)
+		if (match == null)
 		{
 			return Color.Empty;
 		}
-		Color result = q2.BackColor();
-		return result;
+		return match.BackColor();
 	}
 
 	public static bool ShouldFormatText()
