@@ -559,15 +559,15 @@ public partial class TableExportWorker : PackageBase
         value = value.Replace(ResourceStrings.GetString(64257), ResourceStrings.GetString(64271)).Replace(ResourceStrings.GetString(64266), ResourceStrings.GetString(64264));
         // Contains wraps the value in wildcards on both sides, StartsWith adds one after it, and
         // EndsWith adds one before it. Any other mode leaves the value unwildcarded.
-        if (mode == ItemValuePair.Contains)
+        if (mode == SearchMode.Contains)
         {
             value = string.Concat(ResourceStrings.GetString(64266), value, ResourceStrings.GetString(64266));
         }
-        else if (mode == ItemValuePair.StartsWith)
+        else if (mode == SearchMode.StartsWith)
         {
             value += ResourceStrings.GetString(64266);
         }
-        else if (mode == ItemValuePair.EndsWith)
+        else if (mode == SearchMode.EndsWith)
         {
             value = string.Concat(ResourceStrings.GetString(64266), value);
         }
