@@ -2,39 +2,39 @@
 /// The aspect instances that the woven methods of one class call, one field a method. The class's
 /// static constructor calls Initialize before any of them runs.
 /// </summary>
-internal static class AspectHandles17
+internal static class DerivedTableColumnVisitorAspects
 {
-    public static ExceptionHandlingAspect b;
-    public static ExceptionHandlingAspect d;
-    public static ExceptionHandlingAspect f;
-    public static ExceptionHandlingAspect h;
-    public static ExceptionHandlingAspect j;
+    public static ExceptionHandlingAspect GetColumnsAspect;
+    public static ExceptionHandlingAspect SetColumnsAspect;
+    public static ExceptionHandlingAspect ConstructorAspect;
+    public static ExceptionHandlingAspect VisitBinaryQueryExpressionAspect;
+    public static ExceptionHandlingAspect VisitQuerySpecificationAspect;
 
     public static void Initialize()
     {
-        b = new ExceptionHandlingAspect();
-        d = new ExceptionHandlingAspect();
-        f = new ExceptionHandlingAspect();
-        h = new ExceptionHandlingAspect();
-        j = new ExceptionHandlingAspect();
+        GetColumnsAspect = new ExceptionHandlingAspect();
+        SetColumnsAspect = new ExceptionHandlingAspect();
+        ConstructorAspect = new ExceptionHandlingAspect();
+        VisitBinaryQueryExpressionAspect = new ExceptionHandlingAspect();
+        VisitQuerySpecificationAspect = new ExceptionHandlingAspect();
     }
 }
 
-internal static class AspectHandles18
+internal static class ColumnInfoAspects
 {
-    public static ExceptionHandlingAspect b;
-    public static ExceptionHandlingAspect d;
-    public static ExceptionHandlingAspect f;
+    public static ExceptionHandlingAspect MatchesColumnAspect;
+    public static ExceptionHandlingAspect CloneAspect;
+    public static ExceptionHandlingAspect ConstructorAspect;
 
     public static void Initialize()
     {
-        b = new ExceptionHandlingAspect();
-        d = new ExceptionHandlingAspect();
-        f = new ExceptionHandlingAspect();
+        MatchesColumnAspect = new ExceptionHandlingAspect();
+        CloneAspect = new ExceptionHandlingAspect();
+        ConstructorAspect = new ExceptionHandlingAspect();
     }
 }
 
-internal static class AspectHandles38
+internal static class StatementWriterAspects
 {
 
     public static void Initialize()
@@ -42,99 +42,99 @@ internal static class AspectHandles38
     }
 }
 
-internal static class AspectHandles42
+internal static class FormatterBaseAspects
 {
-    public static ExceptionHandlingAspect d;
-    public static ExceptionHandlingAspect f;
+    public static ExceptionHandlingAspect FormatValueAspect;
+    public static ExceptionHandlingAspect BuildLiteralAspect;
 
     public static void Initialize()
     {
-        d = new ExceptionHandlingAspect();
-        f = new ExceptionHandlingAspect();
+        FormatValueAspect = new ExceptionHandlingAspect();
+        BuildLiteralAspect = new ExceptionHandlingAspect();
     }
 }
 
-internal static class AspectHandles43
+internal static class GridInserterAspects
 {
-    public static ExceptionHandlingAspect d;
-    public static ExceptionHandlingAspect h;
+    public static ExceptionHandlingAspect ApplyOffsetAspect;
+    public static ExceptionHandlingAspect FlushToBufferOrClipboardAspect;
 
     public static void Initialize()
     {
-        d = new ExceptionHandlingAspect();
-        h = new ExceptionHandlingAspect();
+        ApplyOffsetAspect = new ExceptionHandlingAspect();
+        FlushToBufferOrClipboardAspect = new ExceptionHandlingAspect();
     }
 }
 
-internal static class AspectHandles44
+internal static class GridRowExporterAspects
 {
-    public static ExceptionHandlingAspect f;
-    public static ExceptionHandlingAspect h;
+    public static ExceptionHandlingAspect TryGetAllStatementsAspect;
+    public static ExceptionHandlingAspect TryCopyToBufferAspect;
 
     public static void Initialize()
     {
-        f = new ExceptionHandlingAspect();
-        h = new ExceptionHandlingAspect();
+        TryGetAllStatementsAspect = new ExceptionHandlingAspect();
+        TryCopyToBufferAspect = new ExceptionHandlingAspect();
     }
 }
 
-internal static class AspectHandles47
+internal static class InsertStatementsCommandAspects
 {
-    public static ExceptionHandlingAspect d;
-    public static ExceptionHandlingAspect h;
+    public static ExceptionHandlingAspect ApplyOffsetAspect;
+    public static ExceptionHandlingAspect OutputStatementsAspect;
 
     public static void Initialize()
     {
-        d = new ExceptionHandlingAspect();
-        h = new ExceptionHandlingAspect();
+        ApplyOffsetAspect = new ExceptionHandlingAspect();
+        OutputStatementsAspect = new ExceptionHandlingAspect();
     }
 }
 
-internal static class AspectHandleSet07
+internal static class EditorContextMenuAspects
 {
-    public static ExceptionHandlingAspect d;
-    public static ExceptionHandlingAspect f;
-    public static ExceptionHandlingAspect h;
-    public static ExceptionHandlingAspect j;
-    public static ExceptionHandlingAspect l;
-    public static ExceptionHandlingAspect n;
-    public static ExceptionHandlingAspect p;
-    public static ExceptionHandlingAspect r;
-    public static ExceptionHandlingAspect t;
+    public static ExceptionHandlingAspect CopyToClipboardClickAspect;
+    public static ExceptionHandlingAspect ReplaceWindowTextClickAspect;
+    public static ExceptionHandlingAspect InsertAtStartClickAspect;
+    public static ExceptionHandlingAspect InsertAtEndClickAspect;
+    public static ExceptionHandlingAspect InsertAtCursorClickAspect;
+    public static ExceptionHandlingAspect ReplaceActiveDocumentClickAspect;
+    public static ExceptionHandlingAspect ReplaceDocumentTextAspect;
+    public static ExceptionHandlingAspect GetSelectedTextAspect;
+    public static ExceptionHandlingAspect InitializeComponentAspect;
 
     public static void Initialize()
     {
-        d = new ExceptionHandlingAspect();
-        f = new ExceptionHandlingAspect();
-        h = new ExceptionHandlingAspect();
-        j = new ExceptionHandlingAspect();
-        l = new ExceptionHandlingAspect();
-        n = new ExceptionHandlingAspect();
-        p = new ExceptionHandlingAspect();
-        r = new ExceptionHandlingAspect();
-        t = new ExceptionHandlingAspect();
+        CopyToClipboardClickAspect = new ExceptionHandlingAspect();
+        ReplaceWindowTextClickAspect = new ExceptionHandlingAspect();
+        InsertAtStartClickAspect = new ExceptionHandlingAspect();
+        InsertAtEndClickAspect = new ExceptionHandlingAspect();
+        InsertAtCursorClickAspect = new ExceptionHandlingAspect();
+        ReplaceActiveDocumentClickAspect = new ExceptionHandlingAspect();
+        ReplaceDocumentTextAspect = new ExceptionHandlingAspect();
+        GetSelectedTextAspect = new ExceptionHandlingAspect();
+        InitializeComponentAspect = new ExceptionHandlingAspect();
     }
 }
 
-internal static class AspectHandleSet22
+internal static class ShowPlanNodeMapperAspects
 {
-    public static ExceptionHandlingAspect l;
-    public static ExceptionHandlingAspect n;
-    public static ExceptionHandlingAspect t;
-    public static ExceptionHandlingAspect v;
-    public static ExceptionHandlingAspect ad;
+    public static ExceptionHandlingAspect GetStoredItemAspect;
+    public static ExceptionHandlingAspect SetStoredItemAspect;
+    public static ExceptionHandlingAspect BuildNodeDataAspect;
+    public static ExceptionHandlingAspect FormatValueAspect;
+    public static ExceptionHandlingAspect GetOrCreatePanelAspect;
 
     public static void Initialize()
     {
-        l = new ExceptionHandlingAspect();
-        n = new ExceptionHandlingAspect();
-        t = new ExceptionHandlingAspect();
-        v = new ExceptionHandlingAspect();
-        ad = new ExceptionHandlingAspect();
+        GetStoredItemAspect = new ExceptionHandlingAspect();
+        SetStoredItemAspect = new ExceptionHandlingAspect();
+        BuildNodeDataAspect = new ExceptionHandlingAspect();
+        FormatValueAspect = new ExceptionHandlingAspect();
+        GetOrCreatePanelAspect = new ExceptionHandlingAspect();
     }
 }
 
-internal static class AspectCacheTen
+internal static class TabHeaderControlAspects
 {
     public static ExceptionHandlingAspect GetTabItemAspect;
     public static ExceptionHandlingAspect SetTabItemAspect;

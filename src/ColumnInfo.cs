@@ -43,7 +43,7 @@ internal sealed class ColumnInfo
         arguments.Arg0 = a;
         arguments.Arg1 = s;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        AspectHandles18.b.OnEntry(args);
+        ColumnInfoAspects.MatchesColumnAspect.OnEntry(args);
         try
         {
             // Both parts must match using ordinal, case-sensitive string equality. The plain name
@@ -53,7 +53,7 @@ internal sealed class ColumnInfo
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectHandles18.b.OnException(args);
+            ColumnInfoAspects.MatchesColumnAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -68,7 +68,7 @@ internal sealed class ColumnInfo
         }
         finally
         {
-            AspectHandles18.b.OnExit(args);
+            ColumnInfoAspects.MatchesColumnAspect.OnExit(args);
         }
         return result;
     }
@@ -84,7 +84,7 @@ internal sealed class ColumnInfo
     {
         ColumnInfo result = null;
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectHandles18.d.OnEntry(args);
+        ColumnInfoAspects.CloneAspect.OnEntry(args);
         try
         {
             // The strings are immutable and can be shared, but ColumnList is copied with ToList.
@@ -109,7 +109,7 @@ internal sealed class ColumnInfo
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectHandles18.d.OnException(args);
+            ColumnInfoAspects.CloneAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -124,7 +124,7 @@ internal sealed class ColumnInfo
         }
         finally
         {
-            AspectHandles18.d.OnExit(args);
+            ColumnInfoAspects.CloneAspect.OnExit(args);
         }
         return result;
     }
@@ -132,14 +132,14 @@ internal sealed class ColumnInfo
     public ColumnInfo()
     {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectHandles18.f.OnEntry(args);
+        ColumnInfoAspects.ConstructorAspect.OnEntry(args);
         try
         {
         }
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectHandles18.f.OnException(args);
+            ColumnInfoAspects.ConstructorAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -154,12 +154,12 @@ internal sealed class ColumnInfo
         }
         finally
         {
-            AspectHandles18.f.OnExit(args);
+            ColumnInfoAspects.ConstructorAspect.OnExit(args);
         }
     }
 
     static ColumnInfo()
     {
-        AspectHandles18.Initialize();
+        ColumnInfoAspects.Initialize();
     }
 }

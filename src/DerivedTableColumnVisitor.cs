@@ -21,7 +21,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
     {
         List<ColumnInfo> result = null;
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectHandles17.b.OnEntry(args);
+        DerivedTableColumnVisitorAspects.GetColumnsAspect.OnEntry(args);
         try
         {
             result = this.columns;
@@ -29,7 +29,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectHandles17.b.OnException(args);
+            DerivedTableColumnVisitorAspects.GetColumnsAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -44,7 +44,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         }
         finally
         {
-            AspectHandles17.b.OnExit(args);
+            DerivedTableColumnVisitorAspects.GetColumnsAspect.OnExit(args);
         }
         return result;
     }
@@ -54,7 +54,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         Arguments<List<ColumnInfo>> arguments = new Arguments<List<ColumnInfo>>();
         arguments.Arg0 = value;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        AspectHandles17.d.OnEntry(args);
+        DerivedTableColumnVisitorAspects.SetColumnsAspect.OnEntry(args);
         try
         {
             this.columns = value;
@@ -62,7 +62,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectHandles17.d.OnException(args);
+            DerivedTableColumnVisitorAspects.SetColumnsAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -77,7 +77,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         }
         finally
         {
-            AspectHandles17.d.OnExit(args);
+            DerivedTableColumnVisitorAspects.SetColumnsAspect.OnExit(args);
         }
     }
 
@@ -88,7 +88,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         arguments.Arg1 = r;
         arguments.Arg2 = c;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        AspectHandles17.f.OnEntry(args);
+        DerivedTableColumnVisitorAspects.ConstructorAspect.OnEntry(args);
         try
         {
             this.SetColumns(new List<ColumnInfo>());
@@ -98,7 +98,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectHandles17.f.OnException(args);
+            DerivedTableColumnVisitorAspects.ConstructorAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -113,7 +113,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         }
         finally
         {
-            AspectHandles17.f.OnExit(args);
+            DerivedTableColumnVisitorAspects.ConstructorAspect.OnExit(args);
         }
     }
 
@@ -122,7 +122,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         Arguments<BinaryQueryExpression> arguments = new Arguments<BinaryQueryExpression>();
         arguments.Arg0 = node;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        AspectHandles17.h.OnEntry(args);
+        DerivedTableColumnVisitorAspects.VisitBinaryQueryExpressionAspect.OnEntry(args);
         try
         {
             // The left branch is read before base.Visit so that it supplies the names. Setting
@@ -138,7 +138,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectHandles17.h.OnException(args);
+            DerivedTableColumnVisitorAspects.VisitBinaryQueryExpressionAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -153,7 +153,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         }
         finally
         {
-            AspectHandles17.h.OnExit(args);
+            DerivedTableColumnVisitorAspects.VisitBinaryQueryExpressionAspect.OnExit(args);
         }
     }
 
@@ -162,7 +162,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         Arguments<QuerySpecification> arguments = new Arguments<QuerySpecification>();
         arguments.Arg0 = node;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        AspectHandles17.j.OnEntry(args);
+        DerivedTableColumnVisitorAspects.VisitQuerySpecificationAspect.OnEntry(args);
         try
         {
             // Both flags must be false. visited stops a second pass over nested or later
@@ -252,7 +252,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         catch (Exception ex)
         {
             args.Exception = ex;
-            AspectHandles17.j.OnException(args);
+            DerivedTableColumnVisitorAspects.VisitQuerySpecificationAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -267,7 +267,7 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         }
         finally
         {
-            AspectHandles17.j.OnExit(args);
+            DerivedTableColumnVisitorAspects.VisitQuerySpecificationAspect.OnExit(args);
         }
     }
 
@@ -278,6 +278,6 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
 
     static DerivedTableColumnVisitor()
     {
-        AspectHandles17.Initialize();
+        DerivedTableColumnVisitorAspects.Initialize();
     }
 }

@@ -24,7 +24,7 @@ internal sealed class EditorContextMenu:
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
         executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.d.OnEntry(executionArgs);
+        global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnEntry(executionArgs);
         try
         {
             // Clipboard.SetText rejects a null or empty string, so an empty selection or a
@@ -34,7 +34,7 @@ internal sealed class EditorContextMenu:
         catch(global::System.Exception exception_0)
         {
             executionArgs.Exception = exception_0;
-            global::AspectHandleSet07.d.OnException(executionArgs);
+            global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnException(executionArgs);
             // Continue and Return both drop the exception so the click ends quietly;
             // ThrowException rethrows whatever exception the aspect left in Exception, and any
             // other value rethrows the original.
@@ -54,7 +54,7 @@ internal sealed class EditorContextMenu:
         {
             // OnExit runs on every path, including after a swallowed exception, so the aspect
             // always sees entry and exit in pairs.
-            global::AspectHandleSet07.d.OnExit(executionArgs);
+            global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnExit(executionArgs);
         }
     }
     private void ReplaceWindowTextClick(
@@ -71,7 +71,7 @@ internal sealed class EditorContextMenu:
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
         executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.f.OnEntry(executionArgs);
+        global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnEntry(executionArgs);
         try
         {
             text = this.GetSelectedText();
@@ -88,7 +88,7 @@ internal sealed class EditorContextMenu:
         catch(global::System.Exception exception_0)
         {
             executionArgs.Exception = exception_0;
-            global::AspectHandleSet07.f.OnException(executionArgs);
+            global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnException(executionArgs);
             switch(executionArgs.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
@@ -103,7 +103,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.f.OnExit(executionArgs);
+            global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnExit(executionArgs);
         }
     }
     private void InsertAtStartClick(
@@ -120,7 +120,7 @@ internal sealed class EditorContextMenu:
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
         executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.h.OnEntry(executionArgs);
+        global::EditorContextMenuAspects.InsertAtStartClickAspect.OnEntry(executionArgs);
         try
         {
             try
@@ -142,7 +142,7 @@ internal sealed class EditorContextMenu:
             catch(global::System.Exception exception_0)
             {
                 executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.h.OnException(executionArgs);
+                global::EditorContextMenuAspects.InsertAtStartClickAspect.OnException(executionArgs);
                 switch(executionArgs.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
@@ -158,7 +158,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.h.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InsertAtStartClickAspect.OnExit(executionArgs);
         }
     }
     private void InsertAtEndClick(
@@ -175,7 +175,7 @@ internal sealed class EditorContextMenu:
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
         executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.j.OnEntry(executionArgs);
+        global::EditorContextMenuAspects.InsertAtEndClickAspect.OnEntry(executionArgs);
         try
         {
             try
@@ -193,7 +193,7 @@ internal sealed class EditorContextMenu:
             catch(global::System.Exception exception_0)
             {
                 executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.j.OnException(executionArgs);
+                global::EditorContextMenuAspects.InsertAtEndClickAspect.OnException(executionArgs);
                 switch(executionArgs.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
@@ -209,7 +209,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.j.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InsertAtEndClickAspect.OnExit(executionArgs);
         }
     }
     private void InsertAtCursorClick(
@@ -226,7 +226,7 @@ internal sealed class EditorContextMenu:
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
         executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.l.OnEntry(executionArgs);
+        global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnEntry(executionArgs);
         try
         {
             try
@@ -249,7 +249,7 @@ internal sealed class EditorContextMenu:
             catch(global::System.Exception exception_0)
             {
                 executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.l.OnException(executionArgs);
+                global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnException(executionArgs);
                 switch(executionArgs.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
@@ -265,7 +265,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.l.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnExit(executionArgs);
         }
     }
     private void ReplaceActiveDocumentClick(
@@ -281,7 +281,7 @@ internal sealed class EditorContextMenu:
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
         executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.n.OnEntry(executionArgs);
+        global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnEntry(executionArgs);
         try
         {
             try
@@ -294,7 +294,7 @@ internal sealed class EditorContextMenu:
             catch(global::System.Exception exception_0)
             {
                 executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.n.OnException(executionArgs);
+                global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnException(executionArgs);
                 switch(executionArgs.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
@@ -310,7 +310,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.n.OnExit(executionArgs);
+            global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnExit(executionArgs);
         }
     }
     private void ReplaceDocumentText(
@@ -326,7 +326,7 @@ internal sealed class EditorContextMenu:
         arguments.Arg0 = text;
         arguments.Arg1 = document;
         executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.p.OnEntry(executionArgs);
+        global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnEntry(executionArgs);
         try
         {
             // A null document or one with no text view is skipped without error, so a replace with
@@ -348,7 +348,7 @@ internal sealed class EditorContextMenu:
         catch(global::System.Exception exception_0)
         {
             executionArgs.Exception = exception_0;
-            global::AspectHandleSet07.p.OnException(executionArgs);
+            global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnException(executionArgs);
             switch(executionArgs.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
@@ -363,7 +363,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.p.OnExit(executionArgs);
+            global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnExit(executionArgs);
         }
     }
     private string GetSelectedText()
@@ -375,7 +375,7 @@ internal sealed class EditorContextMenu:
         global::PostSharp.Aspects.Arguments arguments;
         arguments = global::PostSharp.Aspects.Arguments.Empty;
         executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.r.OnEntry(executionArgs);
+        global::EditorContextMenuAspects.GetSelectedTextAspect.OnEntry(executionArgs);
         try
         {
             try
@@ -415,7 +415,7 @@ internal sealed class EditorContextMenu:
             catch(global::System.Exception exception_0)
             {
                 executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.r.OnException(executionArgs);
+                global::EditorContextMenuAspects.GetSelectedTextAspect.OnException(executionArgs);
                 switch(executionArgs.FlowBehavior)
                 {
                 // When the aspect lets the exception pass (Continue or Return), result keeps its
@@ -433,7 +433,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.r.OnExit(executionArgs);
+            global::EditorContextMenuAspects.GetSelectedTextAspect.OnExit(executionArgs);
         }
         // The result can be null when an exception was swallowed, so callers must allow for a null
         // string.
@@ -466,7 +466,7 @@ internal sealed class EditorContextMenu:
         global::PostSharp.Aspects.Arguments arguments;
         arguments = global::PostSharp.Aspects.Arguments.Empty;
         executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.t.OnEntry(executionArgs);
+        global::EditorContextMenuAspects.InitializeComponentAspect.OnEntry(executionArgs);
         try
         {
             components = new global::System.ComponentModel.Container();
@@ -482,7 +482,7 @@ internal sealed class EditorContextMenu:
         catch(global::System.Exception exception_0)
         {
             executionArgs.Exception = exception_0;
-            global::AspectHandleSet07.t.OnException(executionArgs);
+            global::EditorContextMenuAspects.InitializeComponentAspect.OnException(executionArgs);
             switch(executionArgs.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
@@ -497,7 +497,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.t.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InitializeComponentAspect.OnExit(executionArgs);
         }
     }
     /// <summary>
@@ -507,6 +507,6 @@ internal sealed class EditorContextMenu:
     [global::PostSharp.Aspects.Internals.DebuggerAspectGeneratedCodeAttribute()]
     static EditorContextMenu()
     {
-        global::AspectHandleSet07.Initialize();
+        global::EditorContextMenuAspects.Initialize();
     }
 }

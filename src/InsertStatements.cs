@@ -69,7 +69,7 @@ internal class FormatterBase : StatementWriter
             Arg2 = trim_text,
             Arg3 = type_name
         });
-        AspectHandles42.d.OnEntry(args);
+        FormatterBaseAspects.FormatValueAspect.OnEntry(args);
         try
         {
             // Every value is built with the same quote_output flag. Callers can only choose the
@@ -79,7 +79,7 @@ internal class FormatterBase : StatementWriter
         catch (System.Exception e)
         {
             args.Exception = e;
-            AspectHandles42.d.OnException(args);
+            FormatterBaseAspects.FormatValueAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
@@ -102,7 +102,7 @@ internal class FormatterBase : StatementWriter
         }
         finally
         {
-            AspectHandles42.d.OnExit(args);
+            FormatterBaseAspects.FormatValueAspect.OnExit(args);
         }
         return result;
     }
@@ -120,7 +120,7 @@ internal class FormatterBase : StatementWriter
             Arg4 = quote_output
         });
 
-        AspectHandles42.f.OnEntry(args);
+        FormatterBaseAspects.BuildLiteralAspect.OnEntry(args);
         try
         {
             if (value_type == typeof(string))
@@ -264,7 +264,7 @@ internal class FormatterBase : StatementWriter
         catch (System.Exception e)
         {
             args.Exception = e;
-            AspectHandles42.f.OnException(args);
+            FormatterBaseAspects.BuildLiteralAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
@@ -282,7 +282,7 @@ internal class FormatterBase : StatementWriter
         }
         finally
         {
-            AspectHandles42.f.OnExit(args);
+            FormatterBaseAspects.BuildLiteralAspect.OnExit(args);
         }
 
         return result;
@@ -292,7 +292,7 @@ internal class FormatterBase : StatementWriter
     {
         // The handles must exist before any OnEntry call. The static constructor guarantees this
         // before the first instance method runs.
-        AspectHandles42.Initialize();
+        FormatterBaseAspects.Initialize();
     }
 }
 
@@ -315,7 +315,7 @@ internal sealed partial class GridInserter : FormatterBase
         {
             Arg0 = offset
         });
-        AspectHandles43.d.OnEntry(@do);
+        GridInserterAspects.ApplyOffsetAspect.OnEntry(@do);
         try
         {
             // When the feature is disabled, only a message is shown. Offset and the grid list stay
@@ -343,7 +343,7 @@ internal sealed partial class GridInserter : FormatterBase
         catch (System.Exception ex)
         {
             @do.Exception = ex;
-            AspectHandles43.d.OnException(@do);
+            GridInserterAspects.ApplyOffsetAspect.OnException(@do);
             switch (@do.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
@@ -361,7 +361,7 @@ internal sealed partial class GridInserter : FormatterBase
         }
         finally
         {
-            AspectHandles43.d.OnExit(@do);
+            GridInserterAspects.ApplyOffsetAspect.OnExit(@do);
         }
     }
 
@@ -371,7 +371,7 @@ internal sealed partial class GridInserter : FormatterBase
         {
             Arg0 = istmts
         });
-        AspectHandles43.h.OnEntry(args);
+        GridInserterAspects.FlushToBufferOrClipboardAspect.OnEntry(args);
         try
         {
             // Only two Offset values produce output. Any other value drops the statements
@@ -401,7 +401,7 @@ internal sealed partial class GridInserter : FormatterBase
         catch (System.Exception e)
         {
             args.Exception = e;
-            AspectHandles43.h.OnException(args);
+            GridInserterAspects.FlushToBufferOrClipboardAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
@@ -419,13 +419,13 @@ internal sealed partial class GridInserter : FormatterBase
         }
         finally
         {
-            AspectHandles43.h.OnExit(args);
+            GridInserterAspects.FlushToBufferOrClipboardAspect.OnExit(args);
         }
     }
 
     static GridInserter()
     {
-        AspectHandles43.Initialize();
+        GridInserterAspects.Initialize();
     }
 }
 
@@ -475,7 +475,7 @@ internal sealed partial class GridRowExporter : FormatterBase
         {
             Arg0 = e
         });
-        AspectHandles44.f.OnEntry(@if);
+        GridRowExporterAspects.TryGetAllStatementsAspect.OnEntry(@if);
 
         try
         {
@@ -518,7 +518,7 @@ internal sealed partial class GridRowExporter : FormatterBase
         catch (System.Exception ex)
         {
             @if.Exception = ex;
-            AspectHandles44.f.OnException(@if);
+            GridRowExporterAspects.TryGetAllStatementsAspect.OnException(@if);
 
             switch (@if.FlowBehavior)
             {
@@ -535,7 +535,7 @@ internal sealed partial class GridRowExporter : FormatterBase
         }
         finally
         {
-            AspectHandles44.f.OnExit(@if);
+            GridRowExporterAspects.TryGetAllStatementsAspect.OnExit(@if);
         }
 
         return result;
@@ -552,7 +552,7 @@ internal sealed partial class GridRowExporter : FormatterBase
         {
             Arg0 = e
         });
-        AspectHandles44.h.OnEntry(@add);
+        GridRowExporterAspects.TryCopyToBufferAspect.OnEntry(@add);
 
         try
         {
@@ -591,7 +591,7 @@ internal sealed partial class GridRowExporter : FormatterBase
         catch (System.Exception ex)
         {
             @add.Exception = ex;
-            AspectHandles44.h.OnException(@add);
+            GridRowExporterAspects.TryCopyToBufferAspect.OnException(@add);
             switch (@add.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
@@ -607,7 +607,7 @@ internal sealed partial class GridRowExporter : FormatterBase
         }
         finally
         {
-            AspectHandles44.h.OnExit(@add);
+            GridRowExporterAspects.TryCopyToBufferAspect.OnExit(@add);
         }
 
         return result;
@@ -615,6 +615,6 @@ internal sealed partial class GridRowExporter : FormatterBase
 
     static GridRowExporter()
     {
-        AspectHandles44.Initialize();
+        GridRowExporterAspects.Initialize();
     }
 }

@@ -25,7 +25,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		});
 		// The aspect's OnEntry, OnException and OnExit wrap the whole body, so OnExit runs even on
 		// the early returns.
-		AspectHandles47.d.OnEntry(args);
+		InsertStatementsCommandAspects.ApplyOffsetAspect.OnEntry(args);
 		try
 		{
 			if (!InsertStatementsSettings.Default.Enabled)
@@ -49,7 +49,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		catch (Exception ex)
 		{
 			args.Exception = ex;
-			AspectHandles47.d.OnException(args);
+			InsertStatementsCommandAspects.ApplyOffsetAspect.OnException(args);
 			// The exception aspect decides the outcome: Continue or Return swallow the error,
 			// ThrowException rethrows the exception it set, anything else rethrows the original.
 			switch (args.FlowBehavior)
@@ -66,7 +66,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		}
 		finally
 		{
-			AspectHandles47.d.OnExit(args);
+			InsertStatementsCommandAspects.ApplyOffsetAspect.OnExit(args);
 		}
 	}
 
@@ -76,7 +76,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		{
 			Arg0 = a
 		});
-		AspectHandles47.h.OnEntry(args);
+		InsertStatementsCommandAspects.OutputStatementsAspect.OnEntry(args);
 		try
 		{
 			if (Offset == EmbeddedResourceReader.GetIntValue(8))
@@ -101,7 +101,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		catch (Exception ex)
 		{
 			args.Exception = ex;
-			AspectHandles47.h.OnException(args);
+			InsertStatementsCommandAspects.OutputStatementsAspect.OnException(args);
 			switch (args.FlowBehavior)
 			{
 			case FlowBehavior.Continue:
@@ -116,12 +116,12 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		}
 		finally
 		{
-			AspectHandles47.h.OnExit(args);
+			InsertStatementsCommandAspects.OutputStatementsAspect.OnExit(args);
 		}
 	}
 
 	static InsertStatementsCommand()
 	{
-		AspectHandles47.Initialize();
+		InsertStatementsCommandAspects.Initialize();
 	}
 }

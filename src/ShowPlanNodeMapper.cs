@@ -30,7 +30,7 @@ internal sealed class ShowPlanNodeMapper
     {
         // Aspect handles must exist before any method of this class runs, because every method
         // calls OnEntry on them.
-        AspectHandleSet22.Initialize();
+        ShowPlanNodeMapperAspects.Initialize();
     }
 
     /// <summary>
@@ -121,7 +121,7 @@ internal sealed class ShowPlanNodeMapper
         TextPreviewControl result = null;
         Arguments arguments = Arguments.Empty;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectHandleSet22.l.OnEntry(methodExecutionArgs);
+        ShowPlanNodeMapperAspects.GetStoredItemAspect.OnEntry(methodExecutionArgs);
         try
         {
             result = this.storedItem;
@@ -129,7 +129,7 @@ internal sealed class ShowPlanNodeMapper
         catch (Exception exception)
         {
             methodExecutionArgs.Exception = exception;
-            AspectHandleSet22.l.OnException(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.GetStoredItemAspect.OnException(methodExecutionArgs);
             // Continue and Return swallow the exception and fall through to return the default
             // result; ThrowException rethrows whatever exception the aspect put in the arguments;
             // any other behavior rethrows the original.
@@ -148,7 +148,7 @@ internal sealed class ShowPlanNodeMapper
         finally
         {
             // Runs on every path, including swallowed and rethrown exceptions.
-            AspectHandleSet22.l.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.GetStoredItemAspect.OnExit(methodExecutionArgs);
         }
 
         return result;
@@ -162,7 +162,7 @@ internal sealed class ShowPlanNodeMapper
         Arguments<TextPreviewControl> arguments = new Arguments<TextPreviewControl>();
         arguments.Arg0 = item;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectHandleSet22.n.OnEntry(methodExecutionArgs);
+        ShowPlanNodeMapperAspects.SetStoredItemAspect.OnEntry(methodExecutionArgs);
         try
         {
             this.storedItem = item;
@@ -170,7 +170,7 @@ internal sealed class ShowPlanNodeMapper
         catch (Exception exception)
         {
             methodExecutionArgs.Exception = exception;
-            AspectHandleSet22.n.OnException(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.SetStoredItemAspect.OnException(methodExecutionArgs);
             switch (methodExecutionArgs.FlowBehavior)
             {
                 // A swallowed exception leaves the stored item unchanged.
@@ -186,7 +186,7 @@ internal sealed class ShowPlanNodeMapper
         }
         finally
         {
-            AspectHandleSet22.n.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.SetStoredItemAspect.OnExit(methodExecutionArgs);
         }
     }
 
@@ -200,7 +200,7 @@ internal sealed class ShowPlanNodeMapper
         Arguments<NodeDisplay> arguments = new Arguments<NodeDisplay>();
         arguments.Arg0 = node;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectHandleSet22.t.OnEntry(methodExecutionArgs);
+        ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnEntry(methodExecutionArgs);
         try
         {
             CacheState data = new CacheState();
@@ -234,7 +234,7 @@ internal sealed class ShowPlanNodeMapper
         catch (Exception exception)
         {
             methodExecutionArgs.Exception = exception;
-            AspectHandleSet22.t.OnException(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnException(methodExecutionArgs);
             switch (methodExecutionArgs.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -249,7 +249,7 @@ internal sealed class ShowPlanNodeMapper
         }
         finally
         {
-            AspectHandleSet22.t.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnExit(methodExecutionArgs);
         }
 
         return result;
@@ -270,7 +270,7 @@ internal sealed class ShowPlanNodeMapper
         Arguments<object> arguments = new Arguments<object>();
         arguments.Arg0 = objectValue;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectHandleSet22.v.OnEntry(methodExecutionArgs);
+        ShowPlanNodeMapperAspects.FormatValueAspect.OnEntry(methodExecutionArgs);
         try
         {
             // A null value becomes an empty string so every table entry has a string value.
@@ -307,7 +307,7 @@ internal sealed class ShowPlanNodeMapper
         catch (Exception exception)
         {
             methodExecutionArgs.Exception = exception;
-            AspectHandleSet22.v.OnException(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.FormatValueAspect.OnException(methodExecutionArgs);
             switch (methodExecutionArgs.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -322,7 +322,7 @@ internal sealed class ShowPlanNodeMapper
         }
         finally
         {
-            AspectHandleSet22.v.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.FormatValueAspect.OnExit(methodExecutionArgs);
         }
 
         return result;
@@ -348,7 +348,7 @@ internal sealed class ShowPlanNodeMapper
         arguments.Arg1 = createIfMissing;
         MethodExecutionArgs methodExecutionArgs =
             new MethodExecutionArgs(null, arguments);
-        AspectHandleSet22.ad.OnEntry(methodExecutionArgs);
+        ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnEntry(methodExecutionArgs);
         try
         {
             DraggablePanel tempResult;
@@ -377,7 +377,7 @@ internal sealed class ShowPlanNodeMapper
         catch (Exception exception)
         {
             methodExecutionArgs.Exception = exception;
-            AspectHandleSet22.ad.OnException(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnException(methodExecutionArgs);
             switch (methodExecutionArgs.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -392,7 +392,7 @@ internal sealed class ShowPlanNodeMapper
         }
         finally
         {
-            AspectHandleSet22.ad.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnExit(methodExecutionArgs);
         }
 
         return result;

@@ -103,6 +103,6 @@ internal class StatementWriter
 
 	static StatementWriter()
 	{
-		AspectHandles38.Initialize();
+		StatementWriterAspects.Initialize();
 	}
 }

@@ -25,7 +25,7 @@ internal sealed class TabHeaderControl : UserControl
     {
         // Creates the shared aspect instances before any constructor or member can call their
         // hooks.
-        AspectCacheTen.Initialize();
+        TabHeaderControlAspects.Initialize();
     }
 
     /// <summary>
@@ -36,7 +36,7 @@ internal sealed class TabHeaderControl : UserControl
     {
         GroupControlTabItem result = null;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectCacheTen.GetTabItemAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.GetTabItemAspect.OnEntry(methodExecutionArgs);
         try
         {
             result = this.tabItem;
@@ -47,7 +47,7 @@ internal sealed class TabHeaderControl : UserControl
             // of three outcomes below.
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.GetTabItemAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.GetTabItemAspect.OnException(methodExecutionArgs1);
             FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
             // RethrowException and Default rethrow the original exception and keep its stack
             // trace.
@@ -71,7 +71,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             // OnExit runs on every path, including rethrows, so each OnEntry is always paired with
             // one OnExit.
-            AspectCacheTen.GetTabItemAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.GetTabItemAspect.OnExit(methodExecutionArgs);
         }
         return result;
     }
@@ -85,7 +85,7 @@ internal sealed class TabHeaderControl : UserControl
         Arguments<GroupControlTabItem> arguments = new Arguments<GroupControlTabItem>();
         arguments.Arg0 = value;
         methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectCacheTen.SetTabItemAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.SetTabItemAspect.OnEntry(methodExecutionArgs);
         try
         {
             this.tabItem = value;
@@ -94,7 +94,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.SetTabItemAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.SetTabItemAspect.OnException(methodExecutionArgs1);
             switch (methodExecutionArgs1.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
@@ -116,7 +116,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.SetTabItemAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetTabItemAspect.OnExit(methodExecutionArgs);
         }
     }
 
@@ -127,7 +127,7 @@ internal sealed class TabHeaderControl : UserControl
     {
         bool result = false;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectCacheTen.IsActiveAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.IsActiveAspect.OnEntry(methodExecutionArgs);
         try
         {
             result = this.active;
@@ -136,7 +136,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.IsActiveAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.IsActiveAspect.OnException(methodExecutionArgs1);
             switch (methodExecutionArgs1.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
@@ -158,7 +158,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.IsActiveAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.IsActiveAspect.OnExit(methodExecutionArgs);
         }
         return result;
     }
@@ -169,7 +169,7 @@ internal sealed class TabHeaderControl : UserControl
         Arguments<bool> arguments = new Arguments<bool>();
         arguments.Arg0 = value;
         methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectCacheTen.SetActiveAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.SetActiveAspect.OnEntry(methodExecutionArgs);
         try
         {
             this.active = value;
@@ -178,7 +178,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.SetActiveAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.SetActiveAspect.OnException(methodExecutionArgs1);
             switch (methodExecutionArgs1.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
@@ -200,7 +200,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.SetActiveAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetActiveAspect.OnExit(methodExecutionArgs);
         }
     }
 
@@ -213,7 +213,7 @@ internal sealed class TabHeaderControl : UserControl
         Arguments<bool> arguments = new Arguments<bool>();
         arguments.Arg0 = drawFlat;
         methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectCacheTen.ConstructorAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.ConstructorAspect.OnEntry(methodExecutionArgs);
         try
         {
             int num = 0;
@@ -244,7 +244,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.ConstructorAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.ConstructorAspect.OnException(methodExecutionArgs1);
             switch (methodExecutionArgs1.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
@@ -266,7 +266,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.ConstructorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.ConstructorAspect.OnExit(methodExecutionArgs);
         }
     }
 
@@ -279,7 +279,7 @@ internal sealed class TabHeaderControl : UserControl
     {
         Color result = Color.Empty;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectCacheTen.GetBackColorAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.GetBackColorAspect.OnEntry(methodExecutionArgs);
         try
         {
             if (this.GetAccentColor() != Color.Empty)
@@ -295,7 +295,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.GetBackColorAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.GetBackColorAspect.OnException(methodExecutionArgs1);
             switch (methodExecutionArgs1.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
@@ -317,7 +317,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.GetBackColorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.GetBackColorAspect.OnExit(methodExecutionArgs);
         }
         return result;
     }
@@ -331,7 +331,7 @@ internal sealed class TabHeaderControl : UserControl
         Arguments<Color> arguments = new Arguments<Color>();
         arguments.Arg0 = value;
         methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectCacheTen.SetBaseColorAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.SetBaseColorAspect.OnEntry(methodExecutionArgs);
         try
         {
             this.baseColor = value;
@@ -340,7 +340,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.SetBaseColorAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.SetBaseColorAspect.OnException(methodExecutionArgs1);
             switch (methodExecutionArgs1.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
@@ -362,7 +362,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.SetBaseColorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetBaseColorAspect.OnExit(methodExecutionArgs);
         }
     }
 
@@ -370,7 +370,7 @@ internal sealed class TabHeaderControl : UserControl
     {
         Color result = Color.Empty;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectCacheTen.GetAccentColorAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.GetAccentColorAspect.OnEntry(methodExecutionArgs);
         try
         {
             result = this.accentColor;
@@ -379,7 +379,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.GetAccentColorAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.GetAccentColorAspect.OnException(methodExecutionArgs1);
             FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
             if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
             {
@@ -396,7 +396,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.GetAccentColorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.GetAccentColorAspect.OnExit(methodExecutionArgs);
         }
         return result;
     }
@@ -410,7 +410,7 @@ internal sealed class TabHeaderControl : UserControl
         Arguments<Color> arguments = new Arguments<Color>();
         arguments.Arg0 = value;
         methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectCacheTen.SetAccentColorAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.SetAccentColorAspect.OnEntry(methodExecutionArgs);
         try
         {
             this.accentColor = value;
@@ -419,7 +419,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.SetAccentColorAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.SetAccentColorAspect.OnException(methodExecutionArgs1);
             FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
             if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
             {
@@ -437,7 +437,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.SetAccentColorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetAccentColorAspect.OnExit(methodExecutionArgs);
         }
     }
 
@@ -451,7 +451,7 @@ internal sealed class TabHeaderControl : UserControl
         Arguments<PaintEventArgs> arguments = new Arguments<PaintEventArgs>();
         arguments.Arg0 = e;
         methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectCacheTen.PaintBackgroundAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.PaintBackgroundAspect.OnEntry(methodExecutionArgs);
         try
         {
             // The pixel font is 1.05 times the label height, with a floor of 15. For example, a
@@ -569,7 +569,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.PaintBackgroundAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.PaintBackgroundAspect.OnException(methodExecutionArgs1);
             FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
             if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
             {
@@ -587,7 +587,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.PaintBackgroundAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.PaintBackgroundAspect.OnExit(methodExecutionArgs);
         }
     }
 
@@ -602,7 +602,7 @@ internal sealed class TabHeaderControl : UserControl
         arguments.Arg0 = caption;
         arguments.Arg1 = color;
         methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectCacheTen.SetCaptionAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.SetCaptionAspect.OnEntry(methodExecutionArgs);
         try
         {
             this.label.Text = caption;
@@ -612,7 +612,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.SetCaptionAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.SetCaptionAspect.OnException(methodExecutionArgs1);
             switch (methodExecutionArgs1.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
@@ -634,7 +634,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.SetCaptionAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetCaptionAspect.OnExit(methodExecutionArgs);
         }
     }
 
@@ -649,7 +649,7 @@ internal sealed class TabHeaderControl : UserControl
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
         methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        AspectCacheTen.SizeChangedAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.SizeChangedAspect.OnEntry(methodExecutionArgs);
         try
         {
             // Refresh also repaints the child label, so its font and color stay consistent with
@@ -660,7 +660,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.SizeChangedAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.SizeChangedAspect.OnException(methodExecutionArgs1);
             switch (methodExecutionArgs1.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
@@ -682,7 +682,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.SizeChangedAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SizeChangedAspect.OnExit(methodExecutionArgs);
         }
     }
 
@@ -710,7 +710,7 @@ internal sealed class TabHeaderControl : UserControl
     private void InitializeComponent()
     {
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        AspectCacheTen.InitializeComponentAspect.OnEntry(methodExecutionArgs);
+        TabHeaderControlAspects.InitializeComponentAspect.OnEntry(methodExecutionArgs);
         try
         {
             this.label = new Label();
@@ -733,7 +733,7 @@ internal sealed class TabHeaderControl : UserControl
         {
             methodExecutionArgs.Exception = exception;
             MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            AspectCacheTen.InitializeComponentAspect.OnException(methodExecutionArgs1);
+            TabHeaderControlAspects.InitializeComponentAspect.OnException(methodExecutionArgs1);
             switch (methodExecutionArgs1.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
@@ -755,7 +755,7 @@ internal sealed class TabHeaderControl : UserControl
         }
         finally
         {
-            AspectCacheTen.InitializeComponentAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.InitializeComponentAspect.OnExit(methodExecutionArgs);
         }
     }
 }
