@@ -16,15 +16,15 @@ internal sealed class EditorContextMenu:
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnEntry(args);
         try
         {
             // Clipboard.SetText rejects a null or empty string, so an empty selection or a
@@ -33,19 +33,19 @@ internal sealed class EditorContextMenu:
         }
         catch(global::System.Exception exception_0)
         {
-            executionArgs.Exception = exception_0;
-            global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnException(executionArgs);
+            args.Exception = exception_0;
+            global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnException(args);
             // Continue and Return both drop the exception so the click ends quietly;
             // ThrowException rethrows whatever exception the aspect left in Exception, and any
             // other value rethrows the original.
-            switch(executionArgs.FlowBehavior)
+            switch(args.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
             case global::PostSharp.Aspects.FlowBehavior.Return:
-                executionArgs.Exception = null;
+                args.Exception = null;
                 break;
             case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                throw executionArgs.Exception;
+                throw args.Exception;
             default:
                 throw;
             }
@@ -54,14 +54,14 @@ internal sealed class EditorContextMenu:
         {
             // OnExit runs on every path, including after a swallowed exception, so the aspect
             // always sees entry and exit in pairs.
-            global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnExit(executionArgs);
+            global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnExit(args);
         }
     }
     private void ReplaceWindowTextClick(
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         string text;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
@@ -70,8 +70,8 @@ internal sealed class EditorContextMenu:
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnEntry(args);
         try
         {
             text = this.GetSelectedText();
@@ -87,30 +87,30 @@ internal sealed class EditorContextMenu:
         }
         catch(global::System.Exception exception_0)
         {
-            executionArgs.Exception = exception_0;
-            global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnException(executionArgs);
-            switch(executionArgs.FlowBehavior)
+            args.Exception = exception_0;
+            global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnException(args);
+            switch(args.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
             case global::PostSharp.Aspects.FlowBehavior.Return:
-                executionArgs.Exception = null;
+                args.Exception = null;
                 break;
             case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                throw executionArgs.Exception;
+                throw args.Exception;
             default:
                 throw;
             }
         }
         finally
         {
-            global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnExit(executionArgs);
+            global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnExit(args);
         }
     }
     private void InsertAtStartClick(
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         global::EnvDTE.TextDocument textDocument;
@@ -119,8 +119,8 @@ internal sealed class EditorContextMenu:
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::EditorContextMenuAspects.InsertAtStartClickAspect.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.InsertAtStartClickAspect.OnEntry(args);
         try
         {
             try
@@ -141,16 +141,16 @@ internal sealed class EditorContextMenu:
             }
             catch(global::System.Exception exception_0)
             {
-                executionArgs.Exception = exception_0;
-                global::EditorContextMenuAspects.InsertAtStartClickAspect.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception_0;
+                global::EditorContextMenuAspects.InsertAtStartClickAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -158,14 +158,14 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::EditorContextMenuAspects.InsertAtStartClickAspect.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InsertAtStartClickAspect.OnExit(args);
         }
     }
     private void InsertAtEndClick(
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         global::EnvDTE.TextDocument textDocument;
@@ -174,8 +174,8 @@ internal sealed class EditorContextMenu:
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::EditorContextMenuAspects.InsertAtEndClickAspect.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.InsertAtEndClickAspect.OnEntry(args);
         try
         {
             try
@@ -192,16 +192,16 @@ internal sealed class EditorContextMenu:
             }
             catch(global::System.Exception exception_0)
             {
-                executionArgs.Exception = exception_0;
-                global::EditorContextMenuAspects.InsertAtEndClickAspect.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception_0;
+                global::EditorContextMenuAspects.InsertAtEndClickAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -209,14 +209,14 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::EditorContextMenuAspects.InsertAtEndClickAspect.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InsertAtEndClickAspect.OnExit(args);
         }
     }
     private void InsertAtCursorClick(
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         global::EnvDTE.TextDocument textDocument;
@@ -225,8 +225,8 @@ internal sealed class EditorContextMenu:
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnEntry(args);
         try
         {
             try
@@ -248,16 +248,16 @@ internal sealed class EditorContextMenu:
             }
             catch(global::System.Exception exception_0)
             {
-                executionArgs.Exception = exception_0;
-                global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception_0;
+                global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -265,7 +265,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnExit(args);
         }
     }
     private void ReplaceActiveDocumentClick(
@@ -273,15 +273,15 @@ internal sealed class EditorContextMenu:
         global::System.EventArgs e)
     {
         string text;
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnEntry(args);
         try
         {
             try
@@ -293,16 +293,16 @@ internal sealed class EditorContextMenu:
             }
             catch(global::System.Exception exception_0)
             {
-                executionArgs.Exception = exception_0;
-                global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception_0;
+                global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -310,14 +310,14 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnExit(executionArgs);
+            global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnExit(args);
         }
     }
     private void ReplaceDocumentText(
         string text,
         global::EnvDTE.Document document)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<string, global::EnvDTE.Document>
             arguments;
         global::EnvDTE.TextDocument textDocument;
@@ -325,8 +325,8 @@ internal sealed class EditorContextMenu:
             global::EnvDTE.Document>();
         arguments.Arg0 = text;
         arguments.Arg1 = document;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnEntry(args);
         try
         {
             // A null document or one with no text view is skipped without error, so a replace with
@@ -347,23 +347,23 @@ internal sealed class EditorContextMenu:
         }
         catch(global::System.Exception exception_0)
         {
-            executionArgs.Exception = exception_0;
-            global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnException(executionArgs);
-            switch(executionArgs.FlowBehavior)
+            args.Exception = exception_0;
+            global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnException(args);
+            switch(args.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
             case global::PostSharp.Aspects.FlowBehavior.Return:
-                executionArgs.Exception = null;
+                args.Exception = null;
                 break;
             case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                throw executionArgs.Exception;
+                throw args.Exception;
             default:
                 throw;
             }
         }
         finally
         {
-            global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnExit(executionArgs);
+            global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnExit(args);
         }
     }
     private string GetSelectedText()
@@ -371,11 +371,11 @@ internal sealed class EditorContextMenu:
         string result = default;
         global::System.Windows.Forms.DataGridView dataGridView;
         global::System.Windows.Forms.DataGridViewCell dataGridViewCell;
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Arguments arguments;
         arguments = global::PostSharp.Aspects.Arguments.Empty;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::EditorContextMenuAspects.GetSelectedTextAspect.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.GetSelectedTextAspect.OnEntry(args);
         try
         {
             try
@@ -414,18 +414,18 @@ internal sealed class EditorContextMenu:
             }
             catch(global::System.Exception exception_0)
             {
-                executionArgs.Exception = exception_0;
-                global::EditorContextMenuAspects.GetSelectedTextAspect.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception_0;
+                global::EditorContextMenuAspects.GetSelectedTextAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 // When the aspect lets the exception pass (Continue or Return), result keeps its
                 // default of null, and callers get null as the text.
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -433,7 +433,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::EditorContextMenuAspects.GetSelectedTextAspect.OnExit(executionArgs);
+            global::EditorContextMenuAspects.GetSelectedTextAspect.OnExit(args);
         }
         // The result can be null when an exception was swallowed, so callers must allow for a null
         // string.
@@ -462,11 +462,11 @@ internal sealed class EditorContextMenu:
     /// </summary>
     private void InitializeComponent()
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Arguments arguments;
         arguments = global::PostSharp.Aspects.Arguments.Empty;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::EditorContextMenuAspects.InitializeComponentAspect.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.InitializeComponentAspect.OnEntry(args);
         try
         {
             components = new global::System.ComponentModel.Container();
@@ -481,23 +481,23 @@ internal sealed class EditorContextMenu:
         }
         catch(global::System.Exception exception_0)
         {
-            executionArgs.Exception = exception_0;
-            global::EditorContextMenuAspects.InitializeComponentAspect.OnException(executionArgs);
-            switch(executionArgs.FlowBehavior)
+            args.Exception = exception_0;
+            global::EditorContextMenuAspects.InitializeComponentAspect.OnException(args);
+            switch(args.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
             case global::PostSharp.Aspects.FlowBehavior.Return:
-                executionArgs.Exception = null;
+                args.Exception = null;
                 break;
             case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                throw executionArgs.Exception;
+                throw args.Exception;
             default:
                 throw;
             }
         }
         finally
         {
-            global::EditorContextMenuAspects.InitializeComponentAspect.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InitializeComponentAspect.OnExit(args);
         }
     }
     /// <summary>

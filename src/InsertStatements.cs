@@ -311,11 +311,11 @@ internal sealed partial class GridInserter : FormatterBase
     /// </summary>
     public override void ApplyOffset(int offset)
     {
-        PostSharp.Aspects.MethodExecutionArgs @do = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<int>
+        PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<int>
         {
             Arg0 = offset
         });
-        GridInserterAspects.ApplyOffsetAspect.OnEntry(@do);
+        GridInserterAspects.ApplyOffsetAspect.OnEntry(args);
         try
         {
             // When the feature is disabled, only a message is shown. Offset and the grid list stay
@@ -342,9 +342,9 @@ internal sealed partial class GridInserter : FormatterBase
         }
         catch (System.Exception ex)
         {
-            @do.Exception = ex;
-            GridInserterAspects.ApplyOffsetAspect.OnException(@do);
-            switch (@do.FlowBehavior)
+            args.Exception = ex;
+            GridInserterAspects.ApplyOffsetAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
                 case PostSharp.Aspects.FlowBehavior.RethrowException:
@@ -352,16 +352,16 @@ internal sealed partial class GridInserter : FormatterBase
 
                 case PostSharp.Aspects.FlowBehavior.Continue:
                 case PostSharp.Aspects.FlowBehavior.Return:
-                    @do.Exception = null;
+                    args.Exception = null;
                     return;
 
                 case PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw @do.Exception;
+                    throw args.Exception;
             }
         }
         finally
         {
-            GridInserterAspects.ApplyOffsetAspect.OnExit(@do);
+            GridInserterAspects.ApplyOffsetAspect.OnExit(args);
         }
     }
 
@@ -471,11 +471,11 @@ internal sealed partial class GridRowExporter : FormatterBase
     {
         bool result = false;
 
-        PostSharp.Aspects.MethodExecutionArgs @if = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
+        PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
         {
             Arg0 = e
         });
-        GridRowExporterAspects.TryGetAllStatementsAspect.OnEntry(@if);
+        GridRowExporterAspects.TryGetAllStatementsAspect.OnEntry(args);
 
         try
         {
@@ -517,25 +517,25 @@ internal sealed partial class GridRowExporter : FormatterBase
         }
         catch (System.Exception ex)
         {
-            @if.Exception = ex;
-            GridRowExporterAspects.TryGetAllStatementsAspect.OnException(@if);
+            args.Exception = ex;
+            GridRowExporterAspects.TryGetAllStatementsAspect.OnException(args);
 
-            switch (@if.FlowBehavior)
+            switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
                 case PostSharp.Aspects.FlowBehavior.RethrowException:
                     throw;
                 case PostSharp.Aspects.FlowBehavior.Continue:
                 case PostSharp.Aspects.FlowBehavior.Return:
-                    @if.Exception = null;
+                    args.Exception = null;
                     return result;
                 case PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw @if.Exception;
+                    throw args.Exception;
             }
         }
         finally
         {
-            GridRowExporterAspects.TryGetAllStatementsAspect.OnExit(@if);
+            GridRowExporterAspects.TryGetAllStatementsAspect.OnExit(args);
         }
 
         return result;
@@ -548,11 +548,11 @@ internal sealed partial class GridRowExporter : FormatterBase
     {
         bool result = false;
 
-        PostSharp.Aspects.MethodExecutionArgs @add = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
+        PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
         {
             Arg0 = e
         });
-        GridRowExporterAspects.TryCopyToBufferAspect.OnEntry(@add);
+        GridRowExporterAspects.TryCopyToBufferAspect.OnEntry(args);
 
         try
         {
@@ -590,24 +590,24 @@ internal sealed partial class GridRowExporter : FormatterBase
         }
         catch (System.Exception ex)
         {
-            @add.Exception = ex;
-            GridRowExporterAspects.TryCopyToBufferAspect.OnException(@add);
-            switch (@add.FlowBehavior)
+            args.Exception = ex;
+            GridRowExporterAspects.TryCopyToBufferAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
                 case PostSharp.Aspects.FlowBehavior.RethrowException:
                     throw;
                 case PostSharp.Aspects.FlowBehavior.Continue:
                 case PostSharp.Aspects.FlowBehavior.Return:
-                    @add.Exception = null;
+                    args.Exception = null;
                     return result;
                 case PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw @add.Exception;
+                    throw args.Exception;
             }
         }
         finally
         {
-            GridRowExporterAspects.TryCopyToBufferAspect.OnExit(@add);
+            GridRowExporterAspects.TryCopyToBufferAspect.OnExit(args);
         }
 
         return result;

@@ -120,27 +120,27 @@ internal sealed class ShowPlanNodeMapper
         // Stays null if the aspect swallows an exception, so callers must accept a null result.
         TextPreviewControl result = null;
         Arguments arguments = Arguments.Empty;
-        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        ShowPlanNodeMapperAspects.GetStoredItemAspect.OnEntry(methodExecutionArgs);
+        MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
+        ShowPlanNodeMapperAspects.GetStoredItemAspect.OnEntry(args);
         try
         {
             result = this.storedItem;
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            ShowPlanNodeMapperAspects.GetStoredItemAspect.OnException(methodExecutionArgs);
+            args.Exception = exception;
+            ShowPlanNodeMapperAspects.GetStoredItemAspect.OnException(args);
             // Continue and Return swallow the exception and fall through to return the default
             // result; ThrowException rethrows whatever exception the aspect put in the arguments;
             // any other behavior rethrows the original.
-            switch (methodExecutionArgs.FlowBehavior)
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
-                    methodExecutionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case FlowBehavior.ThrowException:
-                    throw methodExecutionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
             }
@@ -148,7 +148,7 @@ internal sealed class ShowPlanNodeMapper
         finally
         {
             // Runs on every path, including swallowed and rethrown exceptions.
-            ShowPlanNodeMapperAspects.GetStoredItemAspect.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.GetStoredItemAspect.OnExit(args);
         }
 
         return result;
@@ -161,32 +161,32 @@ internal sealed class ShowPlanNodeMapper
     {
         Arguments<TextPreviewControl> arguments = new Arguments<TextPreviewControl>();
         arguments.Arg0 = item;
-        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        ShowPlanNodeMapperAspects.SetStoredItemAspect.OnEntry(methodExecutionArgs);
+        MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
+        ShowPlanNodeMapperAspects.SetStoredItemAspect.OnEntry(args);
         try
         {
             this.storedItem = item;
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            ShowPlanNodeMapperAspects.SetStoredItemAspect.OnException(methodExecutionArgs);
-            switch (methodExecutionArgs.FlowBehavior)
+            args.Exception = exception;
+            ShowPlanNodeMapperAspects.SetStoredItemAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 // A swallowed exception leaves the stored item unchanged.
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
-                    methodExecutionArgs.Exception = null;
+                    args.Exception = null;
                     return;
                 case FlowBehavior.ThrowException:
-                    throw methodExecutionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
             }
         }
         finally
         {
-            ShowPlanNodeMapperAspects.SetStoredItemAspect.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.SetStoredItemAspect.OnExit(args);
         }
     }
 
@@ -199,8 +199,8 @@ internal sealed class ShowPlanNodeMapper
         CacheState result = null;
         Arguments<NodeDisplay> arguments = new Arguments<NodeDisplay>();
         arguments.Arg0 = node;
-        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnEntry(methodExecutionArgs);
+        MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
+        ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnEntry(args);
         try
         {
             CacheState data = new CacheState();
@@ -233,23 +233,23 @@ internal sealed class ShowPlanNodeMapper
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnException(methodExecutionArgs);
-            switch (methodExecutionArgs.FlowBehavior)
+            args.Exception = exception;
+            ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
-                    methodExecutionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case FlowBehavior.ThrowException:
-                    throw methodExecutionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
             }
         }
         finally
         {
-            ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnExit(args);
         }
 
         return result;
@@ -269,8 +269,8 @@ internal sealed class ShowPlanNodeMapper
         string result = null;
         Arguments<object> arguments = new Arguments<object>();
         arguments.Arg0 = objectValue;
-        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        ShowPlanNodeMapperAspects.FormatValueAspect.OnEntry(methodExecutionArgs);
+        MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
+        ShowPlanNodeMapperAspects.FormatValueAspect.OnEntry(args);
         try
         {
             // A null value becomes an empty string so every table entry has a string value.
@@ -306,23 +306,23 @@ internal sealed class ShowPlanNodeMapper
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            ShowPlanNodeMapperAspects.FormatValueAspect.OnException(methodExecutionArgs);
-            switch (methodExecutionArgs.FlowBehavior)
+            args.Exception = exception;
+            ShowPlanNodeMapperAspects.FormatValueAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
-                    methodExecutionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case FlowBehavior.ThrowException:
-                    throw methodExecutionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
             }
         }
         finally
         {
-            ShowPlanNodeMapperAspects.FormatValueAspect.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.FormatValueAspect.OnExit(args);
         }
 
         return result;
@@ -346,9 +346,9 @@ internal sealed class ShowPlanNodeMapper
             new Arguments<Control, bool>();
         arguments.Arg0 = targetControl;
         arguments.Arg1 = createIfMissing;
-        MethodExecutionArgs methodExecutionArgs =
+        MethodExecutionArgs args =
             new MethodExecutionArgs(null, arguments);
-        ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnEntry(methodExecutionArgs);
+        ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnEntry(args);
         try
         {
             DraggablePanel tempResult;
@@ -376,23 +376,23 @@ internal sealed class ShowPlanNodeMapper
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnException(methodExecutionArgs);
-            switch (methodExecutionArgs.FlowBehavior)
+            args.Exception = exception;
+            ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
-                    methodExecutionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case FlowBehavior.ThrowException:
-                    throw methodExecutionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
             }
         }
         finally
         {
-            ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnExit(methodExecutionArgs);
+            ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnExit(args);
         }
 
         return result;

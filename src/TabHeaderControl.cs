@@ -35,8 +35,8 @@ internal sealed class TabHeaderControl : UserControl
     public GroupControlTabItem GetTabItem()
     {
         GroupControlTabItem result = null;
-        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        TabHeaderControlAspects.GetTabItemAspect.OnEntry(methodExecutionArgs);
+        MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
+        TabHeaderControlAspects.GetTabItemAspect.OnEntry(args);
         try
         {
             result = this.tabItem;
@@ -45,10 +45,9 @@ internal sealed class TabHeaderControl : UserControl
         {
             // The aspect reads and may replace this exception. The FlowBehavior it sets picks one
             // of three outcomes below.
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.GetTabItemAspect.OnException(methodExecutionArgs1);
-            FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
+            args.Exception = exception;
+            TabHeaderControlAspects.GetTabItemAspect.OnException(args);
+            FlowBehavior flowBehavior = args.FlowBehavior;
             // RethrowException and Default rethrow the original exception and keep its stack
             // trace.
             if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
@@ -59,19 +58,19 @@ internal sealed class TabHeaderControl : UserControl
             {
                 // Any other behavior throws whatever exception the aspect left in the arguments,
                 // which may be a replacement.
-                throw methodExecutionArgs1.Exception;
+                throw args.Exception;
             }
             else
             {
                 // Continue and Return swallow the failure, and the caller gets the default value.
-                methodExecutionArgs1.Exception = null;
+                args.Exception = null;
             }
         }
         finally
         {
             // OnExit runs on every path, including rethrows, so each OnEntry is always paired with
             // one OnExit.
-            TabHeaderControlAspects.GetTabItemAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.GetTabItemAspect.OnExit(args);
         }
         return result;
     }
@@ -81,21 +80,20 @@ internal sealed class TabHeaderControl : UserControl
     /// </summary>
     public void SetTabItem(GroupControlTabItem value)
     {
-        MethodExecutionArgs methodExecutionArgs;
+        MethodExecutionArgs args;
         Arguments<GroupControlTabItem> arguments = new Arguments<GroupControlTabItem>();
         arguments.Arg0 = value;
-        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        TabHeaderControlAspects.SetTabItemAspect.OnEntry(methodExecutionArgs);
+        args = new MethodExecutionArgs(null, arguments);
+        TabHeaderControlAspects.SetTabItemAspect.OnEntry(args);
         try
         {
             this.tabItem = value;
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.SetTabItemAspect.OnException(methodExecutionArgs1);
-            switch (methodExecutionArgs1.FlowBehavior)
+            args.Exception = exception;
+            TabHeaderControlAspects.SetTabItemAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
                 case FlowBehavior.Default:
@@ -105,18 +103,18 @@ internal sealed class TabHeaderControl : UserControl
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                 {
-                    methodExecutionArgs1.Exception = null;
+                    args.Exception = null;
                     return;
                 }
                 default:
                 {
-                    throw methodExecutionArgs1.Exception;
+                    throw args.Exception;
                 }
             }
         }
         finally
         {
-            TabHeaderControlAspects.SetTabItemAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetTabItemAspect.OnExit(args);
         }
     }
 
@@ -126,18 +124,17 @@ internal sealed class TabHeaderControl : UserControl
     public bool IsActive()
     {
         bool result = false;
-        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        TabHeaderControlAspects.IsActiveAspect.OnEntry(methodExecutionArgs);
+        MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
+        TabHeaderControlAspects.IsActiveAspect.OnEntry(args);
         try
         {
             result = this.active;
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.IsActiveAspect.OnException(methodExecutionArgs1);
-            switch (methodExecutionArgs1.FlowBehavior)
+            args.Exception = exception;
+            TabHeaderControlAspects.IsActiveAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
                 case FlowBehavior.Default:
@@ -147,39 +144,38 @@ internal sealed class TabHeaderControl : UserControl
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                 {
-                    methodExecutionArgs1.Exception = null;
+                    args.Exception = null;
                     break;
                 }
                 default:
                 {
-                    throw methodExecutionArgs1.Exception;
+                    throw args.Exception;
                 }
             }
         }
         finally
         {
-            TabHeaderControlAspects.IsActiveAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.IsActiveAspect.OnExit(args);
         }
         return result;
     }
 
     public void SetActive(bool value)
     {
-        MethodExecutionArgs methodExecutionArgs;
+        MethodExecutionArgs args;
         Arguments<bool> arguments = new Arguments<bool>();
         arguments.Arg0 = value;
-        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        TabHeaderControlAspects.SetActiveAspect.OnEntry(methodExecutionArgs);
+        args = new MethodExecutionArgs(null, arguments);
+        TabHeaderControlAspects.SetActiveAspect.OnEntry(args);
         try
         {
             this.active = value;
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.SetActiveAspect.OnException(methodExecutionArgs1);
-            switch (methodExecutionArgs1.FlowBehavior)
+            args.Exception = exception;
+            TabHeaderControlAspects.SetActiveAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
                 case FlowBehavior.Default:
@@ -189,18 +185,18 @@ internal sealed class TabHeaderControl : UserControl
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                 {
-                    methodExecutionArgs1.Exception = null;
+                    args.Exception = null;
                     return;
                 }
                 default:
                 {
-                    throw methodExecutionArgs1.Exception;
+                    throw args.Exception;
                 }
             }
         }
         finally
         {
-            TabHeaderControlAspects.SetActiveAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetActiveAspect.OnExit(args);
         }
     }
 
@@ -209,11 +205,11 @@ internal sealed class TabHeaderControl : UserControl
     /// </summary>
     public TabHeaderControl(bool drawFlat) : base()
     {
-        MethodExecutionArgs methodExecutionArgs;
+        MethodExecutionArgs args;
         Arguments<bool> arguments = new Arguments<bool>();
         arguments.Arg0 = drawFlat;
-        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        TabHeaderControlAspects.ConstructorAspect.OnEntry(methodExecutionArgs);
+        args = new MethodExecutionArgs(null, arguments);
+        TabHeaderControlAspects.ConstructorAspect.OnEntry(args);
         try
         {
             int num = 0;
@@ -242,10 +238,9 @@ internal sealed class TabHeaderControl : UserControl
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.ConstructorAspect.OnException(methodExecutionArgs1);
-            switch (methodExecutionArgs1.FlowBehavior)
+            args.Exception = exception;
+            TabHeaderControlAspects.ConstructorAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
                 case FlowBehavior.Default:
@@ -255,18 +250,18 @@ internal sealed class TabHeaderControl : UserControl
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                 {
-                    methodExecutionArgs1.Exception = null;
+                    args.Exception = null;
                     return;
                 }
                 default:
                 {
-                    throw methodExecutionArgs1.Exception;
+                    throw args.Exception;
                 }
             }
         }
         finally
         {
-            TabHeaderControlAspects.ConstructorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.ConstructorAspect.OnExit(args);
         }
     }
 
@@ -278,8 +273,8 @@ internal sealed class TabHeaderControl : UserControl
     public Color GetBackColor()
     {
         Color result = Color.Empty;
-        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        TabHeaderControlAspects.GetBackColorAspect.OnEntry(methodExecutionArgs);
+        MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
+        TabHeaderControlAspects.GetBackColorAspect.OnEntry(args);
         try
         {
             if (this.GetAccentColor() != Color.Empty)
@@ -293,10 +288,9 @@ internal sealed class TabHeaderControl : UserControl
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.GetBackColorAspect.OnException(methodExecutionArgs1);
-            switch (methodExecutionArgs1.FlowBehavior)
+            args.Exception = exception;
+            TabHeaderControlAspects.GetBackColorAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
                 case FlowBehavior.Default:
@@ -306,18 +300,18 @@ internal sealed class TabHeaderControl : UserControl
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                 {
-                    methodExecutionArgs1.Exception = null;
+                    args.Exception = null;
                     break;
                 }
                 default:
                 {
-                    throw methodExecutionArgs1.Exception;
+                    throw args.Exception;
                 }
             }
         }
         finally
         {
-            TabHeaderControlAspects.GetBackColorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.GetBackColorAspect.OnExit(args);
         }
         return result;
     }
@@ -327,21 +321,20 @@ internal sealed class TabHeaderControl : UserControl
     /// </summary>
     public void SetBaseColor(Color value)
     {
-        MethodExecutionArgs methodExecutionArgs;
+        MethodExecutionArgs args;
         Arguments<Color> arguments = new Arguments<Color>();
         arguments.Arg0 = value;
-        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        TabHeaderControlAspects.SetBaseColorAspect.OnEntry(methodExecutionArgs);
+        args = new MethodExecutionArgs(null, arguments);
+        TabHeaderControlAspects.SetBaseColorAspect.OnEntry(args);
         try
         {
             this.baseColor = value;
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.SetBaseColorAspect.OnException(methodExecutionArgs1);
-            switch (methodExecutionArgs1.FlowBehavior)
+            args.Exception = exception;
+            TabHeaderControlAspects.SetBaseColorAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
                 case FlowBehavior.Default:
@@ -351,52 +344,51 @@ internal sealed class TabHeaderControl : UserControl
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                 {
-                    methodExecutionArgs1.Exception = null;
+                    args.Exception = null;
                     return;
                 }
                 default:
                 {
-                    throw methodExecutionArgs1.Exception;
+                    throw args.Exception;
                 }
             }
         }
         finally
         {
-            TabHeaderControlAspects.SetBaseColorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetBaseColorAspect.OnExit(args);
         }
     }
 
     public Color GetAccentColor()
     {
         Color result = Color.Empty;
-        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        TabHeaderControlAspects.GetAccentColorAspect.OnEntry(methodExecutionArgs);
+        MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
+        TabHeaderControlAspects.GetAccentColorAspect.OnEntry(args);
         try
         {
             result = this.accentColor;
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.GetAccentColorAspect.OnException(methodExecutionArgs1);
-            FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
+            args.Exception = exception;
+            TabHeaderControlAspects.GetAccentColorAspect.OnException(args);
+            FlowBehavior flowBehavior = args.FlowBehavior;
             if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
             {
                 throw;
             }
             else if (flowBehavior != FlowBehavior.Continue && flowBehavior != FlowBehavior.Return)
             {
-                throw methodExecutionArgs1.Exception;
+                throw args.Exception;
             }
             else
             {
-                methodExecutionArgs1.Exception = null;
+                args.Exception = null;
             }
         }
         finally
         {
-            TabHeaderControlAspects.GetAccentColorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.GetAccentColorAspect.OnExit(args);
         }
         return result;
     }
@@ -406,38 +398,37 @@ internal sealed class TabHeaderControl : UserControl
     /// </summary>
     public void SetAccentColor(Color value)
     {
-        MethodExecutionArgs methodExecutionArgs;
+        MethodExecutionArgs args;
         Arguments<Color> arguments = new Arguments<Color>();
         arguments.Arg0 = value;
-        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        TabHeaderControlAspects.SetAccentColorAspect.OnEntry(methodExecutionArgs);
+        args = new MethodExecutionArgs(null, arguments);
+        TabHeaderControlAspects.SetAccentColorAspect.OnEntry(args);
         try
         {
             this.accentColor = value;
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.SetAccentColorAspect.OnException(methodExecutionArgs1);
-            FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
+            args.Exception = exception;
+            TabHeaderControlAspects.SetAccentColorAspect.OnException(args);
+            FlowBehavior flowBehavior = args.FlowBehavior;
             if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
             {
                 throw;
             }
             else if (flowBehavior != FlowBehavior.Continue && flowBehavior != FlowBehavior.Return)
             {
-                throw methodExecutionArgs1.Exception;
+                throw args.Exception;
             }
             else
             {
-                methodExecutionArgs1.Exception = null;
+                args.Exception = null;
                 return;
             }
         }
         finally
         {
-            TabHeaderControlAspects.SetAccentColorAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetAccentColorAspect.OnExit(args);
         }
     }
 
@@ -447,11 +438,11 @@ internal sealed class TabHeaderControl : UserControl
     /// </summary>
     protected override void OnPaintBackground(PaintEventArgs e)
     {
-        MethodExecutionArgs methodExecutionArgs;
+        MethodExecutionArgs args;
         Arguments<PaintEventArgs> arguments = new Arguments<PaintEventArgs>();
         arguments.Arg0 = e;
-        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        TabHeaderControlAspects.PaintBackgroundAspect.OnEntry(methodExecutionArgs);
+        args = new MethodExecutionArgs(null, arguments);
+        TabHeaderControlAspects.PaintBackgroundAspect.OnEntry(args);
         try
         {
             // The pixel font is 1.05 times the label height, with a floor of 15. For example, a
@@ -567,27 +558,26 @@ internal sealed class TabHeaderControl : UserControl
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.PaintBackgroundAspect.OnException(methodExecutionArgs1);
-            FlowBehavior flowBehavior = methodExecutionArgs1.FlowBehavior;
+            args.Exception = exception;
+            TabHeaderControlAspects.PaintBackgroundAspect.OnException(args);
+            FlowBehavior flowBehavior = args.FlowBehavior;
             if (flowBehavior == FlowBehavior.RethrowException || flowBehavior == FlowBehavior.Default)
             {
                 throw;
             }
             else if (flowBehavior != FlowBehavior.Continue && flowBehavior != FlowBehavior.Return)
             {
-                throw methodExecutionArgs1.Exception;
+                throw args.Exception;
             }
             else
             {
-                methodExecutionArgs1.Exception = null;
+                args.Exception = null;
                 return;
             }
         }
         finally
         {
-            TabHeaderControlAspects.PaintBackgroundAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.PaintBackgroundAspect.OnExit(args);
         }
     }
 
@@ -597,12 +587,12 @@ internal sealed class TabHeaderControl : UserControl
     /// </summary>
     public void SetCaption(string caption, Color color)
     {
-        MethodExecutionArgs methodExecutionArgs;
+        MethodExecutionArgs args;
         Arguments<string, Color> arguments = new Arguments<string, Color>();
         arguments.Arg0 = caption;
         arguments.Arg1 = color;
-        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        TabHeaderControlAspects.SetCaptionAspect.OnEntry(methodExecutionArgs);
+        args = new MethodExecutionArgs(null, arguments);
+        TabHeaderControlAspects.SetCaptionAspect.OnEntry(args);
         try
         {
             this.label.Text = caption;
@@ -610,10 +600,9 @@ internal sealed class TabHeaderControl : UserControl
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.SetCaptionAspect.OnException(methodExecutionArgs1);
-            switch (methodExecutionArgs1.FlowBehavior)
+            args.Exception = exception;
+            TabHeaderControlAspects.SetCaptionAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
                 case FlowBehavior.Default:
@@ -623,18 +612,18 @@ internal sealed class TabHeaderControl : UserControl
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                 {
-                    methodExecutionArgs1.Exception = null;
+                    args.Exception = null;
                     return;
                 }
                 default:
                 {
-                    throw methodExecutionArgs1.Exception;
+                    throw args.Exception;
                 }
             }
         }
         finally
         {
-            TabHeaderControlAspects.SetCaptionAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SetCaptionAspect.OnExit(args);
         }
     }
 
@@ -644,12 +633,12 @@ internal sealed class TabHeaderControl : UserControl
     /// </summary>
     private void HandleSizeChanged(object sender, EventArgs e)
     {
-        MethodExecutionArgs methodExecutionArgs;
+        MethodExecutionArgs args;
         Arguments<object, EventArgs> arguments = new Arguments<object, EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        methodExecutionArgs = new MethodExecutionArgs(null, arguments);
-        TabHeaderControlAspects.SizeChangedAspect.OnEntry(methodExecutionArgs);
+        args = new MethodExecutionArgs(null, arguments);
+        TabHeaderControlAspects.SizeChangedAspect.OnEntry(args);
         try
         {
             // Refresh also repaints the child label, so its font and color stay consistent with
@@ -658,10 +647,9 @@ internal sealed class TabHeaderControl : UserControl
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.SizeChangedAspect.OnException(methodExecutionArgs1);
-            switch (methodExecutionArgs1.FlowBehavior)
+            args.Exception = exception;
+            TabHeaderControlAspects.SizeChangedAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
                 case FlowBehavior.Default:
@@ -671,18 +659,18 @@ internal sealed class TabHeaderControl : UserControl
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                 {
-                    methodExecutionArgs1.Exception = null;
+                    args.Exception = null;
                     return;
                 }
                 default:
                 {
-                    throw methodExecutionArgs1.Exception;
+                    throw args.Exception;
                 }
             }
         }
         finally
         {
-            TabHeaderControlAspects.SizeChangedAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.SizeChangedAspect.OnExit(args);
         }
     }
 
@@ -709,8 +697,8 @@ internal sealed class TabHeaderControl : UserControl
     /// </summary>
     private void InitializeComponent()
     {
-        MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
-        TabHeaderControlAspects.InitializeComponentAspect.OnEntry(methodExecutionArgs);
+        MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
+        TabHeaderControlAspects.InitializeComponentAspect.OnEntry(args);
         try
         {
             this.label = new Label();
@@ -731,10 +719,9 @@ internal sealed class TabHeaderControl : UserControl
         }
         catch (Exception exception)
         {
-            methodExecutionArgs.Exception = exception;
-            MethodExecutionArgs methodExecutionArgs1 = methodExecutionArgs;
-            TabHeaderControlAspects.InitializeComponentAspect.OnException(methodExecutionArgs1);
-            switch (methodExecutionArgs1.FlowBehavior)
+            args.Exception = exception;
+            TabHeaderControlAspects.InitializeComponentAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case FlowBehavior.RethrowException:
                 case FlowBehavior.Default:
@@ -744,18 +731,18 @@ internal sealed class TabHeaderControl : UserControl
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                 {
-                    methodExecutionArgs1.Exception = null;
+                    args.Exception = null;
                     return;
                 }
                 default:
                 {
-                    throw methodExecutionArgs1.Exception;
+                    throw args.Exception;
                 }
             }
         }
         finally
         {
-            TabHeaderControlAspects.InitializeComponentAspect.OnExit(methodExecutionArgs);
+            TabHeaderControlAspects.InitializeComponentAspect.OnExit(args);
         }
     }
 }
