@@ -31,9 +31,9 @@ internal sealed class EditorContextMenu:
             // swallowed failure in GetSelectedText ends here in the exception path.
             global::System.Windows.Forms.Clipboard.SetText(this.GetSelectedText());
         }
-        catch(global::System.Exception exception_0)
+        catch(global::System.Exception exception)
         {
-            args.Exception = exception_0;
+            args.Exception = exception;
             global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnException(args);
             // Continue and Return both drop the exception so the click ends quietly;
             // ThrowException rethrows whatever exception the aspect left in Exception, and any
@@ -85,9 +85,9 @@ internal sealed class EditorContextMenu:
                 this.ReplaceDocumentText(text, window.Document);
             }
         }
-        catch(global::System.Exception exception_0)
+        catch(global::System.Exception exception)
         {
-            args.Exception = exception_0;
+            args.Exception = exception;
             global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnException(args);
             switch(args.FlowBehavior)
             {
@@ -139,9 +139,9 @@ internal sealed class EditorContextMenu:
                         global::System.Environment.NewLine);
                 }
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                args.Exception = exception_0;
+                args.Exception = exception;
                 global::EditorContextMenuAspects.InsertAtStartClickAspect.OnException(args);
                 switch(args.FlowBehavior)
                 {
@@ -190,9 +190,9 @@ internal sealed class EditorContextMenu:
                         global::System.Environment.NewLine + text);
                 }
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                args.Exception = exception_0;
+                args.Exception = exception;
                 global::EditorContextMenuAspects.InsertAtEndClickAspect.OnException(args);
                 switch(args.FlowBehavior)
                 {
@@ -246,9 +246,9 @@ internal sealed class EditorContextMenu:
                     editPoint.Insert(text);
                 }
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                args.Exception = exception_0;
+                args.Exception = exception;
                 global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnException(args);
                 switch(args.FlowBehavior)
                 {
@@ -291,9 +291,9 @@ internal sealed class EditorContextMenu:
                 // ReplaceDocumentText deals with a null document.
                 this.ReplaceDocumentText(text, global::ShellServices.Dte.ActiveDocument);
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                args.Exception = exception_0;
+                args.Exception = exception;
                 global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnException(args);
                 switch(args.FlowBehavior)
                 {
@@ -345,9 +345,9 @@ internal sealed class EditorContextMenu:
                 }
             }
         }
-        catch(global::System.Exception exception_0)
+        catch(global::System.Exception exception)
         {
-            args.Exception = exception_0;
+            args.Exception = exception;
             global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnException(args);
             switch(args.FlowBehavior)
             {
@@ -412,9 +412,9 @@ internal sealed class EditorContextMenu:
                     }
                 }
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                args.Exception = exception_0;
+                args.Exception = exception;
                 global::EditorContextMenuAspects.GetSelectedTextAspect.OnException(args);
                 switch(args.FlowBehavior)
                 {
@@ -479,9 +479,9 @@ internal sealed class EditorContextMenu:
             Items.AddRange(new global::System.Windows.Forms.ToolStripItem[] { copyToClipboardMenuItem, replaceWindowTextMenuItem,
                 insertAtStartMenuItem, insertAtEndMenuItem, insertAtCursorMenuItem, replaceActiveDocumentMenuItem });
         }
-        catch(global::System.Exception exception_0)
+        catch(global::System.Exception exception)
         {
-            args.Exception = exception_0;
+            args.Exception = exception;
             global::EditorContextMenuAspects.InitializeComponentAspect.OnException(args);
             switch(args.FlowBehavior)
             {
