@@ -62,7 +62,7 @@ internal sealed partial class FindInOeCommands
             return EmbeddedResourceReader.GetIntValue(0) != 0;
         }
 
-        return this.CanFindInGrid(PostSharpAspectHost.l(Host.Dte.ActiveWindow));
+        return this.CanFindInGrid(PostSharpAspectHost.GetResultsGrid(Host.Dte.ActiveWindow));
     }
 
     internal bool CanFindInSelection()
@@ -83,7 +83,7 @@ internal sealed partial class FindInOeCommands
     internal bool FindInActiveWindow()
     {
         if (this.CanFindInActiveWindow())
-            return this.FindInGrid(PostSharpAspectHost.l(Host.Dte.ActiveWindow));
+            return this.FindInGrid(PostSharpAspectHost.GetResultsGrid(Host.Dte.ActiveWindow));
         if (!EdPlusSettings.Default().Enabled || !EdPlusSettings.Default().EnableFindInOE)
             return false;
 

@@ -364,7 +364,7 @@ public class PostSharpAspectHost : PackageBase
     }
 
     /// <summary>The first results grid of the window; null when it shows none.</summary>
-    public static GridControl l(EnvDTE.Window window)
+    public static GridControl GetResultsGrid(EnvDTE.Window window)
     {
         return window == null ? null : FindGrid(Control.FromHandle(window.HWnd));
     }
