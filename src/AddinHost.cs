@@ -256,7 +256,7 @@ public class ActiveDocumentSource
     }
 
     /// <summary>The window of the active document, even while a tool window has the focus; null when none is open.</summary>
-    public Window n()
+    public Window GetActiveWindow()
     {
         Document document = host.Dte.ActiveDocument;
         return document == null ? null : document.ActiveWindow;
@@ -269,19 +269,19 @@ public class ActiveDocumentSource
     }
 
     /// <summary>The document shown in the text view.</summary>
-    public Document o(IVsTextView textView)
+    public Document GetDocument(IVsTextView textView)
     {
         return StudioServices.Current.GetDocument(textView);
     }
 
     /// <summary>The control of the document's query window; null when it has none.</summary>
-    public System.Windows.Forms.Control p(Document document)
+    public System.Windows.Forms.Control GetEditorControl(Document document)
     {
         return StudioServices.Current.GetEditorControl(document);
     }
 
     /// <summary>The connection of the document's query window; null when it has none.</summary>
-    public UIConnectionInfo q(Document document)
+    public UIConnectionInfo GetConnection(Document document)
     {
         return StudioServices.Current.GetConnection(document);
     }

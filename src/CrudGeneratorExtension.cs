@@ -68,7 +68,7 @@ ORDER BY c.column_id";
 
     public bool InsertIntoDocument(SearchWorker worker)
     {
-        Window window = this.Host.ActiveDocumentSource.n();
+        Window window = this.Host.ActiveDocumentSource.GetActiveWindow();
 
         if (window == null)
             return false;
@@ -149,7 +149,7 @@ ORDER BY c.column_id";
     /// </summary>
     private bool GenerateForSelection()
     {
-        TextDocument document = ActiveDocumentLocator.GetTextDocument(this.Host.ActiveDocumentSource.n());
+        TextDocument document = ActiveDocumentLocator.GetTextDocument(this.Host.ActiveDocumentSource.GetActiveWindow());
         string[] name = (document == null ? "" : document.Selection.Text.Trim()).Split('.').Select(part => part.Trim('[', ']')).ToArray();
         if (name[name.Length - 1] == "")
         {

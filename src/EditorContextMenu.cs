@@ -77,7 +77,7 @@ internal sealed class EditorContextMenu:
             text = this.GetSelectedText();
             // The target window comes from a member that is not shown here; when it gives null,
             // nothing is replaced and no error is raised.
-            window = global::DiagnosticsHost.ActiveDocumentSource.n();
+            window = global::DiagnosticsHost.ActiveDocumentSource.GetActiveWindow();
             if(window != null)
             {
                 // The whole text of the window's document is overwritten, not only the current

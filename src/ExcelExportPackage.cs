@@ -52,7 +52,7 @@ public class ExcelExportPackage : PackageBase
     /// <summary>Runs the selection, or else the whole text, of the active query window and exports what it reads.</summary>
     private bool ExportQuery()
     {
-        TextDocument document = ActiveDocumentLocator.GetTextDocument(Host.ActiveDocumentSource.n());
+        TextDocument document = ActiveDocumentLocator.GetTextDocument(Host.ActiveDocumentSource.GetActiveWindow());
         if (document == null)
             return true;
         string query = document.Selection.IsEmpty ? document.StartPoint.CreateEditPoint().GetText(document.EndPoint) : document.Selection.Text;

@@ -22,7 +22,7 @@ public class GridFinder
     {
         IList<GridControl> grids = Collections.Focus.ControlOrAncestorFocused;
         grids.Clear();
-        Window window = host.ActiveDocumentSource.n();
+        Window window = host.ActiveDocumentSource.GetActiveWindow();
         if (window != null)
             Collect(Control.FromHandle(window.HWnd), grids);
     }

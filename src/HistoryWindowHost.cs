@@ -51,7 +51,7 @@ internal sealed class HistoryWindowHost : UserControl
 
     private void ShowEntries()
     {
-        Window window = AddinHost.Current.ActiveDocumentSource.n();
+        Window window = AddinHost.Current.ActiveDocumentSource.GetActiveWindow();
         List<HistoryEntry> windowEntries;
         shown.Clear();
         if (window != null && entries.TryGetValue(window.HWnd, out windowEntries))
@@ -64,7 +64,7 @@ internal sealed class HistoryWindowHost : UserControl
 
     private void PutBack()
     {
-        TextDocument document = ActiveDocumentLocator.GetTextDocument(AddinHost.Current.ActiveDocumentSource.n());
+        TextDocument document = ActiveDocumentLocator.GetTextDocument(AddinHost.Current.ActiveDocumentSource.GetActiveWindow());
         if (list.SelectedIndex < 0 || document == null)
             return;
         document.Selection.Insert(shown[list.SelectedIndex].Query);

@@ -10,7 +10,7 @@ internal sealed partial class MainForm : Form
     public MainForm(AddinHost host, string run, Action<string> openQuery)
     {
         InitializeComponent();
-        Window window = host.ActiveDocumentSource.n();
+        Window window = host.ActiveDocumentSource.GetActiveWindow();
         FileSearch fileSearch = new FileSearch();
         List<string> files = fileSearch.ListFilesBetween(DateTime.MinValue, DateTime.MaxValue, ActionLoggerSettings.GetInstance().TabContentSaveMainPath, "*.sql");
         files.Sort(StringComparer.Ordinal);

@@ -40,7 +40,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     {
         InsertRequest request = new InsertRequest();
         request.ServerConnection = Host.Connection.CurrentConnectionInfo;
-        TextDocument document = ActiveDocumentLocator.GetTextDocument(DiagnosticsHost.ActiveDocumentSource.n());
+        TextDocument document = ActiveDocumentLocator.GetTextDocument(DiagnosticsHost.ActiveDocumentSource.GetActiveWindow());
         string text = document == null ? "" : document.Selection.Text.Trim();
         List<ScriptTarget2> tables = null;
         if (text == "")

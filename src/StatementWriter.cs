@@ -17,7 +17,7 @@ internal class StatementWriter
 
 	protected void InsertText(string text)
 	{
-		EnvDTE.Window window = DiagnosticsHost.ActiveDocumentSource.n();
+		EnvDTE.Window window = DiagnosticsHost.ActiveDocumentSource.GetActiveWindow();
 		// With no active window or text document, nothing is inserted and no error is raised.
 		if (window == null)
 		{

@@ -38,7 +38,7 @@ public partial class WindowColoringController
         {
             foreach (Window window in base.Host.Dte.Windows)
             {
-                Control control = base.Host.ActiveDocumentSource.p(window.Document);
+                Control control = base.Host.ActiveDocumentSource.GetEditorControl(window.Document);
                 if (control == null || (document != null && window.Document != document))
                 {
                     continue;
@@ -50,7 +50,7 @@ public partial class WindowColoringController
                     tab.ContextMenuStrip = new WindowColorMenu(OnSettingChanged);
                     control.Controls.Add(tab);
                 }
-                ShowStyle(tab, base.Host.ActiveDocumentSource.q(window.Document));
+                ShowStyle(tab, base.Host.ActiveDocumentSource.GetConnection(window.Document));
                 QueueTabColoring(tab, window.Document);
             }
         }

@@ -81,10 +81,10 @@ public partial class WindowColoringController : PackageBase
             {
                 return;
             }
-            Document document = base.Host.ActiveDocumentSource.o(textView);
+            Document document = base.Host.ActiveDocumentSource.GetDocument(textView);
             if (!(document == null))
             {
-                Control control = base.Host.ActiveDocumentSource.p(document);
+                Control control = base.Host.ActiveDocumentSource.GetEditorControl(document);
                 if (!(control == null))
                 {
                     TabHeaderControl tab = FindTabHeader(control);
@@ -213,7 +213,7 @@ public partial class WindowColoringController : PackageBase
         {
             return;
         }
-        if (base.Host.ActiveDocumentSource.q(document) == null)
+        if (base.Host.ActiveDocumentSource.GetConnection(document) == null)
         {
             return;
         }
