@@ -50,7 +50,7 @@ public class PostSharpAspectHost : PackageBase
         return base.Host.TextViewEvents.OnKillFocus(sender);
     }
 
-    internal void ConnectionLost(string serverName, int connectionState, ref object result, ref object dialogParams, ref bool cancel)
+    internal void ConnectionLost(string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault)
     {
         if (!EdPlusSettings.Default().Enabled || !EdPlusSettings.Default().SwitchDbAutomatically)
             return;
@@ -58,18 +58,18 @@ public class PostSharpAspectHost : PackageBase
         // Cleared before any early return, so a lost connection with no server info or no database
         // never leaves the previous server and database behind.
         _dbChangeInfo = null;
-        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo ci = base.Host.Connection.CurrentConnectionInfo;
-        if (ci == null)
+        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connectionInfo = base.Host.Connection.CurrentConnectionInfo;
+        if (connectionInfo == null)
             return;
 
-        string db = UIConnectionInfoUtil.GetDatabaseName(ci);
+        string db = UIConnectionInfoUtil.GetDatabaseName(connectionInfo);
         if (string.IsNullOrEmpty(db))
             return;
 
         // Only filled when a database name is known. Null means there is nothing to switch back
         // to.
         _dbChangeInfo = new ConnectionInfoHolder();
-        _dbChangeInfo.ServerName = ci.ServerName;
+        _dbChangeInfo.ServerName = connectionInfo.ServerName;
         _dbChangeInfo.DatabaseName = db;
     }
 
@@ -82,11 +82,11 @@ public class PostSharpAspectHost : PackageBase
         if (_dbChangeInfo == null || !EdPlusSettings.Default().Enabled || !EdPlusSettings.Default().SwitchDbAutomatically)
             return;
 
-        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo ci = base.Host.Connection.CurrentConnectionInfo;
-        if (ci == null || ci.ServerName != _dbChangeInfo.ServerName)
+        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connectionInfo = base.Host.Connection.CurrentConnectionInfo;
+        if (connectionInfo == null || connectionInfo.ServerName != _dbChangeInfo.ServerName)
             return;
 
-        string db = UIConnectionInfoUtil.GetDatabaseName(ci);
+        string db = UIConnectionInfoUtil.GetDatabaseName(connectionInfo);
         if (db == _dbChangeInfo.DatabaseName || (EdPlusSettings.Default().SwitchOnSystemDbOnly && !SystemDatabases.Contains(db, StringComparer.OrdinalIgnoreCase)))
             return;
 
@@ -152,7 +152,7 @@ public class PostSharpAspectHost : PackageBase
         {
             // The lock, unlock and rename commands go into the tab commands submenu. Sort and
             // Select Editor Tab go straight into the tab context menu.
-            CommandBar miCommandLine = base.Host.Menus.TabCommandsMenu;
+            CommandBar tabCommandsMenu = base.Host.Menus.TabCommandsMenu;
 
             {
                 newMenu = base.Host.Menus.Builder.AddStyledCommand(
@@ -167,7 +167,7 @@ public class PostSharpAspectHost : PackageBase
                 newMenu.InsertIntoCommandBar(tabCntx, tabCntx.Controls.Count + 1, false);
             }
             {
-                CommandControl ms = base.Host.Menus.Builder.AddStyledCommand(
+                CommandControl tabCommand = base.Host.Menus.Builder.AddStyledCommand(
                     vsCommandControlType.vsCommandControlTypeButton,
                     "UnlockSortFor",
                     "Unlock Sorting for This Script",
@@ -175,11 +175,11 @@ public class PostSharpAspectHost : PackageBase
                     0,
                     "",
                     vsCommandStyle.vsCommandStyleText);
-                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.UnlockSorting));
-                ms.InsertIntoCommandBar(miCommandLine, miCommandLine.Controls.Count + 1, false);
+                tabCommand.AddClickHandler(new CommandControl.ClickHandler(_tabRename.UnlockSorting));
+                tabCommand.InsertIntoCommandBar(tabCommandsMenu, tabCommandsMenu.Controls.Count + 1, false);
             }
             {
-                CommandControl ms = base.Host.Menus.Builder.AddStyledCommand(
+                CommandControl tabCommand = base.Host.Menus.Builder.AddStyledCommand(
                     vsCommandControlType.vsCommandControlTypeButton,
                     "LockSortFor",
                     "Lock Sorting for This Script",
@@ -187,11 +187,11 @@ public class PostSharpAspectHost : PackageBase
                     0,
                     "",
                     vsCommandStyle.vsCommandStyleText);
-                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.LockSorting));
-                ms.InsertIntoCommandBar(miCommandLine, miCommandLine.Controls.Count + 1, false);
+                tabCommand.AddClickHandler(new CommandControl.ClickHandler(_tabRename.LockSorting));
+                tabCommand.InsertIntoCommandBar(tabCommandsMenu, tabCommandsMenu.Controls.Count + 1, false);
             }
             {
-                CommandControl ms = base.Host.Menus.Builder.AddStyledCommand(
+                CommandControl tabCommand = base.Host.Menus.Builder.AddStyledCommand(
                     vsCommandControlType.vsCommandControlTypeButton,
                     "RenameTab",
                     "Rename Editor Tab",
@@ -199,11 +199,11 @@ public class PostSharpAspectHost : PackageBase
                     0,
                     base.Host.Shortcuts.Prefix + EdPlusSettings.Default().RenameTab,
                     vsCommandStyle.vsCommandStyleText);
-                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.RenameTabWithDialog));
-                ms.InsertIntoCommandBar(miCommandLine, miCommandLine.Controls.Count + 1, false);
+                tabCommand.AddClickHandler(new CommandControl.ClickHandler(_tabRename.RenameTabWithDialog));
+                tabCommand.InsertIntoCommandBar(tabCommandsMenu, tabCommandsMenu.Controls.Count + 1, false);
             }
             {
-                CommandControl ms = base.Host.Menus.Builder.AddStyledCommand(
+                CommandControl tabCommand = base.Host.Menus.Builder.AddStyledCommand(
                     vsCommandControlType.vsCommandControlTypeButton,
                     "FindTab",
                     "Select Editor Tab",
@@ -211,8 +211,8 @@ public class PostSharpAspectHost : PackageBase
                     0,
                     base.Host.Shortcuts.Prefix + EdPlusSettings.Default().FindTabShortCut,
                     vsCommandStyle.vsCommandStylePictAndText);
-                ms.AddClickHandler(new CommandControl.ClickHandler(_tabRename.ShowTabSwitcher));
-                ms.InsertIntoCommandBar(tabCntx, tabCntx.Controls.Count + 1, false);
+                tabCommand.AddClickHandler(new CommandControl.ClickHandler(_tabRename.ShowTabSwitcher));
+                tabCommand.InsertIntoCommandBar(tabCntx, tabCntx.Controls.Count + 1, false);
             }
         }
 
@@ -256,7 +256,6 @@ public class PostSharpAspectHost : PackageBase
 
     private bool ShowSettings()
     {
-        bool result;
         using (var settings = new DetailsDialog())
         {
             // Settings are saved only when the dialog closes with OK. Cancel leaves the stored
@@ -270,19 +269,18 @@ public class PostSharpAspectHost : PackageBase
             }
         }
         // Always reports the command as handled, whatever the dialog result.
-        result = true;
-        return result;
+        return true;
     }
 
     internal void BeforeExecute(
-        string sname, int winID, ref object result, ref object info, ref bool cancel)
+        string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault)
     {
         if (EdPlusSettings.Default().Enabled)
-            cancel = _itemFilter.ShouldCancel();
+            cancelDefault = _itemFilter.ShouldCancel();
     }
 
     internal void AfterExecute(
-        string sname, int winID, ref object result, ref object info)
+        string guid, int id, ref object customIn, ref object customOut)
     {
         // The status bar time is set before the tab title is changed, so the time reflects when
         // the run was requested.
@@ -325,12 +323,12 @@ public class PostSharpAspectHost : PackageBase
             status.Items[_MenuItemStatusBarTimeName].Text = out_string;
         else
         {
-            ToolStripStatusLabel cntrl = new ToolStripStatusLabel();
+            ToolStripStatusLabel timeLabel = new ToolStripStatusLabel();
             // Insert at index 1 so the label sits right after the first status item. It is created
             // once and found again by name on later runs.
-            status.Items.Insert(1, cntrl);
-            cntrl.Name = _MenuItemStatusBarTimeName;
-            cntrl.Text = out_string;
+            status.Items.Insert(1, timeLabel);
+            timeLabel.Name = _MenuItemStatusBarTimeName;
+            timeLabel.Text = out_string;
         }
     }
 
