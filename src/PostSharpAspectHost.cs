@@ -17,9 +17,9 @@ public class PostSharpAspectHost : PackageBase
     internal StarExpandCommand _starExpand;
     internal FindInOeCommands _findInOe;
     internal ItemFilter _itemFilter;
-    internal AspectSetupHost _aspectSetupHost;
+    internal AspectSetupHost _statementRunner;
     internal TabManager _tabRename;
-    internal AspectBootstrapHost _aspectBootstrapHost;
+    internal AspectBootstrapHost _objectDefinition;
     private ConnectionInfoHolder _dbChangeInfo;
 
     static PostSharpAspectHost()
@@ -228,7 +228,7 @@ public class PostSharpAspectHost : PackageBase
             0,
             keystroke,
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddClickHandler(new CommandControl.ClickHandler(_aspectBootstrapHost.ShowObjectDefinition));
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_objectDefinition.ShowObjectDefinition));
         newMenu.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
 
         newMenu = base.Host.Menus.Builder.AddStyledCommand(
@@ -239,7 +239,7 @@ public class PostSharpAspectHost : PackageBase
             0,
             base.Host.Shortcuts.Prefix + EdPlusSettings.Default().RunStatementAtCursorShortcut,
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddClickHandler(new CommandControl.ClickHandler(_aspectSetupHost.RunStatementAtCursor));
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_statementRunner.RunStatementAtCursor));
         newMenu.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, true);
 
         newMenu = base.Host.Menus.Builder.AddStyledCommand(
@@ -250,7 +250,7 @@ public class PostSharpAspectHost : PackageBase
             0,
             base.Host.Shortcuts.Prefix + EdPlusSettings.Default().RunStatementUpToCursorShortcut,
             vsCommandStyle.vsCommandStyleText);
-        newMenu.AddClickHandler(new CommandControl.ClickHandler(_aspectSetupHost.ExecuteUpToCursor));
+        newMenu.AddClickHandler(new CommandControl.ClickHandler(_statementRunner.ExecuteUpToCursor));
         newMenu.InsertIntoCommandBar(base.Host.Menus.BaseMenu, base.Host.Menus.BaseMenu.Controls.Count + 1, false);
     }
 
