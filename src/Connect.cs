@@ -33,7 +33,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         if (GeneralSettings.GetInstance().CheckForUpdatesAtStartup)
         {
             BackgroundWorker updateCheck = new BackgroundWorker();
-            updateCheck.DoWork += general.DoWorkaround;
+            updateCheck.DoWork += general.OnUpdateCheckDoWork;
             EventHandler startUpdateCheck = null;
             startUpdateCheck = (sender, e) =>
             {

@@ -51,17 +51,17 @@ public partial class PageCache : PackageBase
     {
         if (base.Host.Menus.Script != null)
         {
-            CommandControl vp = base.Host.Menus.Builder.AddCommand((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94886), ResourceStrings.GetString(94889), ResourceStrings.GetString(94941), EmbeddedResourceReader.GetIntValue(39), "");
-            vp.InsertIntoCommandBar(base.Host.Menus.Script, base.Host.Menus.Script.Controls.Count + EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(1) != 0);
-            vp.AddClickHandler(new CommandControl.ClickHandler(this.OnShowSettingsDialog));
+            CommandControl settingsCommand = base.Host.Menus.Builder.AddCommand((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94886), ResourceStrings.GetString(94889), ResourceStrings.GetString(94941), EmbeddedResourceReader.GetIntValue(39), "");
+            settingsCommand.InsertIntoCommandBar(base.Host.Menus.Script, base.Host.Menus.Script.Controls.Count + EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(1) != 0);
+            settingsCommand.AddClickHandler(new CommandControl.ClickHandler(this.OnShowSettingsDialog));
 
-            CommandControl vp2 = base.Host.Menus.Builder.AddCommand((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94970), ResourceStrings.GetString(94959), ResourceStrings.GetString(94959), EmbeddedResourceReader.GetIntValue(0), "");
-            vp2.AddToCommandBar(base.Host.Menus.Script);
-            vp2.AddClickHandler(new CommandControl.ClickHandler(this.OnAboutDialogCmd));
+            CommandControl aboutCommand = base.Host.Menus.Builder.AddCommand((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94970), ResourceStrings.GetString(94959), ResourceStrings.GetString(94959), EmbeddedResourceReader.GetIntValue(0), "");
+            aboutCommand.AddToCommandBar(base.Host.Menus.Script);
+            aboutCommand.AddClickHandler(new CommandControl.ClickHandler(this.OnAboutDialogCmd));
 
-            CommandControl vb = base.Host.Menus.Builder.AddCommandBarButtonControl((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94993), ResourceStrings.GetString(94977));
-            vb.AddToCommandBar(base.Host.Menus.Script);
-            vb.AddClickHandler(new CommandControl.ClickHandler(this.CheckRegistrationStatus));
+            CommandControl updateCheckCommand = base.Host.Menus.Builder.AddCommandBarButtonControl((vsCommandControlType)EmbeddedResourceReader.GetIntValue(4), ResourceStrings.GetString(94993), ResourceStrings.GetString(94977));
+            updateCheckCommand.AddToCommandBar(base.Host.Menus.Script);
+            updateCheckCommand.AddClickHandler(new CommandControl.ClickHandler(this.CheckForUpdates));
         }
     }
 
@@ -70,21 +70,21 @@ public partial class PageCache : PackageBase
     /// nothing. This runs off the UI thread, yet the newer-release prompt can still show a
     /// MessageBox here.
     /// </summary>
-    internal void DoWorkaround(object sender, DoWorkEventArgs e)
+    internal void OnUpdateCheckDoWork(object sender, DoWorkEventArgs e)
     {
-        CheckRegistrationStatus(EmbeddedResourceReader.GetIntValue(1) != 0);
+        CheckForUpdates(EmbeddedResourceReader.GetIntValue(1) != 0);
     }
 
     /// <summary>
     /// Parameterless overload so it fits the CommandControl.ClickHandler signature used for the
     /// menu button; it passes the resource flag through as silentMode.
     /// </summary>
-    private bool CheckRegistrationStatus()
+    private bool CheckForUpdates()
     {
-        return CheckRegistrationStatus(EmbeddedResourceReader.GetIntValue(0) != 0);
+        return CheckForUpdates(EmbeddedResourceReader.GetIntValue(0) != 0);
     }
 
-    private bool CheckRegistrationStatus(bool silentMode)
+    private bool CheckForUpdates(bool silentMode)
     {
         bool result;
 
@@ -184,18 +184,18 @@ public partial class PageCache : PackageBase
     /// Wraps every registered feature's settings in one root element, in registration order. Each
     /// feature writes its own child content into the shared writer.
     /// </summary>
-    private void WriteLogsToPlainFiles(string FileUri)
+    private void WriteSettingsFile(string fileName)
     {
-        using (XmlTextWriter w = new XmlTextWriter (FileUri, System.Text.Encoding.Unicode))
+        using (XmlTextWriter writer = new XmlTextWriter (fileName, System.Text.Encoding.Unicode))
         {
-            w.WriteStartElement(ResourceStrings.GetString(95272));
+            writer.WriteStartElement(ResourceStrings.GetString(95272));
 
             foreach (PackageBase feature in base.Host.RegisteredFeatures)
             {
-                feature.ExportToXml(w);
+                feature.ExportToXml(writer);
             }
 
-            w.WriteEndElement();
+            writer.WriteEndElement();
         }
     }
 
@@ -222,7 +222,7 @@ public partial class PageCache : PackageBase
 
         // The export runs after the dialog has been disposed, so only the chosen path carries past
         // the using block.
-        WriteLogsToPlainFiles(fileUri);
+        WriteSettingsFile(fileUri);
 
         result = EmbeddedResourceReader.GetIntValue(1) != 0;
 
