@@ -154,13 +154,13 @@ internal sealed class SelectionDialog : Form
 
 	private DataGridViewTextBoxColumn ColProperty;
 
-	public SelectionDialog(IList<TraceScope> items, Control sourceControl, string message)
+	public SelectionDialog(IList<StatementWarning> items, Control sourceControl, string message)
 	{
 		InitializeComponent();
 		// Starts with the same result as the cancel button, so closing the dialog any other way
 		// counts as cancelled.
 		DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(45);
-		foreach (TraceScope item in items)
+		foreach (StatementWarning item in items)
 		{
 			// Each row is sized to the grid's column array and filled in the same slots as the
 			// columns: label, hint, then tag.
@@ -438,7 +438,7 @@ internal sealed class ItemFilter
 		// Lines of a selection count from its first line in the editor.
 		TransactionSafetyVisitor visitor = new TransactionSafetyVisitor(selection.TopPoint.LineCharOffset, selection.IsEmpty ? 0 : selection.TopPoint.Line - 1);
 		script.Accept(visitor);
-		List<TraceScope> issues = visitor.CollectIssues();
+		List<StatementWarning> issues = visitor.CollectIssues();
 		if (issues.Count == 0)
 			return false;
 

@@ -11,7 +11,7 @@ using SSMSToolsPackFeatures.Properties;
 /// </summary>
 sealed class TransactionSafetyVisitor : PositionFilterVisitor
 {
-    private List<TraceScope> Warnings;
+    private List<StatementWarning> Warnings;
     private int openTxCount;
     private TransactionStatement startStatement;
     private readonly HashSet<string> savepoints = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
@@ -19,10 +19,10 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
     public TransactionSafetyVisitor(int selectionStartOffset, int lineNumberOffset)
         : base(lineNumberOffset, selectionStartOffset)
     {
-        Warnings = new List<TraceScope>();
+        Warnings = new List<StatementWarning>();
     }
 
-    public List<TraceScope> CollectIssues()
+    public List<StatementWarning> CollectIssues()
     {
         if (EdPlusSettings.Default().CheckForOpenTx && openTxCount > 0)
         {
@@ -99,7 +99,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         // with "#" warn.
         if (!EdPlusSettings.Default().IgnoreTempTables || !node.TableName.BaseIdentifier.Value.StartsWith("#"))
         {
-            TraceScope Warning = this.Warning(node, StartLine);
+            StatementWarning Warning = this.Warning(node, StartLine);
             Warnings.Add(Warning);
         }
     }
@@ -117,7 +117,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         if (EdPlusSettings.Default().IgnoreTempTables && IsTempTableReference((node.UpdateSpecification).Target))
             return;
 
-        TraceScope Warning = this.Warning(node, StartLine);
+        StatementWarning Warning = this.Warning(node, StartLine);
         Warnings.Add(Warning);
     }
 
@@ -132,7 +132,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         if (EdPlusSettings.Default().IgnoreTempTables && IsTempTableReference((node.DeleteSpecification).Target))
             return;
 
-        TraceScope Warning = this.Warning(node, StartLine);
+        StatementWarning Warning = this.Warning(node, StartLine);
         Warnings.Add(Warning);
     }
 
@@ -145,7 +145,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         if (EdPlusSettings.Default().IgnoreTempTables && node.Objects.All(n => n.BaseIdentifier.Value.StartsWith("#")))
             return;
 
-        TraceScope Warning = this.Warning(node, StartLine);
+        StatementWarning Warning = this.Warning(node, StartLine);
         Warnings.Add(Warning);
     }
 
@@ -154,7 +154,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         if (EdPlusSettings.Default().CheckForDropTable == false)
             return;
 
-        TraceScope Warning = this.Warning(node, StartLine);
+        StatementWarning Warning = this.Warning(node, StartLine);
         Warnings.Add(Warning);
     }
 
@@ -171,9 +171,9 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         return false;
     }
 
-    private TraceScope Warning(TSqlStatement Statement, int lineNumberOffset)
+    private StatementWarning Warning(TSqlStatement Statement, int lineNumberOffset)
     {
-        TraceScope Result = new TraceScope();
+        StatementWarning Result = new StatementWarning();
         // This default label is kept only when the statement matches none of the types below.
         Result.Label = Resources.ExPlanDataModQuery;
 

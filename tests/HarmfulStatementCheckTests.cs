@@ -22,7 +22,7 @@ public class HarmfulStatementCheckTests : IDisposable
         return list;
     }
 
-    private static List<TraceScope> Issues(string script, int lineOffset = 0)
+    private static List<StatementWarning> Issues(string script, int lineOffset = 0)
     {
         var visitor = new TransactionSafetyVisitor(1, lineOffset);
         new TSql160Parser(true).Parse(new StringReader(script), out IList<ParseError> errors).Accept(visitor);

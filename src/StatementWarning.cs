@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds only plain public fields with no behaviour; callers set and read them directly.
 /// </summary>
-internal sealed class TraceScope
+internal sealed class StatementWarning
 {
     public string Label;
     public string Hint;
