@@ -167,7 +167,7 @@ internal sealed class SelectionDialog : Form
 			object[] row = new object[EmbeddedResourceReader.GetIntValue(8)];
 			row[EmbeddedResourceReader.GetIntValue(0)] = item.Label;
 			row[EmbeddedResourceReader.GetIntValue(1)] = item.Hint;
-			row[EmbeddedResourceReader.GetIntValue(4)] = item.Tag;
+			row[EmbeddedResourceReader.GetIntValue(4)] = item.Location;
 			dgvT.Rows.Add(row);
 		}
 		dgvT[EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(0)].Selected = EmbeddedResourceReader.GetIntValue(0) != 0;

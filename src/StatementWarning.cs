@@ -5,7 +5,7 @@ internal sealed class StatementWarning
 {
     public string Label;
     public string Hint;
-    public string Tag;
+    public string Location;
     public bool Flag;
-    public int Counter;
+    public int StartOffset;
 }

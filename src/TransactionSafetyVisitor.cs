@@ -37,7 +37,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         }
         // The open-transaction warning is appended last, so sorting by start offset puts every
         // warning back in script order.
-        return Warnings.OrderBy(e => e.Counter).ToList();
+        return Warnings.OrderBy(e => e.StartOffset).ToList();
     }
 
     #region TransactionStatement
@@ -182,10 +182,10 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         // Newlines become spaces so the hint shows the statement on one line.
         Result.Hint = string.Join("", tokens.Select(e => e.Text.Replace('\n', ' ')).ToList());
 
-        Result.Counter = Statement.StartOffset;
+        Result.StartOffset = Statement.StartOffset;
         // Statement lines are relative to the parsed text, so the offset shifts them to editor
         // lines.
-        Result.Tag = string.Format(Resources.ExecutionPlanWarningLocation, Statement.StartLine + lineNumberOffset, Statement.StartColumn);
+        Result.Location = string.Format(Resources.ExecutionPlanWarningLocation, Statement.StartLine + lineNumberOffset, Statement.StartColumn);
         //set message depending on statement type
         if (Statement is DeleteStatement)
             Result.Label = Resources.ExPlanDeleteWhere;

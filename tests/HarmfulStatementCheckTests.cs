@@ -77,7 +77,7 @@ public class HarmfulStatementCheckTests : IDisposable
             "DROP DATABASE Archive;", 10);
 
         Assert.Equal(new[] { "Transaction left open", "TRUNCATE TABLE", "UPDATE without WHERE", "DELETE without WHERE", "DROP TABLE", "DROP DATABASE" }, issues.Select(i => i.Label));
-        Assert.Equal(new[] { 11, 12, 13, 15, 16, 17 }, issues.Select(i => int.Parse(i.Tag.Split(' ', ',')[1])));
+        Assert.Equal(new[] { 11, 12, 13, 15, 16, 17 }, issues.Select(i => int.Parse(i.Location.Split(' ', ',')[1])));
         Assert.Equal("UPDATE dbo.Orders SET Paid = 1;", issues[2].Hint);
 
         keys["IgnoreTempTables"] = true;
@@ -94,6 +94,6 @@ public class HarmfulStatementCheckTests : IDisposable
         Assert.Equal("Transaction left open", open.Single().Label);
 
         var afterStrayCommit = Issues("COMMIT;\nBEGIN TRAN; COMMIT;\nBEGIN TRAN;");
-        Assert.Equal("Line 3, column 1", afterStrayCommit.Single().Tag);
+        Assert.Equal("Line 3, column 1", afterStrayCommit.Single().Location);
     }
 }
