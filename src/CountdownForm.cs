@@ -133,7 +133,7 @@ public class CountdownForm : Form
         pnlContainer.MouseDown += new MouseEventHandler(Control_MouseDown);
         btnClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         btnClose.BackColor = Color.WhiteSmoke;
-        btnClose.BackgroundImage = global::SSMSToolsPackFeatures.Properties.Resources.GetBitmap03();
+        btnClose.BackgroundImage = global::SSMSToolsPackFeatures.Properties.Resources.GetCloseHoverImage();
         btnClose.BackgroundImageLayout = ImageLayout.Zoom;
         btnClose.FlatAppearance.BorderSize = 0;
         btnClose.FlatStyle = FlatStyle.Flat;

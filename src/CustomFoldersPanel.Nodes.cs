@@ -17,7 +17,7 @@ public partial class CustomFoldersPanel
         {
             if (tree.ImageList != null && !tree.ImageList.Images.ContainsKey(SelectedFolderKey + icon))
             {
-                tree.ImageList.Images.Add(SelectedFolderKey + icon, Resources.GetBitmap18());
+                tree.ImageList.Images.Add(SelectedFolderKey + icon, Resources.GetFolderImage());
             }
         }
         foreach (HierarchyTreeNode node in ExpandedNodes(tree.Nodes))

@@ -59,7 +59,7 @@ partial class DraggablePanel {
             this.btnClose.BackColor = System.Drawing.Color.White;
             this.btnClose.FlatAppearance.BorderSize = 0;
             this.btnClose.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.btnClose.Image = global::SSMSToolsPackFeatures.Properties.Resources.GetBitmap04();
+            this.btnClose.Image = global::SSMSToolsPackFeatures.Properties.Resources.GetCloseImage();
             this.btnClose.Location = new System.Drawing.Point(317, 4);
             this.btnClose.Name = "Button1";
             this.btnClose.Size = new System.Drawing.Size(27, 27);

@@ -48,7 +48,7 @@ public partial class FolderEditorForm
         eachNodeSortCheckbox.Checked = folder != null && folder.GetPriority() != 0;
         colorTransformCheckBox.Checked = folder != null && folder.IsEnabled();
         string key = folder == null ? null : CustomFoldersPanel.SelectedFolderKey + folder.GetCount();
-        iconSelector.BackgroundImage = key != null && treeView.ImageList.Images.ContainsKey(key) ? treeView.ImageList.Images[key] : Resources.GetBitmap18();
+        iconSelector.BackgroundImage = key != null && treeView.ImageList.Images.ContainsKey(key) ? treeView.ImageList.Images[key] : Resources.GetFolderImage();
     }
 
     /// <summary>

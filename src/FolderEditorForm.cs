@@ -447,7 +447,7 @@ public partial class FolderEditorForm : Form
         {
             // Falls back to the default bitmap when the selector has no image, so the image list
             // never receives null.
-            treeView.ImageList.Images.Add(key, iconSelector.BackgroundImage ?? Resources.GetBitmap18());
+            treeView.ImageList.Images.Add(key, iconSelector.BackgroundImage ?? Resources.GetFolderImage());
         }
 
         // Save the folder item to the parent folder.
@@ -854,7 +854,7 @@ public partial class FolderEditorForm : Form
         // iconSelector
         // 
         iconSelector.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
-        iconSelector.BackgroundImage = Resources.GetBitmap18();
+        iconSelector.BackgroundImage = Resources.GetFolderImage();
         iconSelector.BackgroundImageLayout = ImageLayout.Center;
         iconSelector.FlatStyle = FlatStyle.Flat;
         iconSelector.Location = new Point(EmbeddedResourceReader.GetIntValue(405), EmbeddedResourceReader.GetIntValue(232));

@@ -20,7 +20,7 @@ internal sealed class PageSelectorControl : UserControl
 
         location = new Point(4, 3);
 
-        closeButton.Image = Resources.GetBitmap04();
+        closeButton.Image = Resources.GetCloseImage();
 
         // Taken after InitializeComponent, so it is the designer's collapsed height of 150 px that
         // collapsing restores.
@@ -208,12 +208,12 @@ internal sealed class PageSelectorControl : UserControl
 
     private void mouseEntersButton(object sender, EventArgs e)
     {
-        closeButton.Image = Resources.GetBitmap03();
+        closeButton.Image = Resources.GetCloseHoverImage();
     }
 
     private void mouseLeavesButton(object sender, EventArgs e)
     {
-        closeButton.Image = Resources.GetBitmap04();
+        closeButton.Image = Resources.GetCloseImage();
     }
     #endregion
 
@@ -244,7 +244,7 @@ internal sealed class PageSelectorControl : UserControl
         this.updownButton.BackColor = Color.White;
         this.updownButton.FlatAppearance.BorderSize = 0;
         this.updownButton.FlatStyle = FlatStyle.Flat;
-        this.updownButton.Image = Resources.GetBitmap27();
+        this.updownButton.Image = Resources.GetArrowImage();
         this.updownButton.Location = new Point(-1, 134);
         this.updownButton.Name = "updownButton";
         this.updownButton.Size = new Size(200, 14);

@@ -283,7 +283,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         this.buttonPanel.Size = new Size(EmbeddedResourceReader.GetIntValue(97), EmbeddedResourceReader.GetIntValue(186));
         this.buttonPanel.TabIndex = EmbeddedResourceReader.GetIntValue(45);
         this.clearButton.BackColor = Color.White;
-        this.clearButton.Image = Resources.GetBitmap12();
+        this.clearButton.Image = Resources.GetClearImage();
         this.clearButton.Location = new Point(3, 3);
         this.clearButton.Margin = new Padding(3, 3, EmbeddedResourceReader.GetIntValue(35), 3);
         this.clearButton.Name = ResourceStrings.GetString(9876);
@@ -292,7 +292,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         this.clearButton.UseVisualStyleBackColor = false;
         this.clearButton.Click += new EventHandler(this.ClearButton_Click);
         this.emptyStringButton.BackColor = Color.White;
-        this.emptyStringButton.Image = Resources.GetBitmap20();
+        this.emptyStringButton.Image = Resources.GetEmptyStringImage();
         this.emptyStringButton.Location = new Point(EmbeddedResourceReader.GetIntValue(218), 3);
         this.emptyStringButton.Margin = new Padding(3, 3, EmbeddedResourceReader.GetIntValue(35), 3);
         this.emptyStringButton.Name = ResourceStrings.GetString(9857);
@@ -301,7 +301,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         this.emptyStringButton.UseVisualStyleBackColor = false;
         this.emptyStringButton.Click += new EventHandler(this.EmptyStringButton_Click);
         this.wildCardButton.BackColor = Color.White;
-        this.wildCardButton.Image = Resources.GetBitmap19();
+        this.wildCardButton.Image = Resources.GetWildcardImage();
         this.wildCardButton.Location = new Point(EmbeddedResourceReader.GetIntValue(196), 3);
         this.wildCardButton.Margin = new Padding(3, 3, EmbeddedResourceReader.GetIntValue(35), 3);
         this.wildCardButton.Name = ResourceStrings.GetString(9911);

@@ -47,7 +47,7 @@ namespace SSMSToolsPackFeatures.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap03() {
+        internal static System.Drawing.Bitmap GetCloseHoverImage() {
             object obj = GetResourceManager().GetObject(ResourceStrings.GetString(55787), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -55,7 +55,7 @@ namespace SSMSToolsPackFeatures.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap04() {
+        internal static System.Drawing.Bitmap GetCloseImage() {
             object obj = GetResourceManager().GetObject(ResourceStrings.GetString(55838), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -119,7 +119,7 @@ namespace SSMSToolsPackFeatures.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap12() {
+        internal static System.Drawing.Bitmap GetClearImage() {
             object obj = GetResourceManager().GetObject(ResourceStrings.GetString(55907), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -167,7 +167,7 @@ namespace SSMSToolsPackFeatures.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap18() {
+        internal static System.Drawing.Bitmap GetFolderImage() {
             object obj = GetResourceManager().GetObject(ResourceStrings.GetString(56011), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -175,7 +175,7 @@ namespace SSMSToolsPackFeatures.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap19() {
+        internal static System.Drawing.Bitmap GetWildcardImage() {
             object obj = GetResourceManager().GetObject(ResourceStrings.GetString(56060), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -183,7 +183,7 @@ namespace SSMSToolsPackFeatures.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap20() {
+        internal static System.Drawing.Bitmap GetEmptyStringImage() {
             object obj = GetResourceManager().GetObject(ResourceStrings.GetString(56040), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
@@ -239,7 +239,7 @@ namespace SSMSToolsPackFeatures.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap GetBitmap27() {
+        internal static System.Drawing.Bitmap GetArrowImage() {
             object obj = GetResourceManager().GetObject(ResourceStrings.GetString(56223), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
