@@ -23,6 +23,6 @@ public static class ActiveDocumentLocator
     /// <summary>The host's main window, to own the add-in's dialogs.</summary>
     public static IWin32Window MainWindow
     {
-        get { return Control.FromHandle((IntPtr)AddinHost.Current.Dte.MainWindow.HWnd); }
+        get { return Control.FromHandle(AddinHost.Current.Dte.MainWindow.HWnd); }
     }
 }
