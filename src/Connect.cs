@@ -190,7 +190,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
     public void OnDisconnection(ext_DisconnectMode removeMode, ref Array custom)
     {
         foreach (PackageBase package in host.RegisteredFeatures)
-            package.Save2();
+            package.SaveOnClose();
     }
 
     public void OnAddInsUpdate(ref Array custom)

@@ -52,7 +52,7 @@ public partial class HistoryPackageController : PackageBase
         return s;
     }
 
-    public override void Save2()
+    public override void SaveOnClose()
     {
         // Session history is saved before the writer timer is reset, then monitor state, pane
         // visibility and finally the settings themselves.

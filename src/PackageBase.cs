@@ -24,7 +24,7 @@ public abstract class PackageBase
     }
 
     /// <summary>Saves what the feature holds when the host closes.</summary>
-    public virtual void Save2()
+    public virtual void SaveOnClose()
     {
     }
 
