@@ -65,7 +65,7 @@ public class CommandBuilder
     }
 
     /// <summary>The menu of the window's menu bar that holds the button of that caption; null when none does.</summary>
-    public CommandBarPopup SsmsCommandBarButtonFor(Window window, string caption)
+    public CommandBarPopup FindMenuWithButton(Window window, string caption)
     {
         CommandBar menuBar = ((CommandBars)((Window2)window).CommandBars)["MenuBar"];
         for (int i = 1; i <= menuBar.Controls.Count; i++)

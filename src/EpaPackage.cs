@@ -40,7 +40,7 @@ public partial class EpaPackage : PackageBase
         //create a menu:
         if (Host.Dte.ActiveWindow != null)
         {
-            var commandBar = Host.Menus.Builder.SsmsCommandBarButtonFor(Host.Dte.ActiveWindow, "New Query").CommandBar;
+            var commandBar = Host.Menus.Builder.FindMenuWithButton(Host.Dte.ActiveWindow, "New Query").CommandBar;
             var mycmd = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "SsmsToolsPack.SqlEPALaunchButton", "Missing Indexes", "Missing Indexes", 0, "");
             mycmd.AddToCommandBar(commandBar);
             mycmd.AddClickHandler(new CommandControl.ClickHandler(ShowSetupForm));
