@@ -29,7 +29,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
         catch (Exception ex)
         {
-            ex.INeedToDocumentThisStatement();
+            ex.TraceException();
         }
     }
 
@@ -57,7 +57,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
         catch (Exception ex)
         {
-            ex.INeedToDocumentThisStatement();
+            ex.TraceException();
         }
     }
 
@@ -104,7 +104,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
         catch (Exception ex)
         {
-            ex.INeedToDocumentThisStatement();
+            ex.TraceException();
         }
         return null;
     }
@@ -136,7 +136,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
         catch (Exception ex)
         {
-            ex.INeedToDocumentThisStatement();
+            ex.TraceException();
         }
     }
 
@@ -162,7 +162,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
         catch (Exception ex)
         {
-            ex.INeedToDocumentThisStatement();
+            ex.TraceException();
         }
         return false;
     }
@@ -203,7 +203,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
         catch (Exception ex)
         {
-            ex.INeedToDocumentThisStatement();
+            ex.TraceException();
         }
     }
 
@@ -235,7 +235,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
         catch (Exception ex)
         {
-            ex.INeedToDocumentThisStatement();
+            ex.TraceException();
         }
     }
 
@@ -248,7 +248,7 @@ public partial class CustomFoldersPanel : PackageBase
         }
         catch (Exception ex)
         {
-            ex.INeedToDocumentThisStatement();
+            ex.TraceException();
         }
     }
 }
