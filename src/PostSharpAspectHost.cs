@@ -343,7 +343,7 @@ public class PostSharpAspectHost : PackageBase
     /// The script between the two points parsed at the caret: its fragment when it parses, else its
     /// first parse error, and the variables and table variables it declares.
     /// </summary>
-    internal static ParsedScript GetEditLocation(EnvDTE.EditPoint start, EnvDTE.EditPoint end, int line, int column)
+    internal static ParsedScript ParseScript(EnvDTE.EditPoint start, EnvDTE.EditPoint end, int line, int column)
     {
         ParsedScript script = new ParsedScript();
         IList<ParseError> errors;

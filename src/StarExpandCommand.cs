@@ -97,7 +97,7 @@ internal sealed partial class StarExpandCommand
         pLines.CreateEditPoint(0, 0, out startTextPoint);
 
         // The caret position is passed 1-based, while GetCaretPos reports 0-based line and column.
-        var edLocation = PostSharpAspectHost.GetEditLocation(startTextPoint as EnvDTE.EditPoint, endTextPoint as EnvDTE.EditPoint, lLine + 1, lLineCharOffset + 1);
+        var edLocation = PostSharpAspectHost.ParseScript(startTextPoint as EnvDTE.EditPoint, endTextPoint as EnvDTE.EditPoint, lLine + 1, lLineCharOffset + 1);
 
         // Should never hit this unless there is no content typed
         if (edLocation.GetFragment() == null)

@@ -116,7 +116,7 @@ public class StarExpandTests : IDisposable
     {
         var window = Window("DECLARE @v TABLE (Id int, [Due Date] date);\nWITH c AS (SELECT a, b AS [B b] FROM t UNION SELECT x, y FROM u)\nSELECT * FROM @v v, c, dbo.T, (SELECT p FROM q) s", 3, 8);
         var document = window.TextDocument;
-        var script = PostSharpAspectHost.GetEditLocation(document.StartPoint.CreateEditPoint(), document.EndPoint.CreateEditPoint(), 3, 9);
+        var script = PostSharpAspectHost.ParseScript(document.StartPoint.CreateEditPoint(), document.EndPoint.CreateEditPoint(), 3, 9);
         var star = new SelectStarVisitor(3, 8);
         script.GetFragment().Accept(star);
         var from = new FromClauseCollector(3, 8, script.GetMessages());
