@@ -332,11 +332,11 @@ public class PostSharpAspectHost : PackageBase
         }
     }
 
-    public static void SetFrameCaption(Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame frame, string caller)
+    public static void SetFrameCaption(Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame frame, string caption)
     {
         var title = frame == null ? null : frame.FrameView.Title as Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle;
         if (title != null)
-            title.Title = caller;
+            title.Title = caption;
     }
 
     /// <summary>
