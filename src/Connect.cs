@@ -33,7 +33,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         if (GeneralSettings.GetInstance().CheckForUpdatesAtStartup)
         {
             BackgroundWorker updateCheck = new BackgroundWorker();
-            updateCheck.DoWork += general.DoWorkaround;
+            updateCheck.DoWork += general.OnUpdateCheckDoWork;
             EventHandler startUpdateCheck = null;
             startUpdateCheck = (sender, e) =>
             {
@@ -90,8 +90,8 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         var edPlus = Register(new PostSharpAspectHost());
         edPlus._findInOe = new FindInOeCommands { Host = host };
         edPlus._tabRename = new TabManager();
-        edPlus._aspectBootstrapHost = new AspectBootstrapHost();
-        edPlus._aspectSetupHost = new AspectSetupHost();
+        edPlus._objectDefinition = new AspectBootstrapHost();
+        edPlus._statementRunner = new AspectSetupHost();
         edPlus._itemFilter = new ItemFilter();
         edPlus._starExpand = new StarExpandCommand();
         try
@@ -190,7 +190,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
     public void OnDisconnection(ext_DisconnectMode removeMode, ref Array custom)
     {
         foreach (PackageBase package in host.RegisteredFeatures)
-            package.Save2();
+            package.SaveOnClose();
     }
 
     public void OnAddInsUpdate(ref Array custom)

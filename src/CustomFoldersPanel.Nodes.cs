@@ -17,7 +17,7 @@ public partial class CustomFoldersPanel
         {
             if (tree.ImageList != null && !tree.ImageList.Images.ContainsKey(IconKeyPrefix + icon))
             {
-                tree.ImageList.Images.Add(IconKeyPrefix + icon, Resources.GetBitmap18());
+                tree.ImageList.Images.Add(IconKeyPrefix + icon, Resources.GetFolderImage());
             }
         }
         foreach (HierarchyTreeNode node in ExpandedNodes(tree.Nodes))

@@ -16,36 +16,36 @@ internal sealed class EditorContextMenu:
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.d.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnEntry(args);
         try
         {
             // Clipboard.SetText rejects a null or empty string, so an empty selection or a
             // swallowed failure in GetSelectedText ends here in the exception path.
             global::System.Windows.Forms.Clipboard.SetText(this.GetSelectedText());
         }
-        catch(global::System.Exception exception_0)
+        catch(global::System.Exception exception)
         {
-            executionArgs.Exception = exception_0;
-            global::AspectHandleSet07.d.OnException(executionArgs);
+            args.Exception = exception;
+            global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnException(args);
             // Continue and Return both drop the exception so the click ends quietly;
             // ThrowException rethrows whatever exception the aspect left in Exception, and any
             // other value rethrows the original.
-            switch(executionArgs.FlowBehavior)
+            switch(args.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
             case global::PostSharp.Aspects.FlowBehavior.Return:
-                executionArgs.Exception = null;
+                args.Exception = null;
                 break;
             case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                throw executionArgs.Exception;
+                throw args.Exception;
             default:
                 throw;
             }
@@ -54,14 +54,14 @@ internal sealed class EditorContextMenu:
         {
             // OnExit runs on every path, including after a swallowed exception, so the aspect
             // always sees entry and exit in pairs.
-            global::AspectHandleSet07.d.OnExit(executionArgs);
+            global::EditorContextMenuAspects.CopyToClipboardClickAspect.OnExit(args);
         }
     }
     private void ReplaceWindowTextClick(
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         string text;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
@@ -70,14 +70,14 @@ internal sealed class EditorContextMenu:
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.f.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnEntry(args);
         try
         {
             text = this.GetSelectedText();
             // The target is the window of the active document; when there is none, nothing is
             // replaced and no error is raised.
-            window = global::DiagnosticsHost.ActiveDocumentSource.n();
+            window = global::DiagnosticsHost.ActiveDocumentSource.GetActiveWindow();
             if(window != null)
             {
                 // The whole text of the window's document is overwritten, not only the current
@@ -85,32 +85,32 @@ internal sealed class EditorContextMenu:
                 this.ReplaceDocumentText(text, window.Document);
             }
         }
-        catch(global::System.Exception exception_0)
+        catch(global::System.Exception exception)
         {
-            executionArgs.Exception = exception_0;
-            global::AspectHandleSet07.f.OnException(executionArgs);
-            switch(executionArgs.FlowBehavior)
+            args.Exception = exception;
+            global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnException(args);
+            switch(args.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
             case global::PostSharp.Aspects.FlowBehavior.Return:
-                executionArgs.Exception = null;
+                args.Exception = null;
                 break;
             case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                throw executionArgs.Exception;
+                throw args.Exception;
             default:
                 throw;
             }
         }
         finally
         {
-            global::AspectHandleSet07.f.OnExit(executionArgs);
+            global::EditorContextMenuAspects.ReplaceWindowTextClickAspect.OnExit(args);
         }
     }
     private void InsertAtStartClick(
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         global::EnvDTE.TextDocument textDocument;
@@ -119,8 +119,8 @@ internal sealed class EditorContextMenu:
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.h.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.InsertAtStartClickAspect.OnEntry(args);
         try
         {
             try
@@ -139,18 +139,18 @@ internal sealed class EditorContextMenu:
                         global::System.Environment.NewLine);
                 }
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.h.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception;
+                global::EditorContextMenuAspects.InsertAtStartClickAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -158,14 +158,14 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.h.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InsertAtStartClickAspect.OnExit(args);
         }
     }
     private void InsertAtEndClick(
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         global::EnvDTE.TextDocument textDocument;
@@ -174,8 +174,8 @@ internal sealed class EditorContextMenu:
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.j.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.InsertAtEndClickAspect.OnEntry(args);
         try
         {
             try
@@ -190,18 +190,18 @@ internal sealed class EditorContextMenu:
                         global::System.Environment.NewLine + text);
                 }
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.j.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception;
+                global::EditorContextMenuAspects.InsertAtEndClickAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -209,14 +209,14 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.j.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InsertAtEndClickAspect.OnExit(args);
         }
     }
     private void InsertAtCursorClick(
         object sender,
         global::System.EventArgs e)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         global::EnvDTE.TextDocument textDocument;
@@ -225,8 +225,8 @@ internal sealed class EditorContextMenu:
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.l.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnEntry(args);
         try
         {
             try
@@ -246,18 +246,18 @@ internal sealed class EditorContextMenu:
                     editPoint.Insert(text);
                 }
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.l.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception;
+                global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -265,7 +265,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.l.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InsertAtCursorClickAspect.OnExit(args);
         }
     }
     private void ReplaceActiveDocumentClick(
@@ -273,15 +273,15 @@ internal sealed class EditorContextMenu:
         global::System.EventArgs e)
     {
         string text;
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<object, global::System.EventArgs>
             arguments;
         arguments = new global::PostSharp.Aspects.Internals.Arguments<object,
             global::System.EventArgs>();
         arguments.Arg0 = sender;
         arguments.Arg1 = e;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.n.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnEntry(args);
         try
         {
             try
@@ -291,18 +291,18 @@ internal sealed class EditorContextMenu:
                 // ReplaceDocumentText deals with a null document.
                 this.ReplaceDocumentText(text, global::ShellServices.Dte.ActiveDocument);
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.n.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception;
+                global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -310,14 +310,14 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.n.OnExit(executionArgs);
+            global::EditorContextMenuAspects.ReplaceActiveDocumentClickAspect.OnExit(args);
         }
     }
     private void ReplaceDocumentText(
         string text,
         global::EnvDTE.Document document)
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Internals.Arguments<string, global::EnvDTE.Document>
             arguments;
         global::EnvDTE.TextDocument textDocument;
@@ -325,8 +325,8 @@ internal sealed class EditorContextMenu:
             global::EnvDTE.Document>();
         arguments.Arg0 = text;
         arguments.Arg1 = document;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.p.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnEntry(args);
         try
         {
             // A null document or one with no text view is skipped without error, so a replace with
@@ -345,25 +345,25 @@ internal sealed class EditorContextMenu:
                 }
             }
         }
-        catch(global::System.Exception exception_0)
+        catch(global::System.Exception exception)
         {
-            executionArgs.Exception = exception_0;
-            global::AspectHandleSet07.p.OnException(executionArgs);
-            switch(executionArgs.FlowBehavior)
+            args.Exception = exception;
+            global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnException(args);
+            switch(args.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
             case global::PostSharp.Aspects.FlowBehavior.Return:
-                executionArgs.Exception = null;
+                args.Exception = null;
                 break;
             case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                throw executionArgs.Exception;
+                throw args.Exception;
             default:
                 throw;
             }
         }
         finally
         {
-            global::AspectHandleSet07.p.OnExit(executionArgs);
+            global::EditorContextMenuAspects.ReplaceDocumentTextAspect.OnExit(args);
         }
     }
     private string GetSelectedText()
@@ -371,11 +371,11 @@ internal sealed class EditorContextMenu:
         string result = default;
         global::System.Windows.Forms.DataGridView dataGridView;
         global::System.Windows.Forms.DataGridViewCell dataGridViewCell;
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Arguments arguments;
         arguments = global::PostSharp.Aspects.Arguments.Empty;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.r.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.GetSelectedTextAspect.OnEntry(args);
         try
         {
             try
@@ -412,20 +412,20 @@ internal sealed class EditorContextMenu:
                     }
                 }
             }
-            catch(global::System.Exception exception_0)
+            catch(global::System.Exception exception)
             {
-                executionArgs.Exception = exception_0;
-                global::AspectHandleSet07.r.OnException(executionArgs);
-                switch(executionArgs.FlowBehavior)
+                args.Exception = exception;
+                global::EditorContextMenuAspects.GetSelectedTextAspect.OnException(args);
+                switch(args.FlowBehavior)
                 {
                 // When the aspect lets the exception pass (Continue or Return), result keeps its
                 // default of null, and callers get null as the text.
                 case global::PostSharp.Aspects.FlowBehavior.Continue:
                 case global::PostSharp.Aspects.FlowBehavior.Return:
-                    executionArgs.Exception = null;
+                    args.Exception = null;
                     break;
                 case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw executionArgs.Exception;
+                    throw args.Exception;
                 default:
                     throw;
                 }
@@ -433,7 +433,7 @@ internal sealed class EditorContextMenu:
         }
         finally
         {
-            global::AspectHandleSet07.r.OnExit(executionArgs);
+            global::EditorContextMenuAspects.GetSelectedTextAspect.OnExit(args);
         }
         // The result can be null when an exception was swallowed, so callers must allow for a null
         // string.
@@ -460,11 +460,11 @@ internal sealed class EditorContextMenu:
     /// </summary>
     private void InitializeComponent()
     {
-        global::PostSharp.Aspects.MethodExecutionArgs executionArgs;
+        global::PostSharp.Aspects.MethodExecutionArgs args;
         global::PostSharp.Aspects.Arguments arguments;
         arguments = global::PostSharp.Aspects.Arguments.Empty;
-        executionArgs = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
-        global::AspectHandleSet07.t.OnEntry(executionArgs);
+        args = new global::PostSharp.Aspects.MethodExecutionArgs(null, arguments);
+        global::EditorContextMenuAspects.InitializeComponentAspect.OnEntry(args);
         try
         {
             components = new global::System.ComponentModel.Container();
@@ -477,25 +477,25 @@ internal sealed class EditorContextMenu:
             Items.AddRange(new global::System.Windows.Forms.ToolStripItem[] { copyToClipboardMenuItem, replaceWindowTextMenuItem,
                 insertAtStartMenuItem, insertAtEndMenuItem, insertAtCursorMenuItem, replaceActiveDocumentMenuItem });
         }
-        catch(global::System.Exception exception_0)
+        catch(global::System.Exception exception)
         {
-            executionArgs.Exception = exception_0;
-            global::AspectHandleSet07.t.OnException(executionArgs);
-            switch(executionArgs.FlowBehavior)
+            args.Exception = exception;
+            global::EditorContextMenuAspects.InitializeComponentAspect.OnException(args);
+            switch(args.FlowBehavior)
             {
             case global::PostSharp.Aspects.FlowBehavior.Continue:
             case global::PostSharp.Aspects.FlowBehavior.Return:
-                executionArgs.Exception = null;
+                args.Exception = null;
                 break;
             case global::PostSharp.Aspects.FlowBehavior.ThrowException:
-                throw executionArgs.Exception;
+                throw args.Exception;
             default:
                 throw;
             }
         }
         finally
         {
-            global::AspectHandleSet07.t.OnExit(executionArgs);
+            global::EditorContextMenuAspects.InitializeComponentAspect.OnExit(args);
         }
     }
     /// <summary>
@@ -505,6 +505,6 @@ internal sealed class EditorContextMenu:
     [global::PostSharp.Aspects.Internals.DebuggerAspectGeneratedCodeAttribute()]
     static EditorContextMenu()
     {
-        global::AspectHandleSet07.Initialize();
+        global::EditorContextMenuAspects.Initialize();
     }
 }

@@ -48,7 +48,7 @@ public partial class FolderEditorForm
         expandCheckBox.Checked = folder != null && folder.GetExpandFlag() != 0;
         enabledCheckBox.Checked = folder != null && folder.IsEnabled();
         string key = folder == null ? null : CustomFoldersPanel.IconKeyPrefix + folder.GetIconNumber();
-        iconSelector.BackgroundImage = key != null && treeView.ImageList.Images.ContainsKey(key) ? treeView.ImageList.Images[key] : Resources.GetBitmap18();
+        iconSelector.BackgroundImage = key != null && treeView.ImageList.Images.ContainsKey(key) ? treeView.ImageList.Images[key] : Resources.GetFolderImage();
     }
 
     /// <summary>

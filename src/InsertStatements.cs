@@ -69,7 +69,7 @@ internal class FormatterBase : StatementWriter
             Arg2 = trim_text,
             Arg3 = type_name
         });
-        AspectHandles42.d.OnEntry(args);
+        FormatterBaseAspects.FormatValueAspect.OnEntry(args);
         try
         {
             // Every value is built with the same quote_output flag. Callers can only choose the
@@ -79,7 +79,7 @@ internal class FormatterBase : StatementWriter
         catch (System.Exception e)
         {
             args.Exception = e;
-            AspectHandles42.d.OnException(args);
+            FormatterBaseAspects.FormatValueAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
@@ -102,7 +102,7 @@ internal class FormatterBase : StatementWriter
         }
         finally
         {
-            AspectHandles42.d.OnExit(args);
+            FormatterBaseAspects.FormatValueAspect.OnExit(args);
         }
         return result;
     }
@@ -120,7 +120,7 @@ internal class FormatterBase : StatementWriter
             Arg4 = quote_output
         });
 
-        AspectHandles42.f.OnEntry(args);
+        FormatterBaseAspects.BuildLiteralAspect.OnEntry(args);
         try
         {
             if (value_type == typeof(string))
@@ -264,7 +264,7 @@ internal class FormatterBase : StatementWriter
         catch (System.Exception e)
         {
             args.Exception = e;
-            AspectHandles42.f.OnException(args);
+            FormatterBaseAspects.BuildLiteralAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
@@ -282,7 +282,7 @@ internal class FormatterBase : StatementWriter
         }
         finally
         {
-            AspectHandles42.f.OnExit(args);
+            FormatterBaseAspects.BuildLiteralAspect.OnExit(args);
         }
 
         return result;
@@ -292,7 +292,7 @@ internal class FormatterBase : StatementWriter
     {
         // The handles must exist before any OnEntry call. The static constructor guarantees this
         // before the first instance method runs.
-        AspectHandles42.Initialize();
+        FormatterBaseAspects.Initialize();
     }
 }
 
@@ -311,11 +311,11 @@ internal sealed partial class GridInserter : FormatterBase
     /// </summary>
     public override void ApplyOffset(int offset)
     {
-        PostSharp.Aspects.MethodExecutionArgs @do = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<int>
+        PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<int>
         {
             Arg0 = offset
         });
-        AspectHandles43.d.OnEntry(@do);
+        GridInserterAspects.ApplyOffsetAspect.OnEntry(args);
         try
         {
             // When the feature is disabled, only a message is shown. Offset and the grid list stay
@@ -342,9 +342,9 @@ internal sealed partial class GridInserter : FormatterBase
         }
         catch (System.Exception ex)
         {
-            @do.Exception = ex;
-            AspectHandles43.d.OnException(@do);
-            switch (@do.FlowBehavior)
+            args.Exception = ex;
+            GridInserterAspects.ApplyOffsetAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
                 case PostSharp.Aspects.FlowBehavior.RethrowException:
@@ -352,16 +352,16 @@ internal sealed partial class GridInserter : FormatterBase
 
                 case PostSharp.Aspects.FlowBehavior.Continue:
                 case PostSharp.Aspects.FlowBehavior.Return:
-                    @do.Exception = null;
+                    args.Exception = null;
                     return;
 
                 case PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw @do.Exception;
+                    throw args.Exception;
             }
         }
         finally
         {
-            AspectHandles43.d.OnExit(@do);
+            GridInserterAspects.ApplyOffsetAspect.OnExit(args);
         }
     }
 
@@ -371,7 +371,7 @@ internal sealed partial class GridInserter : FormatterBase
         {
             Arg0 = istmts
         });
-        AspectHandles43.h.OnEntry(args);
+        GridInserterAspects.FlushToBufferOrClipboardAspect.OnEntry(args);
         try
         {
             // Only two Offset values produce output. Any other value drops the statements
@@ -401,7 +401,7 @@ internal sealed partial class GridInserter : FormatterBase
         catch (System.Exception e)
         {
             args.Exception = e;
-            AspectHandles43.h.OnException(args);
+            GridInserterAspects.FlushToBufferOrClipboardAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
@@ -419,13 +419,13 @@ internal sealed partial class GridInserter : FormatterBase
         }
         finally
         {
-            AspectHandles43.h.OnExit(args);
+            GridInserterAspects.FlushToBufferOrClipboardAspect.OnExit(args);
         }
     }
 
     static GridInserter()
     {
-        AspectHandles43.Initialize();
+        GridInserterAspects.Initialize();
     }
 }
 
@@ -471,11 +471,11 @@ internal sealed partial class GridRowExporter : FormatterBase
     {
         bool result = false;
 
-        PostSharp.Aspects.MethodExecutionArgs @if = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
+        PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
         {
             Arg0 = e
         });
-        AspectHandles44.f.OnEntry(@if);
+        GridRowExporterAspects.TryGetAllStatementsAspect.OnEntry(args);
 
         try
         {
@@ -517,25 +517,25 @@ internal sealed partial class GridRowExporter : FormatterBase
         }
         catch (System.Exception ex)
         {
-            @if.Exception = ex;
-            AspectHandles44.f.OnException(@if);
+            args.Exception = ex;
+            GridRowExporterAspects.TryGetAllStatementsAspect.OnException(args);
 
-            switch (@if.FlowBehavior)
+            switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
                 case PostSharp.Aspects.FlowBehavior.RethrowException:
                     throw;
                 case PostSharp.Aspects.FlowBehavior.Continue:
                 case PostSharp.Aspects.FlowBehavior.Return:
-                    @if.Exception = null;
+                    args.Exception = null;
                     return result;
                 case PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw @if.Exception;
+                    throw args.Exception;
             }
         }
         finally
         {
-            AspectHandles44.f.OnExit(@if);
+            GridRowExporterAspects.TryGetAllStatementsAspect.OnExit(args);
         }
 
         return result;
@@ -548,11 +548,11 @@ internal sealed partial class GridRowExporter : FormatterBase
     {
         bool result = false;
 
-        PostSharp.Aspects.MethodExecutionArgs @add = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
+        PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
         {
             Arg0 = e
         });
-        AspectHandles44.h.OnEntry(@add);
+        GridRowExporterAspects.TryCopyToBufferAspect.OnEntry(args);
 
         try
         {
@@ -590,24 +590,24 @@ internal sealed partial class GridRowExporter : FormatterBase
         }
         catch (System.Exception ex)
         {
-            @add.Exception = ex;
-            AspectHandles44.h.OnException(@add);
-            switch (@add.FlowBehavior)
+            args.Exception = ex;
+            GridRowExporterAspects.TryCopyToBufferAspect.OnException(args);
+            switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
                 case PostSharp.Aspects.FlowBehavior.RethrowException:
                     throw;
                 case PostSharp.Aspects.FlowBehavior.Continue:
                 case PostSharp.Aspects.FlowBehavior.Return:
-                    @add.Exception = null;
+                    args.Exception = null;
                     return result;
                 case PostSharp.Aspects.FlowBehavior.ThrowException:
-                    throw @add.Exception;
+                    throw args.Exception;
             }
         }
         finally
         {
-            AspectHandles44.h.OnExit(@add);
+            GridRowExporterAspects.TryCopyToBufferAspect.OnExit(args);
         }
 
         return result;
@@ -615,6 +615,6 @@ internal sealed partial class GridRowExporter : FormatterBase
 
     static GridRowExporter()
     {
-        AspectHandles44.Initialize();
+        GridRowExporterAspects.Initialize();
     }
 }

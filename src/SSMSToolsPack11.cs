@@ -154,20 +154,20 @@ internal sealed class SelectionDialog : Form
 
 	private DataGridViewTextBoxColumn ColProperty;
 
-	public SelectionDialog(IList<TraceScope> items, Control sourceControl, string message)
+	public SelectionDialog(IList<StatementWarning> items, Control sourceControl, string message)
 	{
 		InitializeComponent();
 		// Starts with the same result as the cancel button, so closing the dialog any other way
 		// counts as cancelled.
 		DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(45);
-		foreach (TraceScope item in items)
+		foreach (StatementWarning item in items)
 		{
 			// Each row is sized to the grid's column array and filled in the same slots as the
 			// columns: label, hint, then tag.
 			object[] row = new object[EmbeddedResourceReader.GetIntValue(8)];
 			row[EmbeddedResourceReader.GetIntValue(0)] = item.Label;
 			row[EmbeddedResourceReader.GetIntValue(1)] = item.Hint;
-			row[EmbeddedResourceReader.GetIntValue(4)] = item.Tag;
+			row[EmbeddedResourceReader.GetIntValue(4)] = item.Location;
 			dgvT.Rows.Add(row);
 		}
 		dgvT[EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(0)].Selected = EmbeddedResourceReader.GetIntValue(0) != 0;
@@ -438,7 +438,7 @@ internal sealed class ItemFilter
 		// Lines of a selection count from its first line in the editor.
 		TransactionSafetyVisitor visitor = new TransactionSafetyVisitor(selection.TopPoint.LineCharOffset, selection.IsEmpty ? 0 : selection.TopPoint.Line - 1);
 		script.Accept(visitor);
-		List<TraceScope> issues = visitor.CollectIssues();
+		List<StatementWarning> issues = visitor.CollectIssues();
 		if (issues.Count == 0)
 			return false;
 
