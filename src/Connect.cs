@@ -90,8 +90,8 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         var edPlus = Register(new PostSharpAspectHost());
         edPlus._findInOe = new FindInOeCommands { Host = host };
         edPlus._tabRename = new TabManager();
-        edPlus._aspectBootstrapHost = new AspectBootstrapHost();
-        edPlus._aspectSetupHost = new AspectSetupHost();
+        edPlus._aspectBootstrapHost = new ObjectDefinitionCommand();
+        edPlus._aspectSetupHost = new RunAtCursorCommands();
         edPlus._itemFilter = new ItemFilter();
         edPlus._starExpand = new StarExpandCommand();
         try

@@ -17,9 +17,9 @@ public class PostSharpAspectHost : PackageBase
     internal StarExpandCommand _starExpand;
     internal FindInOeCommands _findInOe;
     internal ItemFilter _itemFilter;
-    internal AspectSetupHost _aspectSetupHost;
+    internal RunAtCursorCommands _aspectSetupHost;
     internal TabManager _tabRename;
-    internal AspectBootstrapHost _aspectBootstrapHost;
+    internal ObjectDefinitionCommand _aspectBootstrapHost;
     private ConnectionInfoHolder _dbChangeInfo;
 
     static PostSharpAspectHost()

@@ -23,7 +23,7 @@ internal sealed class ConnectionViewModel
 }
 
 /// <summary>Opens the definition of the object at the caret, read from the server of the active window.</summary>
-internal sealed class AspectBootstrapHost
+internal sealed class ObjectDefinitionCommand
 {
 	internal bool ShowObjectDefinition()
 	{
@@ -74,7 +74,7 @@ internal sealed class AspectBootstrapHost
 }
 
 /// <summary>Runs the statement at the caret, or the script up to the caret, through the host's Execute.</summary>
-internal sealed class AspectSetupHost
+internal sealed class RunAtCursorCommands
 {
 	internal bool RunStatementAtCursor()
 	{
