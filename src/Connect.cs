@@ -92,7 +92,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         edPlus._tabRename = new TabManager();
         edPlus._aspectBootstrapHost = new ObjectDefinitionCommand();
         edPlus._aspectSetupHost = new RunAtCursorCommands();
-        edPlus._itemFilter = new ItemFilter();
+        edPlus._itemFilter = new HarmfulStatementCheck();
         edPlus._starExpand = new StarExpandCommand();
         try
         {

@@ -16,7 +16,7 @@ public class PostSharpAspectHost : PackageBase
     private string _MenuItemStatusBarTimeName = "EdPlusStartTime";
     internal StarExpandCommand _starExpand;
     internal FindInOeCommands _findInOe;
-    internal ItemFilter _itemFilter;
+    internal HarmfulStatementCheck _itemFilter;
     internal RunAtCursorCommands _aspectSetupHost;
     internal TabManager _tabRename;
     internal ObjectDefinitionCommand _aspectBootstrapHost;

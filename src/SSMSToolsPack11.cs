@@ -124,7 +124,7 @@ internal sealed class RunAtCursorCommands
 	}
 }
 
-internal sealed class SelectionDialog : Form
+internal sealed class HarmfulStatementsDialog : Form
 {
 	private IContainer components = null;
 
@@ -154,7 +154,7 @@ internal sealed class SelectionDialog : Form
 
 	private DataGridViewTextBoxColumn ColProperty;
 
-	public SelectionDialog(IList<TraceScope> items, Control sourceControl, string message)
+	public HarmfulStatementsDialog(IList<TraceScope> items, Control sourceControl, string message)
 	{
 		InitializeComponent();
 		// Starts with the same result as the cancel button, so closing the dialog any other way
@@ -202,7 +202,7 @@ internal sealed class SelectionDialog : Form
 		}
 	}
 
-	private void SelectionDialog_KeyDown(object sender, KeyEventArgs e)
+	private void HarmfulStatementsDialog_KeyDown(object sender, KeyEventArgs e)
 	{
 		if ((int)e.KeyCode == EmbeddedResourceReader.GetIntValue(55)
 			|| (e.Shift && (int)e.KeyCode == EmbeddedResourceReader.GetIntValue(55))
@@ -397,7 +397,7 @@ internal sealed class SelectionDialog : Form
 		this.ShowIcon = EmbeddedResourceReader.GetIntValue(0) != 0;
 		this.StartPosition = (FormStartPosition)EmbeddedResourceReader.GetIntValue(1);
 		this.Text = ResourceStrings.GetString(79328);
-		this.KeyDown += new KeyEventHandler(this.SelectionDialog_KeyDown);
+		this.KeyDown += new KeyEventHandler(this.HarmfulStatementsDialog_KeyDown);
 		this.pnlMain.ResumeLayout(EmbeddedResourceReader.GetIntValue(0) != 0);
 		((ISupportInitialize)this.dgvT).EndInit();
 		this.pnlMsg.ResumeLayout(EmbeddedResourceReader.GetIntValue(0) != 0);
@@ -408,7 +408,7 @@ internal sealed class SelectionDialog : Form
 }
 
 /// <summary>The check before a run: harmful statements in the script or selection are listed for the user to confirm.</summary>
-internal sealed class ItemFilter
+internal sealed class HarmfulStatementCheck
 {
 	/// <summary>
 	/// True when the run is to stop: the text to run, on a server the check is on for, holds
@@ -443,7 +443,7 @@ internal sealed class ItemFilter
 			return false;
 
 		string message = connection == null ? "" : connection.ServerName + " / " + UIConnectionInfoUtil.GetDatabaseName(connection);
-		using (SelectionDialog dialog = new SelectionDialog(issues, ShellServices.QueryEditor.EditorControl, message))
+		using (HarmfulStatementsDialog dialog = new HarmfulStatementsDialog(issues, ShellServices.QueryEditor.EditorControl, message))
 			return dialog.ShowDialog(ActiveDocumentLocator.MainWindow) != DialogResult.OK;
 	}
 
