@@ -138,9 +138,9 @@ internal sealed class HarmfulStatementsDialog : Form
 
 	private Button btnOK;
 
-	private Label lblConnection;
+	private Label lblTitle;
 
-	private Button btnSwitch;
+	private Button btnSettings;
 
 	private Label lblHeader;
 
@@ -148,11 +148,11 @@ internal sealed class HarmfulStatementsDialog : Form
 
 	private Label lblMsg;
 
-	private DataGridViewTextBoxColumn ColConnection;
+	private DataGridViewTextBoxColumn ColWarning;
 
-	private DataGridViewTextBoxColumn ColDatabase;
+	private DataGridViewTextBoxColumn ColStatement;
 
-	private DataGridViewTextBoxColumn ColProperty;
+	private DataGridViewTextBoxColumn ColLocation;
 
 	public HarmfulStatementsDialog(IList<TraceScope> items, Control sourceControl, string message)
 	{
@@ -183,7 +183,7 @@ internal sealed class HarmfulStatementsDialog : Form
 		}
 	}
 
-	private void btnSwitch_Click(object sender, EventArgs e)
+	private void btnSettings_Click(object sender, EventArgs e)
 	{
 		// The details dialog is modal and is disposed as soon as it closes.
 		using (DetailsDialog dialog = new DetailsDialog())
@@ -192,7 +192,7 @@ internal sealed class HarmfulStatementsDialog : Form
 		}
 	}
 
-	private void lblConnection_MouseDown(object sender, MouseEventArgs e)
+	private void lblTitle_MouseDown(object sender, MouseEventArgs e)
 	{
 		// Only this mouse button starts dragging the borderless form from its header label.
 		if ((int)e.Button == EmbeddedResourceReader.GetIntValue(214))
@@ -232,20 +232,20 @@ internal sealed class HarmfulStatementsDialog : Form
 	private void InitializeComponent()
 	{
 		DataGridViewCellStyle alternatingStyle = new DataGridViewCellStyle();
-		DataGridViewCellStyle databaseStyle = new DataGridViewCellStyle();
+		DataGridViewCellStyle statementStyle = new DataGridViewCellStyle();
 		this.pnlMain = new Panel();
 		this.dgvT = new DataGridView();
 		this.pnlMsg = new Panel();
 		this.lblMsg = new Label();
 		this.pnlB = new Panel();
 		this.lblHeader = new Label();
-		this.btnSwitch = new Button();
+		this.btnSettings = new Button();
 		this.btnOK = new Button();
 		this.btnCancel = new Button();
-		this.lblConnection = new Label();
-		this.ColConnection = new DataGridViewTextBoxColumn();
-		this.ColDatabase = new DataGridViewTextBoxColumn();
-		this.ColProperty = new DataGridViewTextBoxColumn();
+		this.lblTitle = new Label();
+		this.ColWarning = new DataGridViewTextBoxColumn();
+		this.ColStatement = new DataGridViewTextBoxColumn();
+		this.ColLocation = new DataGridViewTextBoxColumn();
 		this.pnlMain.SuspendLayout();
 		((ISupportInitialize)this.dgvT).BeginInit();
 		this.pnlMsg.SuspendLayout();
@@ -256,7 +256,7 @@ internal sealed class HarmfulStatementsDialog : Form
 		this.pnlMain.Controls.Add(this.dgvT);
 		this.pnlMain.Controls.Add(this.pnlMsg);
 		this.pnlMain.Controls.Add(this.pnlB);
-		this.pnlMain.Controls.Add(this.lblConnection);
+		this.pnlMain.Controls.Add(this.lblTitle);
 		this.pnlMain.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(25);
 		this.pnlMain.Location = new Point(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(0));
 		this.pnlMain.Name = ResourceStrings.GetString(78936);
@@ -274,9 +274,9 @@ internal sealed class HarmfulStatementsDialog : Form
 		this.dgvT.ColumnHeadersHeight = EmbeddedResourceReader.GetIntValue(113);
 		this.dgvT.ColumnHeadersHeightSizeMode = (DataGridViewColumnHeadersHeightSizeMode)EmbeddedResourceReader.GetIntValue(1);
 		DataGridViewColumn[] columns = new DataGridViewColumn[EmbeddedResourceReader.GetIntValue(8)];
-		columns[EmbeddedResourceReader.GetIntValue(0)] = this.ColConnection;
-		columns[EmbeddedResourceReader.GetIntValue(1)] = this.ColDatabase;
-		columns[EmbeddedResourceReader.GetIntValue(4)] = this.ColProperty;
+		columns[EmbeddedResourceReader.GetIntValue(0)] = this.ColWarning;
+		columns[EmbeddedResourceReader.GetIntValue(1)] = this.ColStatement;
+		columns[EmbeddedResourceReader.GetIntValue(4)] = this.ColLocation;
 		this.dgvT.Columns.AddRange(columns);
 		this.dgvT.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(25);
 		this.dgvT.EditMode = (DataGridViewEditMode)EmbeddedResourceReader.GetIntValue(0);
@@ -308,7 +308,7 @@ internal sealed class HarmfulStatementsDialog : Form
 		this.lblMsg.TextAlign = (ContentAlignment)EmbeddedResourceReader.GetIntValue(43);
 
 		this.pnlB.Controls.Add(this.lblHeader);
-		this.pnlB.Controls.Add(this.btnSwitch);
+		this.pnlB.Controls.Add(this.btnSettings);
 		this.pnlB.Controls.Add(this.btnOK);
 		this.pnlB.Controls.Add(this.btnCancel);
 		this.pnlB.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(4);
@@ -324,14 +324,14 @@ internal sealed class HarmfulStatementsDialog : Form
 		this.lblHeader.TabIndex = EmbeddedResourceReader.GetIntValue(195);
 		this.lblHeader.Text = ResourceStrings.GetString(78979);
 
-		this.btnSwitch.Anchor = (AnchorStyles)EmbeddedResourceReader.GetIntValue(44);
-		this.btnSwitch.Location = new Point(EmbeddedResourceReader.GetIntValue(25), EmbeddedResourceReader.GetIntValue(25));
-		this.btnSwitch.Name = ResourceStrings.GetString(79061);
-		this.btnSwitch.Size = new Size(EmbeddedResourceReader.GetIntValue(285), EmbeddedResourceReader.GetIntValue(61));
-		this.btnSwitch.TabIndex = EmbeddedResourceReader.GetIntValue(1);
-		this.btnSwitch.Text = ResourceStrings.GetString(79064);
-		this.btnSwitch.UseVisualStyleBackColor = EmbeddedResourceReader.GetIntValue(1) != 0;
-		this.btnSwitch.Click += new EventHandler(this.btnSwitch_Click);
+		this.btnSettings.Anchor = (AnchorStyles)EmbeddedResourceReader.GetIntValue(44);
+		this.btnSettings.Location = new Point(EmbeddedResourceReader.GetIntValue(25), EmbeddedResourceReader.GetIntValue(25));
+		this.btnSettings.Name = ResourceStrings.GetString(79061);
+		this.btnSettings.Size = new Size(EmbeddedResourceReader.GetIntValue(285), EmbeddedResourceReader.GetIntValue(61));
+		this.btnSettings.TabIndex = EmbeddedResourceReader.GetIntValue(1);
+		this.btnSettings.Text = ResourceStrings.GetString(79064);
+		this.btnSettings.UseVisualStyleBackColor = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.btnSettings.Click += new EventHandler(this.btnSettings_Click);
 
 		this.btnOK.Anchor = (AnchorStyles)EmbeddedResourceReader.GetIntValue(35);
 		this.btnOK.DialogResult = (DialogResult)EmbeddedResourceReader.GetIntValue(44);
@@ -351,38 +351,38 @@ internal sealed class HarmfulStatementsDialog : Form
 		this.btnCancel.Text = ResourceStrings.GetString(79076);
 		this.btnCancel.UseVisualStyleBackColor = EmbeddedResourceReader.GetIntValue(1) != 0;
 
-		this.lblConnection.BackColor = Color.FromArgb(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(127), EmbeddedResourceReader.GetIntValue(128));
-		this.lblConnection.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(1);
-		this.lblConnection.Font = new Font(ResourceStrings.GetString(79127), EmbeddedResourceReader.GetFloatValue(9), (FontStyle)EmbeddedResourceReader.GetIntValue(0), (GraphicsUnit)EmbeddedResourceReader.GetIntValue(8), (byte)EmbeddedResourceReader.GetIntValue(60));
-		this.lblConnection.ForeColor = Color.White;
-		this.lblConnection.Location = new Point(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(0));
-		this.lblConnection.Name = ResourceStrings.GetString(79104);
-		this.lblConnection.Size = new Size(EmbeddedResourceReader.GetIntValue(332), EmbeddedResourceReader.GetIntValue(293));
-		this.lblConnection.TabIndex = EmbeddedResourceReader.GetIntValue(4);
-		this.lblConnection.Text = ResourceStrings.GetString(79113);
-		this.lblConnection.TextAlign = (ContentAlignment)EmbeddedResourceReader.GetIntValue(43);
-		this.lblConnection.MouseDown += new MouseEventHandler(this.lblConnection_MouseDown);
+		this.lblTitle.BackColor = Color.FromArgb(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(127), EmbeddedResourceReader.GetIntValue(128));
+		this.lblTitle.Dock = (DockStyle)EmbeddedResourceReader.GetIntValue(1);
+		this.lblTitle.Font = new Font(ResourceStrings.GetString(79127), EmbeddedResourceReader.GetFloatValue(9), (FontStyle)EmbeddedResourceReader.GetIntValue(0), (GraphicsUnit)EmbeddedResourceReader.GetIntValue(8), (byte)EmbeddedResourceReader.GetIntValue(60));
+		this.lblTitle.ForeColor = Color.White;
+		this.lblTitle.Location = new Point(EmbeddedResourceReader.GetIntValue(0), EmbeddedResourceReader.GetIntValue(0));
+		this.lblTitle.Name = ResourceStrings.GetString(79104);
+		this.lblTitle.Size = new Size(EmbeddedResourceReader.GetIntValue(332), EmbeddedResourceReader.GetIntValue(293));
+		this.lblTitle.TabIndex = EmbeddedResourceReader.GetIntValue(4);
+		this.lblTitle.Text = ResourceStrings.GetString(79113);
+		this.lblTitle.TextAlign = (ContentAlignment)EmbeddedResourceReader.GetIntValue(43);
+		this.lblTitle.MouseDown += new MouseEventHandler(this.lblTitle_MouseDown);
 
-		this.ColConnection.AutoSizeMode = (DataGridViewAutoSizeColumnMode)EmbeddedResourceReader.GetIntValue(44);
-		this.ColConnection.HeaderText = ResourceStrings.GetString(79253);
-		this.ColConnection.Name = ResourceStrings.GetString(79232);
-		this.ColConnection.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
-		this.ColConnection.Width = EmbeddedResourceReader.GetIntValue(427);
+		this.ColWarning.AutoSizeMode = (DataGridViewAutoSizeColumnMode)EmbeddedResourceReader.GetIntValue(44);
+		this.ColWarning.HeaderText = ResourceStrings.GetString(79253);
+		this.ColWarning.Name = ResourceStrings.GetString(79232);
+		this.ColWarning.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.ColWarning.Width = EmbeddedResourceReader.GetIntValue(427);
 
-		this.ColDatabase.AutoSizeMode = (DataGridViewAutoSizeColumnMode)EmbeddedResourceReader.GetIntValue(1);
-		databaseStyle.Font = new Font(ResourceStrings.GetString(79127), EmbeddedResourceReader.GetFloatValue(6));
-		databaseStyle.WrapMode = (DataGridViewTriState)EmbeddedResourceReader.GetIntValue(1);
-		this.ColDatabase.DefaultCellStyle = databaseStyle;
-		this.ColDatabase.HeaderText = ResourceStrings.GetString(79280);
-		this.ColDatabase.Name = ResourceStrings.GetString(79266);
-		this.ColDatabase.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
-		this.ColDatabase.Width = EmbeddedResourceReader.GetIntValue(585);
+		this.ColStatement.AutoSizeMode = (DataGridViewAutoSizeColumnMode)EmbeddedResourceReader.GetIntValue(1);
+		statementStyle.Font = new Font(ResourceStrings.GetString(79127), EmbeddedResourceReader.GetFloatValue(6));
+		statementStyle.WrapMode = (DataGridViewTriState)EmbeddedResourceReader.GetIntValue(1);
+		this.ColStatement.DefaultCellStyle = statementStyle;
+		this.ColStatement.HeaderText = ResourceStrings.GetString(79280);
+		this.ColStatement.Name = ResourceStrings.GetString(79266);
+		this.ColStatement.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.ColStatement.Width = EmbeddedResourceReader.GetIntValue(585);
 
-		this.ColProperty.AutoSizeMode = (DataGridViewAutoSizeColumnMode)EmbeddedResourceReader.GetIntValue(44);
-		this.ColProperty.HeaderText = ResourceStrings.GetString(79314);
-		this.ColProperty.Name = ResourceStrings.GetString(79323);
-		this.ColProperty.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
-		this.ColProperty.Width = EmbeddedResourceReader.GetIntValue(153);
+		this.ColLocation.AutoSizeMode = (DataGridViewAutoSizeColumnMode)EmbeddedResourceReader.GetIntValue(44);
+		this.ColLocation.HeaderText = ResourceStrings.GetString(79314);
+		this.ColLocation.Name = ResourceStrings.GetString(79323);
+		this.ColLocation.ReadOnly = EmbeddedResourceReader.GetIntValue(1) != 0;
+		this.ColLocation.Width = EmbeddedResourceReader.GetIntValue(153);
 
 		this.AutoScaleDimensions = new SizeF(EmbeddedResourceReader.GetFloatValue(7), EmbeddedResourceReader.GetFloatValue(8));
 		this.AutoScaleMode = (AutoScaleMode)EmbeddedResourceReader.GetIntValue(1);
