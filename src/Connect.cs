@@ -104,8 +104,8 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             reconnect.AfterExecute += edPlus.ConnectionRestored;
             // Expand SELECT *: open pop-ups close on the key first, then the key may expand a star.
             host.TextViewEvents.ViewCreated += edPlus.IVsTextViewEvents_OnChangeScrollInfo;
-            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.CheckShortcuts;
-            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.SaveDocument;
+            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.CloseCountdownForms;
+            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.ExpandStarAtCaret;
         }
         catch (SettingsPropertyNotFoundException e)
         {

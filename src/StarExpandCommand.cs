@@ -19,7 +19,7 @@ internal sealed partial class StarExpandCommand
     /// Closes every open CountdownForm on any command and always returns false, so the key press is
     /// never consumed here.
     /// </summary>
-    internal bool CheckShortcuts(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
+    internal bool CloseCountdownForms(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
     {
         try
         {
@@ -37,7 +37,7 @@ internal sealed partial class StarExpandCommand
     /// Returns true only when the star was expanded; every early false lets the editor handle the
     /// key as usual.
     /// </summary>
-    internal bool SaveDocument(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
+    internal bool ExpandStarAtCaret(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
     {
         if (EdPlusSettings.Default().Enabled == false)
             return false;
