@@ -10,10 +10,10 @@ internal sealed class ParsedScript {
     private ParseError parseError;
     
     /// <summary>
-    /// Starts as an empty list, so GetMessages never returns null unless SetMessages replaces it;
+    /// Starts as an empty list, so GetVariables never returns null unless SetVariables replaces it;
     /// callers get the live list, not a copy, and changes are shared.
     /// </summary>
-    private List<ColumnInfo> messages = new List<ColumnInfo>();
+    private List<ColumnInfo> variables = new List<ColumnInfo>();
     
     public TSqlFragment GetFragment() {
         return fragment;
@@ -31,11 +31,11 @@ internal sealed class ParsedScript {
         this.parseError = parseError;
     }
     
-    public List<ColumnInfo> GetMessages() {
-        return messages;
+    public List<ColumnInfo> GetVariables() {
+        return variables;
     }
     
-    private void SetMessages(List<ColumnInfo> messages) {
-        this.messages = messages;
+    private void SetVariables(List<ColumnInfo> variables) {
+        this.variables = variables;
     }
 }

@@ -359,7 +359,7 @@ public class PostSharpAspectHost : PackageBase
         script.SetFragment(fragment);
         DeclareVariableCollector variables = new DeclareVariableCollector(line, column);
         fragment.Accept(variables);
-        script.GetMessages().AddRange(variables.GetVariables());
+        script.GetVariables().AddRange(variables.GetVariables());
         return script;
     }
 

@@ -138,7 +138,7 @@ internal sealed partial class StarExpandCommand
         if (fromClause == null)
             return false;
 
-        var fromCollector = new FromClauseCollector(lLine + 1, lLineCharOffset, edLocation.GetMessages());
+        var fromCollector = new FromClauseCollector(lLine + 1, lLineCharOffset, edLocation.GetVariables());
         fromClause.Accept(fromCollector);
 
         // The CTE pass runs after the FROM pass, because it works on the sources that pass

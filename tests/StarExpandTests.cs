@@ -119,7 +119,7 @@ public class StarExpandTests : IDisposable
         var script = PostSharpAspectHost.GetEditLocation(document.StartPoint.CreateEditPoint(), document.EndPoint.CreateEditPoint(), 3, 9);
         var star = new SelectStarVisitor(3, 8);
         script.GetFragment().Accept(star);
-        var from = new FromClauseCollector(3, 8, script.GetMessages());
+        var from = new FromClauseCollector(3, 8, script.GetVariables());
         star.GetFromClause().Accept(from);
         star.GetStatement().Accept(new CteColumnCollector(from.GetSources(), 3, 8));
 
