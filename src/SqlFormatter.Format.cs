@@ -18,7 +18,7 @@ public partial class SqlFormatter
     /// that has none, except before ELSE. A script with parse errors gets its semicolons only after
     /// the statements the parser could read; one it gives no tokens for comes back as it is.
     /// </summary>
-    internal string f(string text, out IList<ParseError> parseErrors)
+    internal string Format(string text, out IList<ParseError> parseErrors)
     {
         TSqlScript script = (TSqlScript)new TSql160Parser(true).Parse(new StringReader(text), out parseErrors);
         IList<TSqlParserToken> tokens = script?.ScriptTokenStream;

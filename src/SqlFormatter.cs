@@ -138,7 +138,7 @@ public partial class SqlFormatter : PackageBase
         line = textDocument.Selection.ActivePoint.Line;
         lineCharOffset = textDocument.Selection.ActivePoint.LineCharOffset;
         IList<ParseError> parseErrors;
-        text = this.f(text, out parseErrors);
+        text = this.Format(text, out parseErrors);
         // On any parse error Yes moves the caret to the first reported error and No just returns,
         // both leaving the document as it is; Cancel formats it anyway.
         if (parseErrors.Count > 0)

@@ -82,7 +82,7 @@ public class SqlFormatterTests
         var formatter = AddinHost.Current.RegisteredFeatures.OfType<SqlFormatter>().Single();
 
         Assert.Equal("WHILE 1 = 1 BEGIN IF 1 = 1 BREAK ELSE CONTINUE; END;\nSELECT 1 ;\ngo\nEXEC p;",
-            formatter.f("while 1 = 1 begin if 1 = 1 break else continue end\nselect 1 ;\ngo\nexec p", out var errors));
+            formatter.Format("while 1 = 1 begin if 1 = 1 break else continue end\nselect 1 ;\ngo\nexec p", out var errors));
         Assert.Empty(errors);
     }
 
