@@ -25,7 +25,7 @@ public partial class SqlFormatter
         if (tokens == null)
             return text;
         var statementEnds = new HashSet<int>();
-        if (TextFormatSettings.a().AddSemicolonsToStatements)
+        if (TextFormatSettings.GetInstance().AddSemicolonsToStatements)
         {
             var statements = new List<TSqlStatement>();
             foreach (TSqlBatch batch in script.Batches)
@@ -41,14 +41,14 @@ public partial class SqlFormatter
                     statementEnds.Add(statement.LastTokenIndex);
             }
         }
-        if (TextFormatSettings.a().FullyQualifyKeywords)
+        if (TextFormatSettings.GetInstance().FullyQualifyKeywords)
             this.InitializeTokenTypes();
         var builder = new StringBuilder();
         for (var i = 0; i < tokens.Count; i++)
         {
             var token = this.QualifyToken(tokens[i]);
             List<string> keywords;
-            if (TextFormatSettings.a().FormatKeywords && !string.IsNullOrEmpty(token.Text) && this.keywordsByFirstLetter.TryGetValue(char.ToUpper(token.Text[0]), out keywords) && keywords.Contains(token.Text.ToUpper()))
+            if (TextFormatSettings.GetInstance().FormatKeywords && !string.IsNullOrEmpty(token.Text) && this.keywordsByFirstLetter.TryGetValue(char.ToUpper(token.Text[0]), out keywords) && keywords.Contains(token.Text.ToUpper()))
                 builder.Append(token.Text.ToUpper());
             else
                 builder.Append(token.Text);

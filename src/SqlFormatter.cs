@@ -29,7 +29,7 @@ public partial class SqlFormatter : PackageBase
     private Dictionary<char, List<string>> keywordsByFirstLetter;
     static SqlFormatter()
     {
-        SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Context[ResourceStrings.GetString(30481)] = ResourceStrings.GetString(30471);
+        SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().Context[ResourceStrings.GetString(30481)] = ResourceStrings.GetString(30471);
     }
     /// <summary>
     /// Builds a name-to-value map of every TSqlTokenType member and then picks the needed types by
@@ -62,7 +62,7 @@ public partial class SqlFormatter : PackageBase
         get
         {
             var applicationSettingsBase = default(ApplicationSettingsBase);
-            applicationSettingsBase = SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a();
+            applicationSettingsBase = SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance();
             return applicationSettingsBase;
         }
     }
@@ -78,7 +78,7 @@ public partial class SqlFormatter : PackageBase
     }
     internal void AddFormatCommand()
     {
-        var control = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Edit.Format T-SQL Code", "&Format T-SQL Code", "Format T-SQL Code", 0, Host.Shortcuts.Prefix + SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut, vsCommandStyle.vsCommandStyleText);
+        var control = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Edit.Format T-SQL Code", "&Format T-SQL Code", "Format T-SQL Code", 0, Host.Shortcuts.Prefix + SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatKeywordsShortCut, vsCommandStyle.vsCommandStyleText);
         control.AddClickHandler(new CommandControl.ClickHandler(this.FormatCode));
         control.InsertIntoCommandBar(Host.Menus.BaseMenu, Host.Menus.BaseMenu.Controls.Count + 1, true);
     }
@@ -103,9 +103,9 @@ public partial class SqlFormatter : PackageBase
     {
         // Returns false without doing anything when formatting is disabled, when keywords, object
         // names and semicolons are all switched off, or when there is no active document.
-        if ((!SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Enabled || !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatDatabaseObjects
-            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywords
-            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().AddSemicolonsToStatements) || Host.Dte.ActiveDocument == null)
+        if ((!SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().Enabled || !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatDatabaseObjects
+            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatKeywords
+            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().AddSemicolonsToStatements) || Host.Dte.ActiveDocument == null)
             return false;
         var textDocument = ActiveDocumentLocator.GetTextDocument(Host.Dte.ActiveWindow);
         if (textDocument == null)
@@ -130,7 +130,7 @@ public partial class SqlFormatter : PackageBase
         // The warning is only shown when the range spans more than 2000 lines, counted either way
         // because the anchor can sit below the active point in a selection made upwards. Any
         // answer but Yes returns before the text has been read or changed.
-        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().ShowLongDurationWarning && Math.Abs(editPoint1.Line - editPoint.Line) > 2000 && MessageBox.Show(string.Concat(new string[] { "This may take a while, are you sure to continue?", Environment.NewLine, "Click ", Environment.NewLine, "Cancel to abort without any modifications." }), "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ShowLongDurationWarning && Math.Abs(editPoint1.Line - editPoint.Line) > 2000 && MessageBox.Show(string.Concat(new string[] { "This may take a while, are you sure to continue?", Environment.NewLine, "Click ", Environment.NewLine, "Cancel to abort without any modifications." }), "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             return false;
         text = editPoint.GetText(editPoint1);
         // The caret line and offset are read before the text is replaced, so the caret can be put
@@ -205,7 +205,7 @@ public partial class SqlFormatter : PackageBase
     private TSqlParserToken QualifyToken(TSqlParserToken token)
     {
         var result = default(TSqlParserToken);
-        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FullyQualifyKeywords)
+        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FullyQualifyKeywords)
         {
             if (token.TokenType == dboSourceTokenType)
                 result = new TSqlParserToken(dboTokenType, token.Offset, "dbo", token.Line, token.Column);
@@ -226,8 +226,8 @@ public partial class SqlFormatter : PackageBase
     /// </summary>
     internal void BuildKeywordIndex()
     {
-        this.keywordsByFirstLetter = new Dictionary<char, List<string>>(SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().ActiveKeyWords.Count);
-        foreach (string activeKeyWord in SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().ActiveKeyWords)
+        this.keywordsByFirstLetter = new Dictionary<char, List<string>>(SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ActiveKeyWords.Count);
+        foreach (string activeKeyWord in SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ActiveKeyWords)
         {
             var key = char.ToUpper(activeKeyWord[0]);
             if (!this.keywordsByFirstLetter.ContainsKey(key))

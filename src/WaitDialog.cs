@@ -28,7 +28,7 @@ internal sealed class WaitDialog : Form
         StartPosition = FormStartPosition.CenterParent;
         MinimizeBox = false;
         MaximizeBox = false;
-        TextFormatSettings settings = TextFormatSettings.a();
+        TextFormatSettings settings = TextFormatSettings.GetInstance();
         options = Options.Select((name, i) => new CheckBox { Text = Captions[i], AutoSize = true, Location = new Point(12, 12 + 24 * i), Checked = (bool)settings[name] }).ToArray();
         shortcut.Text = settings.FormatKeywordsShortCut;
         keywords.Text = string.Join(Environment.NewLine, settings.ActiveKeyWords.Cast<string>());
@@ -43,7 +43,7 @@ internal sealed class WaitDialog : Form
 
     private void OnOkClick(object sender, EventArgs e)
     {
-        TextFormatSettings settings = TextFormatSettings.a();
+        TextFormatSettings settings = TextFormatSettings.GetInstance();
         for (int i = 0; i < Options.Length; i++)
             settings[Options[i]] = options[i].Checked;
         settings.FormatKeywordsShortCut = shortcut.Text.Trim();

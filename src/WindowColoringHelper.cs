@@ -102,7 +102,7 @@ internal sealed class WindowColoringHelper
 	public static bool ShouldFormatText()
 	{
 		bool result;
-		if (TextFormatSettings.a().Enabled && TextFormatSettings.a().FormatDatabaseObjects)
+		if (TextFormatSettings.GetInstance().Enabled && TextFormatSettings.GetInstance().FormatDatabaseObjects)
 		{
 			result = EmbeddedResourceReader.GetIntValue(1) != 0;
 		}

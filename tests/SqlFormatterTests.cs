@@ -10,7 +10,7 @@ public class SqlFormatterTests
 
     private static StudioHost Start(string text)
     {
-        TextFormatSettings.a().Reset();
+        TextFormatSettings.GetInstance().Reset();
         var studio = StudioHost.Start(server: "PROD01", database: "Sales");
         studio.SetQueryText(text);
         return studio;
@@ -70,7 +70,7 @@ public class SqlFormatterTests
         studio.RunCommand(FormatCommand);
 
         Assert.Equal("SELECT top 1 name FROM t where 1 = 1", studio.ActiveQueryWindow.Editor.Text);
-        Assert.False(TextFormatSettings.a().AddSemicolonsToStatements);
+        Assert.False(TextFormatSettings.GetInstance().AddSemicolonsToStatements);
         Assert.True(AddinHost.Current.EditorState.Listening);
         Assert.False(AddinHost.Current.EditorState.Suspended);
     }

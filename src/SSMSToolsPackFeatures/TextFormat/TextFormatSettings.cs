@@ -72,7 +72,7 @@ namespace SSMSToolsPackFeatures.TextFormat
 
         private static TextFormatSettings defaultInstance = (TextFormatSettings)Synchronized(new TextFormatSettings());
 
-        public static TextFormatSettings a()
+        public static TextFormatSettings GetInstance()
         {
             return defaultInstance;
         }
