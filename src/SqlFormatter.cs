@@ -89,7 +89,7 @@ public partial class SqlFormatter : PackageBase
     private bool ShowSettings()
     {
         var result = false;
-        using (var dialog = new WaitDialog(this.BuildKeywordIndex))
+        using (var dialog = new FormatSettingsDialog(this.BuildKeywordIndex))
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 var flag = WindowColoringHelper.ShouldFormatText();

@@ -9,7 +9,7 @@ using SSMSToolsPackFeatures.TextFormat;
 /// The formatter's settings: what it does, the warning, its key and the keyword list, one word a
 /// line. OK saves them and then runs the action given, which puts the new keywords to use.
 /// </summary>
-internal sealed class WaitDialog : Form
+internal sealed class FormatSettingsDialog : Form
 {
     private static readonly string[] Options = { "Enabled", "FormatKeywords", "AddSemicolonsToStatements", "FormatDatabaseObjects", "FullyQualifyKeywords", "ShowLongDurationWarning" };
     private static readonly string[] Captions = { "Format T-SQL code", "Upper-case the keywords of the list", "Add semicolons to the statements", "Format the database object names", "Fully qualify the names", "Warn before formatting more than 2000 lines" };
@@ -19,7 +19,7 @@ internal sealed class WaitDialog : Form
     private readonly TextBox shortcut = new TextBox { Location = new Point(110, 168), Width = 150 };
     private readonly TextBox keywords = new TextBox { Location = new Point(290, 30), Size = new Size(180, 160), Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical };
 
-    public WaitDialog(Action saved)
+    public FormatSettingsDialog(Action saved)
     {
         this.saved = saved;
         Text = "Format Settings";
