@@ -15,12 +15,12 @@ using SSMSToolsPackFeatures.Regions;
 /// <summary> Command for Regions and Debug/Release settings </summary>
 /// <seealso cref="PackageBase" />
 [ComVisible(false)]
-public class RegionsSettingsPage : PackageBase
+public class RegionsPackage : PackageBase
 {
 	private string _startRegionText = "--#region";
 	private string _endRegionText = "--#endregion";
 
-	static RegionsSettingsPage()
+	static RegionsPackage()
 	{
 		// Set this from code so that I don't reset it in the project
 		DebugReleaseAndRegionSettings.GetInstance().Context["DefaultFileName"] = CfgPath;
