@@ -20,10 +20,10 @@ internal sealed class CteColumnCollector : PositionFilterVisitor
       names = list;
    }
 
-   public CteColumnCollector(List<ColumnInfo> localEntities, int tokenNumber, int state)
-      : base(tokenNumber, state)
+   public CteColumnCollector(List<ColumnInfo> sources, int line, int column)
+      : base(line, column)
    {
-      SetNames(localEntities);
+      SetNames(sources);
    }
 
    public override void Visit(WithCtesAndXmlNamespaces node)

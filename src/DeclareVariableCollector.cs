@@ -20,9 +20,9 @@ internal sealed class DeclareVariableCollector : PositionFilterVisitor {
    // Private field for holding the list of declared variables.
    private List<ColumnInfo> variables;
 
-   // Constructor that takes the position range used to find the current statement.
-   public DeclareVariableCollector(int startPosition, int endPosition)
-      : base(startPosition, endPosition) {
+   // Constructor that takes the position (line and column) used to find the current statement.
+   public DeclareVariableCollector(int line, int column)
+      : base(line, column) {
       // Initializes the list of ColumnInfo objects.
       this.SetVariables(new List<ColumnInfo>());
    }

@@ -81,12 +81,12 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
         }
     }
 
-    public DerivedTableColumnVisitor(QueryDerivedTable query, int r, int c) : base(r, c)
+    public DerivedTableColumnVisitor(QueryDerivedTable query, int line, int column) : base(line, column)
     {
         Arguments<QueryDerivedTable, int, int> arguments = new Arguments<QueryDerivedTable, int, int>();
         arguments.Arg0 = query;
-        arguments.Arg1 = r;
-        arguments.Arg2 = c;
+        arguments.Arg1 = line;
+        arguments.Arg2 = column;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
         AspectHandles17.f.OnEntry(args);
         try

@@ -8,7 +8,7 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
 internal sealed class FromClauseCollector : PositionFilterVisitor
 {
    private bool visited;
-   private List<ColumnInfo> databaseObjects;
+   private List<ColumnInfo> variables;
    private List<ColumnInfo> sources;
 
    public List<ColumnInfo> GetSources()
@@ -21,11 +21,11 @@ internal sealed class FromClauseCollector : PositionFilterVisitor
       sources = list;
    }
 
-   public FromClauseCollector(int tokenNumber, int state, List<ColumnInfo> databaseObjects)
-      : base(tokenNumber, state)
+   public FromClauseCollector(int line, int column, List<ColumnInfo> variables)
+      : base(line, column)
    {
       SetSources(new List<ColumnInfo>());
-      this.databaseObjects = databaseObjects;
+      this.variables = variables;
    }
 
    public override void Visit(FromClause node)
@@ -36,7 +36,7 @@ internal sealed class FromClauseCollector : PositionFilterVisitor
          // Set before the walk so nested FROM clauses reached through base.Visit are not collected
          // again.
          visited = true;
-         collector.SetVariables(databaseObjects);
+         collector.SetVariables(variables);
          node.Accept(collector);
          GetSources().AddRange(collector.GetSources());
          base.Visit(node);

@@ -22,8 +22,8 @@ internal sealed class QueryReferenceCollector : PositionFilterVisitor
         this.sources = sources;
     }
 
-    public QueryReferenceCollector(int queryStart, int queryLength)
-        : base(queryStart, queryLength)
+    public QueryReferenceCollector(int line, int column)
+        : base(line, column)
     {
         this.SetSources(new List<ColumnInfo>());
     }

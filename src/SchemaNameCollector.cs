@@ -8,8 +8,8 @@ internal sealed class SchemaNameCollector : PositionFilterVisitor
 {
     SchemaObjectName schemaName;
 
-    public SchemaNameCollector(int start, int end)
-        : base(start, end)
+    public SchemaNameCollector(int line, int column)
+        : base(line, column)
     {
     }
 

@@ -10,8 +10,8 @@ internal sealed class SelectStarVisitor : PositionFilterVisitor
     private QuerySpecification _QuerySpecificationClass;
     private SelectStarExpression _SelectStarExpressionClass;
 
-    public SelectStarVisitor(int startOffset, int endOffset)
-        : base(startOffset, endOffset)
+    public SelectStarVisitor(int line, int column)
+        : base(line, column)
     {
     }
 

@@ -11,7 +11,7 @@ internal sealed class TabRenameVisitor : PositionFilterVisitor
     private string tabName;
     private TSqlStatement lastStatement;
 
-    public TabRenameVisitor(int start, int end) : base(start, end)
+    public TabRenameVisitor(int line, int column) : base(line, column)
     {
     }
 
