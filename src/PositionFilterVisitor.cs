@@ -3,7 +3,7 @@ using System.Linq;
 
 internal class PositionFilterVisitor : TSqlFragmentVisitor
 {
-    private readonly long pos;
+    private readonly long position;
     protected readonly int StartLine;
     protected readonly int StartColumn;
 
@@ -12,57 +12,57 @@ internal class PositionFilterVisitor : TSqlFragmentVisitor
         // Folds line and column into one number so positions compare as a single value; a column
         // of 388 or more overlaps the next line, so line 2, column 390 ranks after line 3, column
         // 1.
-        pos = line * 388L + column;
+        position = line * 388L + column;
         StartLine = line;
         StartColumn = column;
     }
 
-    protected bool ContainsPosition(TSqlFragment fr)
+    protected bool ContainsPosition(TSqlFragment fragment)
     {
-        long start = fr.StartLine * 388L + fr.StartColumn;
-        var lastToken = fr.ScriptTokenStream[fr.LastTokenIndex];
+        long start = fragment.StartLine * 388L + fragment.StartColumn;
+        var lastToken = fragment.ScriptTokenStream[fragment.LastTokenIndex];
         // End is one past the last token's final character, making the range half-open: a cursor
         // just after the fragment is outside it.
         long end = lastToken.Line * 388L + lastToken.Column + lastToken.Text.Length;
 
         return
-            start <= pos &&
-            end > pos;
+            start <= position &&
+            end > position;
     }
 
-    protected bool IsEnclosing(TSqlFragment extern_, TSqlFragment intern_)
+    protected bool IsEnclosing(TSqlFragment outer, TSqlFragment inner)
     {
-        if (intern_ == null || extern_ == null)
+        if (inner == null || outer == null)
             return false;
 
         // Compares token indexes, not positions, so both fragments must come from the same token
         // stream.
-        if (extern_.FirstTokenIndex <= intern_.FirstTokenIndex &&
-            intern_.LastTokenIndex <= extern_.LastTokenIndex)
+        if (outer.FirstTokenIndex <= inner.FirstTokenIndex &&
+            inner.LastTokenIndex <= outer.LastTokenIndex)
             return true;
 
         return false;
     }
 
-    protected string WrapInQuotes(string s, QuoteType qt)
+    protected string WrapInQuotes(string name, QuoteType quoteType)
     {
-        if (qt == QuoteType.DoubleQuote)
-            s = "\"" + s + "\"";
-        else if (qt == QuoteType.SquareBracket)
-            s = "[" + s + "]";
+        if (quoteType == QuoteType.DoubleQuote)
+            name = "\"" + name + "\"";
+        else if (quoteType == QuoteType.SquareBracket)
+            name = "[" + name + "]";
 
-        return s;
+        return name;
     }
 }
 
 public class FragmentText
 {
-    public static string GetFragmentText(TSqlFragment fr)
+    public static string GetFragmentText(TSqlFragment fragment)
     {
         // A -1 token index means the fragment holds no tokens, so it has no text.
-        if (fr == null || fr.FirstTokenIndex == -1 || fr.LastTokenIndex == -1)
+        if (fragment == null || fragment.FirstTokenIndex == -1 || fragment.LastTokenIndex == -1)
             return "";
-        return string.Join("", fr.ScriptTokenStream
-            .Skip(fr.FirstTokenIndex).Take(fr.LastTokenIndex - fr.FirstTokenIndex + 1).Select(t => t.Text).ToList());
+        return string.Join("", fragment.ScriptTokenStream
+            .Skip(fragment.FirstTokenIndex).Take(fragment.LastTokenIndex - fragment.FirstTokenIndex + 1).Select(t => t.Text).ToList());
     }
 }
