@@ -10,27 +10,27 @@ using PostSharp.Aspects.Internals;
 /// </summary>
 internal sealed class ColumnInfo
 {
-    public string Prefix = "";
+    public string QuotedServer = "";
 
-    public string Suffix = "";
+    public string Server = "";
 
-    public string SourceName = "";
+    public string QuotedDatabase = "";
 
-    public string SourceAlias = "";
+    public string Database = "";
 
-    public string TableName = "";
+    public string QuotedSchema = "";
 
-    public string ColumnName = "";
-
-    public string Expression = "";
+    public string Schema = "";
 
     public string QuotedName = "";
 
-    public string Alias = "";
+    public string Name = "";
 
-    public string QualifiedName = "";
+    public string QuotedQualifier = "";
 
-    public string Definition = "";
+    public string Qualifier = "";
+
+    public string VariableName = "";
 
     public List<string> ColumnList = new List<string>();
 
@@ -48,7 +48,7 @@ internal sealed class ColumnInfo
         {
             // Both parts must match using ordinal, case-sensitive string equality. The plain name
             // must equal a, and the quoted form must equal s.
-            result = this.ColumnName == a && (this.QuotedName == s);
+            result = this.Schema == a && (this.Name == s);
         }
         catch (Exception ex)
         {
@@ -77,7 +77,7 @@ internal sealed class ColumnInfo
     {
         // Produces a debug-style text that mixes in literal ") AS " and " OUTPUT " markers.
         // ColumnList is joined with commas and no spaces, so ["a","b"] prints as "a,b".
-        return string.Concat(this.SourceName, ".", this.TableName, ".", this.Expression, ") AS ", this.Alias, "(", string.Join(",", this.ColumnList), ") OUTPUT ", this.Definition);
+        return string.Concat(this.QuotedDatabase, ".", this.QuotedSchema, ".", this.QuotedName, ") AS ", this.QuotedQualifier, "(", string.Join(",", this.ColumnList), ") OUTPUT ", this.VariableName);
     }
 
     public ColumnInfo Clone()
@@ -91,17 +91,17 @@ internal sealed class ColumnInfo
             // This keeps later changes to the clone's list from affecting the original.
             result = new ColumnInfo
             {
-                Prefix = this.Prefix,
-                Suffix = this.Suffix,
-                SourceName = this.SourceName,
-                SourceAlias = this.SourceAlias,
-                TableName = this.TableName,
-                ColumnName = this.ColumnName,
-                Expression = this.Expression,
+                QuotedServer = this.QuotedServer,
+                Server = this.Server,
+                QuotedDatabase = this.QuotedDatabase,
+                Database = this.Database,
+                QuotedSchema = this.QuotedSchema,
+                Schema = this.Schema,
                 QuotedName = this.QuotedName,
-                Alias = this.Alias,
-                QualifiedName = this.QualifiedName,
-                Definition = this.Definition,
+                Name = this.Name,
+                QuotedQualifier = this.QuotedQualifier,
+                Qualifier = this.Qualifier,
+                VariableName = this.VariableName,
                 IsDerived = this.IsDerived,
                 ColumnList = this.ColumnList.ToList<string>()
             };

@@ -91,14 +91,14 @@ internal sealed class DeclareVariableCollector : PositionFilterVisitor {
       // Creates a new instance of ColumnInfo.
       ColumnInfo sqlParserVariable = new ColumnInfo();
 
-      // Sets both the QuotedName and Definition to the name of the declared table variable.
-      sqlParserVariable.QuotedName = body.VariableName.Value;
+      // Sets both the Name and VariableName to the name of the declared table variable.
+      sqlParserVariable.Name = body.VariableName.Value;
 
       // Sets whether the body is a table definition to true.
       sqlParserVariable.IsDerived = true;
 
-      // Assigns a quoted version of the variable name to the Expression property.
-      sqlParserVariable.Expression = this.WrapInQuotes(body.VariableName.Value, body.VariableName.QuoteType);
+      // Assigns a quoted version of the variable name to the QuotedName property.
+      sqlParserVariable.QuotedName = this.WrapInQuotes(body.VariableName.Value, body.VariableName.QuoteType);
 
       // Iterates through each column definition in the body.
       foreach (ColumnDefinition columnDefinition in body.Definition.ColumnDefinitions) {
@@ -106,9 +106,9 @@ internal sealed class DeclareVariableCollector : PositionFilterVisitor {
          sqlParserVariable.ColumnList.Add(this.WrapInQuotes(columnDefinition.ColumnIdentifier.Value, columnDefinition.ColumnIdentifier.QuoteType));
       }
 
-      // Definition is assigned only after the column loop; for a table variable it holds the
-      // variable name itself, which is the same value placed in QuotedName above.
-      sqlParserVariable.Definition = body.VariableName.Value;
+      // VariableName is assigned only after the column loop; for a table variable it holds the
+      // variable name itself, which is the same value placed in Name above.
+      sqlParserVariable.VariableName = body.VariableName.Value;
 
       // Adds the ColumnInfo to the collected variables.
       this.GetVariables().Add(sqlParserVariable);
@@ -121,38 +121,37 @@ internal sealed class DeclareVariableCollector : PositionFilterVisitor {
          // Creates a new instance of ColumnInfo.
          ColumnInfo sqlParserVariable = new ColumnInfo();
 
-         // Sets QuotedName to the base identifier value of the data type name.
-         sqlParserVariable.QuotedName = element.DataType.Name.BaseIdentifier.Value;
+         // Sets Name to the base identifier value of the data type name.
+         sqlParserVariable.Name = element.DataType.Name.BaseIdentifier.Value;
 
-         // Sets Definition to the variable name value in the element.
-         sqlParserVariable.Definition = element.VariableName.Value;
+         // Sets VariableName to the variable name value in the element.
+         sqlParserVariable.VariableName = element.VariableName.Value;
 
          // Sets the quoted version of the data type name.
-         sqlParserVariable.Expression = this.WrapInQuotes(element.DataType.Name.BaseIdentifier.Value, element.DataType.Name.BaseIdentifier.QuoteType);
+         sqlParserVariable.QuotedName = this.WrapInQuotes(element.DataType.Name.BaseIdentifier.Value, element.DataType.Name.BaseIdentifier.QuoteType);
 
          // If there is a server identifier, stores its quoted and plain value.
          if (element.DataType.Name.ServerIdentifier != null) {
-            // The server part is stored twice: Prefix receives the quoted form and Suffix the raw
+            // The server part is stored twice: QuotedServer receives the quoted form and Server the raw
             // value, so callers can use either one without re-parsing.
             string serverQuery = element.DataType.Name.ServerIdentifier.Value;
-            sqlParserVariable.Prefix = this.WrapInQuotes(serverQuery, element.DataType.Name.ServerIdentifier.QuoteType);
-            sqlParserVariable.Suffix = serverQuery;
+            sqlParserVariable.QuotedServer = this.WrapInQuotes(serverQuery, element.DataType.Name.ServerIdentifier.QuoteType);
+            sqlParserVariable.Server = serverQuery;
          }
 
          // If there is a database identifier, processes it and stores the database name and quote.
          if (element.DataType.Name.DatabaseIdentifier != null) {
-            // SourceName receives the database part in quoted form and SourceAlias receives it
+            // QuotedDatabase receives the database part in quoted form and Database receives it
             // raw; both stay unset when the type name has no database part.
-            sqlParserVariable.SourceName = this.WrapInQuotes(element.DataType.Name.DatabaseIdentifier.Value, element.DataType.Name.DatabaseIdentifier.QuoteType);
-            sqlParserVariable.SourceAlias = element.DataType.Name.DatabaseIdentifier.Value;
+            sqlParserVariable.QuotedDatabase = this.WrapInQuotes(element.DataType.Name.DatabaseIdentifier.Value, element.DataType.Name.DatabaseIdentifier.QuoteType);
+            sqlParserVariable.Database = element.DataType.Name.DatabaseIdentifier.Value;
          }
 
          // If there is a schema identifier, processes it and stores the schema name and quote.
          if (element.DataType.Name.SchemaIdentifier != null) {
-            // The schema part goes into TableName (quoted) and ColumnName (raw); these fields are
-            // reused here for type-name parts rather than for a table and a column.
-            sqlParserVariable.TableName = this.WrapInQuotes(element.DataType.Name.SchemaIdentifier.Value, element.DataType.Name.SchemaIdentifier.QuoteType);
-            sqlParserVariable.ColumnName = element.DataType.Name.SchemaIdentifier.Value;
+            // The schema part goes into QuotedSchema (quoted) and Schema (raw), as for a table name.
+            sqlParserVariable.QuotedSchema = this.WrapInQuotes(element.DataType.Name.SchemaIdentifier.Value, element.DataType.Name.SchemaIdentifier.QuoteType);
+            sqlParserVariable.Schema = element.DataType.Name.SchemaIdentifier.Value;
          }
 
          // Adds the ColumnInfo to the collected variables.

@@ -172,19 +172,19 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
             {
                 ColumnInfo info = new ColumnInfo();
                 info.IsDerived = false;
-                // With no alias, Alias and QualifiedName stay empty rather than null, so callers
+                // With no alias, QuotedQualifier and Qualifier stay empty rather than null, so callers
                 // can prefix column names with them directly.
                 if (this.derivedTable.Alias == null)
                 {
-                    info.Alias = "";
-                    info.QualifiedName = "";
+                    info.QuotedQualifier = "";
+                    info.Qualifier = "";
                 }
                 else
                 {
-                    // Alias keeps the alias quoted the way it was written, while QualifiedName
+                    // QuotedQualifier keeps the alias quoted the way it was written, while Qualifier
                     // holds the bare value. Both end with a dot, so an alias t gives "t.".
-                    info.Alias = this.WrapInQuotes(this.derivedTable.Alias.Value, this.derivedTable.Alias.QuoteType) + ".";
-                    info.QualifiedName = this.derivedTable.Alias.Value + ".";
+                    info.QuotedQualifier = this.WrapInQuotes(this.derivedTable.Alias.Value, this.derivedTable.Alias.QuoteType) + ".";
+                    info.Qualifier = this.derivedTable.Alias.Value + ".";
                 }
 
                 // An explicit column list, as in AS t(a, b), names the columns; the select list below

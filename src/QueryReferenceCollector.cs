@@ -58,7 +58,7 @@ internal sealed class QueryReferenceCollector : PositionFilterVisitor
     {
         // A table variable is recorded only when a matching definition was supplied through
         // SetVariables; without that call, or with no match, nothing is added.
-        ColumnInfo variable = this.variables == null ? null : this.variables.FirstOrDefault(x => x.Definition == node.Variable.Name);
+        ColumnInfo variable = this.variables == null ? null : this.variables.FirstOrDefault(x => x.VariableName == node.Variable.Name);
         if (variable != null)
         {
             string aliasValue = node.Alias == null ? null : node.Alias.Value;
@@ -69,8 +69,8 @@ internal sealed class QueryReferenceCollector : PositionFilterVisitor
                 // updated and added.
                 variable = variable.Clone();
             }
-            variable.Alias = node.Alias != null ? this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + ResourceStrings.GetString(49804) : "";
-            variable.QualifiedName = node.Alias != null ? node.Alias.Value + ResourceStrings.GetString(49804) : "";
+            variable.QuotedQualifier = node.Alias != null ? this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + ResourceStrings.GetString(49804) : "";
+            variable.Qualifier = node.Alias != null ? node.Alias.Value + ResourceStrings.GetString(49804) : "";
             this.GetSources().Add(variable);
         }
         base.Visit(node);
@@ -87,25 +87,25 @@ internal sealed class QueryReferenceCollector : PositionFilterVisitor
             return;
         }
         ColumnInfo source = new ColumnInfo();
-        // Each name part is stored twice: Expression, Prefix, SourceName and TableName hold the
-        // quoted form, while QuotedName, Suffix, SourceAlias and ColumnName hold the plain value.
-        source.Expression = this.WrapInQuotes(node.SchemaObject.BaseIdentifier.Value, node.SchemaObject.BaseIdentifier.QuoteType);
-        source.QuotedName = node.SchemaObject.BaseIdentifier.Value;
+        // Each name part is stored twice: QuotedName, QuotedServer, QuotedDatabase and QuotedSchema
+        // hold the quoted form, while Name, Server, Database and Schema hold the plain value.
+        source.QuotedName = this.WrapInQuotes(node.SchemaObject.BaseIdentifier.Value, node.SchemaObject.BaseIdentifier.QuoteType);
+        source.Name = node.SchemaObject.BaseIdentifier.Value;
         if (node.SchemaObject.ServerIdentifier != null)
         {
             string serverName = node.SchemaObject.ServerIdentifier.Value;
-            source.Prefix = this.WrapInQuotes(serverName, node.SchemaObject.ServerIdentifier.QuoteType);
-            source.Suffix = serverName;
+            source.QuotedServer = this.WrapInQuotes(serverName, node.SchemaObject.ServerIdentifier.QuoteType);
+            source.Server = serverName;
         }
         if (node.SchemaObject.DatabaseIdentifier != null)
         {
-            source.SourceName = this.WrapInQuotes(node.SchemaObject.DatabaseIdentifier.Value, node.SchemaObject.DatabaseIdentifier.QuoteType);
-            source.SourceAlias = node.SchemaObject.DatabaseIdentifier.Value;
+            source.QuotedDatabase = this.WrapInQuotes(node.SchemaObject.DatabaseIdentifier.Value, node.SchemaObject.DatabaseIdentifier.QuoteType);
+            source.Database = node.SchemaObject.DatabaseIdentifier.Value;
         }
         if (node.SchemaObject.SchemaIdentifier != null)
         {
-            source.TableName = this.WrapInQuotes(node.SchemaObject.SchemaIdentifier.Value, node.SchemaObject.SchemaIdentifier.QuoteType);
-            source.ColumnName = node.SchemaObject.SchemaIdentifier.Value;
+            source.QuotedSchema = this.WrapInQuotes(node.SchemaObject.SchemaIdentifier.Value, node.SchemaObject.SchemaIdentifier.QuoteType);
+            source.Schema = node.SchemaObject.SchemaIdentifier.Value;
         }
         string separator = ResourceStrings.GetString(49802);
         if (node.Alias == null)
@@ -113,14 +113,14 @@ internal sealed class QueryReferenceCollector : PositionFilterVisitor
             // With no alias, the qualifier is built from the parts that are present. For db.dbo.T
             // this gives the quoted database, schema and table, each followed by the separator.
             // Server parts are never included.
-            source.Alias = string.Concat(source.SourceName == "" ? "" : source.SourceName + separator, source.TableName == "" ? "" : source.TableName + separator, source.Expression, separator);
-            source.QualifiedName = string.Concat(source.SourceAlias == "" ? "" : source.SourceAlias + separator, source.ColumnName == "" ? "" : source.ColumnName + separator, source.QuotedName, separator);
+            source.QuotedQualifier = string.Concat(source.QuotedDatabase == "" ? "" : source.QuotedDatabase + separator, source.QuotedSchema == "" ? "" : source.QuotedSchema + separator, source.QuotedName, separator);
+            source.Qualifier = string.Concat(source.Database == "" ? "" : source.Database + separator, source.Schema == "" ? "" : source.Schema + separator, source.Name, separator);
         }
         else
         {
             // An alias replaces the whole qualifier.
-            source.Alias = this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + separator;
-            source.QualifiedName = node.Alias.Value + separator;
+            source.QuotedQualifier = this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + separator;
+            source.Qualifier = node.Alias.Value + separator;
         }
         this.GetSources().Add(source);
         base.Visit(node);
@@ -136,28 +136,28 @@ internal sealed class QueryReferenceCollector : PositionFilterVisitor
         // The derived flag comes from an embedded resource value rather than from the node.
         source.IsDerived = EmbeddedResourceReader.GetIntValue(1) != 0;
         SchemaObjectName schemaObject = node.SchemaObject;
-        source.Expression = this.WrapInQuotes(schemaObject.BaseIdentifier.Value, schemaObject.BaseIdentifier.QuoteType);
-        source.QuotedName = schemaObject.BaseIdentifier.Value;
+        source.QuotedName = this.WrapInQuotes(schemaObject.BaseIdentifier.Value, schemaObject.BaseIdentifier.QuoteType);
+        source.Name = schemaObject.BaseIdentifier.Value;
         if (node.SchemaObject.ServerIdentifier != null)
         {
             string _value = node.SchemaObject.ServerIdentifier.Value;
-            source.Prefix = this.WrapInQuotes(_value, node.SchemaObject.ServerIdentifier.QuoteType);
-            source.Suffix = _value;
+            source.QuotedServer = this.WrapInQuotes(_value, node.SchemaObject.ServerIdentifier.QuoteType);
+            source.Server = _value;
         }
         if (node.SchemaObject.DatabaseIdentifier != null)
         {
-            source.SourceName = this.WrapInQuotes(schemaObject.DatabaseIdentifier.Value, schemaObject.DatabaseIdentifier.QuoteType);
-            source.SourceAlias = schemaObject.DatabaseIdentifier.Value;
+            source.QuotedDatabase = this.WrapInQuotes(schemaObject.DatabaseIdentifier.Value, schemaObject.DatabaseIdentifier.QuoteType);
+            source.Database = schemaObject.DatabaseIdentifier.Value;
         }
         if (schemaObject.SchemaIdentifier != null)
         {
-            source.TableName = this.WrapInQuotes(schemaObject.SchemaIdentifier.Value, schemaObject.SchemaIdentifier.QuoteType);
-            source.ColumnName = schemaObject.SchemaIdentifier.Value;
+            source.QuotedSchema = this.WrapInQuotes(schemaObject.SchemaIdentifier.Value, schemaObject.SchemaIdentifier.QuoteType);
+            source.Schema = schemaObject.SchemaIdentifier.Value;
         }
         // With no alias, the function's qualifier stays empty, unlike a named table, which falls
         // back to its full name.
-        source.Alias = node.Alias != null ? this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + ResourceStrings.GetString(49800) : "";
-        source.QualifiedName = node.Alias != null ? node.Alias.Value + ResourceStrings.GetString(49800) : "";
+        source.QuotedQualifier = node.Alias != null ? this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + ResourceStrings.GetString(49800) : "";
+        source.Qualifier = node.Alias != null ? node.Alias.Value + ResourceStrings.GetString(49800) : "";
         IList<Identifier> columns = node.Columns;
         // Column aliases declared after the alias are kept in their quoted form, in declaration
         // order.

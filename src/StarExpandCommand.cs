@@ -160,7 +160,7 @@ internal sealed partial class StarExpandCommand
         if (star.Qualifier != null)
         {
             var parts = star.Qualifier.Identifiers.Select(identifier => identifier.Value).ToList();
-            covered = sources.Where(source => source.QualifiedName == string.Join(".", parts) + "." ||
+            covered = sources.Where(source => source.Qualifier == string.Join(".", parts) + "." ||
                 source.MatchesColumn(parts.Count > 1 ? parts[parts.Count - 2] : "", parts.Last())).ToList();
         }
 
@@ -174,14 +174,14 @@ internal sealed partial class StarExpandCommand
         {
             var names = source.ColumnList;
             if (names.Count == 0 && connection != null)
-                names = DatabaseColumnCache.GetColumns(connection, source.SourceAlias == "" ? database : source.SourceAlias, source.ColumnName, source.QuotedName).Select(WrapIdentifier).ToList();
+                names = DatabaseColumnCache.GetColumns(connection, source.Database == "" ? database : source.Database, source.Schema, source.Name).Select(WrapIdentifier).ToList();
             if (names.Count == 0)
                 missing.Add(source);
 
             // ExpandStarSort 0 keeps each source's column order, any other sorts its columns by name.
             if (EdPlusSettings.Default().ExpandStarSort != 0)
                 names = names.OrderBy(name => name).ToList();
-            columns.AddRange(names.Select(name => (includeAlias ? source.Alias : "") + name));
+            columns.AddRange(names.Select(name => (includeAlias ? source.QuotedQualifier : "") + name));
         }
 
         if (missing.Count > 0)
@@ -221,7 +221,7 @@ internal sealed partial class StarExpandCommand
     }
 
     /// <summary>
-    /// Empty Prefix and SourceName fall back to the defaults passed in, so each numbered line keeps
+    /// Empty QuotedServer and QuotedDatabase fall back to the defaults passed in, so each numbered line keeps
     /// the same layout.
     /// </summary>
     private void ShowColumnDetails(List<ColumnInfo> columns, string strDefaultPrefix, string strDefaultSource)
@@ -236,26 +236,26 @@ internal sealed partial class StarExpandCommand
         {
             strText += nIndex.ToString() + ResourceStrings.GetString(76098);
 
-            if (column.Prefix != "")
-                strText += column.Prefix + ResourceStrings.GetString(76110);
+            if (column.QuotedServer != "")
+                strText += column.QuotedServer + ResourceStrings.GetString(76110);
             else
                 strText += strDefaultPrefix + ResourceStrings.GetString(76110);
 
-            if (column.SourceName != "")
-                strText += column.SourceName + ResourceStrings.GetString(76110);
+            if (column.QuotedDatabase != "")
+                strText += column.QuotedDatabase + ResourceStrings.GetString(76110);
             else
                 strText += strDefaultSource + ResourceStrings.GetString(76110);
 
-            if (column.TableName != "")
-                strText += column.TableName + ResourceStrings.GetString(76110);
+            if (column.QuotedSchema != "")
+                strText += column.QuotedSchema + ResourceStrings.GetString(76110);
             else
                 strText += ResourceStrings.GetString(76108);
 
-            if (column.Expression != "")
-                strText += column.Expression;
+            if (column.QuotedName != "")
+                strText += column.QuotedName;
 
-            if (column.Definition != "")
-                strText += column.Definition;
+            if (column.VariableName != "")
+                strText += column.VariableName;
 
             strText += Environment.NewLine;
             nIndex++;

@@ -124,7 +124,7 @@ public class StarExpandTests : IDisposable
         star.GetStatement().Accept(new CteColumnCollector(from.GetSources(), 3, 8));
 
         Assert.Equal(new[] { "Id|[Due Date]", "a|[B b]", "", "p" }, from.GetSources().Select(s => string.Join("|", s.ColumnList)));
-        Assert.Equal("T", from.GetSources()[2].QuotedName);
-        Assert.Equal("dbo", from.GetSources()[2].ColumnName);
+        Assert.Equal("T", from.GetSources()[2].Name);
+        Assert.Equal("dbo", from.GetSources()[2].Schema);
     }
 }
