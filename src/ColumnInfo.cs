@@ -36,19 +36,19 @@ internal sealed class ColumnInfo
 
     public bool IsDerived = true;
 
-    public bool MatchesColumn(string a, string s)
+    public bool MatchesName(string schema, string name)
     {
         bool result = false;
         Arguments<string, string> arguments = new Arguments<string, string>();
-        arguments.Arg0 = a;
-        arguments.Arg1 = s;
+        arguments.Arg0 = schema;
+        arguments.Arg1 = name;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
         AspectHandles18.b.OnEntry(args);
         try
         {
-            // Both parts must match using ordinal, case-sensitive string equality. The plain name
-            // must equal a, and the quoted form must equal s.
-            result = this.Schema == a && (this.Name == s);
+            // Both parts must match using ordinal, case-sensitive string equality. The plain schema
+            // must equal schema, and the plain name must equal name.
+            result = this.Schema == schema && (this.Name == name);
         }
         catch (Exception ex)
         {

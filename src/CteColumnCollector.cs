@@ -34,7 +34,7 @@ internal sealed class CteColumnCollector : PositionFilterVisitor
          foreach (CommonTableExpression commonTableExpression in node.CommonTableExpressions)
          {
             // Looks up the entry whose name matches the CTE name, with an empty qualifier.
-            ColumnInfo item = GetNames().FirstOrDefault(c => c.MatchesColumn("", commonTableExpression.ExpressionName.Value));
+            ColumnInfo item = GetNames().FirstOrDefault(c => c.MatchesName("", commonTableExpression.ExpressionName.Value));
             if (item == null)
                continue;
 

@@ -161,7 +161,7 @@ internal sealed partial class StarExpandCommand
         {
             var parts = star.Qualifier.Identifiers.Select(identifier => identifier.Value).ToList();
             covered = sources.Where(source => source.Qualifier == string.Join(".", parts) + "." ||
-                source.MatchesColumn(parts.Count > 1 ? parts[parts.Count - 2] : "", parts.Last())).ToList();
+                source.MatchesName(parts.Count > 1 ? parts[parts.Count - 2] : "", parts.Last())).ToList();
         }
 
         var connection = AddinHost.Current.Connection.CurrentConnectionInfo;
