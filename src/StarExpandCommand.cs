@@ -19,7 +19,7 @@ internal sealed partial class StarExpandCommand
     /// Closes every open CountdownForm on any command and always returns false, so the key press is
     /// never consumed here.
     /// </summary>
-    internal bool CloseCountdownForms(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
+    internal bool CloseCountdownForms(VSConstants.VSStd2KCmdID command, IVsTextView view, IntPtr pvaOut)
     {
         try
         {
@@ -37,7 +37,7 @@ internal sealed partial class StarExpandCommand
     /// Returns true only when the star was expanded; every early false lets the editor handle the
     /// key as usual.
     /// </summary>
-    internal bool ExpandStarAtCaret(VSConstants.VSStd2KCmdID nCmdID, IVsTextView pvaIn, IntPtr pvaOut)
+    internal bool ExpandStarAtCaret(VSConstants.VSStd2KCmdID command, IVsTextView view, IntPtr pvaOut)
     {
         if (EdPlusSettings.Default().Enabled == false)
             return false;
@@ -47,21 +47,21 @@ internal sealed partial class StarExpandCommand
 
         // EnableExpandStar picks the trigger key: 0 disables the feature, 1 expands on TAB, 2 on
         // RETURN.
-        if (EdPlusSettings.Default().EnableExpandStar == 1 && nCmdID != VSConstants.VSStd2KCmdID.TAB)
+        if (EdPlusSettings.Default().EnableExpandStar == 1 && command != VSConstants.VSStd2KCmdID.TAB)
             return false;
 
-        if (EdPlusSettings.Default().EnableExpandStar == 2 && nCmdID != VSConstants.VSStd2KCmdID.RETURN)
+        if (EdPlusSettings.Default().EnableExpandStar == 2 && command != VSConstants.VSStd2KCmdID.RETURN)
             return false;
 
         int lLine;
         int lLineCharOffset;
 
-        pvaIn.GetCaretPos(out lLine, out lLineCharOffset);
+        view.GetCaretPos(out lLine, out lLineCharOffset);
 
         string strLineText = null;
 
         IVsTextLines pLines;
-        pvaIn.GetBuffer(out pLines);
+        view.GetBuffer(out pLines);
 
         // With at least two characters before the caret, the two characters just before it are
         // read and the second one, nearest the caret, is checked; otherwise only the single
@@ -97,20 +97,20 @@ internal sealed partial class StarExpandCommand
         pLines.CreateEditPoint(0, 0, out startTextPoint);
 
         // The caret position is passed 1-based, while GetCaretPos reports 0-based line and column.
-        var edLocation = PostSharpAspectHost.GetEditLocation(startTextPoint as EnvDTE.EditPoint, endTextPoint as EnvDTE.EditPoint, lLine + 1, lLineCharOffset + 1);
+        var script = PostSharpAspectHost.GetEditLocation(startTextPoint as EnvDTE.EditPoint, endTextPoint as EnvDTE.EditPoint, lLine + 1, lLineCharOffset + 1);
 
         // Should never hit this unless there is no content typed
-        if (edLocation.GetFragment() == null)
+        if (script.GetFragment() == null)
         {
             var strErrorMessage = "";
 
-            if (edLocation.GetParseError() == null)
+            if (script.GetParseError() == null)
                 strErrorMessage = ResourceStrings.GetString(75908) + Environment.NewLine;
             else
                 strErrorMessage = ResourceStrings.GetString(75988) + Environment.NewLine +
-                ResourceStrings.GetString(76007) + edLocation.GetParseError().Message +
-                ResourceStrings.GetString(76012) + edLocation.GetParseError().Line +
-                ResourceStrings.GetString(76050) + edLocation.GetParseError().Column +
+                ResourceStrings.GetString(76007) + script.GetParseError().Message +
+                ResourceStrings.GetString(76012) + script.GetParseError().Line +
+                ResourceStrings.GetString(76050) + script.GetParseError().Column +
                 ResourceStrings.GetString(76058) + Environment.NewLine;
 
             // The true flag and the resource duration separate this error window from the
@@ -124,29 +124,29 @@ internal sealed partial class StarExpandCommand
 
         // ScriptDom lines are 1-based; the 0-based caret column is the 1-based column of the character
         // before the caret, the end of the star.
-        var cVisitor = new SelectStarVisitor(lLine + 1, lLineCharOffset);
+        var starVisitor = new SelectStarVisitor(lLine + 1, lLineCharOffset);
 
-        edLocation.GetFragment().Accept(cVisitor);
+        script.GetFragment().Accept(starVisitor);
 
         // Both the star and its enclosing statement must be found at the caret, because the CTE
         // pass walks the statement.
-        if (cVisitor.GetSelectStar() == null || cVisitor.GetStatement() == null)
+        if (starVisitor.GetSelectStar() == null || starVisitor.GetStatement() == null)
             return false;
 
-        var fromClause = cVisitor.GetFromClause();
+        var fromClause = starVisitor.GetFromClause();
 
         if (fromClause == null)
             return false;
 
-        var fromCollector = new FromClauseCollector(lLine + 1, lLineCharOffset, edLocation.GetVariables());
+        var fromCollector = new FromClauseCollector(lLine + 1, lLineCharOffset, script.GetVariables());
         fromClause.Accept(fromCollector);
 
         // The CTE pass runs after the FROM pass, because it works on the sources that pass
         // collected.
         var cteCollector = new CteColumnCollector(fromCollector.GetSources(), lLine + 1, lLineCharOffset);
-        cVisitor.GetStatement().Accept(cteCollector);
+        starVisitor.GetStatement().Accept(cteCollector);
 
-        return ExpandStar(pvaIn, pLines, cVisitor.GetSelectStar(), fromCollector.GetSources());
+        return ExpandStar(view, pLines, starVisitor.GetSelectStar(), fromCollector.GetSources());
     }
 
     /// <summary>
@@ -224,38 +224,38 @@ internal sealed partial class StarExpandCommand
     /// Empty QuotedServer and QuotedDatabase fall back to the defaults passed in, so each numbered line keeps
     /// the same layout.
     /// </summary>
-    private void ShowColumnDetails(List<ColumnInfo> columns, string strDefaultPrefix, string strDefaultSource)
+    private void ShowColumnDetails(List<ColumnInfo> sources, string defaultServer, string defaultDatabase)
     {
-        if (columns.Count == 0)
+        if (sources.Count == 0)
             return;
 
         string strText = ResourceStrings.GetString(76089) + Environment.NewLine + Environment.NewLine;
         int nIndex = 1;
 
-        foreach (var column in columns)
+        foreach (var source in sources)
         {
             strText += nIndex.ToString() + ResourceStrings.GetString(76098);
 
-            if (column.QuotedServer != "")
-                strText += column.QuotedServer + ResourceStrings.GetString(76110);
+            if (source.QuotedServer != "")
+                strText += source.QuotedServer + ResourceStrings.GetString(76110);
             else
-                strText += strDefaultPrefix + ResourceStrings.GetString(76110);
+                strText += defaultServer + ResourceStrings.GetString(76110);
 
-            if (column.QuotedDatabase != "")
-                strText += column.QuotedDatabase + ResourceStrings.GetString(76110);
+            if (source.QuotedDatabase != "")
+                strText += source.QuotedDatabase + ResourceStrings.GetString(76110);
             else
-                strText += strDefaultSource + ResourceStrings.GetString(76110);
+                strText += defaultDatabase + ResourceStrings.GetString(76110);
 
-            if (column.QuotedSchema != "")
-                strText += column.QuotedSchema + ResourceStrings.GetString(76110);
+            if (source.QuotedSchema != "")
+                strText += source.QuotedSchema + ResourceStrings.GetString(76110);
             else
                 strText += ResourceStrings.GetString(76108);
 
-            if (column.QuotedName != "")
-                strText += column.QuotedName;
+            if (source.QuotedName != "")
+                strText += source.QuotedName;
 
-            if (column.VariableName != "")
-                strText += column.VariableName;
+            if (source.VariableName != "")
+                strText += source.VariableName;
 
             strText += Environment.NewLine;
             nIndex++;
