@@ -88,8 +88,8 @@ internal sealed class CteColumnCollector : PositionFilterVisitor
                         {
                            if (selectScalarExpression.ColumnName.Identifier != null)
                            {
-                              Identifier identifier2 = selectScalarExpression.ColumnName.Identifier;
-                              item.ColumnList.Add(WrapInQuotes(identifier2.Value, identifier2.QuoteType));
+                              Identifier alias = selectScalarExpression.ColumnName.Identifier;
+                              item.ColumnList.Add(WrapInQuotes(alias.Value, alias.QuoteType));
                            }
                            else if (selectScalarExpression.ColumnName.ValueExpression is StringLiteral)
                            {
@@ -115,10 +115,10 @@ internal sealed class CteColumnCollector : PositionFilterVisitor
                         else if (selectScalarExpression.Expression is ColumnReferenceExpression)
                         {
                            // An unaliased column takes its last name part, so t.col yields col.
-                           Identifier identifier3 = (selectScalarExpression.Expression as ColumnReferenceExpression).MultiPartIdentifier.Identifiers.LastOrDefault();
-                           if (identifier3 != null)
+                           Identifier lastPart = (selectScalarExpression.Expression as ColumnReferenceExpression).MultiPartIdentifier.Identifiers.LastOrDefault();
+                           if (lastPart != null)
                            {
-                              item.ColumnList.Add(WrapInQuotes(identifier3.Value, identifier3.QuoteType));
+                              item.ColumnList.Add(WrapInQuotes(lastPart.Value, lastPart.QuoteType));
                            }
                         }
                         else

@@ -89,29 +89,29 @@ internal sealed class DeclareVariableCollector : PositionFilterVisitor {
    // Visits a DeclareTableVariableBody and processes it to create a ColumnInfo.
    public override void Visit(DeclareTableVariableBody body) {
       // Creates a new instance of ColumnInfo.
-      ColumnInfo sqlParserVariable = new ColumnInfo();
+      ColumnInfo variable = new ColumnInfo();
 
       // Sets both the Name and VariableName to the name of the declared table variable.
-      sqlParserVariable.Name = body.VariableName.Value;
+      variable.Name = body.VariableName.Value;
 
       // Sets whether the body is a table definition to true.
-      sqlParserVariable.IsDerived = true;
+      variable.IsDerived = true;
 
       // Assigns a quoted version of the variable name to the QuotedName property.
-      sqlParserVariable.QuotedName = this.WrapInQuotes(body.VariableName.Value, body.VariableName.QuoteType);
+      variable.QuotedName = this.WrapInQuotes(body.VariableName.Value, body.VariableName.QuoteType);
 
       // Iterates through each column definition in the body.
       foreach (ColumnDefinition columnDefinition in body.Definition.ColumnDefinitions) {
          // Adds the column name, quoted as declared, to the list of column names.
-         sqlParserVariable.ColumnList.Add(this.WrapInQuotes(columnDefinition.ColumnIdentifier.Value, columnDefinition.ColumnIdentifier.QuoteType));
+         variable.ColumnList.Add(this.WrapInQuotes(columnDefinition.ColumnIdentifier.Value, columnDefinition.ColumnIdentifier.QuoteType));
       }
 
       // VariableName is assigned only after the column loop; for a table variable it holds the
       // variable name itself, which is the same value placed in Name above.
-      sqlParserVariable.VariableName = body.VariableName.Value;
+      variable.VariableName = body.VariableName.Value;
 
       // Adds the ColumnInfo to the collected variables.
-      this.GetVariables().Add(sqlParserVariable);
+      this.GetVariables().Add(variable);
    }
 
    // Visits a DeclareVariableElement and processes it to create a ColumnInfo when its data type is a user data type.
@@ -119,43 +119,43 @@ internal sealed class DeclareVariableCollector : PositionFilterVisitor {
       // Checks if the data type of the element is a user data type.
       if (element.DataType is UserDataTypeReference) {
          // Creates a new instance of ColumnInfo.
-         ColumnInfo sqlParserVariable = new ColumnInfo();
+         ColumnInfo variable = new ColumnInfo();
 
          // Sets Name to the base identifier value of the data type name.
-         sqlParserVariable.Name = element.DataType.Name.BaseIdentifier.Value;
+         variable.Name = element.DataType.Name.BaseIdentifier.Value;
 
          // Sets VariableName to the variable name value in the element.
-         sqlParserVariable.VariableName = element.VariableName.Value;
+         variable.VariableName = element.VariableName.Value;
 
          // Sets the quoted version of the data type name.
-         sqlParserVariable.QuotedName = this.WrapInQuotes(element.DataType.Name.BaseIdentifier.Value, element.DataType.Name.BaseIdentifier.QuoteType);
+         variable.QuotedName = this.WrapInQuotes(element.DataType.Name.BaseIdentifier.Value, element.DataType.Name.BaseIdentifier.QuoteType);
 
          // If there is a server identifier, stores its quoted and plain value.
          if (element.DataType.Name.ServerIdentifier != null) {
             // The server part is stored twice: QuotedServer receives the quoted form and Server the raw
             // value, so callers can use either one without re-parsing.
-            string serverQuery = element.DataType.Name.ServerIdentifier.Value;
-            sqlParserVariable.QuotedServer = this.WrapInQuotes(serverQuery, element.DataType.Name.ServerIdentifier.QuoteType);
-            sqlParserVariable.Server = serverQuery;
+            string server = element.DataType.Name.ServerIdentifier.Value;
+            variable.QuotedServer = this.WrapInQuotes(server, element.DataType.Name.ServerIdentifier.QuoteType);
+            variable.Server = server;
          }
 
          // If there is a database identifier, processes it and stores the database name and quote.
          if (element.DataType.Name.DatabaseIdentifier != null) {
             // QuotedDatabase receives the database part in quoted form and Database receives it
             // raw; both stay unset when the type name has no database part.
-            sqlParserVariable.QuotedDatabase = this.WrapInQuotes(element.DataType.Name.DatabaseIdentifier.Value, element.DataType.Name.DatabaseIdentifier.QuoteType);
-            sqlParserVariable.Database = element.DataType.Name.DatabaseIdentifier.Value;
+            variable.QuotedDatabase = this.WrapInQuotes(element.DataType.Name.DatabaseIdentifier.Value, element.DataType.Name.DatabaseIdentifier.QuoteType);
+            variable.Database = element.DataType.Name.DatabaseIdentifier.Value;
          }
 
          // If there is a schema identifier, processes it and stores the schema name and quote.
          if (element.DataType.Name.SchemaIdentifier != null) {
             // The schema part goes into QuotedSchema (quoted) and Schema (raw), as for a table name.
-            sqlParserVariable.QuotedSchema = this.WrapInQuotes(element.DataType.Name.SchemaIdentifier.Value, element.DataType.Name.SchemaIdentifier.QuoteType);
-            sqlParserVariable.Schema = element.DataType.Name.SchemaIdentifier.Value;
+            variable.QuotedSchema = this.WrapInQuotes(element.DataType.Name.SchemaIdentifier.Value, element.DataType.Name.SchemaIdentifier.QuoteType);
+            variable.Schema = element.DataType.Name.SchemaIdentifier.Value;
          }
 
          // Adds the ColumnInfo to the collected variables.
-         this.GetVariables().Add(sqlParserVariable);
+         this.GetVariables().Add(variable);
       }
 
       // Calls the base visit method to ensure standard processing continues.

@@ -189,35 +189,35 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
 
                 // An explicit column list, as in AS t(a, b), names the columns; the select list below
                 // names them only when there is none.
-                info.ColumnList = (from Identifier _Identifier in this.derivedTable.Columns select this.WrapInQuotes(_Identifier)).ToList<string>();
+                info.ColumnList = (from Identifier identifier in this.derivedTable.Columns select this.WrapInQuotes(identifier)).ToList<string>();
                 // The record is added before its ColumnList is filled. This works because the list
                 // is changed in place through the same reference.
                 this.GetColumns().Add(info);
-                foreach (SelectElement _SelectElement in info.ColumnList.Count > 0 ? Enumerable.Empty<SelectElement>() : node.SelectElements)
+                foreach (SelectElement selectElement in info.ColumnList.Count > 0 ? Enumerable.Empty<SelectElement>() : node.SelectElements)
                 {
-                    if (_SelectElement is SelectScalarExpression)
+                    if (selectElement is SelectScalarExpression)
                     {
-                        SelectScalarExpression scalar = (SelectScalarExpression) _SelectElement;
+                        SelectScalarExpression scalar = (SelectScalarExpression) selectElement;
                         if (scalar.ColumnName != null)
                         {
                             if (scalar.ColumnName.Identifier != null)
                             {
-                                Identifier s = scalar.ColumnName.Identifier;
-                                info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
+                                Identifier alias = scalar.ColumnName.Identifier;
+                                info.ColumnList.Add(this.WrapInQuotes(alias.Value, alias.QuoteType));
                             }
                             else if (scalar.ColumnName.ValueExpression is StringLiteral)
                             {
-                                string s = FragmentText.GetFragmentText(scalar.ColumnName);
+                                string text = FragmentText.GetFragmentText(scalar.ColumnName);
                                 // A string-literal column name is checked for a leading and
                                 // trailing quote. When both are present it is re-quoted in square
                                 // brackets from its Value, and the raw text is skipped.
-                                if (s.First() == '\'' && s.Last() == '\'')
+                                if (text.First() == '\'' && text.Last() == '\'')
                                 {
                                     info.ColumnList.Add(this.WrapInQuotes(scalar.ColumnName.Value, QuoteType.SquareBracket));
                                     continue;
                                 }
 
-                                info.ColumnList.Add(s);
+                                info.ColumnList.Add(text);
                             }
                             else
                                 info.ColumnList.Add("[" + FragmentText.GetFragmentText(scalar.ColumnName) + "]");
@@ -226,21 +226,21 @@ internal sealed class DerivedTableColumnVisitor : PositionFilterVisitor
                         {
                             // Only the last part of a multi-part reference is the exposed name, so
                             // a.b.c contributes c.
-                            Identifier s = 
+                            Identifier lastPart = 
                                 ((ColumnReferenceExpression)scalar.Expression).MultiPartIdentifier.Identifiers
                                     .Last<Identifier>();
                             // Unaliased expressions and other select elements are added as their
                             // full source text in brackets. This gives each one a placeholder
                             // entry, so ColumnList has one item per select element.
-                            info.ColumnList.Add(this.WrapInQuotes(s.Value, s.QuoteType));
+                            info.ColumnList.Add(this.WrapInQuotes(lastPart.Value, lastPart.QuoteType));
                         }
                         else
-                            info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
+                            info.ColumnList.Add("[" + FragmentText.GetFragmentText(selectElement) + "]");
                     }
-                    else if (_SelectElement is SelectStarExpression)
+                    else if (selectElement is SelectStarExpression)
                         info.ColumnList.Add("*");
                     else
-                        info.ColumnList.Add("[" + FragmentText.GetFragmentText(_SelectElement) + "]");
+                        info.ColumnList.Add("[" + FragmentText.GetFragmentText(selectElement) + "]");
                 }
 
                 // The flag is set before base.Visit, so any QuerySpecification nested deeper in

@@ -140,9 +140,9 @@ internal sealed class QueryReferenceCollector : PositionFilterVisitor
         source.Name = schemaObject.BaseIdentifier.Value;
         if (node.SchemaObject.ServerIdentifier != null)
         {
-            string _value = node.SchemaObject.ServerIdentifier.Value;
-            source.QuotedServer = this.WrapInQuotes(_value, node.SchemaObject.ServerIdentifier.QuoteType);
-            source.Server = _value;
+            string serverName = node.SchemaObject.ServerIdentifier.Value;
+            source.QuotedServer = this.WrapInQuotes(serverName, node.SchemaObject.ServerIdentifier.QuoteType);
+            source.Server = serverName;
         }
         if (node.SchemaObject.DatabaseIdentifier != null)
         {
@@ -158,17 +158,15 @@ internal sealed class QueryReferenceCollector : PositionFilterVisitor
         // back to its full name.
         source.QuotedQualifier = node.Alias != null ? this.WrapInQuotes(node.Alias.Value, node.Alias.QuoteType) + ResourceStrings.GetString(49800) : "";
         source.Qualifier = node.Alias != null ? node.Alias.Value + ResourceStrings.GetString(49800) : "";
-        IList<Identifier> columns = node.Columns;
         // Column aliases declared after the alias are kept in their quoted form, in declaration
         // order.
-        List<string> list = Enumerable.ToList<string>(Enumerable.Select<Identifier, string>(columns, new Func<Identifier, string>(this.GetQuotedAlias)));
-        source.ColumnList = list;
+        source.ColumnList = node.Columns.Select(this.GetQuotedAlias).ToList();
         this.GetSources().Add(source);
         base.Visit(node);
     }
 
-    private string GetQuotedAlias(Identifier id)
+    private string GetQuotedAlias(Identifier identifier)
     {
-        return this.WrapInQuotes(id.Value, id.QuoteType);
+        return this.WrapInQuotes(identifier.Value, identifier.QuoteType);
     }
 }

@@ -6,9 +6,9 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
 /// </summary>
 internal sealed class SelectStarVisitor : PositionFilterVisitor
 {
-    private StatementWithCtesAndXmlNamespaces _StatementWithCtesAndXmlNamespacesClass;
-    private QuerySpecification _QuerySpecificationClass;
-    private SelectStarExpression _SelectStarExpressionClass;
+    private StatementWithCtesAndXmlNamespaces statement;
+    private QuerySpecification querySpecification;
+    private SelectStarExpression selectStar;
 
     public SelectStarVisitor(int line, int column)
         : base(line, column)
@@ -17,32 +17,32 @@ internal sealed class SelectStarVisitor : PositionFilterVisitor
 
     public StatementWithCtesAndXmlNamespaces GetStatement()
     {
-        return this._StatementWithCtesAndXmlNamespacesClass;
+        return this.statement;
     }
 
     private void SetStatement(StatementWithCtesAndXmlNamespaces value)
     {
-        this._StatementWithCtesAndXmlNamespacesClass = value;
+        this.statement = value;
     }
 
     public QuerySpecification GetQuerySpecification()
     {
-        return this._QuerySpecificationClass;
+        return this.querySpecification;
     }
 
     private void SetQuerySpecification(QuerySpecification value)
     {
-        this._QuerySpecificationClass = value;
+        this.querySpecification = value;
     }
 
     public SelectStarExpression GetSelectStar()
     {
-        return this._SelectStarExpressionClass;
+        return this.selectStar;
     }
 
     private void SetSelectStar(SelectStarExpression value)
     {
-        this._SelectStarExpressionClass = value;
+        this.selectStar = value;
     }
 
     /// <summary>
