@@ -30,16 +30,16 @@ internal sealed partial class TabManager
 			var queryTabWins = ShellServices.Dte.Windows.OfType<Window>().Where(w => w.Kind.Equals("Tool", StringComparison.OrdinalIgnoreCase) == false).ToList();
 			activeWinCaption = ShellServices.Dte.ActiveWindow.Caption;
 
-			using (var sw = new ItemPickerForm(queryTabWins.Select(w => w.Caption).ToList(), activeWinCaption))
+			using (var picker = new ItemPickerForm(queryTabWins.Select(w => w.Caption).ToList(), activeWinCaption))
 			{
 				var pos = Cursor.Position;
 				// Positions the picker relative to the mouse pointer rather than centring it on
 				// the main window.
-				sw.Location = new Point(pos.X - 71, pos.Y - 186);
+				picker.Location = new Point(pos.X - 71, pos.Y - 186);
 
-				if (sw.ShowDialog(ActiveDocumentLocator.MainWindow) == DialogResult.OK)
+				if (picker.ShowDialog(ActiveDocumentLocator.MainWindow) == DialogResult.OK)
 				{
-					activeWinCaption = sw.GetResult();
+					activeWinCaption = picker.GetResult();
 				}
 				else
 				{
@@ -63,7 +63,7 @@ internal sealed partial class TabManager
 	{
 		if (EdPlusSettings.Default().Enabled)
 		{
-			var v = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
+			var activeView = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
 			var wins = new List<ConnectionViewModel>();
 			var queryTabWins = ShellServices.Dte.Windows.OfType<Window>().Where(w => w.Kind.Equals("Document", StringComparison.OrdinalIgnoreCase)).ToList();
 			foreach (var qtw in queryTabWins)
@@ -78,10 +78,10 @@ internal sealed partial class TabManager
 					continue;
 				}
 
-				var vsWindowFrame2 = ShellServices.QueryEditor.FindCurrentWindowFrame(qtw);
-				var connectionInfo = ShellServices.QueryEditor.GetUiConnectionInfo(vsWindowFrame2);
+				var windowFrame = ShellServices.QueryEditor.FindCurrentWindowFrame(qtw);
+				var connectionInfo = ShellServices.QueryEditor.GetUiConnectionInfo(windowFrame);
 
-				var frame = vsWindowFrame2 as WindowFrame;
+				var frame = windowFrame as WindowFrame;
 				// Windows whose frame is not a WindowFrame have no view to move, and locked ones
 				// stay out of the sort, so they are skipped.
 				if (frame != null && !sortLockedViews.Contains(frame.FrameView))
@@ -96,9 +96,9 @@ internal sealed partial class TabManager
 
 			// Each entry of the setting is cut at its first '.', so only the leading key
 			// ("Database", "Name" or another) picks the sort key.
-			var sortedTabs = EdPlusSettings.Default().TabSortingOrder.Split(';').Select(x => x.Split('.').First()).ToList();
+			var sortKeys = EdPlusSettings.Default().TabSortingOrder.Split(';').Select(x => x.Split('.').First()).ToList();
 
-			var sortedWins = SortWindows(wins.AsQueryable(), sortedTabs);
+			var sortedWins = SortWindows(wins.AsQueryable(), sortKeys);
 			
 			// Each window is moved to position 0 starting from the last, so the first sorted
 			// window is placed last and ends up leftmost; the result keeps the sorted order.
@@ -109,32 +109,31 @@ internal sealed partial class TabManager
 			}
 			// The tab moves can change the selection, so the view that was active before sorting
 			// is selected again.
-			Microsoft.VisualStudio.PlatformUI.Shell.ViewElement ve = v;
-			if (ve != null)
-				ve.Parent.SelectedElement = ve;
+			if (activeView != null)
+				activeView.Parent.SelectedElement = activeView;
 
 			return true;
 		}
 		return false;
 	}
 
-	private List<ConnectionViewModel> SortWindows(IQueryable<ConnectionViewModel> wins, IList<string> sortTabs)
+	private List<ConnectionViewModel> SortWindows(IQueryable<ConnectionViewModel> wins, IList<string> sortKeys)
 	{
 		// At least three entries are needed; a shorter setting throws here.
-		var sort1 = New(sortTabs[0]);
-		var sort2 = New(sortTabs[1]);
-		var sort3 = New(sortTabs[2]);
+		var sort1 = SortKey(sortKeys[0]);
+		var sort2 = SortKey(sortKeys[1]);
+		var sort3 = SortKey(sortKeys[2]);
 
 		wins = wins.OrderBy(sort1).ThenBy(sort2).ThenBy(sort3);
 		return wins.ToList();
 	}
 
-	private Expression<Func<ConnectionViewModel, string>> New(string tabName)
+	private Expression<Func<ConnectionViewModel, string>> SortKey(string key)
 	{
-		if (tabName == "Database")
+		if (key == "Database")
 			return w => (w.ConnectionInfo == null) ? "" :
 				UIConnectionInfoUtil.GetDatabaseName(w.ConnectionInfo);
-		else if (tabName == "Name")
+		else if (key == "Name")
 			return w => w.Label;
 
 		// Any key other than "Database" or "Name" falls back to server name. A tab without
@@ -158,28 +157,28 @@ internal sealed partial class TabManager
 		var frameTitle = activeView.Title as WindowFrameTitle;
 		string currentName = frameTitle.Title;
 
-		using (TextPromptDialog configurator = new TextPromptDialog(currentName, otherTabNames))
+		using (TextPromptDialog dialog = new TextPromptDialog(currentName, otherTabNames))
 		{
 			var pos = Cursor.Position;
-			configurator.Location = new Point(pos.X - 71, pos.Y - 186);
-			if (configurator.ShowDialog(ActiveDocumentLocator.MainWindow) != DialogResult.OK)
+			dialog.Location = new Point(pos.X - 71, pos.Y - 186);
+			if (dialog.ShowDialog(ActiveDocumentLocator.MainWindow) != DialogResult.OK)
 				return false;
 
-			string strName = configurator.InputText;
+			string newName = dialog.InputText;
 			// A cancelled, unchanged or blank name leaves the tab as it is and reports false.
-			if (strName == currentName || string.IsNullOrWhiteSpace(strName))
+			if (newName == currentName || string.IsNullOrWhiteSpace(newName))
 				return false;
 
-			frameTitle.AnnotatedTitle = strName;
-			frameTitle.Title = strName;
+			frameTitle.AnnotatedTitle = newName;
+			frameTitle.Title = newName;
 
 			// Setting the editor Tag marks the tab as renamed by hand, so the automatic renaming
 			// methods leave it alone from now on.
 			Control editorControl = ShellServices.QueryEditor.EditorControl;
 			if (editorControl != null)
-				editorControl.Tag = strName;
+				editorControl.Tag = newName;
 
-			PostSharpAspectHost.SetFrameCaption(ShellServices.QueryEditor.VsSqlFrame as WindowFrame, strName);
+			PostSharpAspectHost.SetFrameCaption(ShellServices.QueryEditor.VsSqlFrame as WindowFrame, newName);
 		}
 		return true;
 	}
@@ -209,14 +208,14 @@ internal sealed partial class TabManager
 			return;
 		}
 
-		var v = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
-		if (v == null)
+		var activeView = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
+		if (activeView == null)
 		{
 			return;
 		}
 
 		string txt;
-		var frameTitle = v.Title as WindowFrameTitle;
+		var frameTitle = activeView.Title as WindowFrameTitle;
 		var frame = ShellServices.QueryEditor.VsSqlFrame as WindowFrame;
 		// A start line past the end of the document leaves the title unchanged.
 		if (EdPlusSettings.Default().AutoRenameTabsToFirstNScriptCharsLineStart > td.EndPoint.Line)
@@ -298,29 +297,29 @@ internal sealed partial class TabManager
 			return;
 		}
 
-		var v = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
-		if (v == null)
+		var activeView = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
+		if (activeView == null)
 		{
 			return;
 		}
 
 		string txt;
-		var frameTitle = v.Title as WindowFrameTitle;
+		var frameTitle = activeView.Title as WindowFrameTitle;
 		var frame = ShellServices.QueryEditor.VsSqlFrame as WindowFrame;
 
-		var rx = new Regex(EdPlusSettings.Default().AutoRenameTabsRegex, RegexOptions.IgnoreCase);
-		var edPoint1 = td.StartPoint.CreateEditPoint();
-		var edPoint2 = td.StartPoint.CreateEditPoint();
+		var regex = new Regex(EdPlusSettings.Default().AutoRenameTabsRegex, RegexOptions.IgnoreCase);
+		var start = td.StartPoint.CreateEditPoint();
+		var end = td.StartPoint.CreateEditPoint();
 		// Moving down range + 1 lines takes the range lines below line 1 into the search text;
 		// with range 5, lines 1 to 6 are searched.
-		edPoint2.LineDown(EdPlusSettings.Default().AutoRenameTabsRegexTopLinesRange + 1);
-		var code = edPoint1.GetText(edPoint2);
-		var mRegx = rx.Match(code);
+		end.LineDown(EdPlusSettings.Default().AutoRenameTabsRegexTopLinesRange + 1);
+		var code = start.GetText(end);
+		var match = regex.Match(code);
 
-		if (mRegx.Success)
+		if (match.Success)
 		{
 			// Strips "USE [" and "]" so a match such as "USE [Sales]" turns into "Sales".
-			txt = mRegx.Value.Replace("USE [", "").Replace("]", "");
+			txt = match.Value.Replace("USE [", "").Replace("]", "");
 			string newTabName = txt.Substring(0, Math.Min(txt.Length, EdPlusSettings.Default().AutoRenameTabsTakeFirstNChars));
 			frameTitle.Title = newTabName;
 			frameTitle.AnnotatedTitle = newTabName;
@@ -351,13 +350,13 @@ internal sealed partial class TabManager
 
 	internal bool LockSorting()
 	{
-		var v = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
-		return v != null && sortLockedViews.Add(v);
+		var activeView = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
+		return activeView != null && sortLockedViews.Add(activeView);
 	}
 
 	internal bool UnlockSorting()
 	{
-		var v = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
-		return v != null && sortLockedViews.Remove(v);
+		var activeView = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView;
+		return activeView != null && sortLockedViews.Remove(activeView);
 	}
 }
