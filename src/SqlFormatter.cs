@@ -61,9 +61,7 @@ public partial class SqlFormatter : PackageBase
     {
         get
         {
-            var applicationSettingsBase = default(ApplicationSettingsBase);
-            applicationSettingsBase = SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance();
-            return applicationSettingsBase;
+            return SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance();
         }
     }
     internal void AddSettingsCommand()
@@ -88,16 +86,14 @@ public partial class SqlFormatter : PackageBase
     /// </summary>
     private bool ShowSettings()
     {
-        var result = false;
         using (var dialog = new FormatSettingsDialog(this.BuildKeywordIndex))
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                var flag = WindowColoringHelper.ShouldFormatText();
-                Host.EditorState.Update(flag, flag == false);
+                var formatText = WindowColoringHelper.ShouldFormatText();
+                Host.EditorState.Update(formatText, formatText == false);
             }
 
-        result = true;
-        return result;
+        return true;
     }
     private bool FormatCode()
     {
@@ -113,26 +109,26 @@ public partial class SqlFormatter : PackageBase
         // Both bounds are set from the selection when one exists, otherwise from the start and end
         // of the whole document, so only that range is read and replaced.
         var text = "";
-        EditPoint editPoint = null;
-        EditPoint editPoint1 = null;
+        EditPoint start = null;
+        EditPoint end = null;
         int line;
         int lineCharOffset;
         if (textDocument.Selection.Text.Length != 0)
         {
-            editPoint = textDocument.Selection.AnchorPoint.CreateEditPoint();
-            editPoint1 = textDocument.Selection.ActivePoint.CreateEditPoint();
+            start = textDocument.Selection.AnchorPoint.CreateEditPoint();
+            end = textDocument.Selection.ActivePoint.CreateEditPoint();
         }
         else
         {
-            editPoint = textDocument.StartPoint.CreateEditPoint();
-            editPoint1 = textDocument.EndPoint.CreateEditPoint();
+            start = textDocument.StartPoint.CreateEditPoint();
+            end = textDocument.EndPoint.CreateEditPoint();
         }
         // The warning is only shown when the range spans more than 2000 lines, counted either way
         // because the anchor can sit below the active point in a selection made upwards. Any
         // answer but Yes returns before the text has been read or changed.
-        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ShowLongDurationWarning && Math.Abs(editPoint1.Line - editPoint.Line) > 2000 && MessageBox.Show(string.Concat(new string[] { "This may take a while, are you sure to continue?", Environment.NewLine, "Click ", Environment.NewLine, "Cancel to abort without any modifications." }), "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ShowLongDurationWarning && Math.Abs(end.Line - start.Line) > 2000 && MessageBox.Show(string.Concat(new string[] { "This may take a while, are you sure to continue?", Environment.NewLine, "Click ", Environment.NewLine, "Cancel to abort without any modifications." }), "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             return false;
-        text = editPoint.GetText(editPoint1);
+        text = start.GetText(end);
         // The caret line and offset are read before the text is replaced, so the caret can be put
         // back at the same place after formatting.
         line = textDocument.Selection.ActivePoint.Line;
@@ -161,7 +157,7 @@ public partial class SqlFormatter : PackageBase
         Host.Dte.UndoContext.Open("_Format T-SQL Code_", false);
         // The formatted text replaces the range between the two edit points in a single call,
         // inside the open undo context.
-        editPoint.ReplaceText(editPoint1, text, (int)vsEPReplaceTextOptions.vsEPReplaceTextAutoformat);
+        start.ReplaceText(end, text, (int)vsEPReplaceTextOptions.vsEPReplaceTextAutoformat);
         textDocument.Selection.MoveToLineAndOffset(line, lineCharOffset, false);
         if (Host.Dte.UndoContext.IsOpen)
             Host.Dte.UndoContext.Close();
