@@ -46,14 +46,14 @@ public class RegionsPackage : PackageBase
 
 	bool MakeAppSettingsVisible()
 	{
-		var opt = new DebugReleaseAndPragmaRegionSettings();
+		var dialog = new DebugReleaseAndPragmaRegionSettings();
 		try
 		{
-			opt.ShowDialog();
+			dialog.ShowDialog();
 		}
 		finally
 		{
-			opt?.Dispose();
+			dialog?.Dispose();
 		}
 
 		return true;
@@ -71,8 +71,8 @@ public class RegionsPackage : PackageBase
 
 	bool ProcessDocument(EnvDTE.Document doc)
 	{
-		var ep = ActiveDocumentLocator.GetTextDocument(doc);
-		if (ep == null) return false;
+		var document = ActiveDocumentLocator.GetTextDocument(doc);
+		if (document == null) return false;
 
 		// So that we only make a single entry for undo
 		if (Host.Dte.UndoContext.IsOpen) Host.Dte.UndoContext.Close();
@@ -85,13 +85,13 @@ public class RegionsPackage : PackageBase
 		var regions = new Stack<int>();
 		var bRegionsEnabled = DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled;
 		// Starting from the last line is what lets the end-before-start matching work.
-		var line = ep.EndPoint.CreateEditPoint();
+		var line = document.EndPoint.CreateEditPoint();
 		line.StartOfLine();
 		do
 		{
-			var str = line.GetText(line.LineLength);
-			if (str.Length > 0 && bRegionsEnabled)
-				ProcessCodeLines(line, str, ref regions, _startRegionText, _endRegionText);
+			var text = line.GetText(line.LineLength);
+			if (text.Length > 0 && bRegionsEnabled)
+				ProcessCodeLines(line, text, ref regions, _startRegionText, _endRegionText);
 			// Line 1 is processed before the loop stops, so a marker on the first line still
 			// counts.
 			if (line.Line == 1)
@@ -110,17 +110,17 @@ public class RegionsPackage : PackageBase
 	/// start with the nearest unmatched end below it, so nested sections fold correctly. A start
 	/// with an empty stack is ignored.
 	/// </summary>
-	void ProcessCodeLines(EnvDTE.EditPoint line, string str, ref Stack<int> regions, string regionStartName, string regionEndName)
+	void ProcessCodeLines(EnvDTE.EditPoint line, string text, ref Stack<int> regions, string regionStartName, string regionEndName)
 	{
 		// Lines are scanned bottom-up, so look for a region end statement first
-		var offRegBegin = str.IndexOf(regionEndName);
+		var endOffset = text.IndexOf(regionEndName);
 		// The pushed offset is just past the end marker, so the fold covers the whole end marker
 		// line text up to that point.
-		if (offRegBegin >= 0)
-			regions.Push(line.AbsoluteCharOffset + offRegBegin + regionEndName.Length);
+		if (endOffset >= 0)
+			regions.Push(line.AbsoluteCharOffset + endOffset + regionEndName.Length);
 
 		// Close the innermost pending region once we hit a start statement
-		if (str.Contains(regionStartName) && regions.Count > 0)
+		if (text.Contains(regionStartName) && regions.Count > 0)
 		{
 			var end = regions.Pop();
 			// OutlineSection takes a length counted from the line start, hence the absolute offset
@@ -136,12 +136,12 @@ public class RegionsPackage : PackageBase
 		if (!DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled) return false;
 		var doc = ActiveDocumentLocator.GetTextDocument(Host.Dte.ActiveWindow);
 		if (doc == null || doc.Language.ToUpper() != "SQL") return false;
-		var point = doc.Selection;
+		var selection = doc.Selection;
 		// Equal top and bottom points mean nothing is selected, so no markers are added.
-		if (point.TopPoint.EqualTo(point.BottomPoint)) return false; // No selection
+		if (selection.TopPoint.EqualTo(selection.BottomPoint)) return false; // No selection
 
 		// Create our edit points
-		var top = point.TopPoint.CreateEditPoint() as EditPoint2;
+		var top = selection.TopPoint.CreateEditPoint() as EditPoint2;
 
 		// So that we only generate 1 undo record
 		if (Host.Dte.UndoContext.IsOpen) Host.Dte.UndoContext.Close();
@@ -155,7 +155,7 @@ public class RegionsPackage : PackageBase
 		top.InsertNewLine(1);
 		// The bottom point is created after the top inserts, so it reflects the shifted selection
 		// end.
-		var bottom = point.BottomPoint.CreateEditPoint() as EditPoint2;
+		var bottom = selection.BottomPoint.CreateEditPoint() as EditPoint2;
 		// A selection of whole lines ends at the start of the next line; the end marker goes after
 		// the last selected line, not in front of that next line's text.
 		if (bottom.LineCharOffset == 1)
@@ -166,12 +166,12 @@ public class RegionsPackage : PackageBase
 		bottom.InsertNewLine(1);
 		bottom.Insert(regionEnd);
 		top.OutlineSection(bottom);
-		point.EndOfLine(true);
+		selection.EndOfLine(true);
 
 		if (Host.Dte.UndoContext.IsOpen)
 		{
 			// The caret goes to the start of the empty line after the start marker.
-			point.MoveToLineAndOffset((int)topLine, 1, false);
+			selection.MoveToLineAndOffset((int)topLine, 1, false);
 			Host.Dte.UndoContext.Close();
 		}
 
