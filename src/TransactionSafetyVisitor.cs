@@ -30,9 +30,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
             {
                 // A count above zero at the end means some BEGIN had no matching COMMIT or
                 // ROLLBACK.
-                var result = Warning(startStatement, StartLine);
-
-                Warnings.Add(result);
+                Warnings.Add(Warning(startStatement, StartLine));
             }
         }
         // The open-transaction warning is appended last, so sorting by start offset puts every
@@ -99,8 +97,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         // with "#" warn.
         if (!EdPlusSettings.Default().IgnoreTempTables || !node.TableName.BaseIdentifier.Value.StartsWith("#"))
         {
-            TraceScope Warning = this.Warning(node, StartLine);
-            Warnings.Add(Warning);
+            Warnings.Add(Warning(node, StartLine));
         }
     }
 
@@ -110,30 +107,28 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
             return;
         // If the FROM clause holds joins or other non-table sources, rows may be limited there, so
         // a missing WHERE is not reported.
-        if (((UpdateDeleteSpecificationBase)node.UpdateSpecification).FromClause != null && ((UpdateDeleteSpecificationBase)node.UpdateSpecification).FromClause.TableReferences.Any(r => !(r is NamedTableReference)))
+        if (node.UpdateSpecification.FromClause != null && node.UpdateSpecification.FromClause.TableReferences.Any(r => !(r is NamedTableReference)))
             return;
-        if (((UpdateDeleteSpecificationBase)node.UpdateSpecification).WhereClause != null)
+        if (node.UpdateSpecification.WhereClause != null)
             return;
         if (EdPlusSettings.Default().IgnoreTempTables && IsTempTableReference((node.UpdateSpecification).Target))
             return;
 
-        TraceScope Warning = this.Warning(node, StartLine);
-        Warnings.Add(Warning);
+        Warnings.Add(Warning(node, StartLine));
     }
 
     public override void Visit(DeleteStatement node)
     {
         if (EdPlusSettings.Default().CheckForDeleteNoWhere == false)
             return;
-        if (((UpdateDeleteSpecificationBase)node.DeleteSpecification).FromClause != null && ((UpdateDeleteSpecificationBase)node.DeleteSpecification).FromClause.TableReferences.Any(r => !(r is NamedTableReference)))
+        if (node.DeleteSpecification.FromClause != null && node.DeleteSpecification.FromClause.TableReferences.Any(r => !(r is NamedTableReference)))
             return;
-        if (((UpdateDeleteSpecificationBase)node.DeleteSpecification).WhereClause != null)
+        if (node.DeleteSpecification.WhereClause != null)
             return;
         if (EdPlusSettings.Default().IgnoreTempTables && IsTempTableReference((node.DeleteSpecification).Target))
             return;
 
-        TraceScope Warning = this.Warning(node, StartLine);
-        Warnings.Add(Warning);
+        Warnings.Add(Warning(node, StartLine));
     }
 
     public override void Visit(DropTableStatement node)
@@ -145,8 +140,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         if (EdPlusSettings.Default().IgnoreTempTables && node.Objects.All(n => n.BaseIdentifier.Value.StartsWith("#")))
             return;
 
-        TraceScope Warning = this.Warning(node, StartLine);
-        Warnings.Add(Warning);
+        Warnings.Add(Warning(node, StartLine));
     }
 
     public override void Visit(DropDatabaseStatement node)
@@ -154,8 +148,7 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         if (EdPlusSettings.Default().CheckForDropTable == false)
             return;
 
-        TraceScope Warning = this.Warning(node, StartLine);
-        Warnings.Add(Warning);
+        Warnings.Add(Warning(node, StartLine));
     }
 
     #endregion
@@ -171,38 +164,38 @@ sealed class TransactionSafetyVisitor : PositionFilterVisitor
         return false;
     }
 
-    private TraceScope Warning(TSqlStatement Statement, int lineNumberOffset)
+    private TraceScope Warning(TSqlStatement statement, int lineNumberOffset)
     {
-        TraceScope Result = new TraceScope();
+        TraceScope result = new TraceScope();
         // This default label is kept only when the statement matches none of the types below.
-        Result.Label = Resources.ExPlanDataModQuery;
+        result.Label = Resources.ExPlanDataModQuery;
 
         // The token range is inclusive, hence the +1. For example, indexes 4 to 9 take 6 tokens.
-        var tokens = Statement.ScriptTokenStream.Skip(Statement.FirstTokenIndex).Take(Statement.LastTokenIndex - Statement.FirstTokenIndex + 1);
+        var tokens = statement.ScriptTokenStream.Skip(statement.FirstTokenIndex).Take(statement.LastTokenIndex - statement.FirstTokenIndex + 1);
         // Newlines become spaces so the hint shows the statement on one line.
-        Result.Hint = string.Join("", tokens.Select(e => e.Text.Replace('\n', ' ')).ToList());
+        result.Hint = string.Join("", tokens.Select(e => e.Text.Replace('\n', ' ')).ToList());
 
-        Result.Counter = Statement.StartOffset;
+        result.Counter = statement.StartOffset;
         // Statement lines are relative to the parsed text, so the offset shifts them to editor
         // lines.
-        Result.Tag = string.Format(Resources.ExecutionPlanWarningLocation, Statement.StartLine + lineNumberOffset, Statement.StartColumn);
+        result.Tag = string.Format(Resources.ExecutionPlanWarningLocation, statement.StartLine + lineNumberOffset, statement.StartColumn);
         //set message depending on statement type
-        if (Statement is DeleteStatement)
-            Result.Label = Resources.ExPlanDeleteWhere;
-        else if (Statement is TruncateTableStatement)
-            Result.Label = Resources.ExPlanTruncateTable;
-        else if (Statement is UpdateStatement)
-            Result.Label = Resources.ExPlanNoWhereClause;
-        else if (Statement is DropTableStatement)
-            Result.Label = Resources.ExPlanDropTable;
-        else if (Statement is DropDatabaseStatement)
-            Result.Label = Resources.ExPlanDropDatabase;
-        else if (Statement is TransactionStatement)
+        if (statement is DeleteStatement)
+            result.Label = Resources.ExPlanDeleteWhere;
+        else if (statement is TruncateTableStatement)
+            result.Label = Resources.ExPlanTruncateTable;
+        else if (statement is UpdateStatement)
+            result.Label = Resources.ExPlanNoWhereClause;
+        else if (statement is DropTableStatement)
+            result.Label = Resources.ExPlanDropTable;
+        else if (statement is DropDatabaseStatement)
+            result.Label = Resources.ExPlanDropDatabase;
+        else if (statement is TransactionStatement)
         {
-            Result.Label = Resources.ExPlanNotClosedTx;
-            Result.Hint = Resources.ExPlanNotClosedTxHint;
+            result.Label = Resources.ExPlanNotClosedTx;
+            result.Hint = Resources.ExPlanNotClosedTxHint;
         }
 
-        return (Result);
+        return result;
     }
 }
