@@ -163,8 +163,8 @@ internal sealed partial class FindInOeCommands
         return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Descendants(n.Nodes)));
     }
 
-    private static bool Same(string a, string b)
+    private static bool Same(string first, string second)
     {
-        return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        return string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
     }
 }

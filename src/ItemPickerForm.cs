@@ -28,7 +28,7 @@ internal sealed class ItemPickerForm: System.Windows.Forms.Form
         using (Graphics g = this.CreateGraphics()) {
             // The longest item sets the width, plus 70 pixels for margins, capped at 1024. Ties
             // keep the later item, and an empty list measures the empty string.
-            SizeF size = g.MeasureString((from i in this.items select i).Aggregate(string.Empty, (i, j) => { if (i.Length > j.Length) return i; else return j; }), this.itemsGrid.DefaultCellStyle.Font);
+            SizeF size = g.MeasureString((from item in this.items select item).Aggregate(string.Empty, (longest, item) => { if (longest.Length > item.Length) return longest; else return item; }), this.itemsGrid.DefaultCellStyle.Font);
             this.Width = Math.Min(System.Convert.ToInt32(size.Width) + 70, 1024);
         };
         this.FillGrid(this.items);

@@ -29,8 +29,8 @@ public class NewQueryTemplateHandler : PackageBase
 
     private bool ShowTemplateDialog()
     {
-        using (var d = new TemplateDialog(this.replacementTexts))
-            d.ShowDialog();
+        using (var dialog = new TemplateDialog(this.replacementTexts))
+            dialog.ShowDialog();
         return true;
     }
 
@@ -56,7 +56,7 @@ public class NewQueryTemplateHandler : PackageBase
             return;
 
         // Insert template
-        var point1 = document.StartPoint.CreateEditPoint();
+        var start = document.StartPoint.CreateEditPoint();
 
         string template = NewQueryTemplateSettings.GetInstance().NewQueryTemplate;
         var connection = base.Host.Connection.CurrentConnectionInfo;
@@ -64,21 +64,21 @@ public class NewQueryTemplateHandler : PackageBase
         // Placeholders are filled from the current connection before the text is inserted.
         template = this.replacementTexts.ReplaceText(template, connection);
         
-        point1.Insert(template);
+        start.Insert(template);
 
         // Set the caret position
-        var point2 = document.EndPoint.CreateEditPoint();
+        var caret = document.EndPoint.CreateEditPoint();
         var savedLine = document.StartPoint.CreateEditPoint();
 
         try
         {
             // Move only when the inserted text reaches the saved line and that line's end column is
             // at least the saved column; otherwise the caret stays at the end of the template.
-            if (point2.Line >= NewQueryTemplateSettings.GetInstance().CaretLine)
+            if (caret.Line >= NewQueryTemplateSettings.GetInstance().CaretLine)
             {
                 savedLine.MoveToLineAndOffset(NewQueryTemplateSettings.GetInstance().CaretLine, 1);
                 if (savedLine.LineLength + 1 >= NewQueryTemplateSettings.GetInstance().CaretColumn)
-                    point2.MoveToLineAndOffset(NewQueryTemplateSettings.GetInstance().CaretLine, NewQueryTemplateSettings.GetInstance().CaretColumn);
+                    caret.MoveToLineAndOffset(NewQueryTemplateSettings.GetInstance().CaretLine, NewQueryTemplateSettings.GetInstance().CaretColumn);
             }
         }
         catch (System.Exception ex)
@@ -97,6 +97,6 @@ public class NewQueryTemplateHandler : PackageBase
             throw;
         }
 
-        document.Selection.MoveToPoint(point2, false);
+        document.Selection.MoveToPoint(caret, false);
     }
 }
