@@ -10,7 +10,7 @@ namespace SSMSToolsPackFeatures.EdPlus
   [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.14.0.0")]
   internal sealed class EdPlusSettings : AddinSettingsBase
   {
-    private static EdPlusSettings defaultInstance = (EdPlusSettings) Synchronized((SettingsBase) new EdPlusSettings());
+    private static EdPlusSettings defaultInstance = (EdPlusSettings) Synchronized(new EdPlusSettings());
 
     [DefaultSettingValue("Shift+F5")]
     [UserScopedSetting]
@@ -18,7 +18,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public string RunStatementAtCursorShortcut
     {
       get => (string) this[ResourceStrings.GetString(80349)];
-      set => this[ResourceStrings.GetString(80382)] = (object) value;
+      set => this[ResourceStrings.GetString(80382)] = value;
     }
 
     public static EdPlusSettings Default() => EdPlusSettings.defaultInstance;
@@ -44,7 +44,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool CheckForTruncate
     {
       get => (bool) this[ResourceStrings.GetString(80403)];
-      set => this[ResourceStrings.GetString(80384)] = (object) value;
+      set => this[ResourceStrings.GetString(80384)] = value;
     }
 
     [UserScopedSetting]
@@ -53,7 +53,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool CheckForDeleteNoWhere
     {
       get => (bool) this[ResourceStrings.GetString(80433)];
-      set => this[ResourceStrings.GetString(80427)] = (object) value;
+      set => this[ResourceStrings.GetString(80427)] = value;
     }
 
     [UserScopedSetting]
@@ -62,7 +62,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool CheckHarmWhenSelectedTextOnly
     {
       get => (bool) this[ResourceStrings.GetString(80453)];
-      set => this[ResourceStrings.GetString(80487)] = (object) value;
+      set => this[ResourceStrings.GetString(80487)] = value;
     }
 
     [DefaultSettingValue("True")]
@@ -71,7 +71,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool Enabled
     {
       get => (bool) this[ResourceStrings.GetString(80537)];
-      set => this[ResourceStrings.GetString(80513)] = (object) value;
+      set => this[ResourceStrings.GetString(80513)] = value;
     }
 
     [UserScopedSetting]
@@ -80,7 +80,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool CheckForUpdateNoWhere
     {
       get => (bool) this[ResourceStrings.GetString(80521)];
-      set => this[ResourceStrings.GetString(80547)] = (object) value;
+      set => this[ResourceStrings.GetString(80547)] = value;
     }
 
     [UserScopedSetting]
@@ -89,7 +89,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public int MaxLinesToAllow
     {
       get => (int) this[ResourceStrings.GetString(80605)];
-      set => this[ResourceStrings.GetString(80589)] = (object) value;
+      set => this[ResourceStrings.GetString(80589)] = value;
     }
 
     [DefaultSettingValue("True")]
@@ -98,7 +98,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool CheckForDropTable
     {
       get => (bool) this[ResourceStrings.GetString(80637)];
-      set => this[ResourceStrings.GetString(80619)] = (object) value;
+      set => this[ResourceStrings.GetString(80619)] = value;
     }
 
     [UserScopedSetting]
@@ -107,7 +107,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public string RenameTab
     {
       get => (string) this[ResourceStrings.GetString(80665)];
-      set => this[ResourceStrings.GetString(80655)] = (object) value;
+      set => this[ResourceStrings.GetString(80655)] = value;
     }
 
     [UserScopedSetting]
@@ -116,7 +116,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool IgnoreTempTables
     {
       get => (bool) this[ResourceStrings.GetString(80693)];
-      set => this[ResourceStrings.GetString(80674)] = (object) value;
+      set => this[ResourceStrings.GetString(80674)] = value;
     }
 
     [DebuggerNonUserCode]
@@ -125,7 +125,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public int ShowStartTime
     {
       get => (int) this[ResourceStrings.GetString(80723)];
-      set => this[ResourceStrings.GetString(80709)] = (object) value;
+      set => this[ResourceStrings.GetString(80709)] = value;
     }
 
     [UserScopedSetting]
@@ -134,7 +134,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool AutoRenameTabsToFirstNScriptChars
     {
       get => (bool) this[ResourceStrings.GetString(80759)];
-      set => this[ResourceStrings.GetString(80789)] = (object) value;
+      set => this[ResourceStrings.GetString(80789)] = value;
     }
 
     [UserScopedSetting]
@@ -143,7 +143,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool SwitchOnSystemDbOnly
     {
       get => (bool) this[ResourceStrings.GetString(80819)];
-      set => this[ResourceStrings.GetString(80812)] = (object) value;
+      set => this[ResourceStrings.GetString(80812)] = value;
     }
 
     [UserScopedSetting]
@@ -152,7 +152,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool SwitchDbAutomatically
     {
       get => (bool) this[ResourceStrings.GetString(80857)];
-      set => this[ResourceStrings.GetString(80883)] = (object) value;
+      set => this[ResourceStrings.GetString(80883)] = value;
     }
 
     [UserScopedSetting]
@@ -161,7 +161,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public int AutoRenameTabsToFirstNScriptCharsNextLine
     {
       get => (int) this[ResourceStrings.GetString(80877)];
-      set => this[ResourceStrings.GetString(80947)] = (object) value;
+      set => this[ResourceStrings.GetString(80947)] = value;
     }
 
     [DebuggerNonUserCode]
@@ -170,7 +170,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public int AutoRenameTabsToFirstNScriptCharsLineStart
     {
       get => (int) this[ResourceStrings.GetString(80985)];
-      set => this[ResourceStrings.GetString(81004)] = (object) value;
+      set => this[ResourceStrings.GetString(81004)] = value;
     }
 
     [DefaultSettingValue("False")]
@@ -179,7 +179,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool RunStatementAtCursorOnlyUpToCursor
     {
       get => (bool) this[ResourceStrings.GetString(81075)];
-      set => this[ResourceStrings.GetString(81118)] = (object) value;
+      set => this[ResourceStrings.GetString(81118)] = value;
     }
 
     [DefaultSettingValue("1")]
@@ -188,7 +188,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public int EnableExpandStar
     {
       get => (int) this[ResourceStrings.GetString(81149)];
-      set => this[ResourceStrings.GetString(81130)] = (object) value;
+      set => this[ResourceStrings.GetString(81130)] = value;
     }
 
     [UserScopedSetting]
@@ -197,7 +197,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool EnableFindInOE
     {
       get => (bool) this[ResourceStrings.GetString(81179)];
-      set => this[ResourceStrings.GetString(81162)] = (object) value;
+      set => this[ResourceStrings.GetString(81162)] = value;
     }
 
     [DebuggerNonUserCode]
@@ -206,7 +206,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public string FindInOEShortCut
     {
       get => (string) this[ResourceStrings.GetString(81213)];
-      set => this[ResourceStrings.GetString(81194)] = (object) value;
+      set => this[ResourceStrings.GetString(81194)] = value;
     }
 
     [DebuggerNonUserCode]
@@ -215,7 +215,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public int ExpandStarSort
     {
       get => (int) this[ResourceStrings.GetString(81243)];
-      set => this[ResourceStrings.GetString(81226)] = (object) value;
+      set => this[ResourceStrings.GetString(81226)] = value;
     }
 
     [DebuggerNonUserCode]
@@ -224,7 +224,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public string TabSortingOrder
     {
       get => (string) this[ResourceStrings.GetString(81277)];
-      set => this[ResourceStrings.GetString(81261)] = (object) value;
+      set => this[ResourceStrings.GetString(81261)] = value;
     }
 
     [DefaultSettingValue("Ctrl+K, Ctrl+V")]
@@ -233,7 +233,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public string SortTabsShortCut
     {
       get => (string) this[ResourceStrings.GetString(81309)];
-      set => this[ResourceStrings.GetString(81290)] = (object) value;
+      set => this[ResourceStrings.GetString(81290)] = value;
     }
 
     [DefaultSettingValue("Ctrl+K, Ctrl+O")]
@@ -242,7 +242,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public string FindTabShortCut
     {
       get => (string) this[ResourceStrings.GetString(81339)];
-      set => this[ResourceStrings.GetString(81323)] = (object) value;
+      set => this[ResourceStrings.GetString(81323)] = value;
     }
 
     [DefaultSettingValue("True")]
@@ -251,7 +251,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool CheckForOpenTx
     {
       get => (bool) this[ResourceStrings.GetString(81371)];
-      set => this[ResourceStrings.GetString(81354)] = (object) value;
+      set => this[ResourceStrings.GetString(81354)] = value;
     }
 
     [DefaultSettingValue("Ctrl+Shift+F5")]
@@ -260,7 +260,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public string RunStatementUpToCursorShortcut
     {
       get => (string) this[ResourceStrings.GetString(81405)];
-      set => this[ResourceStrings.GetString(81436)] = (object) value;
+      set => this[ResourceStrings.GetString(81436)] = value;
     }
 
     [DefaultSettingValue("40")]
@@ -269,7 +269,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public int AutoRenameTabsTakeFirstNChars
     {
       get => (int) this[ResourceStrings.GetString(81471)];
-      set => this[ResourceStrings.GetString(81489)] = (object) value;
+      set => this[ResourceStrings.GetString(81489)] = value;
     }
 
     [DefaultSettingValue("True")]
@@ -278,7 +278,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool RunStatementAtCursorSelectQuery
     {
       get => (bool) this[ResourceStrings.GetString(81523)];
-      set => this[ResourceStrings.GetString(81555)] = (object) value;
+      set => this[ResourceStrings.GetString(81555)] = value;
     }
 
     [DefaultSettingValue("False")]
@@ -287,7 +287,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool TabRenameShowOnlyObjectName
     {
       get => (bool) this[ResourceStrings.GetString(81587)];
-      set => this[ResourceStrings.GetString(81623)] = (object) value;
+      set => this[ResourceStrings.GetString(81623)] = value;
     }
 
     [DefaultSettingValue("0")]
@@ -296,7 +296,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public int AutoRenameTabsChoice
     {
       get => (int) this[ResourceStrings.GetString(81611)];
-      set => this[ResourceStrings.GetString(81636)] = (object) value;
+      set => this[ResourceStrings.GetString(81636)] = value;
     }
 
     [DefaultSettingValue("30")]
@@ -305,7 +305,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public int AutoRenameTabsRegexTopLinesRange
     {
       get => (int) this[ResourceStrings.GetString(81681)];
-      set => this[ResourceStrings.GetString(81726)] = (object) value;
+      set => this[ResourceStrings.GetString(81726)] = value;
     }
 
     [DefaultSettingValue("")]
@@ -314,7 +314,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public string AutoRenameTabsRegex
     {
       get => (string) this[ResourceStrings.GetString(81759)];
-      set => this[ResourceStrings.GetString(81739)] = (object) value;
+      set => this[ResourceStrings.GetString(81739)] = value;
     }
 
     [DefaultSettingValue("Shift+F12")]
@@ -323,7 +323,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public string ShowObjectDefinitionShortCut
     {
       get => (string) this[ResourceStrings.GetString(81767)];
-      set => this[ResourceStrings.GetString(81816)] = (object) value;
+      set => this[ResourceStrings.GetString(81816)] = value;
     }
 
     [DefaultSettingValue("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" />")]
@@ -332,7 +332,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public StringCollection HarmfulCheckServerName
     {
       get => (StringCollection) this[ResourceStrings.GetString(81853)];
-      set => this[ResourceStrings.GetString(81876)] = (object) value;
+      set => this[ResourceStrings.GetString(81876)] = value;
     }
 
     [UserScopedSetting]
@@ -341,7 +341,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public StringCollection HarmfulCheckRun
     {
       get => (StringCollection) this[ResourceStrings.GetString(81871)];
-      set => this[ResourceStrings.GetString(81919)] = (object) value;
+      set => this[ResourceStrings.GetString(81919)] = value;
     }
 
     [DefaultSettingValue("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" />")]
@@ -350,7 +350,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public StringCollection HarmfulCheckIsServerNameRegex
     {
       get => (StringCollection) this[ResourceStrings.GetString(81903)];
-      set => this[ResourceStrings.GetString(77825)] = (object) value;
+      set => this[ResourceStrings.GetString(77825)] = value;
     }
 
     [DefaultSettingValue("False")]
@@ -359,7 +359,7 @@ namespace SSMSToolsPackFeatures.EdPlus
     public bool IncludeTableAliasForSingleTable
     {
       get => (bool) this[ResourceStrings.GetString(77859)];
-      set => this[ResourceStrings.GetString(77891)] = (object) value;
+      set => this[ResourceStrings.GetString(77891)] = value;
     }
   }
 }
