@@ -8,33 +8,33 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
 /// </summary>
 internal sealed class CteColumnCollector : PositionFilterVisitor
 {
-   private List<ColumnInfo> names;
+   private List<ColumnInfo> sources;
 
-   public List<ColumnInfo> GetNames()
+   public List<ColumnInfo> GetSources()
    {
-      return names;
+      return sources;
    }
 
-   private void SetNames(List<ColumnInfo> list)
+   private void SetSources(List<ColumnInfo> list)
    {
-      names = list;
+      sources = list;
    }
 
    public CteColumnCollector(List<ColumnInfo> sources, int line, int column)
       : base(line, column)
    {
-      SetNames(sources);
+      SetSources(sources);
    }
 
    public override void Visit(WithCtesAndXmlNamespaces node)
    {
       // With no entries there is nothing to match, so even base.Visit is skipped.
-      if (GetNames().Count > 0)
+      if (GetSources().Count > 0)
       {
          foreach (CommonTableExpression commonTableExpression in node.CommonTableExpressions)
          {
             // Looks up the entry whose name matches the CTE name, with an empty qualifier.
-            ColumnInfo item = GetNames().FirstOrDefault(c => c.MatchesName("", commonTableExpression.ExpressionName.Value));
+            ColumnInfo item = GetSources().FirstOrDefault(c => c.MatchesName("", commonTableExpression.ExpressionName.Value));
             if (item == null)
                continue;
 
