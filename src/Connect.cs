@@ -21,7 +21,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         host = new AddinHost((DTE2)application, (AddIn)addInInst);
 
         Register(new ImageExportCommands()).CreateMenus();
-        Register(new RegionsSettingsPage()).AddCommands();
+        Register(new RegionsPackage()).AddCommands();
         Register(new CacheSettingsPresenter()).AddCommands();
 
         // General: settings, About and the update check on the script context menu; the update check
@@ -90,9 +90,9 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         var edPlus = Register(new PostSharpAspectHost());
         edPlus._findInOe = new FindInOeCommands { Host = host };
         edPlus._tabRename = new TabManager();
-        edPlus._objectDefinition = new AspectBootstrapHost();
-        edPlus._statementRunner = new AspectSetupHost();
-        edPlus._itemFilter = new ItemFilter();
+        edPlus._objectDefinition = new ObjectDefinitionCommand();
+        edPlus._statementRunner = new RunAtCursorCommands();
+        edPlus._itemFilter = new HarmfulStatementCheck();
         edPlus._starExpand = new StarExpandCommand();
         try
         {
@@ -104,8 +104,8 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
             reconnect.AfterExecute += edPlus.ConnectionRestored;
             // Expand SELECT *: open pop-ups close on the key first, then the key may expand a star.
             host.TextViewEvents.ViewCreated += edPlus.IVsTextViewEvents_OnChangeScrollInfo;
-            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.CheckShortcuts;
-            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.SaveDocument;
+            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.CloseCountdownForms;
+            host.TextViewEvents.EditorCommandTyped += edPlus._starExpand.ExpandStarAtCaret;
         }
         catch (SettingsPropertyNotFoundException e)
         {

@@ -8,33 +8,33 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
 /// </summary>
 internal sealed class CteColumnCollector : PositionFilterVisitor
 {
-   private List<ColumnInfo> names;
+   private List<ColumnInfo> sources;
 
-   public List<ColumnInfo> GetNames()
+   public List<ColumnInfo> GetSources()
    {
-      return names;
+      return sources;
    }
 
-   private void SetNames(List<ColumnInfo> list)
+   private void SetSources(List<ColumnInfo> list)
    {
-      names = list;
+      sources = list;
    }
 
-   public CteColumnCollector(List<ColumnInfo> localEntities, int tokenNumber, int state)
-      : base(tokenNumber, state)
+   public CteColumnCollector(List<ColumnInfo> sources, int line, int column)
+      : base(line, column)
    {
-      SetNames(localEntities);
+      SetSources(sources);
    }
 
    public override void Visit(WithCtesAndXmlNamespaces node)
    {
       // With no entries there is nothing to match, so even base.Visit is skipped.
-      if (GetNames().Count > 0)
+      if (GetSources().Count > 0)
       {
          foreach (CommonTableExpression commonTableExpression in node.CommonTableExpressions)
          {
             // Looks up the entry whose name matches the CTE name, with an empty qualifier.
-            ColumnInfo item = GetNames().FirstOrDefault(c => c.MatchesColumn("", commonTableExpression.ExpressionName.Value));
+            ColumnInfo item = GetSources().FirstOrDefault(c => c.MatchesName("", commonTableExpression.ExpressionName.Value));
             if (item == null)
                continue;
 
@@ -88,8 +88,8 @@ internal sealed class CteColumnCollector : PositionFilterVisitor
                         {
                            if (selectScalarExpression.ColumnName.Identifier != null)
                            {
-                              Identifier identifier2 = selectScalarExpression.ColumnName.Identifier;
-                              item.ColumnList.Add(WrapInQuotes(identifier2.Value, identifier2.QuoteType));
+                              Identifier alias = selectScalarExpression.ColumnName.Identifier;
+                              item.ColumnList.Add(WrapInQuotes(alias.Value, alias.QuoteType));
                            }
                            else if (selectScalarExpression.ColumnName.ValueExpression is StringLiteral)
                            {
@@ -115,10 +115,10 @@ internal sealed class CteColumnCollector : PositionFilterVisitor
                         else if (selectScalarExpression.Expression is ColumnReferenceExpression)
                         {
                            // An unaliased column takes its last name part, so t.col yields col.
-                           Identifier identifier3 = (selectScalarExpression.Expression as ColumnReferenceExpression).MultiPartIdentifier.Identifiers.LastOrDefault();
-                           if (identifier3 != null)
+                           Identifier lastPart = (selectScalarExpression.Expression as ColumnReferenceExpression).MultiPartIdentifier.Identifiers.LastOrDefault();
+                           if (lastPart != null)
                            {
-                              item.ColumnList.Add(WrapInQuotes(identifier3.Value, identifier3.QuoteType));
+                              item.ColumnList.Add(WrapInQuotes(lastPart.Value, lastPart.QuoteType));
                            }
                         }
                         else

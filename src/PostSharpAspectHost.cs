@@ -16,10 +16,10 @@ public class PostSharpAspectHost : PackageBase
     private string _MenuItemStatusBarTimeName = "EdPlusStartTime";
     internal StarExpandCommand _starExpand;
     internal FindInOeCommands _findInOe;
-    internal ItemFilter _itemFilter;
-    internal AspectSetupHost _statementRunner;
+    internal HarmfulStatementCheck _itemFilter;
+    internal RunAtCursorCommands _statementRunner;
     internal TabManager _tabRename;
-    internal AspectBootstrapHost _objectDefinition;
+    internal ObjectDefinitionCommand _objectDefinition;
     private ConnectionInfoHolder _dbChangeInfo;
 
     static PostSharpAspectHost()
@@ -357,7 +357,7 @@ public class PostSharpAspectHost : PackageBase
         script.SetFragment(fragment);
         DeclareVariableCollector variables = new DeclareVariableCollector(line, column);
         fragment.Accept(variables);
-        script.GetMessages().AddRange(variables.GetVariables());
+        script.GetVariables().AddRange(variables.GetVariables());
         return script;
     }
 

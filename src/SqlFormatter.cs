@@ -29,7 +29,7 @@ public partial class SqlFormatter : PackageBase
     private Dictionary<char, List<string>> keywordsByFirstLetter;
     static SqlFormatter()
     {
-        SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Context[ResourceStrings.GetString(30481)] = ResourceStrings.GetString(30471);
+        SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().Context[ResourceStrings.GetString(30481)] = ResourceStrings.GetString(30471);
     }
     /// <summary>
     /// Builds a name-to-value map of every TSqlTokenType member and then picks the needed types by
@@ -61,9 +61,7 @@ public partial class SqlFormatter : PackageBase
     {
         get
         {
-            var applicationSettingsBase = default(ApplicationSettingsBase);
-            applicationSettingsBase = SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a();
-            return applicationSettingsBase;
+            return SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance();
         }
     }
     internal void AddSettingsCommand()
@@ -78,7 +76,7 @@ public partial class SqlFormatter : PackageBase
     }
     internal void AddFormatCommand()
     {
-        var control = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Edit.Format T-SQL Code", "&Format T-SQL Code", "Format T-SQL Code", 0, Host.Shortcuts.Prefix + SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywordsShortCut, vsCommandStyle.vsCommandStyleText);
+        var control = Host.Menus.Builder.AddStyledCommand(vsCommandControlType.vsCommandControlTypeButton, "Edit.Format T-SQL Code", "&Format T-SQL Code", "Format T-SQL Code", 0, Host.Shortcuts.Prefix + SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatKeywordsShortCut, vsCommandStyle.vsCommandStyleText);
         control.AddClickHandler(new CommandControl.ClickHandler(this.FormatCode));
         control.InsertIntoCommandBar(Host.Menus.BaseMenu, Host.Menus.BaseMenu.Controls.Count + 1, true);
     }
@@ -88,24 +86,22 @@ public partial class SqlFormatter : PackageBase
     /// </summary>
     private bool ShowSettings()
     {
-        var result = false;
-        using (var dialog = new WaitDialog(this.BuildKeywordIndex))
+        using (var dialog = new FormatSettingsDialog(this.BuildKeywordIndex))
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                var flag = WindowColoringHelper.ShouldFormatText();
-                Host.EditorState.Update(flag, flag == false);
+                var formatText = WindowColoringHelper.ShouldFormatText();
+                Host.EditorState.Update(formatText, formatText == false);
             }
 
-        result = true;
-        return result;
+        return true;
     }
     private bool FormatCode()
     {
         // Returns false without doing anything when formatting is disabled, when keywords, object
         // names and semicolons are all switched off, or when there is no active document.
-        if ((!SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Enabled || !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatDatabaseObjects
-            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatKeywords
-            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().AddSemicolonsToStatements) || Host.Dte.ActiveDocument == null)
+        if ((!SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().Enabled || !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatDatabaseObjects
+            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FormatKeywords
+            && !SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().AddSemicolonsToStatements) || Host.Dte.ActiveDocument == null)
             return false;
         var textDocument = ActiveDocumentLocator.GetTextDocument(Host.Dte.ActiveWindow);
         if (textDocument == null)
@@ -113,32 +109,32 @@ public partial class SqlFormatter : PackageBase
         // Both bounds are set from the selection when one exists, otherwise from the start and end
         // of the whole document, so only that range is read and replaced.
         var text = "";
-        EditPoint editPoint = null;
-        EditPoint editPoint1 = null;
+        EditPoint start = null;
+        EditPoint end = null;
         int line;
         int lineCharOffset;
         if (textDocument.Selection.Text.Length != 0)
         {
-            editPoint = textDocument.Selection.AnchorPoint.CreateEditPoint();
-            editPoint1 = textDocument.Selection.ActivePoint.CreateEditPoint();
+            start = textDocument.Selection.AnchorPoint.CreateEditPoint();
+            end = textDocument.Selection.ActivePoint.CreateEditPoint();
         }
         else
         {
-            editPoint = textDocument.StartPoint.CreateEditPoint();
-            editPoint1 = textDocument.EndPoint.CreateEditPoint();
+            start = textDocument.StartPoint.CreateEditPoint();
+            end = textDocument.EndPoint.CreateEditPoint();
         }
         // The warning is only shown when the range spans more than 2000 lines, counted either way
         // because the anchor can sit below the active point in a selection made upwards. Any
         // answer but Yes returns before the text has been read or changed.
-        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().ShowLongDurationWarning && Math.Abs(editPoint1.Line - editPoint.Line) > 2000 && MessageBox.Show(string.Concat(new string[] { "This may take a while, are you sure to continue?", Environment.NewLine, "Click ", Environment.NewLine, "Cancel to abort without any modifications." }), "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ShowLongDurationWarning && Math.Abs(end.Line - start.Line) > 2000 && MessageBox.Show(string.Concat(new string[] { "This may take a while, are you sure to continue?", Environment.NewLine, "Click ", Environment.NewLine, "Cancel to abort without any modifications." }), "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             return false;
-        text = editPoint.GetText(editPoint1);
+        text = start.GetText(end);
         // The caret line and offset are read before the text is replaced, so the caret can be put
         // back at the same place after formatting.
         line = textDocument.Selection.ActivePoint.Line;
         lineCharOffset = textDocument.Selection.ActivePoint.LineCharOffset;
         IList<ParseError> parseErrors;
-        text = this.f(text, out parseErrors);
+        text = this.Format(text, out parseErrors);
         // On any parse error Yes moves the caret to the first reported error and No just returns,
         // both leaving the document as it is; Cancel formats it anyway.
         if (parseErrors.Count > 0)
@@ -161,7 +157,7 @@ public partial class SqlFormatter : PackageBase
         Host.Dte.UndoContext.Open("_Format T-SQL Code_", false);
         // The formatted text replaces the range between the two edit points in a single call,
         // inside the open undo context.
-        editPoint.ReplaceText(editPoint1, text, (int)vsEPReplaceTextOptions.vsEPReplaceTextAutoformat);
+        start.ReplaceText(end, text, (int)vsEPReplaceTextOptions.vsEPReplaceTextAutoformat);
         textDocument.Selection.MoveToLineAndOffset(line, lineCharOffset, false);
         if (Host.Dte.UndoContext.IsOpen)
             Host.Dte.UndoContext.Close();
@@ -205,7 +201,7 @@ public partial class SqlFormatter : PackageBase
     private TSqlParserToken QualifyToken(TSqlParserToken token)
     {
         var result = default(TSqlParserToken);
-        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FullyQualifyKeywords)
+        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().FullyQualifyKeywords)
         {
             if (token.TokenType == dboSourceTokenType)
                 result = new TSqlParserToken(dboTokenType, token.Offset, "dbo", token.Line, token.Column);
@@ -226,8 +222,8 @@ public partial class SqlFormatter : PackageBase
     /// </summary>
     internal void BuildKeywordIndex()
     {
-        this.keywordsByFirstLetter = new Dictionary<char, List<string>>(SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().ActiveKeyWords.Count);
-        foreach (string activeKeyWord in SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().ActiveKeyWords)
+        this.keywordsByFirstLetter = new Dictionary<char, List<string>>(SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ActiveKeyWords.Count);
+        foreach (string activeKeyWord in SSMSToolsPackFeatures.TextFormat.TextFormatSettings.GetInstance().ActiveKeyWords)
         {
             var key = char.ToUpper(activeKeyWord[0]);
             if (!this.keywordsByFirstLetter.ContainsKey(key))

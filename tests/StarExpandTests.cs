@@ -119,12 +119,12 @@ public class StarExpandTests : IDisposable
         var script = PostSharpAspectHost.ParseScript(document.StartPoint.CreateEditPoint(), document.EndPoint.CreateEditPoint(), 3, 9);
         var star = new SelectStarVisitor(3, 8);
         script.GetFragment().Accept(star);
-        var from = new FromClauseCollector(3, 8, script.GetMessages());
+        var from = new FromClauseCollector(3, 8, script.GetVariables());
         star.GetFromClause().Accept(from);
         star.GetStatement().Accept(new CteColumnCollector(from.GetSources(), 3, 8));
 
         Assert.Equal(new[] { "Id|[Due Date]", "a|[B b]", "", "p" }, from.GetSources().Select(s => string.Join("|", s.ColumnList)));
-        Assert.Equal("T", from.GetSources()[2].QuotedName);
-        Assert.Equal("dbo", from.GetSources()[2].ColumnName);
+        Assert.Equal("T", from.GetSources()[2].Name);
+        Assert.Equal("dbo", from.GetSources()[2].Schema);
     }
 }
