@@ -21,7 +21,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         host = new AddinHost((DTE2)application, (AddIn)addInInst);
 
         Register(new ImageExportCommands()).CreateMenus();
-        Register(new RegionsPackage()).AddCommands();
+        Register(new RegionsSettingsPage()).AddCommands();
         Register(new CacheSettingsPresenter()).AddCommands();
 
         // General: settings, About and the update check on the script context menu; the update check

@@ -15,12 +15,12 @@ using SSMSToolsPackFeatures.Regions;
 /// <summary> Command for Regions and Debug/Release settings </summary>
 /// <seealso cref="PackageBase" />
 [ComVisible(false)]
-public class RegionsPackage : PackageBase
+public class RegionsSettingsPage : PackageBase
 {
 	private string _startRegionText = "--#region";
 	private string _endRegionText = "--#endregion";
 
-	static RegionsPackage()
+	static RegionsSettingsPage()
 	{
 		// Set this from code so that I don't reset it in the project
 		DebugReleaseAndRegionSettings.GetInstance().Context["DefaultFileName"] = CfgPath;
