@@ -72,7 +72,7 @@ public partial class EpaPackage : PackageBase
     {
         // The dialog gets CheckSqlEpaSetup as its callback so setup can be started from inside it;
         // disposing it after ShowDialog releases the form.
-        using (var frm = new OptionsDialog2(new CommandControl.ClickHandler(CheckSqlEpaSetup)))
+        using (var frm = new MissingIndexesDialog(new CommandControl.ClickHandler(CheckSqlEpaSetup)))
         {
             frm.ShowDialog();
         }

@@ -5,11 +5,11 @@ using System.Windows.Forms;
 /// The Missing Indexes dialog: it tells what the setup does and starts it through the handler it
 /// is given.
 /// </summary>
-internal sealed class OptionsDialog2 : Form
+internal sealed class MissingIndexesDialog : Form
 {
     private readonly CommandControl.ClickHandler setup;
 
-    internal OptionsDialog2(CommandControl.ClickHandler setup)
+    internal MissingIndexesDialog(CommandControl.ClickHandler setup)
     {
         this.setup = setup;
         Text = "Missing Indexes";
