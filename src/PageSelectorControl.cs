@@ -106,7 +106,7 @@ internal sealed class PageSelectorControl : UserControl
 
         for (int i = 0; i < SettingsCatalog.Entries.Count; i++)
         {
-            SettingEntry2 op =
+            FilterProperty op =
                 SettingsCatalog.Entries[i];
 
             thisButton = new RadioButton();

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 internal sealed class SettingsCatalog
 {
-	internal static List<SettingEntry2> Entries;
+	internal static List<FilterProperty> Entries;
 
 	/// <summary>
 	/// Runs once per app domain, before first use of Entries, so the list order below is fixed and
@@ -11,7 +11,7 @@ internal sealed class SettingsCatalog
 	/// </summary>
 	static SettingsCatalog()
 	{
-		Entries = new List<SettingEntry2>();
+		Entries = new List<FilterProperty>();
 		// Enabled state comes from a stored integer; any nonzero value turns the entry on.
 		Add(ResourceStrings.GetString(7135), ResourceStrings.GetString(7104), "", EmbeddedResourceReader.GetIntValue(0) != 0);
 		// Only this entry has a note, two stored strings joined by the platform's line break.
@@ -42,7 +42,7 @@ internal sealed class SettingsCatalog
 	/// </summary>
 	private static void Add(string name, string pattern, string note, bool enabled)
 	{
-		SettingEntry2 entry = new SettingEntry2();
+		FilterProperty entry = new FilterProperty();
 		entry.SetName(name);
 		entry.SetPattern(pattern);
 		entry.SetNote(note);

@@ -89,7 +89,7 @@ internal sealed class ShowPlanNodeMapper
         filter.Predicate = filter.MatchesKey;
         filter.Builder = filter.BuildNode;
         IList<CacheState> states = this.nodes.Select(filter.Builder).ToList();
-        SettingEntry2 entry = SettingsCatalog.Entries.FirstOrDefault(filter.Predicate);
+        FilterProperty entry = SettingsCatalog.Entries.FirstOrDefault(filter.Predicate);
         if (entry != null)
         {
             NameFilter nameFilter = new NameFilter();
@@ -436,11 +436,11 @@ internal sealed class ShowPlanNodeMapper
 
         public ShowPlanNodeMapper Owner;
 
-        public Func<SettingEntry2, bool> Predicate;
+        public Func<FilterProperty, bool> Predicate;
 
         public Func<NodeDisplay, CacheState> Builder;
 
-        internal bool MatchesKey(SettingEntry2 prop)
+        internal bool MatchesKey(FilterProperty prop)
         {
             // A setting entry matches when its pattern equals the expected key.
             return prop.GetPattern() == Expected.GetKey();
@@ -459,7 +459,7 @@ internal sealed class ShowPlanNodeMapper
     /// </summary>
     private sealed class NameFilter
     {
-        public SettingEntry2 Key;
+        public FilterProperty Key;
 
         internal bool MatchesName(NodePropertyPair<NodeDisplay, PropertyDescriptor> prs)
         {

@@ -2,7 +2,7 @@
 /// One named entry with a pattern, an optional note and an on/off flag; all fields start unset and
 /// are filled only through the setters.
 /// </summary>
-internal sealed class SettingEntry2
+internal sealed class FilterProperty
 {
 	private string name;
 	private string pattern;
