@@ -104,10 +104,10 @@ internal sealed class PageSelectorControl : UserControl
     {
         RadioButton thisButton;
 
-        for (int i = 0; i < SettingsCatalog.Entries.Count; i++)
+        for (int i = 0; i < FilterPropertyCatalog.Entries.Count; i++)
         {
             FilterProperty op =
-                SettingsCatalog.Entries[i];
+                FilterPropertyCatalog.Entries[i];
 
             thisButton = new RadioButton();
 

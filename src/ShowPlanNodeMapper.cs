@@ -89,7 +89,7 @@ internal sealed class ShowPlanNodeMapper
         filter.Predicate = filter.MatchesKey;
         filter.Builder = filter.BuildNode;
         IList<CacheState> states = this.nodes.Select(filter.Builder).ToList();
-        FilterProperty entry = SettingsCatalog.Entries.FirstOrDefault(filter.Predicate);
+        FilterProperty entry = FilterPropertyCatalog.Entries.FirstOrDefault(filter.Predicate);
         if (entry != null)
         {
             NameFilter nameFilter = new NameFilter();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed class SettingsCatalog
+internal sealed class FilterPropertyCatalog
 {
 	internal static List<FilterProperty> Entries;
 
@@ -9,7 +9,7 @@ internal sealed class SettingsCatalog
 	/// Runs once per app domain, before first use of Entries, so the list order below is fixed and
 	/// callers may rely on positions.
 	/// </summary>
-	static SettingsCatalog()
+	static FilterPropertyCatalog()
 	{
 		Entries = new List<FilterProperty>();
 		// Enabled state comes from a stored integer; any nonzero value turns the entry on.
@@ -33,7 +33,7 @@ internal sealed class SettingsCatalog
 		Add(ResourceStrings.GetString(7202), ResourceStrings.GetString(7251), "", EmbeddedResourceReader.GetIntValue(1) != 0);
 	}
 
-	public SettingsCatalog()
+	public FilterPropertyCatalog()
 	{
 	}
 
