@@ -31,7 +31,7 @@ internal sealed class PageSelectorControl : UserControl
 
     #region Private Members
 
-    private EventHandler<CacheEntryArgs>
+    private EventHandler<FilterChangedEventArgs>
         selectedPropertyChangedEventHandler;
     private string selectedProperty = null;
 
@@ -48,21 +48,21 @@ internal sealed class PageSelectorControl : UserControl
 
     #region Public Methods
 
-    internal void AddSelectionChangedHandler(EventHandler<CacheEntryArgs>
+    internal void AddSelectionChangedHandler(EventHandler<FilterChangedEventArgs>
         handler)
     {
         selectedPropertyChangedEventHandler =
-            (EventHandler<CacheEntryArgs>) Delegate.Combine
+            (EventHandler<FilterChangedEventArgs>) Delegate.Combine
                 (selectedPropertyChangedEventHandler, handler);
     }
 
-    internal void RemoveSelectionChangedHandler(EventHandler<CacheEntryArgs>
+    internal void RemoveSelectionChangedHandler(EventHandler<FilterChangedEventArgs>
         handler)
     {
         if (selectedPropertyChangedEventHandler != null)
         {
             selectedPropertyChangedEventHandler =
-                (EventHandler<CacheEntryArgs>) Delegate.Remove
+                (EventHandler<FilterChangedEventArgs>) Delegate.Remove
                     (selectedPropertyChangedEventHandler, handler);
         }
     }
@@ -92,7 +92,7 @@ internal sealed class PageSelectorControl : UserControl
             SetSelectedProperty(thisButton.Text);
 
             selectedPropertyChangedEventHandler(this,
-                                                new CacheEntryArgs(
+                                                new FilterChangedEventArgs(
                                                     GetSelectedText(), 1));
 
             // Picking an option hides the panel as well as reporting it.

@@ -81,7 +81,7 @@ internal sealed class ShowPlanNodeMapper
     ///     Shows the analysis of the nodes that pass the filter: a picked property keeps the nodes
     ///     that have it, a typed value the nodes with a property of that value, the wildcard all.
     /// </summary>
-    private void OnFilterChanged(object sender, CacheEntryArgs e)
+    private void OnFilterChanged(object sender, FilterChangedEventArgs e)
     {
         ValueFilter filter = new ValueFilter();
         filter.Expected = e;
@@ -103,9 +103,9 @@ internal sealed class ShowPlanNodeMapper
                 .Select(filter.Builder)
                 .ToList();
         }
-        else if (e.GetLimit() == 2)
+        else if (e.GetKind() == 2)
         {
-            states = states.Where(state => state.GetLookup().ContainsValue(e.GetKey())).ToList();
+            states = states.Where(state => state.GetLookup().ContainsValue(e.GetText())).ToList();
         }
 
         this.barList.LoadData(this.hostContext.RouteItems(states));
@@ -432,7 +432,7 @@ internal sealed class ShowPlanNodeMapper
     /// </summary>
     private sealed class ValueFilter
     {
-        public CacheEntryArgs Expected;
+        public FilterChangedEventArgs Expected;
 
         public ShowPlanNodeMapper Owner;
 
@@ -443,7 +443,7 @@ internal sealed class ShowPlanNodeMapper
         internal bool MatchesKey(FilterProperty prop)
         {
             // A setting entry matches when its pattern equals the expected key.
-            return prop.GetPattern() == Expected.GetKey();
+            return prop.GetPattern() == Expected.GetText();
         }
 
         internal CacheState BuildNode(NodeDisplay node)

@@ -7,14 +7,14 @@ using System.Windows.Forms;
 
 internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
 {
-    internal void AddTextChanged(EventHandler<CacheEntryArgs> handler)
+    internal void AddTextChanged(EventHandler<FilterChangedEventArgs> handler)
     {
-        EventHandler<CacheEntryArgs> current = this.textChanged;
-        EventHandler<CacheEntryArgs> previous;
+        EventHandler<FilterChangedEventArgs> current = this.textChanged;
+        EventHandler<FilterChangedEventArgs> previous;
         do
         {
             previous = current;
-            EventHandler<CacheEntryArgs> combined = (EventHandler<CacheEntryArgs>)Delegate.Combine(previous, handler);
+            EventHandler<FilterChangedEventArgs> combined = (EventHandler<FilterChangedEventArgs>)Delegate.Combine(previous, handler);
             current = Interlocked.CompareExchange(ref this.textChanged, combined, previous);
         }
         while (current != previous);
@@ -24,14 +24,14 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
     /// Lock-free unsubscribe, mirroring AddTextChanged; removing a handler that was never added
     /// leaves the list unchanged.
     /// </summary>
-    internal void RemoveTextChanged(EventHandler<CacheEntryArgs> handler)
+    internal void RemoveTextChanged(EventHandler<FilterChangedEventArgs> handler)
     {
-        EventHandler<CacheEntryArgs> current = this.textChanged;
-        EventHandler<CacheEntryArgs> previous;
+        EventHandler<FilterChangedEventArgs> current = this.textChanged;
+        EventHandler<FilterChangedEventArgs> previous;
         do
         {
             previous = current;
-            EventHandler<CacheEntryArgs> removed = (EventHandler<CacheEntryArgs>)Delegate.Remove(previous, handler);
+            EventHandler<FilterChangedEventArgs> removed = (EventHandler<FilterChangedEventArgs>)Delegate.Remove(previous, handler);
             current = Interlocked.CompareExchange(ref this.textChanged, removed, previous);
         }
         while (current != previous);
@@ -48,7 +48,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         this.toolTip.SetToolTip(this.wildCardButton, ResourceStrings.GetString(9612));
         this.pageSelector = new PageSelectorControl();
         this.pageSelector.Visible = true;
-        this.pageSelector.AddSelectionChangedHandler(new EventHandler<CacheEntryArgs>(this.OnPageSelectorSelectionChanged));
+        this.pageSelector.AddSelectionChangedHandler(new EventHandler<FilterChangedEventArgs>(this.OnPageSelectorSelectionChanged));
         // Runs the clear-button path once at construction, so the box starts read-only with the
         // selector's text and the selector is toggled from visible to hidden.
         this.ApplyButtonMode(this.clearButton);
@@ -88,7 +88,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
     /// With no subscribers the box text is left unchanged, so it only mirrors the selector while
     /// someone is listening.
     /// </summary>
-    private void OnPageSelectorSelectionChanged(object A_0, CacheEntryArgs A_1)
+    private void OnPageSelectorSelectionChanged(object A_0, FilterChangedEventArgs A_1)
     {
         if (this.textChanged == null)
         {
@@ -149,7 +149,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
                 this.pageSelector.Location = new Point(this.Left + this.buttonPanel.Left + button.Right + EmbeddedResourceReader.GetIntValue(47), this.Top + this.buttonPanel.Top + button.Bottom - button.Height / 2 + 2);
                 this.pageSelector.Focus();
             }
-            this.OnPageSelectorSelectionChanged(this.pageSelector, new CacheEntryArgs(this.pageSelector.GetSelectedText(), 1));
+            this.OnPageSelectorSelectionChanged(this.pageSelector, new FilterChangedEventArgs(this.pageSelector.GetSelectedText(), 1));
         }
         else if (button == this.emptyStringButton)
         {
@@ -180,7 +180,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
             {
                 // Listeners get a separate resource string with kind 3, not the text shown in the
                 // box.
-                this.textChanged.Invoke(this, new CacheEntryArgs(ResourceStrings.GetString(9762), 3));
+                this.textChanged.Invoke(this, new FilterChangedEventArgs(ResourceStrings.GetString(9762), 3));
             }
         }
     }
@@ -210,7 +210,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
             textBox.SelectionStart = textBox.Text.Length;
             if (this.textChanged != null)
             {
-                this.textChanged.Invoke(this, new CacheEntryArgs(textBox.Text, 2));
+                this.textChanged.Invoke(this, new FilterChangedEventArgs(textBox.Text, 2));
             }
         }
     }
@@ -355,7 +355,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         this.PerformLayout();
     }
 
-    private EventHandler<CacheEntryArgs> textChanged;
+    private EventHandler<FilterChangedEventArgs> textChanged;
 
     private PageSelectorControl pageSelector;
 

@@ -1,18 +1,18 @@
 using System;
 
 /// <summary>
-/// Values are set once in the constructor; setters are private, so handlers can read the key and
-/// limit but never change them. A null key is stored as given.
+/// Values are set once in the constructor; setters are private, so handlers can read the text and
+/// kind but never change them. A null text is stored as given.
 /// </summary>
-internal sealed class CacheEntryArgs : EventArgs
+internal sealed class FilterChangedEventArgs : EventArgs
 {
-    private string key;
-    private int limit;
-    internal CacheEntryArgs(string aKey, int aLimit) { this.SetKey(aKey); this.SetLimit(aLimit); }
-    internal string GetKey() { return key; }
-    private void SetKey(string value) { key = value; }
-    internal int GetLimit() { return limit; }
-    private void SetLimit(int value) { limit = value; }
+    private string text;
+    private int kind;
+    internal FilterChangedEventArgs(string text, int kind) { this.SetText(text); this.SetKind(kind); }
+    internal string GetText() { return text; }
+    private void SetText(string value) { text = value; }
+    internal int GetKind() { return kind; }
+    private void SetKind(int value) { kind = value; }
 }
 
 /// <summary>
