@@ -16,27 +16,27 @@ internal sealed class FilterChangedEventArgs : EventArgs
 }
 
 /// <summary>
-/// Expiry, hit count and pinned flag are fixed at construction and read-only to handlers.
+/// Node id, index and pinned flag are fixed at construction and read-only to handlers.
 /// </summary>
-internal sealed class ExpiringEntryArgs : EventArgs
+internal sealed class NodeClickedEventArgs : EventArgs
 {
-    private long expiry;
-    private int hits;
+    private long nodeId;
+    private int index;
     private bool pinned;
     /// <summary>
     /// Omitting the flag leaves the entry unpinned, the same as passing false.
     /// </summary>
-    internal ExpiringEntryArgs(long anExpiry, int aHits) : this(anExpiry, aHits, false) { }
-    internal ExpiringEntryArgs(long anExpiry, int aHits, bool isPinned)
+    internal NodeClickedEventArgs(long nodeId, int index) : this(nodeId, index, false) { }
+    internal NodeClickedEventArgs(long nodeId, int index, bool isPinned)
     {
-        this.SetExpiry(anExpiry);
-        this.SetHits(aHits);
+        this.SetNodeId(nodeId);
+        this.SetIndex(index);
         this.SetPinned(isPinned);
     }
-    internal long GetExpiry() { return expiry; }
-    private void SetExpiry(long value) { expiry = value; }
-    internal int GetHits() { return hits; }
-    private void SetHits(int value) { hits = value; }
+    internal long GetNodeId() { return nodeId; }
+    private void SetNodeId(long value) { nodeId = value; }
+    internal int GetIndex() { return index; }
+    private void SetIndex(int value) { index = value; }
     internal bool IsPinned() { return pinned; }
     private void SetPinned(bool value) { pinned = value; }
 }

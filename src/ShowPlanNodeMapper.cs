@@ -63,7 +63,7 @@ internal sealed class ShowPlanNodeMapper
     /// <summary>
     ///     Selects the clicked item in the hit list and shows its node's warnings in the panel.
     /// </summary>
-    private void OnItemClicked(object sender, ExpiringEntryArgs e)
+    private void OnItemClicked(object sender, NodeClickedEventArgs e)
     {
         ThumbnailControl item = (ThumbnailControl) sender;
         IdFilter filter = new IdFilter();
@@ -470,12 +470,12 @@ internal sealed class ShowPlanNodeMapper
 
     private sealed class IdFilter
     {
-        public ExpiringEntryArgs Id;
+        public NodeClickedEventArgs Id;
 
         internal bool MatchesId(NodeDisplay node)
         {
-            // The node ID is compared against the expiry value of the arguments.
-            return ((GraphNode) node.NodeOriginal).ID == Id.GetExpiry();
+            // The node ID is compared against the clicked item's node id.
+            return ((GraphNode) node.NodeOriginal).ID == Id.GetNodeId();
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 internal sealed partial class ThumbnailControl : UserControl
 {
-	private event EventHandler<ExpiringEntryArgs> clicked;
+	private event EventHandler<NodeClickedEventArgs> clicked;
 	private string tooltipText;
 	internal IList<SummaryRow> Items;
 	private long pageOffset;
@@ -37,12 +37,12 @@ internal sealed partial class ThumbnailControl : UserControl
 		InitializeComponent();
 	}
 
-	internal void AddClicked(EventHandler<ExpiringEntryArgs> handler)
+	internal void AddClicked(EventHandler<NodeClickedEventArgs> handler)
 	{
 		clicked += handler;
 	}
 
-	internal void RemoveClicked(EventHandler<ExpiringEntryArgs> handler)
+	internal void RemoveClicked(EventHandler<NodeClickedEventArgs> handler)
 	{
 		clicked -= handler;
 	}
@@ -146,7 +146,7 @@ internal sealed partial class ThumbnailControl : UserControl
 	{
 		if (clicked != null)
 		{
-			clicked(this, new ExpiringEntryArgs(GetPageOffset(), GetPageIndex()));
+			clicked(this, new NodeClickedEventArgs(GetPageOffset(), GetPageIndex()));
 		}
 	}
 
@@ -164,7 +164,7 @@ internal sealed partial class ThumbnailControl : UserControl
 		{
 			if (clicked != null)
 			{
-				clicked(this, new ExpiringEntryArgs(GetPageOffset(), GetPageIndex(), EmbeddedResourceReader.GetIntValue(1) != 0));
+				clicked(this, new NodeClickedEventArgs(GetPageOffset(), GetPageIndex(), EmbeddedResourceReader.GetIntValue(1) != 0));
 			}
 		}
 	}
