@@ -108,11 +108,11 @@ internal sealed partial class BarListControl : UserControl
             if (data == null)
                   throw new ArgumentNullException(ResourceStrings.GetString(9266), ResourceStrings.GetString(9250));
 
-            // Only items whose page offset is a key in data take part, ordered by their largest
+            // Only items whose node id is a key in data take part, ordered by their largest
             // row amount so the biggest ones are laid out first.
             IOrderedEnumerable<NodePropertyPair<ThumbnailControl, IList<SummaryRow>>> source1 = this.items
-                  .Where(item => data.ContainsKey(item.GetPageOffset()))
-                  .Select(item => new NodePropertyPair<ThumbnailControl, IList<SummaryRow>>(item, data[item.GetPageOffset()]))
+                  .Where(item => data.ContainsKey(item.GetNodeId()))
+                  .Select(item => new NodePropertyPair<ThumbnailControl, IList<SummaryRow>>(item, data[item.GetNodeId()]))
                   .OrderByDescending(item => item.b().Max(bb => bb.GetAmount()));
             // Counted before the early return below, so an empty match shows the status icon
             // instead of an empty list.

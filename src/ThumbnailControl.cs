@@ -9,8 +9,8 @@ internal sealed partial class ThumbnailControl : UserControl
 	private event EventHandler<NodeClickedEventArgs> clicked;
 	private string tooltipText;
 	internal IList<SummaryRow> Items;
-	private long pageOffset;
-	private int pageIndex;
+	private long nodeId;
+	private int index;
 	private double ratio;
 	private bool highlighted;
 
@@ -22,11 +22,11 @@ internal sealed partial class ThumbnailControl : UserControl
 	private ToolTip toolTip;
 	private Panel leftPanel;
 
-	internal ThumbnailControl(Image image, long offset, int index, string name) : this()
+	internal ThumbnailControl(Image image, long nodeId, int index, string name) : this()
 	{
 		Name = name;
-		SetPageOffset(offset);
-		SetPageIndex(index);
+		SetNodeId(nodeId);
+		SetIndex(index);
 		pictureBox.Image = image;
 		SetHighlighted(EmbeddedResourceReader.GetIntValue(0) != 0);
 		Items = new List<SummaryRow>();
@@ -54,7 +54,7 @@ internal sealed partial class ThumbnailControl : UserControl
 
 	internal void SetTooltip(string text)
 	{
-		tooltipText = string.Concat(GetPageOffset().ToString(), ResourceStrings.GetString(9048), Name);
+		tooltipText = string.Concat(GetNodeId().ToString(), ResourceStrings.GetString(9048), Name);
 		if (text != "")
 		{
 			tooltipText = string.Concat(tooltipText, Environment.NewLine, Environment.NewLine, text);
@@ -66,24 +66,24 @@ internal sealed partial class ThumbnailControl : UserControl
 		toolTip.SetToolTip(leftPanel, tooltipText);
 	}
 
-	internal long GetPageOffset()
+	internal long GetNodeId()
 	{
-		return pageOffset;
+		return nodeId;
 	}
 
-	private void SetPageOffset(long value)
+	private void SetNodeId(long value)
 	{
-		pageOffset = value;
+		nodeId = value;
 	}
 
-	internal int GetPageIndex()
+	internal int GetIndex()
 	{
-		return pageIndex;
+		return index;
 	}
 
-	private void SetPageIndex(int value)
+	private void SetIndex(int value)
 	{
-		pageIndex = value;
+		index = value;
 	}
 
 	internal double GetRatio()
@@ -109,7 +109,7 @@ internal sealed partial class ThumbnailControl : UserControl
 	internal void UpdateRatioAndIndex(double newRatio, int index)
 	{
 		SetRatio(newRatio);
-		SetPageIndex(index);
+		SetIndex(index);
 	}
 
 	internal void ResetStatusColor()
@@ -146,7 +146,7 @@ internal sealed partial class ThumbnailControl : UserControl
 	{
 		if (clicked != null)
 		{
-			clicked(this, new NodeClickedEventArgs(GetPageOffset(), GetPageIndex()));
+			clicked(this, new NodeClickedEventArgs(GetNodeId(), GetIndex()));
 		}
 	}
 
@@ -164,7 +164,7 @@ internal sealed partial class ThumbnailControl : UserControl
 		{
 			if (clicked != null)
 			{
-				clicked(this, new NodeClickedEventArgs(GetPageOffset(), GetPageIndex(), EmbeddedResourceReader.GetIntValue(1) != 0));
+				clicked(this, new NodeClickedEventArgs(GetNodeId(), GetIndex(), EmbeddedResourceReader.GetIntValue(1) != 0));
 			}
 		}
 	}
