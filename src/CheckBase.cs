@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 internal abstract class HostContext
 {
-	public abstract IDictionary<long, IList<SummaryRow>> RouteItems(IList<CacheState> messageList);
+	public abstract IDictionary<long, IList<SummaryRow>> RouteItems(IList<PlanNodeData> messageList);
 }
 
 /// <summary>
@@ -15,7 +15,7 @@ internal abstract class HostContext
 /// </summary>
 internal abstract class CheckBase
 {
-	public abstract IList<SummaryRow> GetEventResult(CacheState cacheState);
+	public abstract IList<SummaryRow> GetEventResult(PlanNodeData node);
 }
 
 /// <summary>
@@ -23,7 +23,7 @@ internal abstract class CheckBase
 /// </summary>
 internal abstract class ListProcessor
 {
-	public abstract IList<SummaryRow> ReadResultEvent(IList<CacheState> planNodes);
+	public abstract IList<SummaryRow> ReadResultEvent(IList<PlanNodeData> planNodes);
 }
 
 /// <summary>

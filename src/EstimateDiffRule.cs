@@ -6,22 +6,22 @@ using SSMSToolsPackFeatures.SqlEPA;
 internal sealed class EstimateDiffRule : CheckBase
 {
   /// <summary>
-  /// Flags an operator whose actual and estimated values, both read from its lookup, differ by more
+  /// Flags an operator whose actual and estimated values, both read from its properties, differ by more
   /// than the configured percentage; it returns nothing if either key is missing.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(CacheState a)
+  public override IList<SummaryRow> GetEventResult(PlanNodeData a)
   {
     decimal num1 = new decimal();
     decimal num2 = new decimal();
     List<SummaryRow> bmList = new List<SummaryRow>();
-    if (!a.GetLookup().ContainsKey(ResourceStrings.GetString(4189)))
+    if (!a.GetProperties().ContainsKey(ResourceStrings.GetString(4189)))
       return bmList;
-    if (!a.GetLookup().ContainsKey(ResourceStrings.GetString(4160)))
+    if (!a.GetProperties().ContainsKey(ResourceStrings.GetString(4160)))
       return bmList;
-    decimal num4 = decimal.Parse(a.GetLookup()[ResourceStrings.GetString(4189)], (NumberStyles) EmbeddedResourceReader.GetIntValue(117), (IFormatProvider) CultureInfo.CurrentCulture);
+    decimal num4 = decimal.Parse(a.GetProperties()[ResourceStrings.GetString(4189)], (NumberStyles) EmbeddedResourceReader.GetIntValue(117), (IFormatProvider) CultureInfo.CurrentCulture);
     // The setting is turned into a fraction by dividing it by an embedded constant.
     num2 = Convert.ToDecimal(EPACustomSettings.GetDefault().DiffBetweenActualAndEstimatedForAnyOperator) / new decimal(EmbeddedResourceReader.GetIntValue(66));
-    num1 = decimal.Parse(a.GetLookup()[ResourceStrings.GetString(4160)], (NumberStyles) EmbeddedResourceReader.GetIntValue(117), (IFormatProvider) CultureInfo.CurrentCulture);
+    num1 = decimal.Parse(a.GetProperties()[ResourceStrings.GetString(4160)], (NumberStyles) EmbeddedResourceReader.GetIntValue(117), (IFormatProvider) CultureInfo.CurrentCulture);
     // Tolerance band around the estimate: for an estimate of 100 and a fraction of 0.5, values
     // below 50 or above 150 are flagged. Parsing throws on text that isn't numeric.
     if (num4 < num1 * (decimal.One - num2) || num4 > num1 * (decimal.One + num2))

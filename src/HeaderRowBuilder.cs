@@ -4,12 +4,12 @@ using System.Linq;
 
 internal sealed class HeaderRowBuilder : ListProcessor
 {
-	public override IList<SummaryRow> ReadResultEvent(IList<CacheState> planNodes)
+	public override IList<SummaryRow> ReadResultEvent(IList<PlanNodeData> planNodes)
 	{
 		// Only the first PhysicalOp found across all nodes counts. If none exists, the result is
 		// null, so the check below returns an empty list.
 		string physicalOp = (from node in planNodes
-			from property in node.GetLookup()
+			from property in node.GetProperties()
 			where property.Key == "PhysicalOp"
 			select property.Value).FirstOrDefault();
 		List<SummaryRow> rows = new List<SummaryRow>();

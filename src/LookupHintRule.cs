@@ -7,17 +7,17 @@ internal sealed class LookupHintRule : CheckBase
   /// Both keys must be present and the flag must parse as true; Convert.ToBoolean throws on text
   /// that isn't a boolean.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(CacheState a)
+  public override IList<SummaryRow> GetEventResult(PlanNodeData a)
   {
     List<SummaryRow> bmList1 = new List<SummaryRow>();
-    if (!a.GetLookup().ContainsKey(ResourceStrings.GetString(4464)))
+    if (!a.GetProperties().ContainsKey(ResourceStrings.GetString(4464)))
       return bmList1;
-    if (!a.GetLookup().ContainsKey(ResourceStrings.GetString(4472)))
+    if (!a.GetProperties().ContainsKey(ResourceStrings.GetString(4472)))
       return bmList1;
-    if (!Convert.ToBoolean(a.GetLookup()[ResourceStrings.GetString(4464)]))
+    if (!Convert.ToBoolean(a.GetProperties()[ResourceStrings.GetString(4464)]))
       return bmList1;
     // The comparison ignores case only on this side; the resource string is compared exactly.
-    if (a.GetLookup()[ResourceStrings.GetString(4472)].ToUpper() == ResourceStrings.GetString(4458))
+    if (a.GetProperties()[ResourceStrings.GetString(4472)].ToUpper() == ResourceStrings.GetString(4458))
     {
       SummaryRow row = new SummaryRow();
       row.SetAmount(EmbeddedResourceReader.GetDoubleValue(13));

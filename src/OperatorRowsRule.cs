@@ -5,11 +5,11 @@ using System.Linq;
 internal sealed partial class OperatorRowsRule : ListProcessor
 {
   /// <summary>
-  /// Reports plan operators whose version lies strictly between the lowest and highest version of
+  /// Reports plan operators whose id lies strictly between the lowest and highest id of
   /// the operators matched by the filter, all in one summary row; returns an empty list when
   /// nothing matches or nothing lies between.
   /// </summary>
-  public override IList<SummaryRow> ReadResultEvent(IList<CacheState> a)
+  public override IList<SummaryRow> ReadResultEvent(IList<PlanNodeData> a)
   {
     OperatorRowsRule.RowRangeFilter filter = new OperatorRowsRule.RowRangeFilter();
     List<SummaryRow> bmList = new List<SummaryRow>();
@@ -17,32 +17,32 @@ internal sealed partial class OperatorRowsRule : ListProcessor
     // Operators is lazy and is enumerated again by each Count, Min, Max and Except below, so the
     // matching runs more than once.
     filter.Operators = a
-      .SelectMany<CacheState, KeyValuePair<string, string>, NodePropertyPair<CacheState, KeyValuePair<string, string>>>(
-        state => state.GetLookup(),
-        (state, pair) => new NodePropertyPair<CacheState, KeyValuePair<string, string>>(state, pair))
+      .SelectMany<PlanNodeData, KeyValuePair<string, string>, NodePropertyPair<PlanNodeData, KeyValuePair<string, string>>>(
+        state => state.GetProperties(),
+        (state, pair) => new NodePropertyPair<PlanNodeData, KeyValuePair<string, string>>(state, pair))
       .Where(filter.MatchesPair)
       .Select(pair => pair.a());
     // This check must come first: Min and Max in IsWithinRowRange throw on an empty sequence.
-    if (filter.Operators.Count<CacheState>() == 0)
+    if (filter.Operators.Count<PlanNodeData>() == 0)
       return bmList;
     // Except removes the matched operators themselves, so only those in between are reported.
-    IEnumerable<CacheState> source = a.Where<CacheState>(filter.IsWithinRowRange).Except<CacheState>(filter.Operators);
-    if (source.Count<CacheState>() == 0)
+    IEnumerable<PlanNodeData> source = a.Where<PlanNodeData>(filter.IsWithinRowRange).Except<PlanNodeData>(filter.Operators);
+    if (source.Count<PlanNodeData>() == 0)
       return bmList;
     SummaryRow row = new SummaryRow();
     row.SetAmount(EmbeddedResourceReader.GetDoubleValue(10));
     row.SetText(ResourceStrings.GetString(8053));
     row.SetTitle(ResourceStrings.GetString(8113));
-    // Each operator in between appends a new line with its version and tag to the single row's
+    // Each operator in between appends a new line with its id and name to the single row's
     // text.
-    foreach (CacheState state in source)
+    foreach (PlanNodeData state in source)
     {
       string[] parts = new string[EmbeddedResourceReader.GetIntValue(25)];
       parts[EmbeddedResourceReader.GetIntValue(0)] = row.GetText();
       parts[EmbeddedResourceReader.GetIntValue(1)] = Environment.NewLine;
-      parts[EmbeddedResourceReader.GetIntValue(4)] = state.GetVersion().ToString();
+      parts[EmbeddedResourceReader.GetIntValue(4)] = state.GetId().ToString();
       parts[EmbeddedResourceReader.GetIntValue(8)] = ResourceStrings.GetString(8184);
-      parts[EmbeddedResourceReader.GetIntValue(7)] = state.GetTag();
+      parts[EmbeddedResourceReader.GetIntValue(7)] = state.GetName();
       row.SetText(string.Concat(parts));
     }
     bmList.Add(row);
@@ -52,30 +52,30 @@ internal sealed partial class OperatorRowsRule : ListProcessor
   private sealed partial class RowRangeFilter
   {
     public bool IsEnabled;
-    public IEnumerable<CacheState> Operators;
+    public IEnumerable<PlanNodeData> Operators;
 
     /// <summary>
     /// A property matches when its value reads as a flag equal to IsEnabled; other values never
     /// match.
     /// </summary>
-    internal bool MatchesPair(NodePropertyPair<CacheState, KeyValuePair<string, string>> pair)
+    internal bool MatchesPair(NodePropertyPair<PlanNodeData, KeyValuePair<string, string>> pair)
     {
       bool flag;
       return bool.TryParse(pair.b().Value, out flag) && flag == this.IsEnabled;
     }
 
     /// <summary>
-    /// Strict bounds: an operator whose version equals the lowest or highest one is not counted.
+    /// Strict bounds: an operator whose id equals the lowest or highest one is not counted.
     /// </summary>
-    internal bool IsWithinRowRange(CacheState a)
+    internal bool IsWithinRowRange(PlanNodeData a)
     {
-      long num1 = a.GetVersion();
-      IEnumerable<CacheState> bls = this.Operators;
-      if (num1 > bls.Min<CacheState>(state => state.GetVersion()))
+      long num1 = a.GetId();
+      IEnumerable<PlanNodeData> bls = this.Operators;
+      if (num1 > bls.Min<PlanNodeData>(state => state.GetId()))
       {
-        long num2 = a.GetVersion();
-        IEnumerable<CacheState> source = this.Operators;
-        return num2 < source.Max<CacheState>(state => state.GetVersion());
+        long num2 = a.GetId();
+        IEnumerable<PlanNodeData> source = this.Operators;
+        return num2 < source.Max<PlanNodeData>(state => state.GetId());
       }
       return false;
     }

@@ -5,14 +5,14 @@ using System.Globalization;
 internal sealed class ServerListParser : CheckBase
 {
   /// <summary>
-  /// Returns at most one row, and an empty list when the lookup lacks the key or no option matches.
+  /// Returns at most one row, and an empty list when the node lacks the property or no option matches.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(CacheState state)
+  public override IList<SummaryRow> GetEventResult(PlanNodeData state)
   {
     List<SummaryRow> summaryRowList = new List<SummaryRow>();
-    if (state.GetLookup().ContainsKey(ResourceStrings.GetString(2710)))
+    if (state.GetProperties().ContainsKey(ResourceStrings.GetString(2710)))
     {
-      string str1 = state.GetLookup()[ResourceStrings.GetString(2710)].Replace(ResourceStrings.GetString(2690), "");
+      string str1 = state.GetProperties()[ResourceStrings.GetString(2710)].Replace(ResourceStrings.GetString(2690), "");
       string[] separators = new string[EmbeddedResourceReader.GetIntValue(1)];
       separators[EmbeddedResourceReader.GetIntValue(0)] = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
       string text = "";

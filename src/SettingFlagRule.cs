@@ -7,10 +7,10 @@ internal sealed class SettingFlagRule : CheckBase
   /// Reports when the flag key exists and its value parses as true; text that isn't a boolean makes
   /// Convert.ToBoolean throw.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(CacheState a)
+  public override IList<SummaryRow> GetEventResult(PlanNodeData a)
   {
     List<SummaryRow> bmList = new List<SummaryRow>();
-    if (a.GetLookup().ContainsKey(ResourceStrings.GetString(4587)) && Convert.ToBoolean(a.GetLookup()[ResourceStrings.GetString(4587)]))
+    if (a.GetProperties().ContainsKey(ResourceStrings.GetString(4587)) && Convert.ToBoolean(a.GetProperties()[ResourceStrings.GetString(4587)]))
     {
       SummaryRow row = new SummaryRow();
       row.SetAmount(EmbeddedResourceReader.GetDoubleValue(14));

@@ -88,7 +88,7 @@ internal sealed class ShowPlanNodeMapper
         filter.Owner = this;
         filter.Predicate = filter.MatchesKey;
         filter.Builder = filter.BuildNode;
-        IList<CacheState> states = this.nodes.Select(filter.Builder).ToList();
+        IList<PlanNodeData> states = this.nodes.Select(filter.Builder).ToList();
         FilterProperty entry = FilterPropertyCatalog.Entries.FirstOrDefault(filter.Predicate);
         if (entry != null)
         {
@@ -105,7 +105,7 @@ internal sealed class ShowPlanNodeMapper
         }
         else if (e.GetKind() == 2)
         {
-            states = states.Where(state => state.GetLookup().ContainsValue(e.GetText())).ToList();
+            states = states.Where(state => state.GetProperties().ContainsValue(e.GetText())).ToList();
         }
 
         this.barList.LoadData(this.hostContext.RouteItems(states));
@@ -193,23 +193,23 @@ internal sealed class ShowPlanNodeMapper
     /// <summary>
     ///     Collects the properties of a plan node into a name/value table.
     /// </summary>
-    private CacheState BuildNodeData(NodeDisplay node)
+    private PlanNodeData BuildNodeData(NodeDisplay node)
     {
         // Null is returned when the aspect swallows an exception, so no partial table escapes.
-        CacheState result = null;
+        PlanNodeData result = null;
         Arguments<NodeDisplay> arguments = new Arguments<NodeDisplay>();
         arguments.Arg0 = node;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
         AspectHandleSet22.t.OnEntry(methodExecutionArgs);
         try
         {
-            CacheState data = new CacheState();
+            PlanNodeData data = new PlanNodeData();
             // Capacity matches the property count; the cost entry added later may grow it by one.
-            data.SetLookup(
+            data.SetProperties(
                 new Dictionary<string, string>(
                     node.NodeOriginal.Properties.Count));
-            data.SetVersion(((GraphNode) node).ID);
-            data.SetTag(((GraphNode) node).Name);
+            data.SetId(((GraphNode) node).ID);
+            data.SetName(((GraphNode) node).Name);
             // The counter advances for every property, not only duplicates, so a suffix reflects
             // the property's position in the list rather than how many duplicates came before it.
             int counter = EmbeddedResourceReader.GetIntValue(0);
@@ -218,16 +218,16 @@ internal sealed class ShowPlanNodeMapper
             {
                 // Repeated property names get the counter appended so both values are kept; Add
                 // still throws if the suffixed name is itself already present.
-                string name = data.GetLookup().ContainsKey(prop.Name)
+                string name = data.GetProperties().ContainsKey(prop.Name)
                     ? prop.Name + ResourceStrings.GetString(11841) + counter
                     : prop.Name;
-                data.GetLookup().Add(name, this.FormatValue(prop.GetValue(node.NodeOriginal)));
+                data.GetProperties().Add(name, this.FormatValue(prop.GetValue(node.NodeOriginal)));
                 counter += EmbeddedResourceReader.GetIntValue(1);
             }
 
             // Written through the indexer after the loop, so it overwrites a property of the same
             // name instead of throwing on a duplicate key.
-            data.GetLookup()[ResourceStrings.GetString(11855)] =
+            data.GetProperties()[ResourceStrings.GetString(11855)] =
                 node.NodeOriginal.RelativeCost.ToString();
             result = data;
         }
@@ -438,7 +438,7 @@ internal sealed class ShowPlanNodeMapper
 
         public Func<FilterProperty, bool> Predicate;
 
-        public Func<NodeDisplay, CacheState> Builder;
+        public Func<NodeDisplay, PlanNodeData> Builder;
 
         internal bool MatchesKey(FilterProperty prop)
         {
@@ -446,7 +446,7 @@ internal sealed class ShowPlanNodeMapper
             return prop.GetPattern() == Expected.GetText();
         }
 
-        internal CacheState BuildNode(NodeDisplay node)
+        internal PlanNodeData BuildNode(NodeDisplay node)
         {
             // Delegates to the owner so the built table follows the same duplicate-naming and cost
             // rules.

@@ -77,7 +77,7 @@ internal sealed class ItemRouter : HostContext
 		}
 	}
 
-	public override IDictionary<Int64, IList<SummaryRow>> RouteItems(System.Collections.Generic.IList<CacheState> messageList)
+	public override IDictionary<Int64, IList<SummaryRow>> RouteItems(System.Collections.Generic.IList<PlanNodeData> messageList)
 	{
 		IList<SummaryRow> results;
 		var returnValue = new Dictionary<Int64, IList<SummaryRow>>();
@@ -98,9 +98,9 @@ internal sealed class ItemRouter : HostContext
 				results = GetStatisticResult(messageParser);
 				if (results.Count > 0)
 				{
-					// An item whose version is already a key replaces the earlier rows; a version
+					// An item whose id is already a key replaces the earlier rows; an id
 					// of -1 replaces the processor rows. Items with no check rows add no key.
-					returnValue[messageParser.GetVersion()] = results;
+					returnValue[messageParser.GetId()] = results;
 				}
 			}
 		}
@@ -108,7 +108,7 @@ internal sealed class ItemRouter : HostContext
 		return returnValue;
 	}
 
-	private IList<SummaryRow> GetStatisticResult(CacheState messageParser)
+	private IList<SummaryRow> GetStatisticResult(PlanNodeData messageParser)
 	{
 		List<SummaryRow> returnValue = new List<SummaryRow>();
 		foreach (var statisticResult in m_StatisticsEvents)

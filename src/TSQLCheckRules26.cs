@@ -6,16 +6,16 @@ using System.Text.RegularExpressions;
 
 internal sealed class CompileMemoryRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(CacheState cacheState)
+	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
-		if (!cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(5063)))
+		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(5063)))
 		{
 			return list;
 		}
 		// Convert.ToInt32 throws on non-numeric text and on values outside the Int32 range. Any
 		// such exception propagates to the caller.
-		if (Convert.ToInt32(cacheState.GetLookup()[ResourceStrings.GetString(5063)]) > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetDefault().MaxCompileMemory)
+		if (Convert.ToInt32(node.GetProperties()[ResourceStrings.GetString(5063)]) > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetDefault().MaxCompileMemory)
 		{
 			SummaryRow row = new SummaryRow();
 			row.SetAmount(EmbeddedResourceReader.GetDoubleValue(16));
@@ -29,27 +29,27 @@ internal sealed class CompileMemoryRule : CheckBase
 
 internal sealed class HighRowCountRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(CacheState cacheState)
+	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
-		if (!cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(5294)))
+		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(5294)))
 		{
 			return list;
 		}
 		bool flag = (byte)EmbeddedResourceReader.GetIntValue(0) != 0;
 		// The direct value takes precedence. The product branch runs only when it is missing, and
 		// even then only when both factors are present.
-		if (cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(5333)))
+		if (node.GetProperties().ContainsKey(ResourceStrings.GetString(5333)))
 		{
-			if (Convert.ToDouble(cacheState.GetLookup()[ResourceStrings.GetString(5333)], CultureInfo.CurrentCulture) > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetDefault().HighNumberOfRows)
+			if (Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(5333)], CultureInfo.CurrentCulture) > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetDefault().HighNumberOfRows)
 			{
 				flag = (byte)EmbeddedResourceReader.GetIntValue(1) != 0;
 			}
 		}
-		else if (cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(5336)) && cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(5325)))
+		else if (node.GetProperties().ContainsKey(ResourceStrings.GetString(5336)) && node.GetProperties().ContainsKey(ResourceStrings.GetString(5325)))
 		{
-			double num = Convert.ToDouble(cacheState.GetLookup()[ResourceStrings.GetString(5336)], CultureInfo.CurrentCulture);
-			double num2 = Convert.ToDouble(cacheState.GetLookup()[ResourceStrings.GetString(5325)], CultureInfo.CurrentCulture);
+			double num = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(5336)], CultureInfo.CurrentCulture);
+			double num2 = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(5325)], CultureInfo.CurrentCulture);
 			// When the direct value is absent, the row count is estimated as the product of the
 			// two other values. For example, 2000 * 50 gives 100000, which is then compared
 			// against HighNumberOfRows.
@@ -72,16 +72,16 @@ internal sealed class HighRowCountRule : CheckBase
 
 internal sealed class DisabledSettingRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(CacheState cacheState)
+	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
-		if (!cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(5696)))
+		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(5696)))
 		{
 			return list;
 		}
 		// A missing key returns earlier. A value that Convert.ToBoolean cannot parse throws
 		// instead of being treated as false.
-		if (!Convert.ToBoolean(cacheState.GetLookup()[ResourceStrings.GetString(5696)]))
+		if (!Convert.ToBoolean(node.GetProperties()[ResourceStrings.GetString(5696)]))
 		{
 			SummaryRow row = new SummaryRow();
 			row.SetAmount(EmbeddedResourceReader.GetDoubleValue(0));
@@ -95,14 +95,14 @@ internal sealed class DisabledSettingRule : CheckBase
 
 internal sealed class PatternMatchRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(CacheState cacheState)
+	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
-		if (!cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(6057)))
+		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(6057)))
 		{
 			return list;
 		}
-		string value = cacheState.GetLookup()[ResourceStrings.GetString(6057)];
+		string value = node.GetProperties()[ResourceStrings.GetString(6057)];
 		char[] separators = new char[EmbeddedResourceReader.GetIntValue(1)];
 		separators[EmbeddedResourceReader.GetIntValue(0)] = (char)EmbeddedResourceReader.GetIntValue(43);
 		// Empty segments from adjacent separators are kept. They produce no matches, so they add
@@ -138,30 +138,30 @@ internal sealed class PatternMatchRule : CheckBase
 
 internal sealed class RowRatioRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(CacheState cacheState)
+	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
-		if (!cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(2160)))
+		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(2160)))
 		{
 			return list;
 		}
 		// The rule applies only when this property equals one specific value. Any other value
 		// returns no issues.
-		if (cacheState.GetLookup()[ResourceStrings.GetString(2160)] != ResourceStrings.GetString(2151))
+		if (node.GetProperties()[ResourceStrings.GetString(2160)] != ResourceStrings.GetString(2151))
 		{
 			return list;
 		}
-		if (!cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(2144)))
+		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(2144)))
 		{
 			return list;
 		}
-		if (cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(2199)))
+		if (node.GetProperties().ContainsKey(ResourceStrings.GetString(2199)))
 		{
-			if (cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(2200)))
+			if (node.GetProperties().ContainsKey(ResourceStrings.GetString(2200)))
 			{
-				double num = Convert.ToDouble(cacheState.GetLookup()[ResourceStrings.GetString(2144)], CultureInfo.CurrentCulture);
-				double num2 = Convert.ToDouble(cacheState.GetLookup()[ResourceStrings.GetString(2199)], CultureInfo.CurrentCulture);
-				double num3 = Convert.ToDouble(cacheState.GetLookup()[ResourceStrings.GetString(2200)], CultureInfo.CurrentCulture);
+				double num = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2144)], CultureInfo.CurrentCulture);
+				double num2 = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2199)], CultureInfo.CurrentCulture);
+				double num3 = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2200)], CultureInfo.CurrentCulture);
 				// The ratio is the first value divided by the product of the other two. For
 				// example, 500 / (10 * 5) gives 10. If either divisor is zero, double division
 				// yields Infinity or NaN instead of throwing. NaN fails both comparisons and so
@@ -186,15 +186,15 @@ internal sealed class RowRatioRule : CheckBase
 
 internal sealed class SortRowsRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(CacheState cacheState)
+	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
-		if (!cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(2437)))
+		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(2437)))
 		{
 			return list;
 		}
 		// Sort sizing is checked only for one specific value of this property.
-		if (cacheState.GetLookup()[ResourceStrings.GetString(2437)] != ResourceStrings.GetString(2440))
+		if (node.GetProperties()[ResourceStrings.GetString(2437)] != ResourceStrings.GetString(2440))
 		{
 			return list;
 		}
@@ -203,16 +203,16 @@ internal sealed class SortRowsRule : CheckBase
 		double num2 = EmbeddedResourceReader.GetDoubleValue(2);
 		// The first key is used as is and takes precedence. The second is read, and possibly
 		// scaled, only when the first is absent.
-		if (cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(2485)))
+		if (node.GetProperties().ContainsKey(ResourceStrings.GetString(2485)))
 		{
-			num2 = Convert.ToDouble(cacheState.GetLookup()[ResourceStrings.GetString(2485)], CultureInfo.CurrentCulture);
+			num2 = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2485)], CultureInfo.CurrentCulture);
 		}
-		else if (cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(2488)))
+		else if (node.GetProperties().ContainsKey(ResourceStrings.GetString(2488)))
 		{
-			num2 = Convert.ToDouble(cacheState.GetLookup()[ResourceStrings.GetString(2488)], CultureInfo.CurrentCulture);
-			if (cacheState.GetLookup().ContainsKey(ResourceStrings.GetString(2477)))
+			num2 = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2488)], CultureInfo.CurrentCulture);
+			if (node.GetProperties().ContainsKey(ResourceStrings.GetString(2477)))
 			{
-				double num = Convert.ToDouble(cacheState.GetLookup()[ResourceStrings.GetString(2477)], CultureInfo.CurrentCulture);
+				double num = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2477)], CultureInfo.CurrentCulture);
 				if (num > EmbeddedResourceReader.GetDoubleValue(2))
 				{
 					// The base count is scaled by the multiplier only when the multiplier exceeds

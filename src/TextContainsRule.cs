@@ -7,10 +7,10 @@ internal sealed class TextContainsRule : CheckBase
   /// Reports when the text property contains the resource substring; the ordinal match is case
   /// sensitive.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(CacheState a)
+  public override IList<SummaryRow> GetEventResult(PlanNodeData a)
   {
     List<SummaryRow> bmList = new List<SummaryRow>();
-    if (a.GetLookup().ContainsKey(ResourceStrings.GetString(4736)) && a.GetLookup()[ResourceStrings.GetString(4736)].Contains(ResourceStrings.GetString(4790)))
+    if (a.GetProperties().ContainsKey(ResourceStrings.GetString(4736)) && a.GetProperties()[ResourceStrings.GetString(4736)].Contains(ResourceStrings.GetString(4790)))
     {
       SummaryRow row = new SummaryRow();
       row.SetAmount(EmbeddedResourceReader.GetDoubleValue(15));

@@ -4,9 +4,9 @@ using System.Linq;
 
 internal sealed class TotalRowBuilder : ListProcessor
 {
-	public override IList<SummaryRow> ReadResultEvent(IList<CacheState> planNodes)
+	public override IList<SummaryRow> ReadResultEvent(IList<PlanNodeData> planNodes)
 	{
-		double total = (from entry in planNodes.SelectMany((CacheState node) => node.GetLookup(), (CacheState node, KeyValuePair<string, string> property) => new { node, property }).Where(entry => entry.property.Key == "ActualBuildEXPLICIT_THRESHOLD")
+		double total = (from entry in planNodes.SelectMany((PlanNodeData node) => node.GetProperties(), (PlanNodeData node, KeyValuePair<string, string> property) => new { node, property }).Where(entry => entry.property.Key == "ActualBuildEXPLICIT_THRESHOLD")
 			select Convert.ToDouble(entry.property.Value)).Sum();
 		List<SummaryRow> rows = new List<SummaryRow>();
 		// At or below the threshold, callers get an empty list, never null.

@@ -24,12 +24,12 @@ public class PlanAnalyzerTests
 
     private static string RS(int id) => ResourceStrings.GetString(id);
 
-    private static CacheState State(long id, params string[] properties)
+    private static PlanNodeData State(long id, params string[] properties)
     {
-        var state = new CacheState();
-        state.SetVersion(id);
-        state.SetTag("Op" + id);
-        state.SetLookup(Enumerable.Range(0, properties.Length / 2).ToDictionary(i => properties[2 * i], i => properties[2 * i + 1]));
+        var state = new PlanNodeData();
+        state.SetId(id);
+        state.SetName("Op" + id);
+        state.SetProperties(Enumerable.Range(0, properties.Length / 2).ToDictionary(i => properties[2 * i], i => properties[2 * i + 1]));
         return state;
     }
 
