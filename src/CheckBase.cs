@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// Runs the plan rules over the nodes of a plan: the rows of the plan-wide rules under key -1 and
 /// the rows of the per-node rules under each node's id.
 /// </summary>
-internal abstract class HostContext
+internal abstract class RuleRunner
 {
 	public abstract IDictionary<long, IList<SummaryRow>> RouteItems(IList<PlanNodeData> messageList);
 }

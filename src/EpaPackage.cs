@@ -9,7 +9,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 [ComVisible(false)]
 public partial class EpaPackage : PackageBase
 {
-    private HostContext mHostContext;
+    private RuleRunner mRuleRunner;
 
     [ExceptionHandlingAspect]
     static EpaPackage()
@@ -62,9 +62,9 @@ public partial class EpaPackage : PackageBase
         if (plan == null)
             return;
 
-        if (mHostContext == null)
-            mHostContext = new ItemRouter();
-        new ShowPlanNodeMapper().Show(mHostContext, plan, plan.Nodes);
+        if (mRuleRunner == null)
+            mRuleRunner = new ItemRouter();
+        new ShowPlanNodeMapper().Show(mRuleRunner, plan, plan.Nodes);
     }
 
     [ExceptionHandlingAspect]

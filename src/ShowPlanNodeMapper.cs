@@ -15,7 +15,7 @@ using GraphNode = Microsoft.AnalysisServices.Graphing.Node;
 /// </summary>
 internal sealed class ShowPlanNodeMapper
 {
-    private HostContext hostContext;
+    private RuleRunner ruleRunner;
 
     private TextPreviewControl storedItem;
 
@@ -37,9 +37,9 @@ internal sealed class ShowPlanNodeMapper
     ///     Runs the rules over the plan's nodes and shows, in the plan control, the hit list with one
     ///     item a node and the property filter; a click on an item shows the node's warnings.
     /// </summary>
-    internal void Show(HostContext context, Control control, IList<NodeDisplay> planNodes)
+    internal void Show(RuleRunner rules, Control control, IList<NodeDisplay> planNodes)
     {
-        this.hostContext = context;
+        this.ruleRunner = rules;
         this.planControl = control;
         this.nodes = planNodes;
         List<ThumbnailControl> items = new List<ThumbnailControl>();
@@ -57,7 +57,7 @@ internal sealed class ShowPlanNodeMapper
         this.barList = new BarListControl(items);
         control.Controls.Add(filter);
         control.Controls.Add(this.barList);
-        this.barList.LoadData(context.RouteItems(planNodes.Select(this.BuildNodeData).ToList()));
+        this.barList.LoadData(rules.RouteItems(planNodes.Select(this.BuildNodeData).ToList()));
     }
 
     /// <summary>
@@ -108,7 +108,7 @@ internal sealed class ShowPlanNodeMapper
             states = states.Where(state => state.GetProperties().ContainsValue(e.GetText())).ToList();
         }
 
-        this.barList.LoadData(this.hostContext.RouteItems(states));
+        this.barList.LoadData(this.ruleRunner.RouteItems(states));
         this.GetStoredItem().SetDisplayText(states.Count.ToString());
     }
 

@@ -34,7 +34,7 @@ internal sealed class ReadingEventArgs : EventArgs
 	}
 }
 
-internal sealed class ItemRouter : HostContext
+internal sealed class ItemRouter : RuleRunner
 {
 	private System.Collections.Generic.List<ListProcessor> m_eventReader;
 	private System.Collections.Generic.List<CheckBase> m_StatisticsEvents;
@@ -49,7 +49,7 @@ internal sealed class ItemRouter : HostContext
 		Type[] tempTypeArray;
 		try
 		{
-			tempTypeArray = typeof (HostContext).Assembly.GetTypes();
+			tempTypeArray = typeof (RuleRunner).Assembly.GetTypes();
 		}
 		catch (System.Reflection.ReflectionTypeLoadException e)
 		{
