@@ -15,7 +15,7 @@ internal abstract class RuleRunner
 /// </summary>
 internal abstract class CheckBase
 {
-	public abstract IList<SummaryRow> GetEventResult(PlanNodeData node);
+	public abstract IList<SummaryRow> CheckNode(PlanNodeData node);
 }
 
 /// <summary>
@@ -23,7 +23,7 @@ internal abstract class CheckBase
 /// </summary>
 internal abstract class ListProcessor
 {
-	public abstract IList<SummaryRow> ReadResultEvent(IList<PlanNodeData> planNodes);
+	public abstract IList<SummaryRow> CheckPlan(IList<PlanNodeData> planNodes);
 }
 
 /// <summary>

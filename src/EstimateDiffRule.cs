@@ -9,7 +9,7 @@ internal sealed class EstimateDiffRule : CheckBase
   /// Flags an operator whose actual and estimated values, both read from its properties, differ by more
   /// than the configured percentage; it returns nothing if either key is missing.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(PlanNodeData a)
+  public override IList<SummaryRow> CheckNode(PlanNodeData a)
   {
     decimal num1 = new decimal();
     decimal num2 = new decimal();

@@ -4,7 +4,7 @@ using System.Linq;
 
 internal sealed class HeaderRowBuilder : ListProcessor
 {
-	public override IList<SummaryRow> ReadResultEvent(IList<PlanNodeData> planNodes)
+	public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> planNodes)
 	{
 		// Only the first PhysicalOp found across all nodes counts. If none exists, the result is
 		// null, so the check below returns an empty list.

@@ -7,7 +7,7 @@ internal sealed class LookupHintRule : CheckBase
   /// Both keys must be present and the flag must parse as true; Convert.ToBoolean throws on text
   /// that isn't a boolean.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(PlanNodeData a)
+  public override IList<SummaryRow> CheckNode(PlanNodeData a)
   {
     List<SummaryRow> bmList1 = new List<SummaryRow>();
     if (!a.GetProperties().ContainsKey(ResourceStrings.GetString(4464)))

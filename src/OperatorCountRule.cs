@@ -7,7 +7,7 @@ internal sealed class OperatorCountRule : ListProcessor
   /// At most one row: it is produced only when the operator count exceeds the configured maximum,
   /// so a count equal to the maximum passes.
   /// </summary>
-  public override IList<SummaryRow> ReadResultEvent(IList<PlanNodeData> a)
+  public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> a)
   {
     List<SummaryRow> bmList = new List<SummaryRow>();
     int num = a.Count;

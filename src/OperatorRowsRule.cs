@@ -9,7 +9,7 @@ internal sealed partial class OperatorRowsRule : ListProcessor
   /// the operators matched by the filter, all in one summary row; returns an empty list when
   /// nothing matches or nothing lies between.
   /// </summary>
-  public override IList<SummaryRow> ReadResultEvent(IList<PlanNodeData> a)
+  public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> a)
   {
     OperatorRowsRule.RowRangeFilter filter = new OperatorRowsRule.RowRangeFilter();
     List<SummaryRow> bmList = new List<SummaryRow>();

@@ -7,7 +7,7 @@ internal sealed class ServerListParser : CheckBase
   /// <summary>
   /// Returns at most one row, and an empty list when the node lacks the property or no option matches.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(PlanNodeData state)
+  public override IList<SummaryRow> CheckNode(PlanNodeData state)
   {
     List<SummaryRow> summaryRowList = new List<SummaryRow>();
     if (state.GetProperties().ContainsKey(ResourceStrings.GetString(2710)))

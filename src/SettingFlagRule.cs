@@ -7,7 +7,7 @@ internal sealed class SettingFlagRule : CheckBase
   /// Reports when the flag key exists and its value parses as true; text that isn't a boolean makes
   /// Convert.ToBoolean throw.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(PlanNodeData a)
+  public override IList<SummaryRow> CheckNode(PlanNodeData a)
   {
     List<SummaryRow> bmList = new List<SummaryRow>();
     if (a.GetProperties().ContainsKey(ResourceStrings.GetString(4587)) && Convert.ToBoolean(a.GetProperties()[ResourceStrings.GetString(4587)]))

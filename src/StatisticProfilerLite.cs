@@ -84,7 +84,7 @@ internal sealed class ItemRouter : RuleRunner
 		returnValue[-1] = new List<SummaryRow>();
 		foreach (var reader in m_eventReader)
 		{
-			IList<SummaryRow> listValue = reader.ReadResultEvent(messageList);
+			IList<SummaryRow> listValue = reader.CheckPlan(messageList);
 			// Key -1 always exists, even when no processor returns rows.
 			if (listValue.Count > 0)
 				(returnValue[-1] as List<SummaryRow>).AddRange(listValue);
@@ -113,7 +113,7 @@ internal sealed class ItemRouter : RuleRunner
 		List<SummaryRow> returnValue = new List<SummaryRow>();
 		foreach (var statisticResult in m_StatisticsEvents)
 		{
-			returnValue.AddRange(statisticResult.GetEventResult(messageParser));
+			returnValue.AddRange(statisticResult.CheckNode(messageParser));
 		}
 
 		return returnValue;

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 
 internal sealed class CompileMemoryRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
+	public override IList<SummaryRow> CheckNode(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
 		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(5063)))
@@ -29,7 +29,7 @@ internal sealed class CompileMemoryRule : CheckBase
 
 internal sealed class HighRowCountRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
+	public override IList<SummaryRow> CheckNode(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
 		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(5294)))
@@ -72,7 +72,7 @@ internal sealed class HighRowCountRule : CheckBase
 
 internal sealed class DisabledSettingRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
+	public override IList<SummaryRow> CheckNode(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
 		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(5696)))
@@ -95,7 +95,7 @@ internal sealed class DisabledSettingRule : CheckBase
 
 internal sealed class PatternMatchRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
+	public override IList<SummaryRow> CheckNode(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
 		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(6057)))
@@ -138,7 +138,7 @@ internal sealed class PatternMatchRule : CheckBase
 
 internal sealed class RowRatioRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
+	public override IList<SummaryRow> CheckNode(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
 		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(2160)))
@@ -186,7 +186,7 @@ internal sealed class RowRatioRule : CheckBase
 
 internal sealed class SortRowsRule : CheckBase
 {
-	public override IList<SummaryRow> GetEventResult(PlanNodeData node)
+	public override IList<SummaryRow> CheckNode(PlanNodeData node)
 	{
 		List<SummaryRow> list = new List<SummaryRow>();
 		if (!node.GetProperties().ContainsKey(ResourceStrings.GetString(2437)))

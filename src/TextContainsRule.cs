@@ -7,7 +7,7 @@ internal sealed class TextContainsRule : CheckBase
   /// Reports when the text property contains the resource substring; the ordinal match is case
   /// sensitive.
   /// </summary>
-  public override IList<SummaryRow> GetEventResult(PlanNodeData a)
+  public override IList<SummaryRow> CheckNode(PlanNodeData a)
   {
     List<SummaryRow> bmList = new List<SummaryRow>();
     if (a.GetProperties().ContainsKey(ResourceStrings.GetString(4736)) && a.GetProperties()[ResourceStrings.GetString(4736)].Contains(ResourceStrings.GetString(4790)))

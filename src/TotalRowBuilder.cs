@@ -4,7 +4,7 @@ using System.Linq;
 
 internal sealed class TotalRowBuilder : ListProcessor
 {
-	public override IList<SummaryRow> ReadResultEvent(IList<PlanNodeData> planNodes)
+	public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> planNodes)
 	{
 		double total = (from entry in planNodes.SelectMany((PlanNodeData node) => node.GetProperties(), (PlanNodeData node, KeyValuePair<string, string> property) => new { node, property }).Where(entry => entry.property.Key == "ActualBuildEXPLICIT_THRESHOLD")
 			select Convert.ToDouble(entry.property.Value)).Sum();

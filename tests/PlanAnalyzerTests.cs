@@ -149,7 +149,7 @@ public class PlanAnalyzerTests
     [Fact]
     public void NodeRulesFlagOnlyPastTheirBoundsAndTakeTheDirectValueFirst()
     {
-        IList<SummaryRow> Rows(CheckBase rule, params string[] properties) => rule.GetEventResult(State(1, properties));
+        IList<SummaryRow> Rows(CheckBase rule, params string[] properties) => rule.CheckNode(State(1, properties));
 
         Assert.Single(Rows(new EstimateDiffRule(), RS(4189), "1000", RS(4160), "100"));
         Assert.Empty(Rows(new EstimateDiffRule(), RS(4189), "100", RS(4160), "100"));
@@ -162,13 +162,13 @@ public class PlanAnalyzerTests
     [Fact]
     public void PlanWideRulesCountTheOperatorsTheOnesBetweenMatchesAndTheTotal()
     {
-        Assert.Single(new OperatorCountRule().ReadResultEvent(Enumerable.Range(0, 51).Select(i => State(i)).ToList()));
-        Assert.Empty(new OperatorCountRule().ReadResultEvent(Enumerable.Range(0, 50).Select(i => State(i)).ToList()));
+        Assert.Single(new OperatorCountRule().CheckPlan(Enumerable.Range(0, 51).Select(i => State(i)).ToList()));
+        Assert.Empty(new OperatorCountRule().CheckPlan(Enumerable.Range(0, 50).Select(i => State(i)).ToList()));
 
-        var between = new OperatorRowsRule().ReadResultEvent(new[] { State(1), State(2, "Parallel", "False"), State(3), State(4), State(5, "Ordered", "False"), State(6) }).Single().GetText();
+        var between = new OperatorRowsRule().CheckPlan(new[] { State(1), State(2, "Parallel", "False"), State(3), State(4), State(5, "Ordered", "False"), State(6) }).Single().GetText();
         Assert.Equal(new[] { "Op3", "Op4" }, new[] { "Op1", "Op2", "Op3", "Op4", "Op5", "Op6" }.Where(between.Contains));
 
-        Assert.Single(new TotalRowBuilder().ReadResultEvent(new[] { State(1, "ActualBuildEXPLICIT_THRESHOLD", "5"), State(2, "ActualBuildEXPLICIT_THRESHOLD", "6") }));
-        Assert.Empty(new TotalRowBuilder().ReadResultEvent(new[] { State(1, "ActualBuildEXPLICIT_THRESHOLD", "5") }));
+        Assert.Single(new TotalRowBuilder().CheckPlan(new[] { State(1, "ActualBuildEXPLICIT_THRESHOLD", "5"), State(2, "ActualBuildEXPLICIT_THRESHOLD", "6") }));
+        Assert.Empty(new TotalRowBuilder().CheckPlan(new[] { State(1, "ActualBuildEXPLICIT_THRESHOLD", "5") }));
     }
 }
