@@ -36,71 +36,71 @@ internal sealed class ReadingEventArgs : EventArgs
 
 internal sealed class ItemRouter : RuleRunner
 {
-	private System.Collections.Generic.List<ListProcessor> m_eventReader;
-	private System.Collections.Generic.List<CheckBase> m_StatisticsEvents;
+	private System.Collections.Generic.List<ListProcessor> m_planRules;
+	private System.Collections.Generic.List<CheckBase> m_nodeRules;
 
 	public ItemRouter()
 	{
-		m_eventReader = new List<ListProcessor>();
-		m_StatisticsEvents = new List<CheckBase>();
+		m_planRules = new List<ListProcessor>();
+		m_nodeRules = new List<CheckBase>();
 		// Every concrete class in this assembly deriving from CheckBase or ListProcessor is
 		// instantiated once here, so each needs a public parameterless constructor or
 		// CreateInstance throws.
-		Type[] tempTypeArray;
+		Type[] types;
 		try
 		{
-			tempTypeArray = typeof (RuleRunner).Assembly.GetTypes();
+			types = typeof (RuleRunner).Assembly.GetTypes();
 		}
 		catch (System.Reflection.ReflectionTypeLoadException e)
 		{
 			// Where some types of the assembly cannot load (those over WPF, under Mono), the rules
 			// are looked for among the ones that can; IsSubclassOf below reads no more of a type
 			// than its bases, so it does not load them either.
-			tempTypeArray = Array.FindAll(e.Types, type => type != null);
+			types = Array.FindAll(e.Types, type => type != null);
 		}
-		Int32 loopTo = 0;
-		for (loopTo = 0; loopTo <= tempTypeArray.Length - 1; loopTo++)
+		Int32 i = 0;
+		for (i = 0; i <= types.Length - 1; i++)
 		{
-			var t = tempTypeArray[loopTo];
-			if (t.IsClass)
+			var type = types[i];
+			if (type.IsClass)
 			{
 				// A class matching both base types is created twice, once for each list.
-				if (t.IsSubclassOf(typeof (CheckBase)))
+				if (type.IsSubclassOf(typeof (CheckBase)))
 				{
-					m_StatisticsEvents.Add(Activator.CreateInstance(t) as CheckBase);
+					m_nodeRules.Add(Activator.CreateInstance(type) as CheckBase);
 				}
-				if (t.IsSubclassOf(typeof (ListProcessor)))
+				if (type.IsSubclassOf(typeof (ListProcessor)))
 				{
-					m_eventReader.Add(Activator.CreateInstance(t) as ListProcessor);
+					m_planRules.Add(Activator.CreateInstance(type) as ListProcessor);
 				}
 			}
 		}
 	}
 
-	public override IDictionary<Int64, IList<SummaryRow>> RouteItems(System.Collections.Generic.IList<PlanNodeData> messageList)
+	public override IDictionary<Int64, IList<SummaryRow>> RouteItems(System.Collections.Generic.IList<PlanNodeData> planNodes)
 	{
 		IList<SummaryRow> results;
 		var returnValue = new Dictionary<Int64, IList<SummaryRow>>();
 		returnValue[-1] = new List<SummaryRow>();
-		foreach (var reader in m_eventReader)
+		foreach (var rule in m_planRules)
 		{
-			IList<SummaryRow> listValue = reader.CheckPlan(messageList);
+			IList<SummaryRow> rows = rule.CheckPlan(planNodes);
 			// Key -1 always exists, even when no processor returns rows.
-			if (listValue.Count > 0)
-				(returnValue[-1] as List<SummaryRow>).AddRange(listValue);
+			if (rows.Count > 0)
+				(returnValue[-1] as List<SummaryRow>).AddRange(rows);
 		}
 
-		using (var messageParserEnumerator = messageList.GetEnumerator())
+		using (var nodeEnumerator = planNodes.GetEnumerator())
 		{
-			while (messageParserEnumerator.MoveNext())
+			while (nodeEnumerator.MoveNext())
 			{
-				var messageParser = messageParserEnumerator.Current;
-				results = GetStatisticResult(messageParser);
+				var node = nodeEnumerator.Current;
+				results = CheckNode(node);
 				if (results.Count > 0)
 				{
 					// An item whose id is already a key replaces the earlier rows; an id
 					// of -1 replaces the processor rows. Items with no check rows add no key.
-					returnValue[messageParser.GetId()] = results;
+					returnValue[node.GetId()] = results;
 				}
 			}
 		}
@@ -108,12 +108,12 @@ internal sealed class ItemRouter : RuleRunner
 		return returnValue;
 	}
 
-	private IList<SummaryRow> GetStatisticResult(PlanNodeData messageParser)
+	private IList<SummaryRow> CheckNode(PlanNodeData node)
 	{
 		List<SummaryRow> returnValue = new List<SummaryRow>();
-		foreach (var statisticResult in m_StatisticsEvents)
+		foreach (var rule in m_nodeRules)
 		{
-			returnValue.AddRange(statisticResult.CheckNode(messageParser));
+			returnValue.AddRange(rule.CheckNode(node));
 		}
 
 		return returnValue;
