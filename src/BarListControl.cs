@@ -30,19 +30,19 @@ internal sealed partial class BarListControl : UserControl
       }
 
       /// <summary>
-      /// The event count selects which action runs; any other count only refreshes the label.
+      /// The slider's mode selects which action runs; any other mode only refreshes the label.
       /// </summary>
       private void OnSliderChanged(object sender, ReadingEventArgs e)
       {
-            if (e.GetCount() == EmbeddedResourceReader.GetIntValue(4))
+            if (e.GetMode() == EmbeddedResourceReader.GetIntValue(4))
             {
                   this.ApplySecondaryValue(e.GetReading());
             }
-            else if (e.GetCount() == EmbeddedResourceReader.GetIntValue(1))
+            else if (e.GetMode() == EmbeddedResourceReader.GetIntValue(1))
             {
                   this.SetSliderValue(e.GetReading());
             }
-            else if (e.GetCount() == EmbeddedResourceReader.GetIntValue(8))
+            else if (e.GetMode() == EmbeddedResourceReader.GetIntValue(8))
             {
                   this.ReapplyCurrentData(e.GetReading());
             }

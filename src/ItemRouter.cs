@@ -3,34 +3,34 @@ using System.Collections.Generic;
 
 internal sealed class ReadingEventArgs : EventArgs
 {
-	private Double mElapsedTime;
-	private Int32 _EventSequence;
+	private Double mReading;
+	private Int32 mMode;
 
-	internal ReadingEventArgs(Double value, Int32 value1)
+	internal ReadingEventArgs(Double reading, Int32 mode)
 	{
 		// Stored already rounded to four decimals, so 1.23456 is read back as 1.2346.
-		SetReading(Math.Round(value, 4));
-		SetCount(value1);
+		SetReading(Math.Round(reading, 4));
+		SetMode(mode);
 	}
 
 	internal Double GetReading()
 	{
-		return mElapsedTime;
+		return mReading;
 	}
 
 	private void SetReading(Double value)
 	{
-		mElapsedTime = value;
+		mReading = value;
 	}
 
-	internal Int32 GetCount()
+	internal Int32 GetMode()
 	{
-		return _EventSequence;
+		return mMode;
 	}
 
-	private void SetCount(Int32 value)
+	private void SetMode(Int32 value)
 	{
-		_EventSequence = value;
+		mMode = value;
 	}
 }
 
