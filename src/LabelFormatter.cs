@@ -3,22 +3,21 @@
 /// </summary>
 internal sealed class LabelFormatter
 {
-	internal static string FormatLabel(double intIn)
+	internal static string FormatLabel(double value)
 	{
-		var T = intIn;
-		string num = default;
+		string label = default;
 		try
 		{
 			// Convert.ToInt32 rounds half to even and throws OverflowException when the scaled
 			// product falls outside the Int32 range.
-			var int32 = System.Convert.ToInt32(T * EmbeddedResourceReader.GetDoubleValue(8));
-			num = string.Concat(int32.ToString(), ResourceStrings.GetString(6792));
+			var scaled = System.Convert.ToInt32(value * EmbeddedResourceReader.GetDoubleValue(8));
+			label = string.Concat(scaled.ToString(), ResourceStrings.GetString(6792));
 		}
 		catch (System.Exception)
 		{
 			throw;
 		}
-		return num;
+		return label;
 	}
 
 	/// <summary>

@@ -7,18 +7,18 @@ internal sealed class OperatorCountRule : ListProcessor
   /// At most one row: it is produced only when the operator count exceeds the configured maximum,
   /// so a count equal to the maximum passes.
   /// </summary>
-  public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> a)
+  public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> planNodes)
   {
-    List<SummaryRow> bmList = new List<SummaryRow>();
-    int num = a.Count;
-    if (num > EPACustomSettings.GetDefault().MaxNumberOfPlanOperators)
+    List<SummaryRow> rows = new List<SummaryRow>();
+    int count = planNodes.Count;
+    if (count > EPACustomSettings.GetDefault().MaxNumberOfPlanOperators)
     {
       SummaryRow row = new SummaryRow();
       row.SetAmount(EmbeddedResourceReader.GetDoubleValue(11));
-      row.SetText(ResourceStrings.GetString(8172) + num.ToString() + ResourceStrings.GetString(4120));
+      row.SetText(ResourceStrings.GetString(8172) + count.ToString() + ResourceStrings.GetString(4120));
       row.SetTitle(ResourceStrings.GetString(4108));
-      bmList.Add(row);
+      rows.Add(row);
     }
-    return bmList;
+    return rows;
   }
 }

@@ -9,14 +9,14 @@ internal sealed partial class OperatorRowsRule : ListProcessor
   /// the operators matched by the filter, all in one summary row; returns an empty list when
   /// nothing matches or nothing lies between.
   /// </summary>
-  public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> a)
+  public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> planNodes)
   {
     OperatorRowsRule.RowRangeFilter filter = new OperatorRowsRule.RowRangeFilter();
-    List<SummaryRow> bmList = new List<SummaryRow>();
+    List<SummaryRow> rows = new List<SummaryRow>();
     filter.IsEnabled = EmbeddedResourceReader.GetIntValue(0) != 0;
     // Operators is lazy and is enumerated again by each Count, Min, Max and Except below, so the
     // matching runs more than once.
-    filter.Operators = a
+    filter.Operators = planNodes
       .SelectMany<PlanNodeData, KeyValuePair<string, string>, NodePropertyPair<PlanNodeData, KeyValuePair<string, string>>>(
         state => state.GetProperties(),
         (state, pair) => new NodePropertyPair<PlanNodeData, KeyValuePair<string, string>>(state, pair))
@@ -24,11 +24,11 @@ internal sealed partial class OperatorRowsRule : ListProcessor
       .Select(pair => pair.a());
     // This check must come first: Min and Max in IsWithinRowRange throw on an empty sequence.
     if (filter.Operators.Count<PlanNodeData>() == 0)
-      return bmList;
+      return rows;
     // Except removes the matched operators themselves, so only those in between are reported.
-    IEnumerable<PlanNodeData> source = a.Where<PlanNodeData>(filter.IsWithinRowRange).Except<PlanNodeData>(filter.Operators);
+    IEnumerable<PlanNodeData> source = planNodes.Where<PlanNodeData>(filter.IsWithinRowRange).Except<PlanNodeData>(filter.Operators);
     if (source.Count<PlanNodeData>() == 0)
-      return bmList;
+      return rows;
     SummaryRow row = new SummaryRow();
     row.SetAmount(EmbeddedResourceReader.GetDoubleValue(10));
     row.SetText(ResourceStrings.GetString(8053));
@@ -45,8 +45,8 @@ internal sealed partial class OperatorRowsRule : ListProcessor
       parts[EmbeddedResourceReader.GetIntValue(7)] = state.GetName();
       row.SetText(string.Concat(parts));
     }
-    bmList.Add(row);
-    return bmList;
+    rows.Add(row);
+    return rows;
   }
 
   private sealed partial class RowRangeFilter
@@ -67,15 +67,11 @@ internal sealed partial class OperatorRowsRule : ListProcessor
     /// <summary>
     /// Strict bounds: an operator whose id equals the lowest or highest one is not counted.
     /// </summary>
-    internal bool IsWithinRowRange(PlanNodeData a)
+    internal bool IsWithinRowRange(PlanNodeData node)
     {
-      long num1 = a.GetId();
-      IEnumerable<PlanNodeData> bls = this.Operators;
-      if (num1 > bls.Min<PlanNodeData>(state => state.GetId()))
+      if (node.GetId() > this.Operators.Min<PlanNodeData>(state => state.GetId()))
       {
-        long num2 = a.GetId();
-        IEnumerable<PlanNodeData> source = this.Operators;
-        return num2 < source.Max<PlanNodeData>(state => state.GetId());
+        return node.GetId() < this.Operators.Max<PlanNodeData>(state => state.GetId());
       }
       return false;
     }

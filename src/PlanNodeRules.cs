@@ -36,14 +36,14 @@ internal sealed class HighRowCountRule : CheckBase
 		{
 			return list;
 		}
-		bool flag = (byte)EmbeddedResourceReader.GetIntValue(0) != 0;
+		bool tooManyRows = (byte)EmbeddedResourceReader.GetIntValue(0) != 0;
 		// The direct value takes precedence. The product branch runs only when it is missing, and
 		// even then only when both factors are present.
 		if (node.GetProperties().ContainsKey(ResourceStrings.GetString(5333)))
 		{
 			if (Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(5333)], CultureInfo.CurrentCulture) > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetDefault().HighNumberOfRows)
 			{
-				flag = (byte)EmbeddedResourceReader.GetIntValue(1) != 0;
+				tooManyRows = (byte)EmbeddedResourceReader.GetIntValue(1) != 0;
 			}
 		}
 		else if (node.GetProperties().ContainsKey(ResourceStrings.GetString(5336)) && node.GetProperties().ContainsKey(ResourceStrings.GetString(5325)))
@@ -55,10 +55,10 @@ internal sealed class HighRowCountRule : CheckBase
 			// against HighNumberOfRows.
 			if (num * num2 > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetDefault().HighNumberOfRows)
 			{
-				flag = (byte)EmbeddedResourceReader.GetIntValue(1) != 0;
+				tooManyRows = (byte)EmbeddedResourceReader.GetIntValue(1) != 0;
 			}
 		}
-		if (flag)
+		if (tooManyRows)
 		{
 			SummaryRow row = new SummaryRow();
 			row.SetAmount(EmbeddedResourceReader.GetDoubleValue(16));
@@ -107,12 +107,12 @@ internal sealed class PatternMatchRule : CheckBase
 		separators[EmbeddedResourceReader.GetIntValue(0)] = (char)EmbeddedResourceReader.GetIntValue(43);
 		// Empty segments from adjacent separators are kept. They produce no matches, so they add
 		// no rows.
-		string[] array = value.Split(separators);
-		for (int i = EmbeddedResourceReader.GetIntValue(0); i < array.Length; i += EmbeddedResourceReader.GetIntValue(1))
+		string[] segments = value.Split(separators);
+		for (int i = EmbeddedResourceReader.GetIntValue(0); i < segments.Length; i += EmbeddedResourceReader.GetIntValue(1))
 		{
-			string text = array[i];
+			string segment = segments[i];
 			Regex regex = new Regex(ResourceStrings.GetString(6111));
-			foreach (Match match in regex.Matches(text))
+			foreach (Match match in regex.Matches(segment))
 			{
 				// Matches at the very start of a segment are skipped. Only matches with text
 				// before them are tested against the surrounding markers.
@@ -121,11 +121,11 @@ internal sealed class PatternMatchRule : CheckBase
 					// A warning is raised if the text before the match contains one marker or the
 					// text after it contains another. Each qualifying match adds its own row, so
 					// one segment can produce several rows.
-					if (text.Substring(EmbeddedResourceReader.GetIntValue(0), match.Index).Contains(ResourceStrings.GetString(6084)) || text.Substring(match.Index + match.Length).Contains(ResourceStrings.GetString(6082)))
+					if (segment.Substring(EmbeddedResourceReader.GetIntValue(0), match.Index).Contains(ResourceStrings.GetString(6084)) || segment.Substring(match.Index + match.Length).Contains(ResourceStrings.GetString(6082)))
 					{
 						SummaryRow row = new SummaryRow();
 						row.SetAmount(EmbeddedResourceReader.GetDoubleValue(12));
-						row.SetText(ResourceStrings.GetString(6080) + text + ResourceStrings.GetString(6113));
+						row.SetText(ResourceStrings.GetString(6080) + segment + ResourceStrings.GetString(6113));
 						row.SetTitle(ResourceStrings.GetString(2109) + match.Value + ResourceStrings.GetString(2162));
 						list.Add(row);
 					}
@@ -166,10 +166,10 @@ internal sealed class RowRatioRule : CheckBase
 				// example, 500 / (10 * 5) gives 10. If either divisor is zero, double division
 				// yields Infinity or NaN instead of throwing. NaN fails both comparisons and so
 				// raises no warning.
-				double num4 = num / (num2 * num3);
+				double ratio = num / (num2 * num3);
 				// A warning is raised when the ratio falls outside the band given by two embedded
 				// bounds, whether it lies above the upper one or below the lower one.
-				if (num4 > EmbeddedResourceReader.GetDoubleValue(5) || num4 < EmbeddedResourceReader.GetDoubleValue(13))
+				if (ratio > EmbeddedResourceReader.GetDoubleValue(5) || ratio < EmbeddedResourceReader.GetDoubleValue(13))
 				{
 					SummaryRow row = new SummaryRow();
 					row.SetAmount(EmbeddedResourceReader.GetDoubleValue(16));
@@ -200,29 +200,29 @@ internal sealed class SortRowsRule : CheckBase
 		}
 		// This default stays in place when neither count key exists. In that case the comparison
 		// with MaxRowsForSort decides the outcome on the default alone.
-		double num2 = EmbeddedResourceReader.GetDoubleValue(2);
+		double rowCount = EmbeddedResourceReader.GetDoubleValue(2);
 		// The first key is used as is and takes precedence. The second is read, and possibly
 		// scaled, only when the first is absent.
 		if (node.GetProperties().ContainsKey(ResourceStrings.GetString(2485)))
 		{
-			num2 = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2485)], CultureInfo.CurrentCulture);
+			rowCount = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2485)], CultureInfo.CurrentCulture);
 		}
 		else if (node.GetProperties().ContainsKey(ResourceStrings.GetString(2488)))
 		{
-			num2 = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2488)], CultureInfo.CurrentCulture);
+			rowCount = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2488)], CultureInfo.CurrentCulture);
 			if (node.GetProperties().ContainsKey(ResourceStrings.GetString(2477)))
 			{
-				double num = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2477)], CultureInfo.CurrentCulture);
-				if (num > EmbeddedResourceReader.GetDoubleValue(2))
+				double multiplier = Convert.ToDouble(node.GetProperties()[ResourceStrings.GetString(2477)], CultureInfo.CurrentCulture);
+				if (multiplier > EmbeddedResourceReader.GetDoubleValue(2))
 				{
 					// The base count is scaled by the multiplier only when the multiplier exceeds
 					// the initial default. For example, 1000 rows with a multiplier of 4 give
 					// 4000.
-					num2 *= num;
+					rowCount *= multiplier;
 				}
 			}
 		}
-		if (num2 > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetDefault().MaxRowsForSort)
+		if (rowCount > SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetDefault().MaxRowsForSort)
 		{
 			SummaryRow row = new SummaryRow();
 			row.SetAmount(EmbeddedResourceReader.GetDoubleValue(17));

@@ -7,17 +7,17 @@ internal sealed class TextContainsRule : CheckBase
   /// Reports when the text property contains the resource substring; the ordinal match is case
   /// sensitive.
   /// </summary>
-  public override IList<SummaryRow> CheckNode(PlanNodeData a)
+  public override IList<SummaryRow> CheckNode(PlanNodeData node)
   {
-    List<SummaryRow> bmList = new List<SummaryRow>();
-    if (a.GetProperties().ContainsKey(ResourceStrings.GetString(4736)) && a.GetProperties()[ResourceStrings.GetString(4736)].Contains(ResourceStrings.GetString(4790)))
+    List<SummaryRow> rows = new List<SummaryRow>();
+    if (node.GetProperties().ContainsKey(ResourceStrings.GetString(4736)) && node.GetProperties()[ResourceStrings.GetString(4736)].Contains(ResourceStrings.GetString(4790)))
     {
       SummaryRow row = new SummaryRow();
       row.SetAmount(EmbeddedResourceReader.GetDoubleValue(15));
       row.SetText(ResourceStrings.GetString(4775));
       row.SetTitle(ResourceStrings.GetString(4956));
-      bmList.Add(row);
+      rows.Add(row);
     }
-    return bmList;
+    return rows;
   }
 }
