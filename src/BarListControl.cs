@@ -113,7 +113,7 @@ internal sealed partial class BarListControl : UserControl
             IOrderedEnumerable<NodePropertyPair<ThumbnailControl, IList<SummaryRow>>> source1 = this.items
                   .Where(item => data.ContainsKey(item.GetNodeId()))
                   .Select(item => new NodePropertyPair<ThumbnailControl, IList<SummaryRow>>(item, data[item.GetNodeId()]))
-                  .OrderByDescending(item => item.b().Max(bb => bb.GetAmount()));
+                  .OrderByDescending(item => item.Second().Max(bb => bb.GetAmount()));
             // Counted before the early return below, so an empty match shows the status icon
             // instead of an empty list.
             int count = source1.Count();
@@ -157,22 +157,22 @@ internal sealed partial class BarListControl : UserControl
 
             foreach (NodePropertyPair<ThumbnailControl, IList<SummaryRow>> lwIlistBm in source1)
             {
-                  lwIlistBm.a().UpdateRatioAndIndex(lwIlistBm.b().Max(bb => bb.GetAmount()), EmbeddedResourceReader.GetIntValue(8));
+                  lwIlistBm.First().UpdateRatioAndIndex(lwIlistBm.Second().Max(bb => bb.GetAmount()), EmbeddedResourceReader.GetIntValue(8));
                   // Written as not-less-than so an item whose ratio equals the slider value is
                   // still shown.
-                  if (!(lwIlistBm.a().GetRatio() < sliderValue))
+                  if (!(lwIlistBm.First().GetRatio() < sliderValue))
                   {
-                        lwIlistBm.a().SetTooltip(LabelFormatter.FormatLabel(lwIlistBm.a().GetRatio()) + ResourceStrings.GetString(9353));
-                        lwIlistBm.a().Items = lwIlistBm.b();
-                        lwIlistBm.a().Visible = true;
-                        itemsPanel.Controls.Add(lwIlistBm.a());
-                        lwIlistBm.a().Location = p;
+                        lwIlistBm.First().SetTooltip(LabelFormatter.FormatLabel(lwIlistBm.First().GetRatio()) + ResourceStrings.GetString(9353));
+                        lwIlistBm.First().Items = lwIlistBm.Second();
+                        lwIlistBm.First().Visible = true;
+                        itemsPanel.Controls.Add(lwIlistBm.First());
+                        lwIlistBm.First().Location = p;
                         // Each shown item is placed under the previous one; hidden items take no
                         // vertical space.
-                        p.Y = lwIlistBm.a().Bottom + EmbeddedResourceReader.GetIntValue(8);
+                        p.Y = lwIlistBm.First().Bottom + EmbeddedResourceReader.GetIntValue(8);
                         // Tracks the lowest shown control so UpdateWidth can tell whether the list
                         // overflows.
-                        contentBottom = lwIlistBm.a().Bottom;
+                        contentBottom = lwIlistBm.First().Bottom;
                   }
             }
             UpdateWidth();

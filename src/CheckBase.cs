@@ -40,12 +40,12 @@ internal sealed class NodePropertyPair<T1, T2>
 		this.second = second;
 	}
 
-	internal T1 a()
+	internal T1 First()
 	{
 		return first;
 	}
 
-	internal T2 b()
+	internal T2 Second()
 	{
 		return second;
 	}

@@ -161,8 +161,8 @@ sealed partial class FileSearch
 
         result = commFilters
             .SelectMany(f => RerurnListRegexMatches(f), (f, match) => new NodePropertyPair<string, string>(f, match))
-            .Where(pair => pair.b() != null && list.Contains(pair.b()))
-            .Select(pair => pair.a())
+            .Where(pair => pair.Second() != null && list.Contains(pair.Second()))
+            .Select(pair => pair.First())
             .Distinct()
             .ToList();
 

@@ -21,7 +21,7 @@ internal sealed partial class OperatorRowsRule : ListProcessor
         state => state.GetProperties(),
         (state, pair) => new NodePropertyPair<PlanNodeData, KeyValuePair<string, string>>(state, pair))
       .Where(filter.MatchesPair)
-      .Select(pair => pair.a());
+      .Select(pair => pair.First());
     // This check must come first: Min and Max in IsWithinRowRange throw on an empty sequence.
     if (filter.Operators.Count<PlanNodeData>() == 0)
       return rows;
@@ -61,7 +61,7 @@ internal sealed partial class OperatorRowsRule : ListProcessor
     internal bool MatchesPair(NodePropertyPair<PlanNodeData, KeyValuePair<string, string>> pair)
     {
       bool flag;
-      return bool.TryParse(pair.b().Value, out flag) && flag == this.IsEnabled;
+      return bool.TryParse(pair.Second().Value, out flag) && flag == this.IsEnabled;
     }
 
     /// <summary>

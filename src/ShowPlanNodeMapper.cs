@@ -98,7 +98,7 @@ internal sealed class ShowPlanNodeMapper
                 .SelectMany(NodePropertySelectors.PropertySelector ?? (NodePropertySelectors.PropertySelector = NodePropertySelectors.Instance.GetProperties),
                     NodePropertySelectors.PairSelector ?? (NodePropertySelectors.PairSelector = NodePropertySelectors.Instance.CreatePair))
                 .Where(nameFilter.MatchesName)
-                .Select(pair => pair.a())
+                .Select(pair => pair.First())
                 .Distinct()
                 .Select(filter.Builder)
                 .ToList();
@@ -464,7 +464,7 @@ internal sealed class ShowPlanNodeMapper
         internal bool MatchesName(NodePropertyPair<NodeDisplay, PropertyDescriptor> prs)
         {
             // The comparison is case-sensitive and ordinal.
-            return prs.b().Name == Key.GetName();
+            return prs.Second().Name == Key.GetName();
         }
     }
 
