@@ -110,13 +110,13 @@ internal sealed partial class BarListControl : UserControl
 
             // Only items whose node id is a key in data take part, ordered by their largest
             // row amount so the biggest ones are laid out first.
-            IOrderedEnumerable<NodePropertyPair<ThumbnailControl, IList<SummaryRow>>> source1 = this.items
+            IOrderedEnumerable<NodePropertyPair<ThumbnailControl, IList<SummaryRow>>> ranked = this.items
                   .Where(item => data.ContainsKey(item.GetNodeId()))
                   .Select(item => new NodePropertyPair<ThumbnailControl, IList<SummaryRow>>(item, data[item.GetNodeId()]))
-                  .OrderByDescending(item => item.Second().Max(bb => bb.GetAmount()));
+                  .OrderByDescending(item => item.Second().Max(row => row.GetAmount()));
             // Counted before the early return below, so an empty match shows the status icon
             // instead of an empty list.
-            int count = source1.Count();
+            int count = ranked.Count();
             // Every item is hidden first, so one left over from an earlier call stays hidden
             // unless it passes the threshold below.
             this.items.ForEach(item => item.Visible = false);
@@ -146,7 +146,7 @@ internal sealed partial class BarListControl : UserControl
             {
                   this.statusIcon.SetIconVisible(true);
                   this.statusIcon.SetTooltipText(ResourceStrings.GetString(9325) + Environment.NewLine + Environment.NewLine + this.BuildTooltipText(unassigned));
-                  this.statusIcon.UpdateValue(unassigned.Max(bb => bb.GetAmount()));
+                  this.statusIcon.UpdateValue(unassigned.Max(row => row.GetAmount()));
                   this.statusIcon.Visible = true;
                   this.itemsPanel.Controls.Add(this.statusIcon);
                   // If no item is shown afterwards, contentBottom stays at the icon's bottom and
@@ -155,24 +155,24 @@ internal sealed partial class BarListControl : UserControl
                   p = new Point(EmbeddedResourceReader.GetIntValue(8), this.statusIcon.Bottom + EmbeddedResourceReader.GetIntValue(45));
             }
 
-            foreach (NodePropertyPair<ThumbnailControl, IList<SummaryRow>> lwIlistBm in source1)
+            foreach (NodePropertyPair<ThumbnailControl, IList<SummaryRow>> entry in ranked)
             {
-                  lwIlistBm.First().UpdateRatioAndIndex(lwIlistBm.Second().Max(bb => bb.GetAmount()), EmbeddedResourceReader.GetIntValue(8));
+                  entry.First().UpdateRatioAndIndex(entry.Second().Max(row => row.GetAmount()), EmbeddedResourceReader.GetIntValue(8));
                   // Written as not-less-than so an item whose ratio equals the slider value is
                   // still shown.
-                  if (!(lwIlistBm.First().GetRatio() < sliderValue))
+                  if (!(entry.First().GetRatio() < sliderValue))
                   {
-                        lwIlistBm.First().SetTooltip(LabelFormatter.FormatLabel(lwIlistBm.First().GetRatio()) + ResourceStrings.GetString(9353));
-                        lwIlistBm.First().Items = lwIlistBm.Second();
-                        lwIlistBm.First().Visible = true;
-                        itemsPanel.Controls.Add(lwIlistBm.First());
-                        lwIlistBm.First().Location = p;
+                        entry.First().SetTooltip(LabelFormatter.FormatLabel(entry.First().GetRatio()) + ResourceStrings.GetString(9353));
+                        entry.First().Items = entry.Second();
+                        entry.First().Visible = true;
+                        itemsPanel.Controls.Add(entry.First());
+                        entry.First().Location = p;
                         // Each shown item is placed under the previous one; hidden items take no
                         // vertical space.
-                        p.Y = lwIlistBm.First().Bottom + EmbeddedResourceReader.GetIntValue(8);
+                        p.Y = entry.First().Bottom + EmbeddedResourceReader.GetIntValue(8);
                         // Tracks the lowest shown control so UpdateWidth can tell whether the list
                         // overflows.
-                        contentBottom = lwIlistBm.First().Bottom;
+                        contentBottom = entry.First().Bottom;
                   }
             }
             UpdateWidth();
@@ -197,11 +197,11 @@ internal sealed partial class BarListControl : UserControl
 
       private void UpdateWidth()
       {
-            bool flag = this.itemsPanel.Controls.OfType<ThumbnailControl>().Any(item => item.Visible);
+            bool anyVisible = this.itemsPanel.Controls.OfType<ThumbnailControl>().Any(item => item.Visible);
             // Widens by the system scrollbar width only when a visible item exists and content
             // runs past the control's height, so the bars are not covered by the panel's
             // auto-scrollbar.
-            if (this.contentBottom + EmbeddedResourceReader.GetIntValue(50) > this.Height && flag)
+            if (this.contentBottom + EmbeddedResourceReader.GetIntValue(50) > this.Height && anyVisible)
                   this.Width = this.baseWidth + SystemInformation.VerticalScrollBarWidth;
             else
                   this.Width = this.baseWidth;

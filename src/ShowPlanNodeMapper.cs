@@ -17,7 +17,7 @@ internal sealed class ShowPlanNodeMapper
 {
     private RuleRunner ruleRunner;
 
-    private TextPreviewControl storedItem;
+    private TextPreviewControl filterControl;
 
     private IList<NodeDisplay> nodes;
 
@@ -53,7 +53,7 @@ internal sealed class ShowPlanNodeMapper
         TextPreviewControl filter = new TextPreviewControl();
         filter.Dock = DockStyle.Top;
         filter.AddTextChanged(this.OnFilterChanged);
-        this.SetStoredItem(filter);
+        this.SetFilterControl(filter);
         this.barList = new BarListControl(items);
         control.Controls.Add(filter);
         control.Controls.Add(this.barList);
@@ -109,13 +109,13 @@ internal sealed class ShowPlanNodeMapper
         }
 
         this.barList.LoadData(this.ruleRunner.RouteItems(states));
-        this.GetStoredItem().SetDisplayText(states.Count.ToString());
+        this.GetFilterControl().SetDisplayText(states.Count.ToString());
     }
 
     /// <summary>
-    ///     Gets the stored preview control.
+    ///     Gets the filter control.
     /// </summary>
-    internal TextPreviewControl GetStoredItem()
+    internal TextPreviewControl GetFilterControl()
     {
         // Stays null if the aspect swallows an exception, so callers must accept a null result.
         TextPreviewControl result = null;
@@ -124,7 +124,7 @@ internal sealed class ShowPlanNodeMapper
         AspectHandleSet22.l.OnEntry(methodExecutionArgs);
         try
         {
-            result = this.storedItem;
+            result = this.filterControl;
         }
         catch (Exception exception)
         {
@@ -155,17 +155,17 @@ internal sealed class ShowPlanNodeMapper
     }
 
     /// <summary>
-    ///     Sets the stored preview control.
+    ///     Sets the filter control.
     /// </summary>
-    private void SetStoredItem(TextPreviewControl item)
+    private void SetFilterControl(TextPreviewControl control)
     {
         Arguments<TextPreviewControl> arguments = new Arguments<TextPreviewControl>();
-        arguments.Arg0 = item;
+        arguments.Arg0 = control;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
         AspectHandleSet22.n.OnEntry(methodExecutionArgs);
         try
         {
-            this.storedItem = item;
+            this.filterControl = control;
         }
         catch (Exception exception)
         {
@@ -173,7 +173,7 @@ internal sealed class ShowPlanNodeMapper
             AspectHandleSet22.n.OnException(methodExecutionArgs);
             switch (methodExecutionArgs.FlowBehavior)
             {
-                // A swallowed exception leaves the stored item unchanged.
+                // A swallowed exception leaves the filter control unchanged.
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                     methodExecutionArgs.Exception = null;
@@ -351,28 +351,28 @@ internal sealed class ShowPlanNodeMapper
         AspectHandleSet22.ad.OnEntry(methodExecutionArgs);
         try
         {
-            DraggablePanel tempResult;
+            DraggablePanel panel;
             // The panel is found by name; a missing name gives null, and a control of another type
             // with that name also gives null.
-            tempResult = targetControl.Controls[ResourceStrings.GetString(12045)] as DraggablePanel;
+            panel = targetControl.Controls[ResourceStrings.GetString(12045)] as DraggablePanel;
             // Without createIfMissing nothing is added and null can come back.
-            if (tempResult == null && createIfMissing)
+            if (panel == null && createIfMissing)
             {
-                tempResult = new DraggablePanel();
-                tempResult.Name = ResourceStrings.GetString(12045);
+                panel = new DraggablePanel();
+                panel.Name = ResourceStrings.GetString(12045);
                 // The name set just above is what later lookups rely on to find this same panel.
-                targetControl.Controls.Add(tempResult);
+                targetControl.Controls.Add(panel);
             }
 
-            if (tempResult != null)
+            if (panel != null)
             {
                 // The location is reset on every call, including for a panel that already existed,
                 // so any earlier move of the panel is undone.
-                tempResult.Location = new Point(EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(235));
+                panel.Location = new Point(EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(235));
             }
 
             // Stays null if the aspect swallows an exception, even when createIfMissing is set.
-            result = tempResult;
+            result = panel;
         }
         catch (Exception exception)
         {
@@ -461,10 +461,10 @@ internal sealed class ShowPlanNodeMapper
     {
         public FilterProperty Key;
 
-        internal bool MatchesName(NodePropertyPair<NodeDisplay, PropertyDescriptor> prs)
+        internal bool MatchesName(NodePropertyPair<NodeDisplay, PropertyDescriptor> pair)
         {
             // The comparison is case-sensitive and ordinal.
-            return prs.Second().Name == Key.GetName();
+            return pair.Second().Name == Key.GetName();
         }
     }
 
