@@ -67,11 +67,11 @@ internal sealed class ConfirmDialog : Form
         if (e.Button != MouseButtons.Left)
             return;
 
-        OperatorPair.ReleaseCapture();
+        NativeMethods.ReleaseCapture();
         // 0xA1 and 2 are the Win32 WM_NCLBUTTONDOWN and HTCAPTION values, so a left press acts
         // like a title-bar drag. ReleaseCapture must come first to free the control's mouse
         // capture.
-        OperatorPair.SendMessage(Handle, 0xA1, 0x2 | 0x0, 0);
+        NativeMethods.SendMessage(Handle, 0xA1, 0x2 | 0x0, 0);
     }
 
     protected override void Dispose(bool disposing)

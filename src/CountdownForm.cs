@@ -49,8 +49,8 @@ public class CountdownForm : Form
     {
         if (e.Button == MouseButtons.Left)
         {
-            OperatorPair.ReleaseCapture();
-            OperatorPair.SendMessage(Handle, 161, 2, 0);
+            NativeMethods.ReleaseCapture();
+            NativeMethods.SendMessage(Handle, 161, 2, 0);
         }
     }
 

@@ -385,11 +385,11 @@ public partial class FolderEditorForm : Form
         // edge it is sent with wParam 0, so the tree scrolls while dragging.
         if (pt.Y + EmbeddedResourceReader.GetIntValue(22) > tree.Height)
         {
-            OperatorPair.SendMessage(tree.Handle, (uint)EmbeddedResourceReader.GetIntValue(23), (IntPtr)1, IntPtr.Zero);
+            NativeMethods.SendMessage(tree.Handle, (uint)EmbeddedResourceReader.GetIntValue(23), (IntPtr)1, IntPtr.Zero);
         }
         else if (pt.Y < EmbeddedResourceReader.GetIntValue(22))
         {
-            OperatorPair.SendMessage(tree.Handle, (uint)EmbeddedResourceReader.GetIntValue(23), IntPtr.Zero, IntPtr.Zero);
+            NativeMethods.SendMessage(tree.Handle, (uint)EmbeddedResourceReader.GetIntValue(23), IntPtr.Zero, IntPtr.Zero);
         }
     }
 

@@ -71,11 +71,11 @@ internal sealed class ItemPickerForm: System.Windows.Forms.Form
     {
         if (e.Button == MouseButtons.Left)
         {
-            OperatorPair.ReleaseCapture();
-            // OperatorPair is called with the form handle and the numbers 161, 2, 0; together with
+            NativeMethods.ReleaseCapture();
+            // NativeMethods is called with the form handle and the numbers 161, 2, 0; together with
             // the preceding call this is how the borderless form is dragged by its text box,
             // status strip or own surface.
-            OperatorPair.SendMessage(this.Handle, 161, 2, 0);
+            NativeMethods.SendMessage(this.Handle, 161, 2, 0);
         }
     }
 

@@ -34,8 +34,8 @@ public class MessageForm : Form
         {
             // Capture is released first so that the message sent to the form's handle, rather than
             // the label, handles the drag.
-            OperatorPair.ReleaseCapture();
-            OperatorPair.SendMessage(this.Handle, EmbeddedResourceReader.GetIntValue(144), EmbeddedResourceReader.GetIntValue(4), EmbeddedResourceReader.GetIntValue(0));
+            NativeMethods.ReleaseCapture();
+            NativeMethods.SendMessage(this.Handle, EmbeddedResourceReader.GetIntValue(144), EmbeddedResourceReader.GetIntValue(4), EmbeddedResourceReader.GetIntValue(0));
         }
     }
 

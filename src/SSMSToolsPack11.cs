@@ -197,8 +197,8 @@ internal sealed class SelectionDialog : Form
 		// Only this mouse button starts dragging the borderless form from its header label.
 		if ((int)e.Button == EmbeddedResourceReader.GetIntValue(214))
 		{
-			OperatorPair.ReleaseCapture();
-			OperatorPair.SendMessage(this.Handle, EmbeddedResourceReader.GetIntValue(144), EmbeddedResourceReader.GetIntValue(4), EmbeddedResourceReader.GetIntValue(0));
+			NativeMethods.ReleaseCapture();
+			NativeMethods.SendMessage(this.Handle, EmbeddedResourceReader.GetIntValue(144), EmbeddedResourceReader.GetIntValue(4), EmbeddedResourceReader.GetIntValue(0));
 		}
 	}
 

@@ -38,8 +38,8 @@ public class TextPromptDialog : Form
 		// the borderless window.
 		if ((int)e.Button == EmbeddedResourceReader.GetIntValue(214))
 		{
-			OperatorPair.ReleaseCapture();
-			OperatorPair.SendMessage(this.Handle, EmbeddedResourceReader.GetIntValue(144), EmbeddedResourceReader.GetIntValue(4), EmbeddedResourceReader.GetIntValue(0));
+			NativeMethods.ReleaseCapture();
+			NativeMethods.SendMessage(this.Handle, EmbeddedResourceReader.GetIntValue(144), EmbeddedResourceReader.GetIntValue(4), EmbeddedResourceReader.GetIntValue(0));
 		}
 	}
 

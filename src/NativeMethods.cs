@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 /// the caption-drag message. Where the system has no user32 (Mono on Linux) both do nothing, and the
 /// form stays where it is.
 /// </summary>
-public static class OperatorPair
+public static class NativeMethods
 {
     [DllImport("user32.dll", EntryPoint = "ReleaseCapture")]
     private static extern bool NativeReleaseCapture();
