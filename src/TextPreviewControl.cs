@@ -62,15 +62,15 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
     /// <summary>
     /// Text longer than three characters is replaced by a fixed resource string rather than shown.
     /// </summary>
-    internal void SetDisplayText(string A_0)
+    internal void SetDisplayText(string text)
     {
-        if (A_0.Length > 3)
+        if (text.Length > 3)
         {
             this.valueLabel.Text = ResourceStrings.GetString(9742);
         }
         else
         {
-            this.valueLabel.Text = A_0;
+            this.valueLabel.Text = text;
         }
     }
 
@@ -88,17 +88,17 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
     /// With no subscribers the box text is left unchanged, so it only mirrors the selector while
     /// someone is listening.
     /// </summary>
-    private void OnPageSelectorSelectionChanged(object A_0, FilterChangedEventArgs A_1)
+    private void OnPageSelectorSelectionChanged(object sender, FilterChangedEventArgs e)
     {
         if (this.textChanged == null)
         {
             return;
         }
         this.inputTextBox.Text = this.pageSelector.GetSelectedText();
-        this.textChanged.Invoke(A_0, A_1);
+        this.textChanged.Invoke(sender, e);
     }
 
-    private void ClearButton_Click(object A_0, EventArgs A_1)
+    private void ClearButton_Click(object sender, EventArgs e)
     {
         // The selector is attached to this control's parent the first time it is needed, so it can
         // overlap sibling controls; before the control has a parent it stays detached.
@@ -107,19 +107,19 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
             this.Parent.Controls.Add(this.pageSelector);
         }
         // ApplyButtonMode reads the old mode, so the new mode must be stored only after it runs.
-        this.ApplyButtonMode(A_0 as Button);
+        this.ApplyButtonMode(sender as Button);
         this.mode = 0;
     }
 
-    private void EmptyStringButton_Click(object A_0, EventArgs A_1)
+    private void EmptyStringButton_Click(object sender, EventArgs e)
     {
-        this.ApplyButtonMode(A_0 as Button);
+        this.ApplyButtonMode(sender as Button);
         this.mode = 1;
     }
 
-    private void WildCardButton_Click(object A_0, EventArgs A_1)
+    private void WildCardButton_Click(object sender, EventArgs e)
     {
-        this.ApplyButtonMode(A_0 as Button);
+        this.ApplyButtonMode(sender as Button);
         this.mode = 2;
     }
 
@@ -185,12 +185,12 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         }
     }
 
-    private void InputTextBox_KeyUp(object A_0, KeyEventArgs A_1)
+    private void InputTextBox_KeyUp(object sender, KeyEventArgs e)
     {
-        TextBox textBox = A_0 as TextBox;
+        TextBox textBox = sender as TextBox;
         // Enter confirms the value (bold and notify); any other key returns the font to regular,
         // marking the value as unconfirmed.
-        if (A_1.KeyCode == Keys.Enter || A_1.KeyCode == Keys.Return)
+        if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Return)
         {
             this.HighlightInput(textBox);
         }
@@ -215,7 +215,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         }
     }
 
-    private void InputTextBox_Leave(object A_0, EventArgs A_1)
+    private void InputTextBox_Leave(object sender, EventArgs e)
     {
         // Mode 3 marks that the user left the text box, so a later empty-string click keeps its
         // text instead of clearing it.
