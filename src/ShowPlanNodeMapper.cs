@@ -17,7 +17,7 @@ internal sealed class ShowPlanNodeMapper
 {
     private RuleRunner ruleRunner;
 
-    private TextPreviewControl filterControl;
+    private PlanFilterControl filterControl;
 
     private IList<NodeDisplay> nodes;
 
@@ -50,7 +50,7 @@ internal sealed class ShowPlanNodeMapper
             items.Add(item);
         }
 
-        TextPreviewControl filter = new TextPreviewControl();
+        PlanFilterControl filter = new PlanFilterControl();
         filter.Dock = DockStyle.Top;
         filter.AddTextChanged(this.OnFilterChanged);
         this.SetFilterControl(filter);
@@ -115,10 +115,10 @@ internal sealed class ShowPlanNodeMapper
     /// <summary>
     ///     Gets the filter control.
     /// </summary>
-    internal TextPreviewControl GetFilterControl()
+    internal PlanFilterControl GetFilterControl()
     {
         // Stays null if the aspect swallows an exception, so callers must accept a null result.
-        TextPreviewControl result = null;
+        PlanFilterControl result = null;
         Arguments arguments = Arguments.Empty;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
         AspectHandleSet22.l.OnEntry(methodExecutionArgs);
@@ -157,9 +157,9 @@ internal sealed class ShowPlanNodeMapper
     /// <summary>
     ///     Sets the filter control.
     /// </summary>
-    private void SetFilterControl(TextPreviewControl control)
+    private void SetFilterControl(PlanFilterControl control)
     {
-        Arguments<TextPreviewControl> arguments = new Arguments<TextPreviewControl>();
+        Arguments<PlanFilterControl> arguments = new Arguments<PlanFilterControl>();
         arguments.Arg0 = control;
         MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
         AspectHandleSet22.n.OnEntry(methodExecutionArgs);

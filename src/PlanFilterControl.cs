@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 
-internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
+internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
 {
     internal void AddTextChanged(EventHandler<FilterChangedEventArgs> handler)
     {
@@ -37,7 +37,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         while (current != previous);
     }
 
-    internal TextPreviewControl()
+    internal PlanFilterControl()
     {
         this.InitializeComponent();
         // Mode -1 is the initial state, before any button has been clicked; it lets the first
