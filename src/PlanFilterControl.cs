@@ -41,14 +41,14 @@ internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
     {
         this.InitializeComponent();
         // Mode -1 is the initial state, before any button has been clicked; it lets the first
-        // ApplyButtonMode call below toggle the page selector.
+        // ApplyButtonMode call below toggle the property selector.
         this.mode = -1;
         this.toolTip.SetToolTip(this.clearButton, ResourceStrings.GetString(9721));
         this.toolTip.SetToolTip(this.emptyStringButton, ResourceStrings.GetString(9689));
         this.toolTip.SetToolTip(this.wildCardButton, ResourceStrings.GetString(9612));
-        this.pageSelector = new PageSelectorControl();
-        this.pageSelector.Visible = true;
-        this.pageSelector.AddSelectionChangedHandler(new EventHandler<FilterChangedEventArgs>(this.OnPageSelectorSelectionChanged));
+        this.propertySelector = new FilterPropertySelector();
+        this.propertySelector.Visible = true;
+        this.propertySelector.AddSelectionChangedHandler(new EventHandler<FilterChangedEventArgs>(this.OnPropertySelected));
         // Runs the clear-button path once at construction, so the box starts read-only with the
         // selector's text and the selector is toggled from visible to hidden.
         this.ApplyButtonMode(this.clearButton);
@@ -88,13 +88,13 @@ internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
     /// With no subscribers the box text is left unchanged, so it only mirrors the selector while
     /// someone is listening.
     /// </summary>
-    private void OnPageSelectorSelectionChanged(object sender, FilterChangedEventArgs e)
+    private void OnPropertySelected(object sender, FilterChangedEventArgs e)
     {
         if (this.textChanged == null)
         {
             return;
         }
-        this.inputTextBox.Text = this.pageSelector.GetSelectedText();
+        this.inputTextBox.Text = this.propertySelector.GetSelectedText();
         this.textChanged.Invoke(sender, e);
     }
 
@@ -102,9 +102,9 @@ internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
     {
         // The selector is attached to this control's parent the first time it is needed, so it can
         // overlap sibling controls; before the control has a parent it stays detached.
-        if (this.Parent != null && this.pageSelector.Parent == null)
+        if (this.Parent != null && this.propertySelector.Parent == null)
         {
-            this.Parent.Controls.Add(this.pageSelector);
+            this.Parent.Controls.Add(this.propertySelector);
         }
         // ApplyButtonMode reads the old mode, so the new mode must be stored only after it runs.
         this.ApplyButtonMode(sender as Button);
@@ -128,7 +128,7 @@ internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
         this.inputTextBox.ReadOnly = true;
         if (button == this.clearButton)
         {
-            this.inputTextBox.Text = this.pageSelector.GetSelectedText();
+            this.inputTextBox.Text = this.propertySelector.GetSelectedText();
             this.inputTextBox.BackColor = Color.White;
             // The white assignment above is overwritten at once; dark green is the colour that
             // stays.
@@ -137,23 +137,23 @@ internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
             // is and only the current selection is re-sent.
             if (this.mode <= 0)
             {
-                this.pageSelector.Visible = !this.pageSelector.Visible;
-                if (!this.pageSelector.Visible)
+                this.propertySelector.Visible = !this.propertySelector.Visible;
+                if (!this.propertySelector.Visible)
                 {
                     // Hiding the selector returns early, so no change notification is raised.
                     return;
                 }
-                this.pageSelector.BringToFront();
+                this.propertySelector.BringToFront();
                 // The selector sits in this control's parent, so the button's place in the button
                 // panel is shifted by the panel's and this control's own places.
-                this.pageSelector.Location = new Point(this.Left + this.buttonPanel.Left + button.Right + EmbeddedResourceReader.GetIntValue(47), this.Top + this.buttonPanel.Top + button.Bottom - button.Height / 2 + 2);
-                this.pageSelector.Focus();
+                this.propertySelector.Location = new Point(this.Left + this.buttonPanel.Left + button.Right + EmbeddedResourceReader.GetIntValue(47), this.Top + this.buttonPanel.Top + button.Bottom - button.Height / 2 + 2);
+                this.propertySelector.Focus();
             }
-            this.OnPageSelectorSelectionChanged(this.pageSelector, new FilterChangedEventArgs(this.pageSelector.GetSelectedText(), 1));
+            this.OnPropertySelected(this.propertySelector, new FilterChangedEventArgs(this.propertySelector.GetSelectedText(), 1));
         }
         else if (button == this.emptyStringButton)
         {
-            this.pageSelector.Visible = false;
+            this.propertySelector.Visible = false;
             this.inputTextBox.BackColor = Color.RoyalBlue;
             this.inputTextBox.ForeColor = Color.White;
             this.inputTextBox.ReadOnly = false;
@@ -175,7 +175,7 @@ internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
             this.inputTextBox.BackColor = Color.DarkRed;
             this.inputTextBox.Text = ResourceStrings.GetString(9738);
             this.inputTextBox.Font = new Font(this.inputTextBox.Font, FontStyle.Regular);
-            this.pageSelector.Visible = false;
+            this.propertySelector.Visible = false;
             if (this.textChanged != null)
             {
                 // Listeners get a separate resource string with kind 3, not the text shown in the
@@ -231,7 +231,7 @@ internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
         // The selector is no child of this control (it is added to the parent), so it goes here.
         if (disposing)
         {
-            this.pageSelector.Dispose();
+            this.propertySelector.Dispose();
         }
         base.Dispose(disposing);
     }
@@ -357,7 +357,7 @@ internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
 
     private EventHandler<FilterChangedEventArgs> textChanged;
 
-    private PageSelectorControl pageSelector;
+    private FilterPropertySelector propertySelector;
 
     private int mode;
 

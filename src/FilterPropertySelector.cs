@@ -6,11 +6,11 @@ using System.Windows.Forms;
 using SSMSToolsPackFeatures.Properties;
 using SSMSToolsPackFeatures.SqlEPA;
 
-#region Class PageSelectorControl
+#region Class FilterPropertySelector
 
-internal sealed class PageSelectorControl : UserControl
+internal sealed class FilterPropertySelector : UserControl
 {
-    internal PageSelectorControl()
+    internal FilterPropertySelector()
     {
         InitializeComponent();
 
