@@ -16,7 +16,7 @@ internal sealed class FilterPropertySelector : UserControl
 
         // Starts true, so the first toggle click expands the panel; each click flips the flag and
         // the arrow image.
-        isMoved = true;
+        isCollapsed = true;
 
         location = new Point(4, 3);
 
@@ -38,7 +38,7 @@ internal sealed class FilterPropertySelector : UserControl
     private Point location;
     private int normalHeight;
 
-    private bool isMoved;
+    private bool isCollapsed;
 
     private IContainer components;
     private Button updownButton;
@@ -106,15 +106,15 @@ internal sealed class FilterPropertySelector : UserControl
 
         for (int i = 0; i < FilterPropertyCatalog.Entries.Count; i++)
         {
-            FilterProperty op =
+            FilterProperty property =
                 FilterPropertyCatalog.Entries[i];
 
             thisButton = new RadioButton();
 
             thisButton.Name = "FilterComparisonOperator" + i.ToString();
-            thisButton.Text = op.GetPattern();
+            thisButton.Text = property.GetPattern();
 
-            toolTip.SetToolTip(thisButton, op.GetNote());
+            toolTip.SetToolTip(thisButton, property.GetNote());
 
             this.Controls.Add(thisButton);
 
@@ -140,17 +140,17 @@ internal sealed class FilterPropertySelector : UserControl
             thisButton.AutoSize = true;
 
             thisButton.CheckedChanged += radioButton_CheckedChanged;
-            thisButton.MouseEnter += UsedForMoving;
-            thisButton.MouseLeave += TurnMovingOff;
+            thisButton.MouseEnter += HighlightOption;
+            thisButton.MouseLeave += ClearOptionHighlight;
         }
     }
 
-    private void TurnMovingOff(object sender, EventArgs e)
+    private void ClearOptionHighlight(object sender, EventArgs e)
     {
         (sender as RadioButton).BackColor = Color.White;
     }
 
-    private void UsedForMoving(object sender, EventArgs e)
+    private void HighlightOption(object sender, EventArgs e)
     {
         (sender as RadioButton).BackColor = Color.Wheat;
     }
@@ -160,14 +160,14 @@ internal sealed class FilterPropertySelector : UserControl
         this.Hide();
     }
 
-    private void MouseClickWindowResize(object sender, MouseEventArgs e)
+    private void HideOnClick(object sender, MouseEventArgs e)
     {
         this.Hide();
     }
 
-    private void MoveCompleteWindow(object sender, EventArgs e)
+    private void ToggleExpanded(object sender, EventArgs e)
     {
-        if (isMoved)
+        if (isCollapsed)
         {
             // Expanding grows the height so the panel ends 14 px below the next free button slot,
             // room for the 14 px toggle strip. Example: 6 options leave location.Y at 3 + 6*20 =
@@ -179,10 +179,10 @@ internal sealed class FilterPropertySelector : UserControl
             this.Height = normalHeight;
         }
 
-        isMoved = isMoved == true ? false : true;
+        isCollapsed = isCollapsed == true ? false : true;
 
         Image previous = updownButton.Image;
-        updownButton.Image = (Image) FlipImage(previous as Bitmap);
+        updownButton.Image = FlipImage(previous as Bitmap);
         previous.Dispose();
     }
 
@@ -252,7 +252,7 @@ internal sealed class FilterPropertySelector : UserControl
         this.updownButton.TabStop = false;
         this.updownButton.TextAlign = ContentAlignment.MiddleCenter;
         this.updownButton.UseVisualStyleBackColor = false;
-        this.updownButton.Click += new EventHandler(this.MoveCompleteWindow);
+        this.updownButton.Click += new EventHandler(this.ToggleExpanded);
 
         this.closeButton.Location = new Point(182, 1);
         this.closeButton.Name = "closeButton";
@@ -272,7 +272,7 @@ internal sealed class FilterPropertySelector : UserControl
         this.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
         this.Name = "PageSelectorControl";
         this.Size = new Size(200, 150);
-        this.MouseClick += new MouseEventHandler(this.MouseClickWindowResize);
+        this.MouseClick += new MouseEventHandler(this.HideOnClick);
         ((ISupportInitialize) this.closeButton).EndInit();
         this.ResumeLayout(false);
     }
