@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 partial class DraggablePanel {
-    private Point _mousedOff;
+    private Point _mouseDownOffset;
 
     private System.ComponentModel.IContainer components;
     private Panel pnlList;
@@ -25,8 +25,8 @@ partial class DraggablePanel {
             this.Font = new System.Drawing.Font(System.Windows.Forms.Control.DefaultFont.FontFamily, 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = "Auto attach helper";
             this.Size = new System.Drawing.Size(348, 348);
-            this.MouseDown += new MouseEventHandler(this.MnouseMouseDown);
-            this.MouseMove += new MouseEventHandler(this.MnouseMouseMove);
+            this.MouseDown += new MouseEventHandler(this.OnDragMouseDown);
+            this.MouseMove += new MouseEventHandler(this.OnDragMouseMove);
             //
             // pnlList
             //
@@ -49,8 +49,8 @@ partial class DraggablePanel {
             this.pnlHeader.Dock = DockStyle.Top;
             this.pnlHeader.BackColor = Color.LightGray;
             this.pnlHeader.Name = "Header";
-            this.pnlHeader.MouseDown += new MouseEventHandler(this.MnouseMouseDown);
-            this.pnlHeader.MouseMove += new MouseEventHandler(this.MnouseMouseMove);
+            this.pnlHeader.MouseDown += new MouseEventHandler(this.OnDragMouseDown);
+            this.pnlHeader.MouseMove += new MouseEventHandler(this.OnDragMouseMove);
             //
             // btnClose
             //
@@ -65,7 +65,7 @@ partial class DraggablePanel {
             this.btnClose.Size = new System.Drawing.Size(27, 27);
             this.btnClose.TabIndex = 0;
             this.btnClose.UseVisualStyleBackColor = false;
-            this.btnClose.Click += new System.EventHandler(this.BntClose);
+            this.btnClose.Click += new System.EventHandler(this.OnCloseClick);
             //
             // lblInfo
             //
@@ -80,8 +80,8 @@ partial class DraggablePanel {
             this.lblInfo.TabIndex = 1;
             this.lblInfo.Text = "match entry columns...";
             this.lblInfo.TextAlign = System.Drawing.ContentAlignment.BottomLeft;
-            this.lblInfo.MouseDown += new MouseEventHandler(this.MnouseMouseDown);
-            this.lblInfo.MouseMove += new MouseEventHandler(this.MnouseMouseMove);
+            this.lblInfo.MouseDown += new MouseEventHandler(this.OnDragMouseDown);
+            this.lblInfo.MouseMove += new MouseEventHandler(this.OnDragMouseMove);
 
             this.pnlHeader.Controls.Add(this.btnClose);
             this.pnlHeader.Controls.Add(this.lblInfo);
@@ -101,11 +101,11 @@ partial class DraggablePanel {
         /// <summary>
         /// form mouse down
         /// </summary>
-        private void MnouseMouseDown(object sender, MouseEventArgs e) {
+        private void OnDragMouseDown(object sender, MouseEventArgs e) {
             try
             {
                 if (e.Button == MouseButtons.Left)
-                     _mousedOff = e.Location;
+                     _mouseDownOffset = e.Location;
             }
             catch(Exception ex)
             {
@@ -115,13 +115,13 @@ partial class DraggablePanel {
         /// <summary>
         /// form mouse move
         /// </summary>
-        private void MnouseMouseMove(object sender, MouseEventArgs e) {
+        private void OnDragMouseMove(object sender, MouseEventArgs e) {
             try
             {
             if (e.Button == MouseButtons.Left) {
                 // Move window
-                this.Left += (e.X - _mousedOff.X);
-                this.Top += (e.Y - _mousedOff.Y);
+                this.Left += (e.X - _mouseDownOffset.X);
+                this.Top += (e.Y - _mouseDownOffset.Y);
             }
             }
             catch(Exception ex)
@@ -133,7 +133,7 @@ partial class DraggablePanel {
         /// <summary>
         /// form Close button click
         /// </summary>
-        private void BntClose(object sender, EventArgs e) {
+        private void OnCloseClick(object sender, EventArgs e) {
             try
             {
             this.Close();

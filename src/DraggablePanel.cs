@@ -37,9 +37,9 @@ internal sealed partial class DraggablePanel : UserControl {
             pnlList.Controls.Clear();
             int height = pnlHeader.Height + 4;
             StatusIndicator item = null;
-            foreach (var ll in list.OrderBy(el => el.GetAmount()).ToList())
+            foreach (var row in list.OrderBy(r => r.GetAmount()).ToList())
             {
-                item = new StatusIndicator(ll.GetAmount(), ll.GetTitle(), ll.GetText());
+                item = new StatusIndicator(row.GetAmount(), row.GetTitle(), row.GetText());
                 item.Dock = DockStyle.Top;
                 pnlList.Controls.Add(item);
                 height += item.Height;
