@@ -41,9 +41,9 @@ public partial class EpaPackage : PackageBase
         if (Host.Dte.ActiveWindow != null)
         {
             var commandBar = Host.Menus.Builder.SsmsCommandBarButtonFor(Host.Dte.ActiveWindow, "New Query").CommandBar;
-            var mycmd = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "SsmsToolsPack.SqlEPALaunchButton", "Missing Indexes", "Missing Indexes", 0, "");
-            mycmd.AddToCommandBar(commandBar);
-            mycmd.AddClickHandler(new CommandControl.ClickHandler(ShowSetupForm));
+            var launchCommand = Host.Menus.Builder.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "SsmsToolsPack.SqlEPALaunchButton", "Missing Indexes", "Missing Indexes", 0, "");
+            launchCommand.AddToCommandBar(commandBar);
+            launchCommand.AddClickHandler(new CommandControl.ClickHandler(ShowSetupForm));
 
             // The same setup command also goes on the bar that holds the "New Query" button, so
             // setup sits beside Missing Indexes; this runs only when a window is active at
@@ -72,9 +72,9 @@ public partial class EpaPackage : PackageBase
     {
         // The dialog gets CheckSqlEpaSetup as its callback so setup can be started from inside it;
         // disposing it after ShowDialog releases the form.
-        using (var frm = new MissingIndexesDialog(new CommandControl.ClickHandler(CheckSqlEpaSetup)))
+        using (var dialog = new MissingIndexesDialog(new CommandControl.ClickHandler(CheckSqlEpaSetup)))
         {
-            frm.ShowDialog();
+            dialog.ShowDialog();
         }
         return true;
     }
@@ -93,14 +93,14 @@ public partial class EpaPackage : PackageBase
             return false;
         }
 
-        var ctx = Context();
+        var setup = Context();
         // A null context is not an error: the handler still reports true and simply skips the
         // background run.
-        if (ctx == null)
+        if (setup == null)
             return true;
 
         //run background setup 
-        ctx.Run();
+        setup.Run();
         return true;
     }
 }

@@ -11,7 +11,7 @@ internal sealed partial class ImageSlider : UserControl
 	private int _intWidth;
 	private IList<double> _arrControlValues;
 	private int _intSelectedValue;
-	private bool _blnDisplayToolTip;
+	private bool _blnShowMarker;
 	private EventHandler<ReadingEventArgs> _evt_EditorValueChanged;
 	private double _dblValue;
 	private int _intMode;
@@ -235,7 +235,7 @@ internal sealed partial class ImageSlider : UserControl
 		Rectangle rightRect = new Rectangle(_intWidth, 0, panel.Width - _intWidth, panel.Height);
 		args.Graphics.FillRectangle(Brushes.White, leftRect);
 		args.Graphics.FillRectangle(brush, rightRect);
-		if (_blnDisplayToolTip)
+		if (_blnShowMarker)
 		{
 			Rectangle markerRect = new Rectangle(_intWidth, 0, 1, panel.Height);
 			brush = Brushes.Black;
@@ -252,13 +252,13 @@ internal sealed partial class ImageSlider : UserControl
 	private void onEditorMouseEnter(object sender, EventArgs args)
 	{
 		// The marker line is painted only while the pointer is over the control.
-		_blnDisplayToolTip = true;
+		_blnShowMarker = true;
 		Refresh();
 	}
 
 	private void onEditorMouseLeave(object sender, EventArgs args)
 	{
-		_blnDisplayToolTip = false;
+		_blnShowMarker = false;
 		Refresh();
 	}
 

@@ -32,11 +32,11 @@ internal sealed class PageState
 		return returnValue;
 	}
 
-	internal void SetItem(ThumbnailControl a)
+	internal void SetItem(ThumbnailControl value)
 	{
 		try
 		{
-			this.iItem = a;
+			this.iItem = value;
 		}
 		catch (System.Exception e)
 		{
@@ -59,11 +59,11 @@ internal sealed class PageState
 		return returnValue;
 	}
 
-	internal void SetScale(double a)
+	internal void SetScale(double value)
 	{
 		try
 		{
-			this.iScale = a;
+			this.iScale = value;
 		}
 		catch (System.Exception e)
 		{
@@ -86,11 +86,11 @@ internal sealed class PageState
 		return returnValue;
 	}
 
-	internal void SetLabel(string a)
+	internal void SetLabel(string value)
 	{
 		try
 		{
-			this.iLabel = a;
+			this.iLabel = value;
 		}
 		catch (System.Exception e)
 		{
