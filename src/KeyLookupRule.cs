@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-internal sealed class HeaderRowBuilder : ListProcessor
+internal sealed class KeyLookupRule : ListProcessor
 {
 	public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> planNodes)
 	{
