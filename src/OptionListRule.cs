@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 
-internal sealed class ServerListParser : CheckBase
+internal sealed class OptionListRule : CheckBase
 {
   /// <summary>
   /// Returns at most one row, and an empty list when the node lacks the property or no option matches.
