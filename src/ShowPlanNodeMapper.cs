@@ -86,7 +86,7 @@ internal sealed class ShowPlanNodeMapper
         ValueFilter filter = new ValueFilter();
         filter.Expected = e;
         filter.Owner = this;
-        filter.Predicate = filter.MatchesKey;
+        filter.Predicate = filter.MatchesText;
         filter.Builder = filter.BuildNode;
         IList<PlanNodeData> states = this.nodes.Select(filter.Builder).ToList();
         FilterProperty entry = FilterPropertyCatalog.Entries.FirstOrDefault(filter.Predicate);
@@ -428,7 +428,7 @@ internal sealed class ShowPlanNodeMapper
     }
 
     /// <summary>
-    /// Carries the expected key and the owning mapper into filter and builder delegates.
+    /// Carries the filter's arguments and the owning mapper into filter and builder delegates.
     /// </summary>
     private sealed class ValueFilter
     {
@@ -440,9 +440,9 @@ internal sealed class ShowPlanNodeMapper
 
         public Func<NodeDisplay, PlanNodeData> Builder;
 
-        internal bool MatchesKey(FilterProperty prop)
+        internal bool MatchesText(FilterProperty prop)
         {
-            // A setting entry matches when its pattern equals the expected key.
+            // A filter property matches when its pattern equals the filter text.
             return prop.GetPattern() == Expected.GetText();
         }
 
