@@ -30,19 +30,19 @@ internal sealed partial class BarListControl : UserControl
       }
 
       /// <summary>
-      /// The event count selects which action runs; any other count only refreshes the label.
+      /// The slider's mode selects which action runs; any other mode only refreshes the label.
       /// </summary>
       private void OnSliderChanged(object sender, ReadingEventArgs e)
       {
-            if (e.GetCount() == EmbeddedResourceReader.GetIntValue(4))
+            if (e.GetMode() == EmbeddedResourceReader.GetIntValue(4))
             {
                   this.ApplySecondaryValue(e.GetReading());
             }
-            else if (e.GetCount() == EmbeddedResourceReader.GetIntValue(1))
+            else if (e.GetMode() == EmbeddedResourceReader.GetIntValue(1))
             {
                   this.SetSliderValue(e.GetReading());
             }
-            else if (e.GetCount() == EmbeddedResourceReader.GetIntValue(8))
+            else if (e.GetMode() == EmbeddedResourceReader.GetIntValue(8))
             {
                   this.ReapplyCurrentData(e.GetReading());
             }
@@ -108,15 +108,15 @@ internal sealed partial class BarListControl : UserControl
             if (data == null)
                   throw new ArgumentNullException(ResourceStrings.GetString(9266), ResourceStrings.GetString(9250));
 
-            // Only items whose page offset is a key in data take part, ordered by their largest
+            // Only items whose node id is a key in data take part, ordered by their largest
             // row amount so the biggest ones are laid out first.
-            IOrderedEnumerable<NodePropertyPair<ThumbnailControl, IList<SummaryRow>>> source1 = this.items
-                  .Where(item => data.ContainsKey(item.GetPageOffset()))
-                  .Select(item => new NodePropertyPair<ThumbnailControl, IList<SummaryRow>>(item, data[item.GetPageOffset()]))
-                  .OrderByDescending(item => item.b().Max(bb => bb.GetAmount()));
+            IOrderedEnumerable<NodePropertyPair<ThumbnailControl, IList<SummaryRow>>> ranked = this.items
+                  .Where(item => data.ContainsKey(item.GetNodeId()))
+                  .Select(item => new NodePropertyPair<ThumbnailControl, IList<SummaryRow>>(item, data[item.GetNodeId()]))
+                  .OrderByDescending(item => item.Second().Max(row => row.GetAmount()));
             // Counted before the early return below, so an empty match shows the status icon
             // instead of an empty list.
-            int count = source1.Count();
+            int count = ranked.Count();
             // Every item is hidden first, so one left over from an earlier call stays hidden
             // unless it passes the threshold below.
             this.items.ForEach(item => item.Visible = false);
@@ -146,7 +146,7 @@ internal sealed partial class BarListControl : UserControl
             {
                   this.statusIcon.SetIconVisible(true);
                   this.statusIcon.SetTooltipText(ResourceStrings.GetString(9325) + Environment.NewLine + Environment.NewLine + this.BuildTooltipText(unassigned));
-                  this.statusIcon.UpdateValue(unassigned.Max(bb => bb.GetAmount()));
+                  this.statusIcon.UpdateValue(unassigned.Max(row => row.GetAmount()));
                   this.statusIcon.Visible = true;
                   this.itemsPanel.Controls.Add(this.statusIcon);
                   // If no item is shown afterwards, contentBottom stays at the icon's bottom and
@@ -155,24 +155,24 @@ internal sealed partial class BarListControl : UserControl
                   p = new Point(EmbeddedResourceReader.GetIntValue(8), this.statusIcon.Bottom + EmbeddedResourceReader.GetIntValue(45));
             }
 
-            foreach (NodePropertyPair<ThumbnailControl, IList<SummaryRow>> lwIlistBm in source1)
+            foreach (NodePropertyPair<ThumbnailControl, IList<SummaryRow>> entry in ranked)
             {
-                  lwIlistBm.a().UpdateRatioAndIndex(lwIlistBm.b().Max(bb => bb.GetAmount()), EmbeddedResourceReader.GetIntValue(8));
+                  entry.First().UpdateRatioAndIndex(entry.Second().Max(row => row.GetAmount()), EmbeddedResourceReader.GetIntValue(8));
                   // Written as not-less-than so an item whose ratio equals the slider value is
                   // still shown.
-                  if (!(lwIlistBm.a().GetRatio() < sliderValue))
+                  if (!(entry.First().GetRatio() < sliderValue))
                   {
-                        lwIlistBm.a().SetTooltip(LabelFormatter.FormatLabel(lwIlistBm.a().GetRatio()) + ResourceStrings.GetString(9353));
-                        lwIlistBm.a().Items = lwIlistBm.b();
-                        lwIlistBm.a().Visible = true;
-                        itemsPanel.Controls.Add(lwIlistBm.a());
-                        lwIlistBm.a().Location = p;
+                        entry.First().SetTooltip(LabelFormatter.FormatLabel(entry.First().GetRatio()) + ResourceStrings.GetString(9353));
+                        entry.First().Items = entry.Second();
+                        entry.First().Visible = true;
+                        itemsPanel.Controls.Add(entry.First());
+                        entry.First().Location = p;
                         // Each shown item is placed under the previous one; hidden items take no
                         // vertical space.
-                        p.Y = lwIlistBm.a().Bottom + EmbeddedResourceReader.GetIntValue(8);
+                        p.Y = entry.First().Bottom + EmbeddedResourceReader.GetIntValue(8);
                         // Tracks the lowest shown control so UpdateWidth can tell whether the list
                         // overflows.
-                        contentBottom = lwIlistBm.a().Bottom;
+                        contentBottom = entry.First().Bottom;
                   }
             }
             UpdateWidth();
@@ -197,11 +197,11 @@ internal sealed partial class BarListControl : UserControl
 
       private void UpdateWidth()
       {
-            bool flag = this.itemsPanel.Controls.OfType<ThumbnailControl>().Any(item => item.Visible);
+            bool anyVisible = this.itemsPanel.Controls.OfType<ThumbnailControl>().Any(item => item.Visible);
             // Widens by the system scrollbar width only when a visible item exists and content
             // runs past the control's height, so the bars are not covered by the panel's
             // auto-scrollbar.
-            if (this.contentBottom + EmbeddedResourceReader.GetIntValue(50) > this.Height && flag)
+            if (this.contentBottom + EmbeddedResourceReader.GetIntValue(50) > this.Height && anyVisible)
                   this.Width = this.baseWidth + SystemInformation.VerticalScrollBarWidth;
             else
                   this.Width = this.baseWidth;

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 /// Runs the plan rules over the nodes of a plan: the rows of the plan-wide rules under key -1 and
 /// the rows of the per-node rules under each node's id.
 /// </summary>
-internal abstract class HostContext
+internal abstract class RuleRunner
 {
-	public abstract IDictionary<long, IList<SummaryRow>> RouteItems(IList<CacheState> messageList);
+	public abstract IDictionary<long, IList<SummaryRow>> RouteItems(IList<PlanNodeData> messageList);
 }
 
 /// <summary>
@@ -15,7 +15,7 @@ internal abstract class HostContext
 /// </summary>
 internal abstract class CheckBase
 {
-	public abstract IList<SummaryRow> GetEventResult(CacheState cacheState);
+	public abstract IList<SummaryRow> CheckNode(PlanNodeData node);
 }
 
 /// <summary>
@@ -23,7 +23,7 @@ internal abstract class CheckBase
 /// </summary>
 internal abstract class ListProcessor
 {
-	public abstract IList<SummaryRow> ReadResultEvent(IList<CacheState> planNodes);
+	public abstract IList<SummaryRow> CheckPlan(IList<PlanNodeData> planNodes);
 }
 
 /// <summary>
@@ -40,12 +40,12 @@ internal sealed class NodePropertyPair<T1, T2>
 		this.second = second;
 	}
 
-	internal T1 a()
+	internal T1 First()
 	{
 		return first;
 	}
 
-	internal T2 b()
+	internal T2 Second()
 	{
 		return second;
 	}

@@ -159,8 +159,8 @@ sealed partial class FileSearch
     {
         return files
             .SelectMany(file => GetTabFileSessions(file), (file, match) => new NodePropertyPair<string, string>(file, match))
-            .Where(pair => pair.b() != null && sessions.Contains(pair.b()))
-            .Select(pair => pair.a())
+            .Where(pair => pair.Second() != null && sessions.Contains(pair.Second()))
+            .Select(pair => pair.First())
             .Distinct()
             .ToList();
     }

@@ -15,9 +15,9 @@ using GraphNode = Microsoft.AnalysisServices.Graphing.Node;
 /// </summary>
 internal sealed class ShowPlanNodeMapper
 {
-    private HostContext hostContext;
+    private RuleRunner ruleRunner;
 
-    private TextPreviewControl storedItem;
+    private PlanFilterControl filterControl;
 
     private IList<NodeDisplay> nodes;
 
@@ -37,9 +37,9 @@ internal sealed class ShowPlanNodeMapper
     ///     Runs the rules over the plan's nodes and shows, in the plan control, the hit list with one
     ///     item a node and the property filter; a click on an item shows the node's warnings.
     /// </summary>
-    internal void Show(HostContext context, Control control, IList<NodeDisplay> planNodes)
+    internal void Show(RuleRunner rules, Control control, IList<NodeDisplay> planNodes)
     {
-        this.hostContext = context;
+        this.ruleRunner = rules;
         this.planControl = control;
         this.nodes = planNodes;
         List<ThumbnailControl> items = new List<ThumbnailControl>();
@@ -50,20 +50,20 @@ internal sealed class ShowPlanNodeMapper
             items.Add(item);
         }
 
-        TextPreviewControl filter = new TextPreviewControl();
+        PlanFilterControl filter = new PlanFilterControl();
         filter.Dock = DockStyle.Top;
         filter.AddTextChanged(this.OnFilterChanged);
-        this.SetStoredItem(filter);
+        this.SetFilterControl(filter);
         this.barList = new BarListControl(items);
         control.Controls.Add(filter);
         control.Controls.Add(this.barList);
-        this.barList.LoadData(context.RouteItems(planNodes.Select(this.BuildNodeData).ToList()));
+        this.barList.LoadData(rules.RouteItems(planNodes.Select(this.BuildNodeData).ToList()));
     }
 
     /// <summary>
     ///     Selects the clicked item in the hit list and shows its node's warnings in the panel.
     /// </summary>
-    private void OnItemClicked(object sender, ExpiringEntryArgs e)
+    private void OnItemClicked(object sender, NodeClickedEventArgs e)
     {
         ThumbnailControl item = (ThumbnailControl) sender;
         IdFilter filter = new IdFilter();
@@ -81,15 +81,15 @@ internal sealed class ShowPlanNodeMapper
     ///     Shows the analysis of the nodes that pass the filter: a picked property keeps the nodes
     ///     that have it, a typed value the nodes with a property of that value, the wildcard all.
     /// </summary>
-    private void OnFilterChanged(object sender, CacheEntryArgs e)
+    private void OnFilterChanged(object sender, FilterChangedEventArgs e)
     {
         ValueFilter filter = new ValueFilter();
         filter.Expected = e;
         filter.Owner = this;
-        filter.Predicate = filter.MatchesKey;
+        filter.Predicate = filter.MatchesText;
         filter.Builder = filter.BuildNode;
-        IList<CacheState> states = this.nodes.Select(filter.Builder).ToList();
-        SettingEntry2 entry = SettingsCatalog.Entries.FirstOrDefault(filter.Predicate);
+        IList<PlanNodeData> states = this.nodes.Select(filter.Builder).ToList();
+        FilterProperty entry = FilterPropertyCatalog.Entries.FirstOrDefault(filter.Predicate);
         if (entry != null)
         {
             NameFilter nameFilter = new NameFilter();
@@ -98,33 +98,33 @@ internal sealed class ShowPlanNodeMapper
                 .SelectMany(NodePropertySelectors.PropertySelector ?? (NodePropertySelectors.PropertySelector = NodePropertySelectors.Instance.GetProperties),
                     NodePropertySelectors.PairSelector ?? (NodePropertySelectors.PairSelector = NodePropertySelectors.Instance.CreatePair))
                 .Where(nameFilter.MatchesName)
-                .Select(pair => pair.a())
+                .Select(pair => pair.First())
                 .Distinct()
                 .Select(filter.Builder)
                 .ToList();
         }
-        else if (e.GetLimit() == 2)
+        else if (e.GetKind() == 2)
         {
-            states = states.Where(state => state.GetLookup().ContainsValue(e.GetKey())).ToList();
+            states = states.Where(state => state.GetProperties().ContainsValue(e.GetText())).ToList();
         }
 
-        this.barList.LoadData(this.hostContext.RouteItems(states));
-        this.GetStoredItem().SetDisplayText(states.Count.ToString());
+        this.barList.LoadData(this.ruleRunner.RouteItems(states));
+        this.GetFilterControl().SetDisplayText(states.Count.ToString());
     }
 
     /// <summary>
-    ///     Gets the stored preview control.
+    ///     Gets the filter control.
     /// </summary>
-    internal TextPreviewControl GetStoredItem()
+    internal PlanFilterControl GetFilterControl()
     {
         // Stays null if the aspect swallows an exception, so callers must accept a null result.
-        TextPreviewControl result = null;
+        PlanFilterControl result = null;
         Arguments arguments = Arguments.Empty;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
         ShowPlanNodeMapperAspects.GetStoredItemAspect.OnEntry(args);
         try
         {
-            result = this.storedItem;
+            result = this.filterControl;
         }
         catch (Exception exception)
         {
@@ -155,17 +155,17 @@ internal sealed class ShowPlanNodeMapper
     }
 
     /// <summary>
-    ///     Sets the stored preview control.
+    ///     Sets the filter control.
     /// </summary>
-    private void SetStoredItem(TextPreviewControl item)
+    private void SetFilterControl(PlanFilterControl control)
     {
-        Arguments<TextPreviewControl> arguments = new Arguments<TextPreviewControl>();
-        arguments.Arg0 = item;
+        Arguments<PlanFilterControl> arguments = new Arguments<PlanFilterControl>();
+        arguments.Arg0 = control;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
         ShowPlanNodeMapperAspects.SetStoredItemAspect.OnEntry(args);
         try
         {
-            this.storedItem = item;
+            this.filterControl = control;
         }
         catch (Exception exception)
         {
@@ -173,7 +173,7 @@ internal sealed class ShowPlanNodeMapper
             ShowPlanNodeMapperAspects.SetStoredItemAspect.OnException(args);
             switch (args.FlowBehavior)
             {
-                // A swallowed exception leaves the stored item unchanged.
+                // A swallowed exception leaves the filter control unchanged.
                 case FlowBehavior.Continue:
                 case FlowBehavior.Return:
                     args.Exception = null;
@@ -193,23 +193,23 @@ internal sealed class ShowPlanNodeMapper
     /// <summary>
     ///     Collects the properties of a plan node into a name/value table.
     /// </summary>
-    private CacheState BuildNodeData(NodeDisplay node)
+    private PlanNodeData BuildNodeData(NodeDisplay node)
     {
         // Null is returned when the aspect swallows an exception, so no partial table escapes.
-        CacheState result = null;
+        PlanNodeData result = null;
         Arguments<NodeDisplay> arguments = new Arguments<NodeDisplay>();
         arguments.Arg0 = node;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
         ShowPlanNodeMapperAspects.BuildNodeDataAspect.OnEntry(args);
         try
         {
-            CacheState data = new CacheState();
+            PlanNodeData data = new PlanNodeData();
             // Capacity matches the property count; the cost entry added later may grow it by one.
-            data.SetLookup(
+            data.SetProperties(
                 new Dictionary<string, string>(
                     node.NodeOriginal.Properties.Count));
-            data.SetVersion(((GraphNode) node).ID);
-            data.SetTag(((GraphNode) node).Name);
+            data.SetId(((GraphNode) node).ID);
+            data.SetName(((GraphNode) node).Name);
             // The counter advances for every property, not only duplicates, so a suffix reflects
             // the property's position in the list rather than how many duplicates came before it.
             int counter = EmbeddedResourceReader.GetIntValue(0);
@@ -218,16 +218,16 @@ internal sealed class ShowPlanNodeMapper
             {
                 // Repeated property names get the counter appended so both values are kept; Add
                 // still throws if the suffixed name is itself already present.
-                string name = data.GetLookup().ContainsKey(prop.Name)
+                string name = data.GetProperties().ContainsKey(prop.Name)
                     ? prop.Name + ResourceStrings.GetString(11841) + counter
                     : prop.Name;
-                data.GetLookup().Add(name, this.FormatValue(prop.GetValue(node.NodeOriginal)));
+                data.GetProperties().Add(name, this.FormatValue(prop.GetValue(node.NodeOriginal)));
                 counter += EmbeddedResourceReader.GetIntValue(1);
             }
 
             // Written through the indexer after the loop, so it overwrites a property of the same
             // name instead of throwing on a duplicate key.
-            data.GetLookup()[ResourceStrings.GetString(11855)] =
+            data.GetProperties()[ResourceStrings.GetString(11855)] =
                 node.NodeOriginal.RelativeCost.ToString();
             result = data;
         }
@@ -351,28 +351,28 @@ internal sealed class ShowPlanNodeMapper
         ShowPlanNodeMapperAspects.GetOrCreatePanelAspect.OnEntry(args);
         try
         {
-            DraggablePanel tempResult;
+            DraggablePanel panel;
             // The panel is found by name; a missing name gives null, and a control of another type
             // with that name also gives null.
-            tempResult = targetControl.Controls[ResourceStrings.GetString(12045)] as DraggablePanel;
+            panel = targetControl.Controls[ResourceStrings.GetString(12045)] as DraggablePanel;
             // Without createIfMissing nothing is added and null can come back.
-            if (tempResult == null && createIfMissing)
+            if (panel == null && createIfMissing)
             {
-                tempResult = new DraggablePanel();
-                tempResult.Name = ResourceStrings.GetString(12045);
+                panel = new DraggablePanel();
+                panel.Name = ResourceStrings.GetString(12045);
                 // The name set just above is what later lookups rely on to find this same panel.
-                targetControl.Controls.Add(tempResult);
+                targetControl.Controls.Add(panel);
             }
 
-            if (tempResult != null)
+            if (panel != null)
             {
                 // The location is reset on every call, including for a panel that already existed,
                 // so any earlier move of the panel is undone.
-                tempResult.Location = new Point(EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(235));
+                panel.Location = new Point(EmbeddedResourceReader.GetIntValue(1), EmbeddedResourceReader.GetIntValue(235));
             }
 
             // Stays null if the aspect swallows an exception, even when createIfMissing is set.
-            result = tempResult;
+            result = panel;
         }
         catch (Exception exception)
         {
@@ -428,25 +428,25 @@ internal sealed class ShowPlanNodeMapper
     }
 
     /// <summary>
-    /// Carries the expected key and the owning mapper into filter and builder delegates.
+    /// Carries the filter's arguments and the owning mapper into filter and builder delegates.
     /// </summary>
     private sealed class ValueFilter
     {
-        public CacheEntryArgs Expected;
+        public FilterChangedEventArgs Expected;
 
         public ShowPlanNodeMapper Owner;
 
-        public Func<SettingEntry2, bool> Predicate;
+        public Func<FilterProperty, bool> Predicate;
 
-        public Func<NodeDisplay, CacheState> Builder;
+        public Func<NodeDisplay, PlanNodeData> Builder;
 
-        internal bool MatchesKey(SettingEntry2 prop)
+        internal bool MatchesText(FilterProperty prop)
         {
-            // A setting entry matches when its pattern equals the expected key.
-            return prop.GetPattern() == Expected.GetKey();
+            // A filter property matches when its pattern equals the filter text.
+            return prop.GetPattern() == Expected.GetText();
         }
 
-        internal CacheState BuildNode(NodeDisplay node)
+        internal PlanNodeData BuildNode(NodeDisplay node)
         {
             // Delegates to the owner so the built table follows the same duplicate-naming and cost
             // rules.
@@ -459,23 +459,23 @@ internal sealed class ShowPlanNodeMapper
     /// </summary>
     private sealed class NameFilter
     {
-        public SettingEntry2 Key;
+        public FilterProperty Key;
 
-        internal bool MatchesName(NodePropertyPair<NodeDisplay, PropertyDescriptor> prs)
+        internal bool MatchesName(NodePropertyPair<NodeDisplay, PropertyDescriptor> pair)
         {
             // The comparison is case-sensitive and ordinal.
-            return prs.b().Name == Key.GetName();
+            return pair.Second().Name == Key.GetName();
         }
     }
 
     private sealed class IdFilter
     {
-        public ExpiringEntryArgs Id;
+        public NodeClickedEventArgs Id;
 
         internal bool MatchesId(NodeDisplay node)
         {
-            // The node ID is compared against the expiry value of the arguments.
-            return ((GraphNode) node.NodeOriginal).ID == Id.GetExpiry();
+            // The node ID is compared against the clicked item's node id.
+            return ((GraphNode) node.NodeOriginal).ID == Id.GetNodeId();
         }
     }
 }

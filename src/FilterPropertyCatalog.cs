@@ -1,17 +1,17 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed class SettingsCatalog
+internal sealed class FilterPropertyCatalog
 {
-	internal static List<SettingEntry2> Entries;
+	internal static List<FilterProperty> Entries;
 
 	/// <summary>
 	/// Runs once per app domain, before first use of Entries, so the list order below is fixed and
 	/// callers may rely on positions.
 	/// </summary>
-	static SettingsCatalog()
+	static FilterPropertyCatalog()
 	{
-		Entries = new List<SettingEntry2>();
+		Entries = new List<FilterProperty>();
 		// Enabled state comes from a stored integer; any nonzero value turns the entry on.
 		Add(ResourceStrings.GetString(7135), ResourceStrings.GetString(7104), "", EmbeddedResourceReader.GetIntValue(0) != 0);
 		// Only this entry has a note, two stored strings joined by the platform's line break.
@@ -33,7 +33,7 @@ internal sealed class SettingsCatalog
 		Add(ResourceStrings.GetString(7202), ResourceStrings.GetString(7251), "", EmbeddedResourceReader.GetIntValue(1) != 0);
 	}
 
-	public SettingsCatalog()
+	public FilterPropertyCatalog()
 	{
 	}
 
@@ -42,7 +42,7 @@ internal sealed class SettingsCatalog
 	/// </summary>
 	private static void Add(string name, string pattern, string note, bool enabled)
 	{
-		SettingEntry2 entry = new SettingEntry2();
+		FilterProperty entry = new FilterProperty();
 		entry.SetName(name);
 		entry.SetPattern(pattern);
 		entry.SetNote(note);

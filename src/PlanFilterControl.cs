@@ -5,16 +5,16 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 
-internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
+internal sealed class PlanFilterControl : System.Windows.Forms.UserControl
 {
-    internal void AddTextChanged(EventHandler<CacheEntryArgs> handler)
+    internal void AddTextChanged(EventHandler<FilterChangedEventArgs> handler)
     {
-        EventHandler<CacheEntryArgs> current = this.textChanged;
-        EventHandler<CacheEntryArgs> previous;
+        EventHandler<FilterChangedEventArgs> current = this.textChanged;
+        EventHandler<FilterChangedEventArgs> previous;
         do
         {
             previous = current;
-            EventHandler<CacheEntryArgs> combined = (EventHandler<CacheEntryArgs>)Delegate.Combine(previous, handler);
+            EventHandler<FilterChangedEventArgs> combined = (EventHandler<FilterChangedEventArgs>)Delegate.Combine(previous, handler);
             current = Interlocked.CompareExchange(ref this.textChanged, combined, previous);
         }
         while (current != previous);
@@ -24,31 +24,31 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
     /// Lock-free unsubscribe, mirroring AddTextChanged; removing a handler that was never added
     /// leaves the list unchanged.
     /// </summary>
-    internal void RemoveTextChanged(EventHandler<CacheEntryArgs> handler)
+    internal void RemoveTextChanged(EventHandler<FilterChangedEventArgs> handler)
     {
-        EventHandler<CacheEntryArgs> current = this.textChanged;
-        EventHandler<CacheEntryArgs> previous;
+        EventHandler<FilterChangedEventArgs> current = this.textChanged;
+        EventHandler<FilterChangedEventArgs> previous;
         do
         {
             previous = current;
-            EventHandler<CacheEntryArgs> removed = (EventHandler<CacheEntryArgs>)Delegate.Remove(previous, handler);
+            EventHandler<FilterChangedEventArgs> removed = (EventHandler<FilterChangedEventArgs>)Delegate.Remove(previous, handler);
             current = Interlocked.CompareExchange(ref this.textChanged, removed, previous);
         }
         while (current != previous);
     }
 
-    internal TextPreviewControl()
+    internal PlanFilterControl()
     {
         this.InitializeComponent();
         // Mode -1 is the initial state, before any button has been clicked; it lets the first
-        // ApplyButtonMode call below toggle the page selector.
+        // ApplyButtonMode call below toggle the property selector.
         this.mode = -1;
         this.toolTip.SetToolTip(this.clearButton, ResourceStrings.GetString(9721));
         this.toolTip.SetToolTip(this.emptyStringButton, ResourceStrings.GetString(9689));
         this.toolTip.SetToolTip(this.wildCardButton, ResourceStrings.GetString(9612));
-        this.pageSelector = new PageSelectorControl();
-        this.pageSelector.Visible = true;
-        this.pageSelector.AddSelectionChangedHandler(new EventHandler<CacheEntryArgs>(this.OnPageSelectorSelectionChanged));
+        this.propertySelector = new FilterPropertySelector();
+        this.propertySelector.Visible = true;
+        this.propertySelector.AddSelectionChangedHandler(new EventHandler<FilterChangedEventArgs>(this.OnPropertySelected));
         // Runs the clear-button path once at construction, so the box starts read-only with the
         // selector's text and the selector is toggled from visible to hidden.
         this.ApplyButtonMode(this.clearButton);
@@ -62,15 +62,15 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
     /// <summary>
     /// Text longer than three characters is replaced by a fixed resource string rather than shown.
     /// </summary>
-    internal void SetDisplayText(string A_0)
+    internal void SetDisplayText(string text)
     {
-        if (A_0.Length > 3)
+        if (text.Length > 3)
         {
             this.valueLabel.Text = ResourceStrings.GetString(9742);
         }
         else
         {
-            this.valueLabel.Text = A_0;
+            this.valueLabel.Text = text;
         }
     }
 
@@ -88,38 +88,38 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
     /// With no subscribers the box text is left unchanged, so it only mirrors the selector while
     /// someone is listening.
     /// </summary>
-    private void OnPageSelectorSelectionChanged(object A_0, CacheEntryArgs A_1)
+    private void OnPropertySelected(object sender, FilterChangedEventArgs e)
     {
         if (this.textChanged == null)
         {
             return;
         }
-        this.inputTextBox.Text = this.pageSelector.GetSelectedText();
-        this.textChanged.Invoke(A_0, A_1);
+        this.inputTextBox.Text = this.propertySelector.GetSelectedText();
+        this.textChanged.Invoke(sender, e);
     }
 
-    private void ClearButton_Click(object A_0, EventArgs A_1)
+    private void ClearButton_Click(object sender, EventArgs e)
     {
         // The selector is attached to this control's parent the first time it is needed, so it can
         // overlap sibling controls; before the control has a parent it stays detached.
-        if (this.Parent != null && this.pageSelector.Parent == null)
+        if (this.Parent != null && this.propertySelector.Parent == null)
         {
-            this.Parent.Controls.Add(this.pageSelector);
+            this.Parent.Controls.Add(this.propertySelector);
         }
         // ApplyButtonMode reads the old mode, so the new mode must be stored only after it runs.
-        this.ApplyButtonMode(A_0 as Button);
+        this.ApplyButtonMode(sender as Button);
         this.mode = 0;
     }
 
-    private void EmptyStringButton_Click(object A_0, EventArgs A_1)
+    private void EmptyStringButton_Click(object sender, EventArgs e)
     {
-        this.ApplyButtonMode(A_0 as Button);
+        this.ApplyButtonMode(sender as Button);
         this.mode = 1;
     }
 
-    private void WildCardButton_Click(object A_0, EventArgs A_1)
+    private void WildCardButton_Click(object sender, EventArgs e)
     {
-        this.ApplyButtonMode(A_0 as Button);
+        this.ApplyButtonMode(sender as Button);
         this.mode = 2;
     }
 
@@ -128,7 +128,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         this.inputTextBox.ReadOnly = true;
         if (button == this.clearButton)
         {
-            this.inputTextBox.Text = this.pageSelector.GetSelectedText();
+            this.inputTextBox.Text = this.propertySelector.GetSelectedText();
             this.inputTextBox.BackColor = Color.White;
             // The white assignment above is overwritten at once; dark green is the colour that
             // stays.
@@ -137,23 +137,23 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
             // is and only the current selection is re-sent.
             if (this.mode <= 0)
             {
-                this.pageSelector.Visible = !this.pageSelector.Visible;
-                if (!this.pageSelector.Visible)
+                this.propertySelector.Visible = !this.propertySelector.Visible;
+                if (!this.propertySelector.Visible)
                 {
                     // Hiding the selector returns early, so no change notification is raised.
                     return;
                 }
-                this.pageSelector.BringToFront();
+                this.propertySelector.BringToFront();
                 // The selector sits in this control's parent, so the button's place in the button
                 // panel is shifted by the panel's and this control's own places.
-                this.pageSelector.Location = new Point(this.Left + this.buttonPanel.Left + button.Right + EmbeddedResourceReader.GetIntValue(47), this.Top + this.buttonPanel.Top + button.Bottom - button.Height / 2 + 2);
-                this.pageSelector.Focus();
+                this.propertySelector.Location = new Point(this.Left + this.buttonPanel.Left + button.Right + EmbeddedResourceReader.GetIntValue(47), this.Top + this.buttonPanel.Top + button.Bottom - button.Height / 2 + 2);
+                this.propertySelector.Focus();
             }
-            this.OnPageSelectorSelectionChanged(this.pageSelector, new CacheEntryArgs(this.pageSelector.GetSelectedText(), 1));
+            this.OnPropertySelected(this.propertySelector, new FilterChangedEventArgs(this.propertySelector.GetSelectedText(), 1));
         }
         else if (button == this.emptyStringButton)
         {
-            this.pageSelector.Visible = false;
+            this.propertySelector.Visible = false;
             this.inputTextBox.BackColor = Color.RoyalBlue;
             this.inputTextBox.ForeColor = Color.White;
             this.inputTextBox.ReadOnly = false;
@@ -175,22 +175,22 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
             this.inputTextBox.BackColor = Color.DarkRed;
             this.inputTextBox.Text = ResourceStrings.GetString(9738);
             this.inputTextBox.Font = new Font(this.inputTextBox.Font, FontStyle.Regular);
-            this.pageSelector.Visible = false;
+            this.propertySelector.Visible = false;
             if (this.textChanged != null)
             {
                 // Listeners get a separate resource string with kind 3, not the text shown in the
                 // box.
-                this.textChanged.Invoke(this, new CacheEntryArgs(ResourceStrings.GetString(9762), 3));
+                this.textChanged.Invoke(this, new FilterChangedEventArgs(ResourceStrings.GetString(9762), 3));
             }
         }
     }
 
-    private void InputTextBox_KeyUp(object A_0, KeyEventArgs A_1)
+    private void InputTextBox_KeyUp(object sender, KeyEventArgs e)
     {
-        TextBox textBox = A_0 as TextBox;
+        TextBox textBox = sender as TextBox;
         // Enter confirms the value (bold and notify); any other key returns the font to regular,
         // marking the value as unconfirmed.
-        if (A_1.KeyCode == Keys.Enter || A_1.KeyCode == Keys.Return)
+        if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Return)
         {
             this.HighlightInput(textBox);
         }
@@ -210,12 +210,12 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
             textBox.SelectionStart = textBox.Text.Length;
             if (this.textChanged != null)
             {
-                this.textChanged.Invoke(this, new CacheEntryArgs(textBox.Text, 2));
+                this.textChanged.Invoke(this, new FilterChangedEventArgs(textBox.Text, 2));
             }
         }
     }
 
-    private void InputTextBox_Leave(object A_0, EventArgs A_1)
+    private void InputTextBox_Leave(object sender, EventArgs e)
     {
         // Mode 3 marks that the user left the text box, so a later empty-string click keeps its
         // text instead of clearing it.
@@ -231,7 +231,7 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         // The selector is no child of this control (it is added to the parent), so it goes here.
         if (disposing)
         {
-            this.pageSelector.Dispose();
+            this.propertySelector.Dispose();
         }
         base.Dispose(disposing);
     }
@@ -355,9 +355,9 @@ internal sealed class TextPreviewControl : System.Windows.Forms.UserControl
         this.PerformLayout();
     }
 
-    private EventHandler<CacheEntryArgs> textChanged;
+    private EventHandler<FilterChangedEventArgs> textChanged;
 
-    private PageSelectorControl pageSelector;
+    private FilterPropertySelector propertySelector;
 
     private int mode;
 

@@ -6,17 +6,17 @@ using System.Windows.Forms;
 using SSMSToolsPackFeatures.Properties;
 using SSMSToolsPackFeatures.SqlEPA;
 
-#region Class PageSelectorControl
+#region Class FilterPropertySelector
 
-internal sealed class PageSelectorControl : UserControl
+internal sealed class FilterPropertySelector : UserControl
 {
-    internal PageSelectorControl()
+    internal FilterPropertySelector()
     {
         InitializeComponent();
 
         // Starts true, so the first toggle click expands the panel; each click flips the flag and
         // the arrow image.
-        isMoved = true;
+        isCollapsed = true;
 
         location = new Point(4, 3);
 
@@ -31,14 +31,14 @@ internal sealed class PageSelectorControl : UserControl
 
     #region Private Members
 
-    private EventHandler<CacheEntryArgs>
+    private EventHandler<FilterChangedEventArgs>
         selectedPropertyChangedEventHandler;
     private string selectedProperty = null;
 
     private Point location;
     private int normalHeight;
 
-    private bool isMoved;
+    private bool isCollapsed;
 
     private IContainer components;
     private Button updownButton;
@@ -48,21 +48,21 @@ internal sealed class PageSelectorControl : UserControl
 
     #region Public Methods
 
-    internal void AddSelectionChangedHandler(EventHandler<CacheEntryArgs>
+    internal void AddSelectionChangedHandler(EventHandler<FilterChangedEventArgs>
         handler)
     {
         selectedPropertyChangedEventHandler =
-            (EventHandler<CacheEntryArgs>) Delegate.Combine
+            (EventHandler<FilterChangedEventArgs>) Delegate.Combine
                 (selectedPropertyChangedEventHandler, handler);
     }
 
-    internal void RemoveSelectionChangedHandler(EventHandler<CacheEntryArgs>
+    internal void RemoveSelectionChangedHandler(EventHandler<FilterChangedEventArgs>
         handler)
     {
         if (selectedPropertyChangedEventHandler != null)
         {
             selectedPropertyChangedEventHandler =
-                (EventHandler<CacheEntryArgs>) Delegate.Remove
+                (EventHandler<FilterChangedEventArgs>) Delegate.Remove
                     (selectedPropertyChangedEventHandler, handler);
         }
     }
@@ -92,7 +92,7 @@ internal sealed class PageSelectorControl : UserControl
             SetSelectedProperty(thisButton.Text);
 
             selectedPropertyChangedEventHandler(this,
-                                                new CacheEntryArgs(
+                                                new FilterChangedEventArgs(
                                                     GetSelectedText(), 1));
 
             // Picking an option hides the panel as well as reporting it.
@@ -104,17 +104,17 @@ internal sealed class PageSelectorControl : UserControl
     {
         RadioButton thisButton;
 
-        for (int i = 0; i < SettingsCatalog.Entries.Count; i++)
+        for (int i = 0; i < FilterPropertyCatalog.Entries.Count; i++)
         {
-            SettingEntry2 op =
-                SettingsCatalog.Entries[i];
+            FilterProperty property =
+                FilterPropertyCatalog.Entries[i];
 
             thisButton = new RadioButton();
 
             thisButton.Name = "FilterComparisonOperator" + i.ToString();
-            thisButton.Text = op.GetPattern();
+            thisButton.Text = property.GetPattern();
 
-            toolTip.SetToolTip(thisButton, op.GetNote());
+            toolTip.SetToolTip(thisButton, property.GetNote());
 
             this.Controls.Add(thisButton);
 
@@ -140,17 +140,17 @@ internal sealed class PageSelectorControl : UserControl
             thisButton.AutoSize = true;
 
             thisButton.CheckedChanged += radioButton_CheckedChanged;
-            thisButton.MouseEnter += UsedForMoving;
-            thisButton.MouseLeave += TurnMovingOff;
+            thisButton.MouseEnter += HighlightOption;
+            thisButton.MouseLeave += ClearOptionHighlight;
         }
     }
 
-    private void TurnMovingOff(object sender, EventArgs e)
+    private void ClearOptionHighlight(object sender, EventArgs e)
     {
         (sender as RadioButton).BackColor = Color.White;
     }
 
-    private void UsedForMoving(object sender, EventArgs e)
+    private void HighlightOption(object sender, EventArgs e)
     {
         (sender as RadioButton).BackColor = Color.Wheat;
     }
@@ -160,14 +160,14 @@ internal sealed class PageSelectorControl : UserControl
         this.Hide();
     }
 
-    private void MouseClickWindowResize(object sender, MouseEventArgs e)
+    private void HideOnClick(object sender, MouseEventArgs e)
     {
         this.Hide();
     }
 
-    private void MoveCompleteWindow(object sender, EventArgs e)
+    private void ToggleExpanded(object sender, EventArgs e)
     {
-        if (isMoved)
+        if (isCollapsed)
         {
             // Expanding grows the height so the panel ends 14 px below the next free button slot,
             // room for the 14 px toggle strip. Example: 6 options leave location.Y at 3 + 6*20 =
@@ -179,10 +179,10 @@ internal sealed class PageSelectorControl : UserControl
             this.Height = normalHeight;
         }
 
-        isMoved = isMoved == true ? false : true;
+        isCollapsed = isCollapsed == true ? false : true;
 
         Image previous = updownButton.Image;
-        updownButton.Image = (Image) FlipImage(previous as Bitmap);
+        updownButton.Image = FlipImage(previous as Bitmap);
         previous.Dispose();
     }
 
@@ -252,7 +252,7 @@ internal sealed class PageSelectorControl : UserControl
         this.updownButton.TabStop = false;
         this.updownButton.TextAlign = ContentAlignment.MiddleCenter;
         this.updownButton.UseVisualStyleBackColor = false;
-        this.updownButton.Click += new EventHandler(this.MoveCompleteWindow);
+        this.updownButton.Click += new EventHandler(this.ToggleExpanded);
 
         this.closeButton.Location = new Point(182, 1);
         this.closeButton.Name = "closeButton";
@@ -272,7 +272,7 @@ internal sealed class PageSelectorControl : UserControl
         this.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
         this.Name = "PageSelectorControl";
         this.Size = new Size(200, 150);
-        this.MouseClick += new MouseEventHandler(this.MouseClickWindowResize);
+        this.MouseClick += new MouseEventHandler(this.HideOnClick);
         ((ISupportInitialize) this.closeButton).EndInit();
         this.ResumeLayout(false);
     }

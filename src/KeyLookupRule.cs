@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-internal sealed class HeaderRowBuilder : ListProcessor
+internal sealed class KeyLookupRule : ListProcessor
 {
-	public override IList<SummaryRow> ReadResultEvent(IList<CacheState> planNodes)
+	public override IList<SummaryRow> CheckPlan(IList<PlanNodeData> planNodes)
 	{
 		// Only the first PhysicalOp found across all nodes counts. If none exists, the result is
 		// null, so the check below returns an empty list.
 		string physicalOp = (from node in planNodes
-			from property in node.GetLookup()
+			from property in node.GetProperties()
 			where property.Key == "PhysicalOp"
 			select property.Value).FirstOrDefault();
 		List<SummaryRow> rows = new List<SummaryRow>();
