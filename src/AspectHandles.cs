@@ -119,7 +119,7 @@ internal static class EditorContextMenuAspects
 internal static class ShowPlanNodeMapperAspects
 {
     public static ExceptionHandlingAspect GetStoredItemAspect;
-    public static ExceptionHandlingAspect SetStoredItemAspect;
+    public static ExceptionHandlingAspect SetFilterControlAspect;
     public static ExceptionHandlingAspect BuildNodeDataAspect;
     public static ExceptionHandlingAspect FormatValueAspect;
     public static ExceptionHandlingAspect GetOrCreatePanelAspect;
@@ -127,7 +127,7 @@ internal static class ShowPlanNodeMapperAspects
     public static void Initialize()
     {
         GetStoredItemAspect = new ExceptionHandlingAspect();
-        SetStoredItemAspect = new ExceptionHandlingAspect();
+        SetFilterControlAspect = new ExceptionHandlingAspect();
         BuildNodeDataAspect = new ExceptionHandlingAspect();
         FormatValueAspect = new ExceptionHandlingAspect();
         GetOrCreatePanelAspect = new ExceptionHandlingAspect();

@@ -162,7 +162,7 @@ internal sealed class ShowPlanNodeMapper
         Arguments<PlanFilterControl> arguments = new Arguments<PlanFilterControl>();
         arguments.Arg0 = control;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        ShowPlanNodeMapperAspects.SetStoredItemAspect.OnEntry(args);
+        ShowPlanNodeMapperAspects.SetFilterControlAspect.OnEntry(args);
         try
         {
             this.filterControl = control;
@@ -170,7 +170,7 @@ internal sealed class ShowPlanNodeMapper
         catch (Exception exception)
         {
             args.Exception = exception;
-            ShowPlanNodeMapperAspects.SetStoredItemAspect.OnException(args);
+            ShowPlanNodeMapperAspects.SetFilterControlAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 // A swallowed exception leaves the filter control unchanged.
@@ -186,7 +186,7 @@ internal sealed class ShowPlanNodeMapper
         }
         finally
         {
-            ShowPlanNodeMapperAspects.SetStoredItemAspect.OnExit(args);
+            ShowPlanNodeMapperAspects.SetFilterControlAspect.OnExit(args);
         }
     }
 
