@@ -14,7 +14,7 @@ internal sealed partial class SelectionForm : Form
 	/// With objects, the form offers them to choose from; without, it asks for the text, which
 	/// starts as the text given.
 	/// </summary>
-	public SelectionForm(List<ScriptTarget2> objects, string text)
+	public SelectionForm(List<DatabaseTable> objects, string text)
 	{
 		InitializeComponent();
 		KeyPreview = true;
@@ -32,7 +32,7 @@ internal sealed partial class SelectionForm : Form
 
 	private void InitializeMode()
 	{
-		selectedItems = new List<ScriptTarget2>();
+		selectedItems = new List<DatabaseTable>();
 		objectsPanel.Visible = isObjectMode;
 		pathPanel.Visible = !isObjectMode;
 		folderRadioButton.Checked = isObjectMode;
@@ -84,7 +84,7 @@ internal sealed partial class SelectionForm : Form
 		}
 		foreach (object item in objectsListBox.CheckedItems)
 		{
-			selectedItems.Add(item as ScriptTarget2);
+			selectedItems.Add(item as DatabaseTable);
 		}
 		DialogResult = DialogResult.OK;
 		Close();
@@ -135,7 +135,7 @@ internal sealed partial class SelectionForm : Form
 		return 0;
 	}
 
-	public List<ScriptTarget2> GetSelectedItems()
+	public List<DatabaseTable> GetSelectedItems()
 	{
 		return selectedItems;
 	}
@@ -573,8 +573,8 @@ internal sealed partial class SelectionForm : Form
 	#region Fields
 
 	private bool isObjectMode;
-	private List<ScriptTarget2> objects;
-	private List<ScriptTarget2> selectedItems;
+	private List<DatabaseTable> objects;
+	private List<DatabaseTable> selectedItems;
 	private IContainer components;
 	private Panel pathPanel;
 	private TextBox inputTextBox;

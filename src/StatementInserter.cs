@@ -42,7 +42,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
         request.ServerConnection = Host.Connection.CurrentConnectionInfo;
         TextDocument document = ActiveDocumentLocator.GetTextDocument(DiagnosticsHost.ActiveDocumentSource.n());
         string text = document == null ? "" : document.Selection.Text.Trim();
-        List<ScriptTarget2> tables = null;
+        List<DatabaseTable> tables = null;
         if (text == "")
         {
             try
@@ -139,9 +139,9 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     }
 
     /// <summary>The user tables of the connection's database, by schema and name.</summary>
-    private static List<ScriptTarget2> ReadTables(UIConnectionInfo connectionInfo)
+    private static List<DatabaseTable> ReadTables(UIConnectionInfo connectionInfo)
     {
-        List<ScriptTarget2> tables = new List<ScriptTarget2>();
+        List<DatabaseTable> tables = new List<DatabaseTable>();
         using (SqlConnection connection = new SqlConnection(ConnectionString(connectionInfo)))
         {
             connection.Open();
@@ -150,7 +150,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             {
                 while (reader.Read())
                 {
-                    tables.Add(new ScriptTarget2(tables.Count, reader.GetString(0), reader.GetString(1)));
+                    tables.Add(new DatabaseTable(tables.Count, reader.GetString(0), reader.GetString(1)));
                 }
             }
         }
@@ -341,14 +341,14 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
         public string ProgressText;
         public ulong RowsWritten;
         public bool IsCompleted;
-        public List<ScriptTarget2> Items;
+        public List<DatabaseTable> Items;
         public ulong RowCount;
         public string FolderPath;
 
         [Log]
         public InsertRequest()
         {
-            Items = new List<ScriptTarget2>();
+            Items = new List<DatabaseTable>();
         }
     }
 

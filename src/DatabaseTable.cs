@@ -1,4 +1,4 @@
-internal sealed class ScriptTarget2
+internal sealed class DatabaseTable
 {
 	private int position;
 	private string name;
@@ -8,7 +8,7 @@ internal sealed class ScriptTarget2
 	/// Arguments come in the order position, label, name, which differs from the field order, so
 	/// callers must pass the label second.
 	/// </summary>
-	public ScriptTarget2(int position, string label, string name)
+	public DatabaseTable(int position, string label, string name)
 	{
 		SetPosition(position);
 		SetLabel(label);
