@@ -2,16 +2,16 @@ internal sealed class DatabaseTable
 {
 	private int position;
 	private string name;
-	private string label;
+	private string schema;
 
 	/// <summary>
-	/// Arguments come in the order position, label, name, which differs from the field order, so
-	/// callers must pass the label second.
+	/// Arguments come in the order position, schema, name, which differs from the field order, so
+	/// callers must pass the schema second.
 	/// </summary>
-	public DatabaseTable(int position, string label, string name)
+	public DatabaseTable(int position, string schema, string name)
 	{
 		SetPosition(position);
-		SetLabel(label);
+		SetSchema(schema);
 		SetName(name);
 	}
 
@@ -35,14 +35,14 @@ internal sealed class DatabaseTable
 		name = value;
 	}
 
-	public string GetLabel()
+	public string GetSchema()
 	{
-		return label;
+		return schema;
 	}
 
-	private void SetLabel(string value)
+	private void SetSchema(string value)
 	{
-		label = value;
+		schema = value;
 	}
 
 	public override string ToString()
@@ -51,7 +51,7 @@ internal sealed class DatabaseTable
 		// empty string.
 		string[] parts = new string[EmbeddedResourceReader.GetIntValue(25)];
 		parts[EmbeddedResourceReader.GetIntValue(0)] = ResourceStrings.GetString(42893);
-		parts[EmbeddedResourceReader.GetIntValue(1)] = GetLabel();
+		parts[EmbeddedResourceReader.GetIntValue(1)] = GetSchema();
 		parts[EmbeddedResourceReader.GetIntValue(4)] = ResourceStrings.GetString(42891);
 		parts[EmbeddedResourceReader.GetIntValue(8)] = GetName();
 		parts[EmbeddedResourceReader.GetIntValue(7)] = ResourceStrings.GetString(42935);

@@ -78,7 +78,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
         InsertRequest request = (InsertRequest)worker.f;
         bool toFiles = Offset != 3 && Offset != 4;
         IEnumerable<string> tables = request.Items.Count > 0
-            ? request.Items.Select(item => QuoteName(item.GetLabel()) + "." + QuoteName(item.GetName()))
+            ? request.Items.Select(item => QuoteName(item.GetSchema()) + "." + QuoteName(item.GetName()))
             : request.ScriptText.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(line => line.Trim());
         StringWriter script = new StringWriter();
         using (SqlConnection connection = new SqlConnection(ConnectionString(request.ServerConnection)))
