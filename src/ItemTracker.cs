@@ -6,15 +6,15 @@ internal sealed class ItemTracker
 
 	private int count;
 
-	private string label;
+	private string table;
 
-	private bool enabled;
+	private bool hasIdentity;
 
-	public ItemTracker(int count, string label)
+	public ItemTracker(int count, string table)
 	{
 		this.items = new List<string>();
 		this.SetCount(count);
-		this.SetLabel(label);
+		this.SetTable(table);
 	}
 
 	public int GetCount()
@@ -27,24 +27,24 @@ internal sealed class ItemTracker
 		this.count = value;
 	}
 
-	public string GetLabel()
+	public string GetTable()
 	{
-		return this.label;
+		return this.table;
 	}
 
-	private void SetLabel(string value)
+	private void SetTable(string value)
 	{
-		this.label = value;
+		this.table = value;
 	}
 
-	public bool IsEnabled()
+	public bool HasIdentity()
 	{
-		return this.enabled;
+		return this.hasIdentity;
 	}
 
-	private void SetEnabled(bool value)
+	private void SetHasIdentity(bool value)
 	{
-		this.enabled = value;
+		this.hasIdentity = value;
 	}
 
 	public string JoinItems()
@@ -53,7 +53,7 @@ internal sealed class ItemTracker
 		return string.Join(",", this.items);
 	}
 
-	public void AddItem(string item, bool enabled)
+	public void AddItem(string item, bool isIdentity)
 	{
 		// Case-sensitive match, so "A" and "a" are both kept.
 		if (!this.items.Contains(item))
@@ -61,9 +61,9 @@ internal sealed class ItemTracker
 			this.items.Add(item);
 			// The flag only moves from false to true, so it ends up true once any newly added
 			// entry brings true; duplicates never change it.
-			if (!this.IsEnabled())
+			if (!this.HasIdentity())
 			{
-				this.SetEnabled(enabled);
+				this.SetHasIdentity(isIdentity);
 			}
 		}
 	}

@@ -106,24 +106,24 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     /// </summary>
     internal void ExportReader(DbDataReader r, TextWriter tw, string table, SearchWorker worker)
     {
-        ItemTracker ec = new ItemTracker(r.FieldCount, table);
+        ItemTracker columns = new ItemTracker(r.FieldCount, table);
         DataTable schema = r.GetSchemaTable();
         for (int i = 0; i < r.FieldCount; i++)
         {
-            ec.AddItem(QuoteName(r.GetName(i)), (bool)schema.Rows[i]["IsAutoIncrement"]);
+            columns.AddItem(QuoteName(r.GetName(i)), (bool)schema.Rows[i]["IsAutoIncrement"]);
         }
-        if (ec.IsEnabled())
+        if (columns.HasIdentity())
         {
             WriteLineText("SET IDENTITY_INSERT " + table + " ON", tw);
         }
         ulong portion = 0;
         if (r.Read())
         {
-            while (ExportTohandler(r, tw, ec, InsertStatementsSettings.Default.BatchSize, ++portion, worker) && !r.IsClosed)
+            while (ExportTohandler(r, tw, columns, InsertStatementsSettings.Default.BatchSize, ++portion, worker) && !r.IsClosed)
             {
             }
         }
-        if (ec.IsEnabled())
+        if (columns.HasIdentity())
         {
             WriteLineText("SET IDENTITY_INSERT " + table + " OFF", tw);
         }
@@ -221,7 +221,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     }
 
     [Log]
-    private bool ExportTohandler(DbDataReader r, TextWriter tw, ItemTracker ec,
+    private bool ExportTohandler(DbDataReader r, TextWriter tw, ItemTracker columns,
               ulong rowsInPortion, ulong totalRows, SearchWorker worker)
     {
         ulong rowsWritten;
@@ -230,7 +230,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
         {
             WriteLineText("BEGIN TRANSACTION", tw);
         }
-        WriteLineText("INSERT " + ec.GetLabel() + " (" + ec.JoinItems() + ")", tw);
+        WriteLineText("INSERT " + columns.GetTable() + " (" + columns.JoinItems() + ")", tw);
         // Rows already written by earlier portions, so the progress count carries on across
         // batches: with 500 rows per portion and totalRows 3, the count starts at 1000.
         rowsWritten = rowsInPortion * (totalRows - 1);
@@ -308,7 +308,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
         if (InsertStatementsSettings.Default.NotifyClientAfterBatchEnd)
         {
             // The client notice reports the rows in this portion.
-            WriteLineText("SELECT 'INSERT " + ec.GetLabel() + "' as \"batch\", " + (rowsWritten - rowsInPortion * (totalRows - 1)) + " as \"inserted\"", tw);
+            WriteLineText("SELECT 'INSERT " + columns.GetTable() + "' as \"batch\", " + (rowsWritten - rowsInPortion * (totalRows - 1)) + " as \"inserted\"", tw);
         }
         if (InsertStatementsSettings.Default.AddGO)
         {
