@@ -104,7 +104,7 @@ internal sealed partial class SelectionForm : Form
 		return inputTextBox.Text;
 	}
 
-	public ulong GetPageCount()
+	public ulong GetRowCount()
 	{
 		return Convert.ToUInt64(countTextBox.Text);
 	}

@@ -64,7 +64,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             Offset = form.GetSelectedMode();
             request.Items = form.GetSelectedItems();
             request.ScriptText = form.GetInputText();
-            request.RowCount = form.GetPageCount();
+            request.RowCount = form.GetRowCount();
             request.FolderPath = form.GetFolderPath();
         }
         SearchWorker worker = new SearchWorker();
@@ -104,37 +104,37 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     /// Scripts the reader's rows as INSERTs into the table, BatchSize rows a statement; identity
     /// values go in between SET IDENTITY_INSERT ON and OFF.
     /// </summary>
-    internal void ExportReader(DbDataReader r, TextWriter tw, string table, SearchWorker worker)
+    internal void ExportReader(DbDataReader reader, TextWriter writer, string table, SearchWorker worker)
     {
-        ItemTracker columns = new ItemTracker(r.FieldCount, table);
-        DataTable schema = r.GetSchemaTable();
-        for (int i = 0; i < r.FieldCount; i++)
+        ItemTracker columns = new ItemTracker(reader.FieldCount, table);
+        DataTable schema = reader.GetSchemaTable();
+        for (int i = 0; i < reader.FieldCount; i++)
         {
-            columns.AddItem(QuoteName(r.GetName(i)), (bool)schema.Rows[i]["IsAutoIncrement"]);
+            columns.AddItem(QuoteName(reader.GetName(i)), (bool)schema.Rows[i]["IsAutoIncrement"]);
         }
         if (columns.HasIdentity())
         {
-            WriteLineText("SET IDENTITY_INSERT " + table + " ON", tw);
+            WriteLineText("SET IDENTITY_INSERT " + table + " ON", writer);
         }
         ulong portion = 0;
-        if (r.Read())
+        if (reader.Read())
         {
-            while (ExportTohandler(r, tw, columns, InsertStatementsSettings.Default.BatchSize, ++portion, worker) && !r.IsClosed)
+            while (ExportTohandler(reader, writer, columns, InsertStatementsSettings.Default.BatchSize, ++portion, worker) && !reader.IsClosed)
             {
             }
         }
         if (columns.HasIdentity())
         {
-            WriteLineText("SET IDENTITY_INSERT " + table + " OFF", tw);
+            WriteLineText("SET IDENTITY_INSERT " + table + " OFF", writer);
         }
     }
 
     /// <summary>Writes the values of the reader's current row as literals, comma separated.</summary>
-    private void ExportDataToBatchesAux(DbDataReader r, TextWriter tw)
+    private void ExportDataToBatchesAux(DbDataReader reader, TextWriter writer)
     {
-        for (int i = 0; i < r.FieldCount; i++)
+        for (int i = 0; i < reader.FieldCount; i++)
         {
-            WriteText((i == 0 ? "" : ", ") + Literal(r.GetValue(i), r.GetDataTypeName(i), false), tw);
+            WriteText((i == 0 ? "" : ", ") + Literal(reader.GetValue(i), reader.GetDataTypeName(i), false), writer);
         }
     }
 
@@ -221,36 +221,36 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     }
 
     [Log]
-    private bool ExportTohandler(DbDataReader r, TextWriter tw, ItemTracker columns,
-              ulong rowsInPortion, ulong totalRows, SearchWorker worker)
+    private bool ExportTohandler(DbDataReader reader, TextWriter writer, ItemTracker columns,
+              ulong rowsInPortion, ulong portion, SearchWorker worker)
     {
         ulong rowsWritten;
         const int notifyProgressOnEachX = 100;
         if (InsertStatementsSettings.Default.WrapInTransaction) // holding a transaction?
         {
-            WriteLineText("BEGIN TRANSACTION", tw);
+            WriteLineText("BEGIN TRANSACTION", writer);
         }
-        WriteLineText("INSERT " + columns.GetTable() + " (" + columns.JoinItems() + ")", tw);
+        WriteLineText("INSERT " + columns.GetTable() + " (" + columns.JoinItems() + ")", writer);
         // Rows already written by earlier portions, so the progress count carries on across
-        // batches: with 500 rows per portion and totalRows 3, the count starts at 1000.
-        rowsWritten = rowsInPortion * (totalRows - 1);
+        // batches: with 500 rows per portion and portion 3, the count starts at 1000.
+        rowsWritten = rowsInPortion * (portion - 1);
 
         if (InsertStatementsSettings.Default.UseValuesInsteadOfUnionALL)
         {
-            WriteText("VALUES", tw);
+            WriteText("VALUES", writer);
         }
         for (ulong rowIterator = 0; rowIterator < rowsInPortion; rowIterator++)
         {
             if (InsertStatementsSettings.Default.UseValuesInsteadOfUnionALL)
             {
-                WriteText("(", tw);
+                WriteText("(", writer);
             }
             else
             {
-                WriteText("SELECT ", tw);
+                WriteText("SELECT ", writer);
             }
 
-            ExportDataToBatchesAux(r, tw);
+            ExportDataToBatchesAux(reader, writer);
 
             rowsWritten++;
             // Progress is reported only when the running count is a multiple of 100, which keeps
@@ -265,18 +265,18 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             // The row for this iteration is written before advancing, so when Read returns false
             // the statement is closed here and the reader is closed, ending this portion early
             // even if rowsInPortion is not reached.
-            if (!r.Read())
+            if (!reader.Read())
             {
                 if (InsertStatementsSettings.Default.UseValuesInsteadOfUnionALL)
                 {
-                    WriteLineText(")", tw);
+                    WriteLineText(")", writer);
                 }
                 else
                 {
-                    WriteLineText("", tw);
+                    WriteLineText("", writer);
                 }
 
-                r.Close();
+                reader.Close();
                 break;
             }
 
@@ -284,12 +284,12 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             {
                 // A trailing comma or UNION ALL is written only between rows, so the last row of a
                 // full portion ends the statement cleanly.
-                WriteLineText(rowIterator < rowsInPortion - 1 ? ")," : ")", tw);
+                WriteLineText(rowIterator < rowsInPortion - 1 ? ")," : ")", writer);
                 // no comma at ending rows
             }
             else
             {
-                WriteLineText(rowIterator < rowsInPortion - 1 ? " UNION ALL" : "", tw);
+                WriteLineText(rowIterator < rowsInPortion - 1 ? " UNION ALL" : "", writer);
             }
 
             // Cancellation returns before COMMIT and GO are written, so a cancelled script may
@@ -302,18 +302,18 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
 
         if (InsertStatementsSettings.Default.WrapInTransaction) // holding a transaction?
         {
-            WriteLineText("COMMIT TRANSACTION", tw);
+            WriteLineText("COMMIT TRANSACTION", writer);
         }
 
         if (InsertStatementsSettings.Default.NotifyClientAfterBatchEnd)
         {
             // The client notice reports the rows in this portion.
-            WriteLineText("SELECT 'INSERT " + columns.GetTable() + "' as \"batch\", " + (rowsWritten - rowsInPortion * (totalRows - 1)) + " as \"inserted\"", tw);
+            WriteLineText("SELECT 'INSERT " + columns.GetTable() + "' as \"batch\", " + (rowsWritten - rowsInPortion * (portion - 1)) + " as \"inserted\"", writer);
         }
         if (InsertStatementsSettings.Default.AddGO)
         {
             // The extra newline leaves a blank line between GO-separated batches.
-            WriteLineText("GO" + Environment.NewLine, tw);
+            WriteLineText("GO" + Environment.NewLine, writer);
         }
 
         if (worker.CancellationPending)
