@@ -13,15 +13,15 @@ internal sealed partial class ColumnNameCopier : FormatterBase
     }
 
     /// <summary>
-    /// The base entry point always copies plain column names; CopyFocusedValue with option set is
+    /// The base entry point always copies plain column names; CopyFocusedValue with cellValue set is
     /// the way to request the other form.
     /// </summary>
-    public override void ApplyOffset(int methodIndex)
+    public override void ApplyOffset(int offset)
     {
-        CopyFocusedValue(methodIndex, false);
+        CopyFocusedValue(offset, false);
     }
 
-    public void CopyFocusedValue(int methodIndex, bool option)
+    public void CopyFocusedValue(int offset, bool cellValue)
     {
         if (!InsertStatementsSettings.Default.Enabled)
         {
@@ -31,7 +31,7 @@ internal sealed partial class ColumnNameCopier : FormatterBase
 
         // Offset must be stored before building text, because CopyCellNameToClipboard picks
         // insert-or-copy from it afterwards.
-        Offset = methodIndex;
+        Offset = offset;
 
         // Collections are refreshed on each call, so a grid focused since the last command is
         // found.
@@ -42,18 +42,18 @@ internal sealed partial class ColumnNameCopier : FormatterBase
         if (grid == null)
             return;
 
-        string data = BuildColumnNames(grid, option);
+        string data = BuildColumnNames(grid, cellValue);
         CopyCellNameToClipboard(data);
     }
 
     /// <summary>
-    /// With option set, the text of the grid's current cell ("NULL" for null); otherwise the
+    /// With cellValue set, the text of the grid's current cell ("NULL" for null); otherwise the
     /// grid's column names, comma separated.
     /// </summary>
-    private string BuildColumnNames(GridControl grid, bool option)
+    private string BuildColumnNames(GridControl grid, bool cellValue)
     {
         StorageViewBase storage = grid.GridStorage;
-        if (!option)
+        if (!cellValue)
             return ColumnNames(storage);
 
         long row;

@@ -17,11 +17,11 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 	/// Entry point for the command; the int both selects the output target and is kept in Offset
 	/// for OutputStatements to read.
 	/// </summary>
-	public override void ApplyOffset(int a)
+	public override void ApplyOffset(int offset)
 	{
 		MethodExecutionArgs args = new MethodExecutionArgs(null, new Arguments<int>
 		{
-			Arg0 = a
+			Arg0 = offset
 		});
 		// The aspect's OnEntry, OnException and OnExit wrap the whole body, so OnExit runs even on
 		// the early returns.
@@ -34,7 +34,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 				return;
 			}
 			// Set before output so OutputStatements sees the current choice.
-			Offset = a;
+			Offset = offset;
 			DiagnosticsHost.GridFinder.PopulateCollections();
 			gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
 			GridControl focusedGrid = gridControls.Where(grid => grid.Focused).FirstOrDefault();
@@ -70,11 +70,11 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		}
 	}
 
-	private void OutputStatements(string a)
+	private void OutputStatements(string statements)
 	{
 		MethodExecutionArgs args = new MethodExecutionArgs(null, new Arguments<string>
 		{
-			Arg0 = a
+			Arg0 = statements
 		});
 		AspectHandles47.h.OnEntry(args);
 		try
@@ -85,7 +85,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 				try
 				{
 					DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
-					base.InsertText(a);
+					base.InsertText(statements);
 				}
 				finally
 				{
@@ -94,7 +94,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 			}
 			else if (Offset == EmbeddedResourceReader.GetIntValue(7))
 			{
-				Clipboard.SetText(a, TextDataFormat.UnicodeText);
+				Clipboard.SetText(statements, TextDataFormat.UnicodeText);
 				MessageBox.Show(ResourceStrings.GetString(37758), ResourceStrings.GetString(37815), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 		}

@@ -13,7 +13,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
     {
     }
 
-    public override void ApplyOffset(int methodIndex)
+    public override void ApplyOffset(int offset)
     {
         if (!InsertStatementsSettings.Default.Enabled)
         {
@@ -23,7 +23,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
 
         // Offset is set before the text is built, since CopySelectedCellRowAndHeader reads it to
         // choose the target.
-        Offset = methodIndex;
+        Offset = offset;
 
         DiagnosticsHost.GridFinder.PopulateCollections();
         gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
@@ -123,7 +123,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
     /// Numbers and booleans are returned bare; every other type is wrapped in the same delimiter
     /// string on both sides.
     /// </summary>
-    protected override string FormatValue(Type type, object value, bool flag, string dataTypeName)
+    protected override string FormatValue(Type type, object value, bool trimText, string dataTypeName)
     {
         // Only strings and the fallback type pass through EscapeText; Guid, base64 and date text
         // are wrapped unescaped.
