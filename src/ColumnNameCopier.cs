@@ -29,7 +29,7 @@ internal sealed partial class ColumnNameCopier : FormatterBase
             return;
         }
 
-        // Offset must be stored before building text, because CopyCellNameToClipboard picks
+        // Offset must be stored before building text, because OutputText picks
         // insert-or-copy from it afterwards.
         Offset = offset;
 
@@ -43,7 +43,7 @@ internal sealed partial class ColumnNameCopier : FormatterBase
             return;
 
         string data = BuildColumnNames(grid, cellValue);
-        CopyCellNameToClipboard(data);
+        OutputText(data);
     }
 
     /// <summary>
@@ -65,7 +65,7 @@ internal sealed partial class ColumnNameCopier : FormatterBase
         return value is DBNull ? "NULL" : Convert.ToString(value, CultureInfo.InvariantCulture);
     }
 
-    private void CopyCellNameToClipboard(string data)
+    private void OutputText(string data)
     {
         // Offsets other than the two matched here do nothing after the text is built.
         if (Offset == EmbeddedResourceReader.GetIntValue(8))

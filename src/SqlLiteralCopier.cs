@@ -21,7 +21,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
             return;
         }
 
-        // Offset is set before the text is built, since CopySelectedCellRowAndHeader reads it to
+        // Offset is set before the text is built, since OutputText reads it to
         // choose the target.
         Offset = offset;
 
@@ -33,7 +33,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
             return;
 
         string data = BuildFocusedText(grid);
-        CopySelectedCellRowAndHeader(data);
+        OutputText(data);
     }
 
     /// <summary>The selected cells as literals: a row's cells comma separated, one line a row.</summary>
@@ -95,7 +95,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
         return builder.ToString();
     }
 
-    private void CopySelectedCellRowAndHeader(string data)
+    private void OutputText(string data)
     {
         // Any offset other than the two matched here leaves the built text unused.
         if (Offset == EmbeddedResourceReader.GetIntValue(8))
