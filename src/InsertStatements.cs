@@ -140,19 +140,19 @@ internal class FormatterBase : StatementWriter
                     }
                     // Quotes inside the text are doubled before the delimiters are added.
                     // Reversing the order would double the delimiters too and break the literal.
-                    string v = value.ToString().Replace(ResourceStrings.GetString(40415), ResourceStrings.GetString(40413));
+                    string text = value.ToString().Replace(ResourceStrings.GetString(40415), ResourceStrings.GetString(40413));
                     if (trim_text)
                     {
                         // Trimming happens after escaping and only removes surrounding whitespace,
                         // so the escaping is kept. Only the text is trimmed, never the added
                         // delimiters.
-                        v = string.Concat(prefixed ? ResourceStrings.GetString(40408) : ResourceStrings.GetString(40415), v.Trim(), ResourceStrings.GetString(40415));
+                        text = string.Concat(prefixed ? ResourceStrings.GetString(40408) : ResourceStrings.GetString(40415), text.Trim(), ResourceStrings.GetString(40415));
                     }
                     else
                     {
-                        v = string.Concat(prefixed ? ResourceStrings.GetString(40408) : ResourceStrings.GetString(40415), v, ResourceStrings.GetString(40415));
+                        text = string.Concat(prefixed ? ResourceStrings.GetString(40408) : ResourceStrings.GetString(40415), text, ResourceStrings.GetString(40415));
                     }
-                    result = v;
+                    result = text;
                 }
             }
             else if (value_type == typeof(System.Guid))
@@ -174,7 +174,7 @@ internal class FormatterBase : StatementWriter
                 // hyphens. For example, {0x1F, 0xA0} gives "1F-A0". The Replace removes the
                 // resource-defined separator before the prefix is added. Binary literals are never
                 // quoted, whatever quote_output says.
-                result = ResourceStrings.GetString(40391) + System.BitConverter.ToString((byte[])value).Replace(ResourceStrings.GetString(40386), "").ToString();
+                result = ResourceStrings.GetString(40391) + System.BitConverter.ToString((byte[])value).Replace(ResourceStrings.GetString(40386), "");
             }
             else if (value_type == typeof(System.DateTime))
             {
@@ -205,28 +205,28 @@ internal class FormatterBase : StatementWriter
             }
             else if (value_type == typeof(System.DateTimeOffset))
             {
-                string text2 = ((System.DateTimeOffset)value).ToString(ResourceStrings.GetString(40498), System.Globalization.CultureInfo.InvariantCulture);
+                string text = ((System.DateTimeOffset)value).ToString(ResourceStrings.GetString(40498), System.Globalization.CultureInfo.InvariantCulture);
                 if (!quote_output)
                 {
-                    result = text2;
+                    result = text;
                 }
                 else
                 {
-                    result = ResourceStrings.GetString(40415) + text2 + ResourceStrings.GetString(40415);
+                    result = ResourceStrings.GetString(40415) + text + ResourceStrings.GetString(40415);
                 }
             }
             else if (value_type == typeof(System.TimeSpan))
             {
                 // TimeSpan.ToString() uses the constant format, which does not depend on culture.
                 // For example, 1 day 2 h 3 min gives "1.02:03:00".
-                string text3 = ((System.TimeSpan)value).ToString();
+                string text = ((System.TimeSpan)value).ToString();
                 if (!quote_output)
                 {
-                    result = text3;
+                    result = text;
                 }
                 else
                 {
-                    result = ResourceStrings.GetString(40415) + text3 + ResourceStrings.GetString(40415);
+                    result = ResourceStrings.GetString(40415) + text + ResourceStrings.GetString(40415);
                 }
             }
             else if (value_type == typeof(float) || value_type == typeof(double))
@@ -238,8 +238,7 @@ internal class FormatterBase : StatementWriter
             }
             else if (value_type == typeof(decimal))
             {
-                decimal d = (decimal)value;
-                result = d.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                result = ((decimal)value).ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (value_type == typeof(bool))
             {
@@ -330,10 +329,9 @@ internal sealed partial class GridInserter : FormatterBase
             Offset = offset;
             DiagnosticsHost.GridFinder.PopulateCollections();
             gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
-            System.Collections.Generic.IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> list = gridControls;
             // Only the focused grid is used. If no grid has focus, nothing is generated and
             // nothing is shown.
-            Microsoft.SqlServer.Management.UI.Grid.GridControl gridControl = list.Where(gc => gc.Focused).FirstOrDefault<Microsoft.SqlServer.Management.UI.Grid.GridControl>();
+            Microsoft.SqlServer.Management.UI.Grid.GridControl gridControl = gridControls.Where(gc => gc.Focused).FirstOrDefault<Microsoft.SqlServer.Management.UI.Grid.GridControl>();
             if (gridControl != null)
             {
                 string statements = this.BuildStatements(gridControl);
@@ -365,11 +363,11 @@ internal sealed partial class GridInserter : FormatterBase
         }
     }
 
-    private void flushToBufferOrClipbourd(string istmts)
+    private void flushToBufferOrClipbourd(string statements)
     {
         PostSharp.Aspects.MethodExecutionArgs args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<string>
         {
-            Arg0 = istmts
+            Arg0 = statements
         });
         AspectHandles43.h.OnEntry(args);
         try
@@ -383,7 +381,7 @@ internal sealed partial class GridInserter : FormatterBase
                     // The two calls form a pair around the insert. The finally makes sure the
                     // second call runs even if InsertText throws.
                     DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
-                    base.InsertText(istmts);
+                    base.InsertText(statements);
                 }
                 finally
                 {
@@ -394,7 +392,7 @@ internal sealed partial class GridInserter : FormatterBase
             {
                 // The clipboard is set before the message, so the message only appears once the
                 // copy has succeeded.
-                System.Windows.Forms.Clipboard.SetText(istmts, (System.Windows.Forms.TextDataFormat)EmbeddedResourceReader.GetIntValue(1));
+                System.Windows.Forms.Clipboard.SetText(statements, (System.Windows.Forms.TextDataFormat)EmbeddedResourceReader.GetIntValue(1));
                 System.Windows.Forms.MessageBox.Show(ResourceStrings.GetString(40594), ResourceStrings.GetString(40616), (System.Windows.Forms.MessageBoxButtons)EmbeddedResourceReader.GetIntValue(0), (System.Windows.Forms.MessageBoxIcon)EmbeddedResourceReader.GetIntValue(46));
             }
         }
@@ -459,34 +457,34 @@ internal sealed partial class GridRowExporter : FormatterBase
     }
 
     /// <summary>Appends the grid's statements, reporting the share of all rows done.</summary>
-    private void AppendGridRows(Microsoft.SqlServer.Management.UI.Grid.GridControl grid, int tableIndex, System.Text.StringBuilder collector, SearchWorker e, long rowOffset, long totalRows)
+    private void AppendGridRows(Microsoft.SqlServer.Management.UI.Grid.GridControl grid, int tableIndex, System.Text.StringBuilder collector, SearchWorker worker, long rowOffset, long totalRows)
     {
-        AppendStatements(grid, tableIndex, collector, row => e.ReportProgress((int)((rowOffset + row + 1) * 100 / totalRows)));
+        AppendStatements(grid, tableIndex, collector, row => worker.ReportProgress((int)((rowOffset + row + 1) * 100 / totalRows)));
     }
 
     /// <summary>
     /// Generates 'INSERT' statements from all <see cref="T:Microsoft.SqlServer.Management.UI.Grid.GridControl"/> result grids.
     /// </summary>
-    private bool TryGetAllStatements(SearchWorker e)
+    private bool TryGetAllStatements(SearchWorker worker)
     {
         bool result = false;
 
         PostSharp.Aspects.MethodExecutionArgs @if = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
         {
-            Arg0 = e
+            Arg0 = worker
         });
         AspectHandles44.f.OnEntry(@if);
 
         try
         {
-            // On entry, e.f must hold the total row count as a boxed long. The unboxing cast fails
+            // On entry, worker.f must hold the total row count as a boxed long. The unboxing cast fails
             // for any other boxed type. A null value ends the run without output.
-            if (e.f == null)
+            if (worker.f == null)
             {
                 return EmbeddedResourceReader.GetIntValue(0) != 0;
             }
 
-            long totalRows = (long)e.f;
+            long totalRows = (long)worker.f;
             System.Text.StringBuilder collector = new System.Text.StringBuilder();
             long rowOffset = EmbeddedResourceReader.GetIntValue(0);
             int tableIndex = EmbeddedResourceReader.GetIntValue(0);
@@ -494,8 +492,8 @@ internal sealed partial class GridRowExporter : FormatterBase
             for (; tableIndex < gridControls.Count; tableIndex += EmbeddedResourceReader.GetIntValue(1))
             {
                 // Cancellation is checked only between grids. A grid that has started is finished
-                // first. The partial text is then discarded, and e.f keeps the row count.
-                if (e.CancellationPending)
+                // first. The partial text is then discarded, and worker.f keeps the row count.
+                if (worker.CancellationPending)
                 {
                     return EmbeddedResourceReader.GetIntValue(0) != 0;
                 }
@@ -504,15 +502,15 @@ internal sealed partial class GridRowExporter : FormatterBase
                 // Grids are numbered from one in the output. rowOffset is the running row total of
                 // the earlier grids. For example, with grids of 10 and 5 rows, the second grid
                 // starts at offset 10.
-                this.AppendGridRows(gridControl, tableIndex + EmbeddedResourceReader.GetIntValue(1), collector, e, rowOffset, totalRows);
+                this.AppendGridRows(gridControl, tableIndex + EmbeddedResourceReader.GetIntValue(1), collector, worker, rowOffset, totalRows);
                 rowOffset += gridControl.GridStorage.NumRows();
             }
 
-            e.ReportProgress(EmbeddedResourceReader.GetIntValue(66));
+            worker.ReportProgress(EmbeddedResourceReader.GetIntValue(66));
 
-            // e.f now changes from the row count to the collected text. TryCopyToBuffer relies on
+            // worker.f now changes from the row count to the collected text. TryCopyToBuffer relies on
             // this and calls ToString on it.
-            e.f = collector;
+            worker.f = collector;
             result = EmbeddedResourceReader.GetIntValue(1) != 0;
         }
         catch (System.Exception ex)
@@ -544,20 +542,20 @@ internal sealed partial class GridRowExporter : FormatterBase
     /// <summary>
     /// Copies the collected output to its target.
     /// </summary>
-    private bool TryCopyToBuffer(SearchWorker e)
+    private bool TryCopyToBuffer(SearchWorker worker)
     {
         bool result = false;
 
         PostSharp.Aspects.MethodExecutionArgs @add = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<SearchWorker>
         {
-            Arg0 = e
+            Arg0 = worker
         });
         AspectHandles44.h.OnEntry(@add);
 
         try
         {
-            // A null e.f means nothing was collected, so no target is written.
-            if (e.f == null)
+            // A null worker.f means nothing was collected, so no target is written.
+            if (worker.f == null)
             {
                 return EmbeddedResourceReader.GetIntValue(0) != 0;
             }
@@ -569,7 +567,7 @@ internal sealed partial class GridRowExporter : FormatterBase
                     // The same paired calls as the single-grid path. The finally keeps them
                     // balanced if InsertText throws.
                     DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
-                    base.InsertText(e.f.ToString());
+                    base.InsertText(worker.f.ToString());
                 }
                 finally
                 {
@@ -578,7 +576,7 @@ internal sealed partial class GridRowExporter : FormatterBase
             }
             else if (Offset == EmbeddedResourceReader.GetIntValue(7))
             {
-                System.Windows.Forms.Clipboard.SetText(e.f.ToString(), (System.Windows.Forms.TextDataFormat)EmbeddedResourceReader.GetIntValue(1));
+                System.Windows.Forms.Clipboard.SetText(worker.f.ToString(), (System.Windows.Forms.TextDataFormat)EmbeddedResourceReader.GetIntValue(1));
                 System.Windows.Forms.MessageBox.Show(ResourceStrings.GetString(36887), ResourceStrings.GetString(36959), (System.Windows.Forms.MessageBoxButtons)EmbeddedResourceReader.GetIntValue(0), (System.Windows.Forms.MessageBoxIcon)EmbeddedResourceReader.GetIntValue(46));
             }
 
