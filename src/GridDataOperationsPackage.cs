@@ -142,7 +142,7 @@ public class GridDataOperationsPackage : PackageBase
 
     private bool ShowConfig()
     {
-        using (var configfrm = new SettingsDialog2())
+        using (var configfrm = new GridDataOperationsSettingsDialog())
             configfrm.ShowDialog();
         return true;
     }

@@ -138,7 +138,7 @@ public class InsertStatementsPackage : PackageBase
     /// </summary>
     bool ShowOptions()
     {
-        using (OptionsDialog3 dialog = new OptionsDialog3())
+        using (InsertStatementsOptionsDialog dialog = new InsertStatementsOptionsDialog())
         {
             dialog.ShowDialog();
         }

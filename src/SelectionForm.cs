@@ -211,7 +211,7 @@ internal sealed partial class SelectionForm : Form
 
 	private void optionsButton_Click(object sender, EventArgs e)
 	{
-		using (OptionsDialog3 dialog = new OptionsDialog3())
+		using (InsertStatementsOptionsDialog dialog = new InsertStatementsOptionsDialog())
 		{
 			dialog.ShowDialog();
 		}

@@ -31,18 +31,18 @@ internal class SettingsGridDialog : Form
 }
 
 /// <summary>The INSERT statements options.</summary>
-internal sealed class OptionsDialog3 : SettingsGridDialog
+internal sealed class InsertStatementsOptionsDialog : SettingsGridDialog
 {
-    public OptionsDialog3()
+    public InsertStatementsOptionsDialog()
         : base(SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default, "Insert Statements Options")
     {
     }
 }
 
 /// <summary>The grid data operations settings: whether the feature is on and the decimals of the statistics.</summary>
-internal sealed class SettingsDialog2 : SettingsGridDialog
+internal sealed class GridDataOperationsSettingsDialog : SettingsGridDialog
 {
-    public SettingsDialog2()
+    public GridDataOperationsSettingsDialog()
         : base(SSMSToolsPackFeatures.GridDataOperations.GridDataOperationsSettings.Default, "Grid Data Operations Settings")
     {
     }
