@@ -60,7 +60,7 @@ public class FocusedGrids
     public IList<GridControl> ControlOrAncestorFocused { get; } = new List<GridControl>();
 
     /// <summary>Repaints the grids.</summary>
-    public void b()
+    public void Repaint()
     {
         foreach (GridControl grid in ControlOrAncestorFocused)
             grid.Invalidate();

@@ -75,7 +75,7 @@ public partial class SearchTabPage : PackageBase
         try
         {
             if (base.Host.GridFinder.Collections != null && base.Host.GridFinder.Collections.Focus != null)
-                base.Host.GridFinder.Collections.Focus.b();
+                base.Host.GridFinder.Collections.Focus.Repaint();
         }
         catch 
         {
