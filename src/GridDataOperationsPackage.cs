@@ -12,10 +12,6 @@ using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.VisualStudio.CommandBars;
 using PostSharp.Patterns.Diagnostics;
 
-/// <summary>
-/// Runs once before any instance exists, so the settings context key is set before Settings or
-/// FormatNumber read any value.
-/// </summary>
 [ComVisible(false)]
 [Log]
 public class GridDataOperationsPackage : PackageBase
@@ -24,8 +20,12 @@ public class GridDataOperationsPackage : PackageBase
     private Window2 _resultsToolWin;
     private object _gridResultsCtlHandle;
     private Window2 _gridResultsToolWin;
-    private List<int> _visibleToolboxes = new List<int>();
+    private List<int> _mirroredGrids = new List<int>();
 
+    /// <summary>
+    /// Runs once before any instance exists, so the settings context key is set before Settings or
+    /// FormatNumber read any value.
+    /// </summary>
     static GridDataOperationsPackage()
     {
         GridDataOperationsSettings.Default.Context["EditorPackage"] = "DataCopyPackage";
@@ -35,17 +35,17 @@ public class GridDataOperationsPackage : PackageBase
     /// Formats a number using the configured count of decimal places, always with invariant culture
     /// so the output does not depend on the user's locale.
     /// </summary>
-    public static string FormatNumber(double val)
+    public static string FormatNumber(double value)
     {
-        short rnd = GridDataOperationsSettings.Default.NumberOfDecimalPlaces;
+        short places = GridDataOperationsSettings.Default.NumberOfDecimalPlaces;
         // A setting of -1 skips the custom format and uses the default round-trip-free ToString
         // output.
-        if (rnd == -1)
-            return val.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        if (places == -1)
+            return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         // The pattern is "F" followed by the places, e.g. a setting of 2 builds "F2".
-        string fmt = "F" + rnd;
-        return val.ToString(fmt, System.Globalization.CultureInfo.InvariantCulture);
+        string format = "F" + places;
+        return value.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ public class GridDataOperationsPackage : PackageBase
                                                          ResourceStrings.GetString(35581),
                                                          ResourceStrings.GetString(35584),
                                                          0, "", vsCommandStyle.vsCommandStyleText);
-            toggleButton.AddClickHandler(new CommandControl.ClickHandler(ToggleResultToggleBox));
+            toggleButton.AddClickHandler(new CommandControl.ClickHandler(ToggleGridResultsWindow));
             toggleButton.InsertIntoCommandBar(mainCommandBar, mainCommandBar.Controls.Count + 1, false);
             // The toggle command appears both in the main popup and in the grid context menu;
             // settings only in the grid context menu.
@@ -142,8 +142,8 @@ public class GridDataOperationsPackage : PackageBase
 
     private bool ShowConfig()
     {
-        using (var configfrm = new GridDataOperationsSettingsDialog())
-            configfrm.ShowDialog();
+        using (var dialog = new GridDataOperationsSettingsDialog())
+            dialog.ShowDialog();
         return true;
     }
 
@@ -183,16 +183,16 @@ public class GridDataOperationsPackage : PackageBase
     /// Mirrors a newly focused grid into the grid-results window, but only while that window is
     /// visible.
     /// </summary>
-    private void GridCtl_GotFocus(object s, EventArgs a)
+    private void GridCtl_GotFocus(object sender, EventArgs e)
     {
         if (!_gridResultsToolWin.Visible)
             return;
 
-        var gridCtl = s as GridControl;
+        var gridCtl = sender as GridControl;
         int gridCtlHashCode = gridCtl.GetHashCode();
         // The grid's hash code is the key, so a grid that already has focus is not added a second
         // time.
-        if (_visibleToolboxes.Contains(gridCtlHashCode))
+        if (_mirroredGrids.Contains(gridCtlHashCode))
             return;
 
         // 1-based position of this grid among the grid controls sharing its parent.
@@ -204,29 +204,29 @@ public class GridDataOperationsPackage : PackageBase
         while (parent.Parent != null)
             parent = parent.Parent;
 
-        EnvDTE.Document oDocument;
-        if ((oDocument = Host.WindowTracker.FindDocument(parent)) == null)
+        EnvDTE.Document document;
+        if ((document = Host.WindowTracker.FindDocument(parent)) == null)
             return;
 
-        Color col = WindowColoringHelper.FindControlColor(parent);
+        Color color = WindowColoringHelper.FindControlColor(parent);
 
-        string caption = string.Format(ResourceStrings.GetString(35715), viewIndex, oDocument.ActiveWindow.Caption);
-        (_gridResultsCtlHandle as GridResultsToolWindow).SetActiveGrid(gridCtl, caption, col);
+        string caption = string.Format(ResourceStrings.GetString(35715), viewIndex, document.ActiveWindow.Caption);
+        (_gridResultsCtlHandle as GridResultsToolWindow).SetActiveGrid(gridCtl, caption, color);
 
         // Recorded only after the grid was handed to the window, so an early return leaves it
         // eligible for the next focus.
-        _visibleToolboxes.Add(gridCtlHashCode);
+        _mirroredGrids.Add(gridCtlHashCode);
         _gridResultsToolWin.Caption = ResourceStrings.GetString(35686);
     }
 
     /// <summary>
     /// Undoes GridCtl_GotFocus: forgets the key and removes the grid from the window.
     /// </summary>
-    private void GridCtl_LostFocus(object s, EventArgs e)
+    private void GridCtl_LostFocus(object sender, EventArgs e)
     {
-        var gridCtl = s as GridControl;
+        var gridCtl = sender as GridControl;
 
-        _visibleToolboxes.Remove(gridCtl.GetHashCode());
+        _mirroredGrids.Remove(gridCtl.GetHashCode());
         (_gridResultsCtlHandle as GridResultsToolWindow).RemoveGrid(gridCtl);
     }
 
@@ -234,7 +234,7 @@ public class GridDataOperationsPackage : PackageBase
     /// When the feature is disabled the window is forced hidden and the command reports failure
     /// instead of toggling.
     /// </summary>
-    private bool ToggleResultToggleBox()
+    private bool ToggleGridResultsWindow()
     {
         if (!CanGridContentCommand())
         {
@@ -278,7 +278,7 @@ public class GridDataOperationsPackage : PackageBase
         foreach (GridControl gridCtl in gridControls)
             if (gridCtl.Focused)
             {
-                Color col = WindowColoringHelper.FindControlColor(Host.QueryEditor.EditorControl);
+                Color color = WindowColoringHelper.FindControlColor(Host.QueryEditor.EditorControl);
 
                 string caption = Host.Dte.ActiveWindow.Caption;
                 _resultsToolWin.Caption = ResourceStrings.GetString(35785) + caption;
@@ -287,7 +287,7 @@ public class GridDataOperationsPackage : PackageBase
                 var resultsCtl = _resultsCtlHandle as ResultsToolWindowHost;
                 // Cleared first so only the focused grid is shown.
                 resultsCtl.Clear();
-                resultsCtl.ShowGrid(viewIndex, _resultsToolWin.Caption, gridCtl, col);
+                resultsCtl.ShowGrid(viewIndex, _resultsToolWin.Caption, gridCtl, color);
 
                 break;
             }
@@ -313,14 +313,14 @@ public class GridDataOperationsPackage : PackageBase
         foreach (GridControl gridCtl in gridControls)
             if (gridCtl.Focused)
             {
-                Color col = WindowColoringHelper.FindControlColor(Host.QueryEditor.EditorControl);
+                Color color = WindowColoringHelper.FindControlColor(Host.QueryEditor.EditorControl);
 
                 string caption = Host.Dte.ActiveWindow.Caption;
                 _resultsToolWin.Caption = ResourceStrings.GetString(35822) + caption;
                 _resultsToolWin.Visible = true;
 
                 var resultsCtl = _resultsCtlHandle as ResultsToolWindowHost;
-                resultsCtl.AddGrid(viewIndex, _resultsToolWin.Caption, gridCtl, col);
+                resultsCtl.AddGrid(viewIndex, _resultsToolWin.Caption, gridCtl, color);
 
                 break;
             }
