@@ -23,8 +23,8 @@ public class StatisticsCalculator
         {
             n.Used = values.Count;
             var data = values.OrderBy(a => a).ToList();
-            ((FrequencyTracker<double>)n).Primary = data[0];
-            ((FrequencyTracker<double>)n).Secondary = data[data.Count - 1];
+            n.Primary = data[0];
+            n.Secondary = data[data.Count - 1];
 
             int l = 0;
             double s = 0;
@@ -32,12 +32,12 @@ public class StatisticsCalculator
 
             foreach (var v in data)
             {
-                n.Primary += v;
-                if (!((FrequencyTracker<double>)n).Counts.ContainsKey(v))
+                n.Sum += v;
+                if (!n.Counts.ContainsKey(v))
                 {
-                    ((FrequencyTracker<double>)n).Counts.Add(v, 0);
+                    n.Counts.Add(v, 0);
                 }
-                ((FrequencyTracker<double>)n).Counts[v]++;
+                n.Counts[v]++;
 
                 l++;
                 double m2 = m;
@@ -48,22 +48,22 @@ public class StatisticsCalculator
 
             }
 
-            ((Measurement)n).Limit = ((FrequencyTracker<double>)n).Counts.Count;
+            n.Limit = n.Counts.Count;
 
             int count = data.Count;
             bool odd = (count % 2) > 0;
             if (odd)
             {
                 // Odd count takes the single middle item: for 5 values, index 2.
-                n.Secondary = data[(count + 1) / 2 - 1];
+                n.Median = data[(count + 1) / 2 - 1];
             }
             else
             {
                 // Even count averages the two middle items: for 4 values, indexes 1 and 2.
-                n.Secondary = (data[count / 2 - 1] + data[count / 2]) / 2;
+                n.Median = (data[count / 2 - 1] + data[count / 2]) / 2;
             }
             // Divides by the count, not count minus one, so this is the population spread.
-            n.Limit = Math.Sqrt(s / l);
+            n.StandardDeviation = Math.Sqrt(s / l);
             return n;
 
         }

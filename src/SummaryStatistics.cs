@@ -7,19 +7,19 @@ using System.Collections.Generic;
 public class SummaryStatistics : FrequencyTracker<double>
 {
     /// <summary>
-    /// Gets or sets the primary value.
+    /// Gets or sets the sum of the values.
     /// </summary>
-    public new double Primary { get; set; }
+    public double Sum { get; set; }
 
     /// <summary>
-    /// Gets or sets the secondary value.
+    /// Gets or sets the median of the values.
     /// </summary>
-    public new double Secondary { get; set; }
+    public double Median { get; set; }
 
     /// <summary>
-    /// Gets the primary value averaged over the item count.
+    /// Gets the sum averaged over the item count.
     /// </summary>
-    public new double Counts
+    public double Mean
     {
         get
         {
@@ -27,18 +27,17 @@ public class SummaryStatistics : FrequencyTracker<double>
             // infinity for a double.
             if (Used != 0L)
             {
-                // Uses this class's Primary, not the hidden base member of the same name; for
-                // example 12.0 over 4 items gives 3.0.
-                return Primary / Used;
+                // For example 12.0 over 4 items gives 3.0.
+                return Sum / Used;
             }
             return EmbeddedResourceReader.GetDoubleValue(2);
         }
     }
 
     /// <summary>
-    /// Gets or sets the limit.
+    /// Gets or sets the standard deviation of the values.
     /// </summary>
-    public new double Limit { get; set; }
+    public double StandardDeviation { get; set; }
 
     /// <summary>
     /// Builds a multi-line text summary.
@@ -48,10 +47,10 @@ public class SummaryStatistics : FrequencyTracker<double>
         // The base summary comes first, then one line per figure; each label is looked up by id
         // and each value goes through FormatKey.
         return base.Describe()
-            + ResourceStrings.GetString(32881) + FormatKey(Primary) + Environment.NewLine
-            + ResourceStrings.GetString(32891) + FormatKey(Secondary) + Environment.NewLine
-            + ResourceStrings.GetString(32864) + FormatKey(Counts) + Environment.NewLine
-            + ResourceStrings.GetString(32918) + FormatKey(Limit) + Environment.NewLine
+            + ResourceStrings.GetString(32881) + FormatKey(Sum) + Environment.NewLine
+            + ResourceStrings.GetString(32891) + FormatKey(Median) + Environment.NewLine
+            + ResourceStrings.GetString(32864) + FormatKey(Mean) + Environment.NewLine
+            + ResourceStrings.GetString(32918) + FormatKey(StandardDeviation) + Environment.NewLine
             + DescribeDetails();
     }
 
@@ -60,20 +59,18 @@ public class SummaryStatistics : FrequencyTracker<double>
     /// </summary>
     public override Dictionary<string, object> ToMap()
     {
-        // Base and hidden members share names here, so base-qualified entries read the inherited
-        // values while unqualified ones read this class's values.
         return new Dictionary<string, object>
         {
-            { ResourceStrings.GetString(32899), base.Total },
-            { ResourceStrings.GetString(32905), base.Used },
-            { ResourceStrings.GetString(32952), base.Available },
-            { ResourceStrings.GetString(32943), base.Limit + Math.Sign(base.Available) },
-            { ResourceStrings.GetString(32990), FormatKey(Primary) },
-            { ResourceStrings.GetString(32986), FormatKey(base.Secondary) },
-            { ResourceStrings.GetString(32966), FormatKey(base.Primary) },
-            { ResourceStrings.GetString(32962), FormatKey(Counts) },
-            { ResourceStrings.GetString(32970), FormatKey(Secondary) },
-            { ResourceStrings.GetString(33013), FormatKey(Limit) }
+            { ResourceStrings.GetString(32899), Total },
+            { ResourceStrings.GetString(32905), Used },
+            { ResourceStrings.GetString(32952), Available },
+            { ResourceStrings.GetString(32943), Limit + Math.Sign(Available) },
+            { ResourceStrings.GetString(32990), FormatKey(Sum) },
+            { ResourceStrings.GetString(32986), FormatKey(Secondary) },
+            { ResourceStrings.GetString(32966), FormatKey(Primary) },
+            { ResourceStrings.GetString(32962), FormatKey(Mean) },
+            { ResourceStrings.GetString(32970), FormatKey(Median) },
+            { ResourceStrings.GetString(33013), FormatKey(StandardDeviation) }
         };
     }
 
