@@ -9,7 +9,7 @@ using System.Text;
 /// </summary>
 public class BinaryStatisticsBuilder {
   public Measurement ComputeStatistics(IList<byte[]> rowsList, long totalSize) {
-    ThroughputStatistics stats = new ThroughputStatistics();
+    BinaryStatistics stats = new BinaryStatistics();
     FrequencyTracker<string> tracker = stats;
     stats.Total = totalSize;
     tracker.Primary = "";

@@ -13,7 +13,7 @@ public partial class RangeSliderView : UserControl
 
 
 
-	public void UpdateDisplay (ThroughputStatistics stats)
+	public void UpdateDisplay (BinaryStatistics stats)
 	{
 		pnlSpaceBar.BackColor = Color.FromArgb(0xC0, 0xC0, 0xC0);
 

@@ -55,7 +55,7 @@ internal sealed class StatisticsWindow : Form
         }
         if (values.All(value => value is byte[]))
         {
-            ThroughputStatistics statistics = (ThroughputStatistics)new BinaryStatisticsBuilder().ComputeStatistics(values.Cast<byte[]>().ToList(), total);
+            BinaryStatistics statistics = (BinaryStatistics)new BinaryStatisticsBuilder().ComputeStatistics(values.Cast<byte[]>().ToList(), total);
             RangeSliderView slider = new RangeSliderView();
             slider.UpdateDisplay(statistics);
             view = slider;

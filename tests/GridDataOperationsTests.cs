@@ -132,7 +132,7 @@ public class GridDataOperationsTests : IDisposable
     public void BinaryDatesAndMixedValuesGetTheirOwnStatistics()
     {
         studio = InsertStatementsTests.Studio(Numbers, 1);
-        var binary = (ThroughputStatistics)Statistics(1, (0, 0), (1, 0)).Statistics;
+        var binary = (BinaryStatistics)Statistics(1, (0, 0), (1, 0)).Statistics;
         var dates = (FormattedSummary<DateTime>)Statistics(1, (0, 1), (1, 1)).Statistics;
         var mixed = (ObjectStatistics)Statistics(0, (0, 0), (1, 0), (1, 1)).Statistics;
 

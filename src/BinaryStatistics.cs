@@ -7,7 +7,7 @@ using System.Text;
 /// Adds two long pairs and two doubles to the counters inherited from
 /// FrequencyTracker&lt;string&gt;, with a text description and a name-to-value export of them.
 /// </summary>
-public class ThroughputStatistics : FrequencyTracker<string>
+public class BinaryStatistics : FrequencyTracker<string>
 {
     private KeyValuePair<long, long> m_secondary;
     private KeyValuePair<long, long> m_counts;
@@ -61,7 +61,7 @@ public class ThroughputStatistics : FrequencyTracker<string>
             m_deviation = value;
         }
     }
-    public ThroughputStatistics()
+    public BinaryStatistics()
         : base()
     {
     }
