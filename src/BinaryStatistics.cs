@@ -4,61 +4,58 @@ using System.Linq;
 using System.Text;
 
 /// <summary>
-/// Adds two long pairs and two doubles to the counters inherited from
-/// FrequencyTracker&lt;string&gt;, with a text description and a name-to-value export of them.
+/// Adds the shortest and longest value (position and length) and the average and median length to
+/// the counters inherited from FrequencyTracker&lt;string&gt;, with a text description and a
+/// name-to-value export of them.
 /// </summary>
 public class BinaryStatistics : FrequencyTracker<string>
 {
-    private KeyValuePair<long, long> m_secondary;
-    private KeyValuePair<long, long> m_counts;
-    private double m_limit;
-    private double m_deviation;
-    /// <summary>
-    /// Declared with new, so this hides a base member named Secondary; code holding the object as
-    /// FrequencyTracker&lt;string&gt; reads the base value, not this field.
-    /// </summary>
-    public new KeyValuePair<long, long> Secondary
+    private KeyValuePair<long, long> m_longest;
+    private KeyValuePair<long, long> m_shortest;
+    private double m_averageLength;
+    private double m_medianLength;
+    public KeyValuePair<long, long> Longest
     {
         get
         {
-            return m_secondary;
+            return m_longest;
         }
         set
         {
-            m_secondary = value;
+            m_longest = value;
         }
     }
-    public new KeyValuePair<long, long> Counts
+    public KeyValuePair<long, long> Shortest
     {
         get
         {
-            return m_counts;
+            return m_shortest;
         }
         set
         {
-            m_counts = value;
+            m_shortest = value;
         }
     }
-    public new double Limit
+    public double AverageLength
     {
         get
         {
-            return m_limit;
+            return m_averageLength;
         }
         set
         {
-            m_limit = value;
+            m_averageLength = value;
         }
     }
-    public double Deviation
+    public double MedianLength
     {
         get
         {
-            return m_deviation;
+            return m_medianLength;
         }
         set
         {
-            m_deviation = value;
+            m_medianLength = value;
         }
     }
     public BinaryStatistics()
@@ -73,32 +70,30 @@ public class BinaryStatistics : FrequencyTracker<string>
     {
         StringBuilder sb = new StringBuilder();
         sb.Append(base.Describe());
-        sb.AppendFormat("Fuzziness: {0}{1}", Limit, Environment.NewLine);
-        sb.AppendFormat("TestValue: {0}{1}", Deviation, Environment.NewLine);
-        sb.AppendFormat("Grid Threshold: {0} -> {1}{2}", Counts.Key, Counts.Value, Environment.NewLine);
-        sb.AppendFormat("Margin Threshold: {0} -> {1}{2}", Secondary.Key, Secondary.Value, Environment.NewLine);
+        sb.AppendFormat("Fuzziness: {0}{1}", AverageLength, Environment.NewLine);
+        sb.AppendFormat("TestValue: {0}{1}", MedianLength, Environment.NewLine);
+        sb.AppendFormat("Grid Threshold: {0} -> {1}{2}", Shortest.Key, Shortest.Value, Environment.NewLine);
+        sb.AppendFormat("Margin Threshold: {0} -> {1}{2}", Longest.Key, Longest.Value, Environment.NewLine);
         sb.Append(DescribeDetails());
         return sb.ToString();
     }
     /// <summary>
-    /// Base and derived members share names here: base.Secondary and base.Limit read the hidden
-    /// base members, while unqualified Secondary, Counts and Limit read this class's fields. The
-    /// pairs are written Value first, then Key, the reverse of Describe().
+    /// The pairs are written Value first, then Key, the reverse of Describe().
     /// </summary>
     public override Dictionary<string, object> ToMap()
     {
         return new Dictionary<string, object>()
         {
-            { "Details", base.Total },
-            { "Latency", base.Used },
-            { "IO", base.Available },
-            { "GridThreshold.From", base.Limit + System.Math.Sign(base.Available) },
-            { "TestValue", base.Secondary },
-            { "Test2Value", base.Primary },
-            { "AutoScaleBytesPerSec", string.Format("{0} -> {1}", Secondary.Value, Secondary.Key) },
-            { "AutoScalePagesPerSec", string.Format("{0} -> {1}", Counts.Value, Counts.Key) },
-            { "ColorizeMode", GridDataOperationsPackage.FormatNumber(Limit) },
-            { "ColorizeMode2", GridDataOperationsPackage.FormatNumber(Deviation) }
+            { "Details", Total },
+            { "Latency", Used },
+            { "IO", Available },
+            { "GridThreshold.From", Limit + System.Math.Sign(Available) },
+            { "TestValue", Secondary },
+            { "Test2Value", Primary },
+            { "AutoScaleBytesPerSec", string.Format("{0} -> {1}", Longest.Value, Longest.Key) },
+            { "AutoScalePagesPerSec", string.Format("{0} -> {1}", Shortest.Value, Shortest.Key) },
+            { "ColorizeMode", GridDataOperationsPackage.FormatNumber(AverageLength) },
+            { "ColorizeMode2", GridDataOperationsPackage.FormatNumber(MedianLength) }
         };
     }
 }

@@ -10,10 +10,9 @@ using System.Text;
 public class BinaryStatisticsBuilder {
   public Measurement ComputeStatistics(IList<byte[]> rowsList, long totalSize) {
     BinaryStatistics stats = new BinaryStatistics();
-    FrequencyTracker<string> tracker = stats;
     stats.Total = totalSize;
-    tracker.Primary = "";
-    tracker.Secondary = "";
+    stats.Primary = "";
+    stats.Secondary = "";
     // An empty list returns after only the total and the two empty extreme values are set, so no
     // positions, counts or lengths are filled in.
     if (rowsList.Count == 0) {
@@ -22,43 +21,43 @@ public class BinaryStatisticsBuilder {
     stats.Used = rowsList.Count;
 
     string firstValue = string.Concat(ResourceStrings.GetString(32884), BitConverter.ToString(rowsList[0]).Replace(ResourceStrings.GetString(32883), ""));
-    tracker.Primary = firstValue;
-    tracker.Secondary = firstValue;
-    stats.Counts = new KeyValuePair<long, long>(-1L, EmbeddedResourceReader.GetLongValue(0));
-    stats.Secondary = new KeyValuePair<long, long>(-1L, -1L);
+    stats.Primary = firstValue;
+    stats.Secondary = firstValue;
+    stats.Shortest = new KeyValuePair<long, long>(-1L, EmbeddedResourceReader.GetLongValue(0));
+    stats.Longest = new KeyValuePair<long, long>(-1L, -1L);
 
     for (int index = 0; index < rowsList.Count; index++) {
       byte[] row = rowsList[index];
       string hexValue = string.Concat(ResourceStrings.GetString(32884), BitConverter.ToString(row).Replace(ResourceStrings.GetString(32883), ""));
       // Comparison ignores case, so hex strings differing only in letter case rank as equal.
-      if (string.Compare(hexValue, tracker.Primary, true) < 0) {
-        tracker.Primary = hexValue;
+      if (string.Compare(hexValue, stats.Primary, true) < 0) {
+        stats.Primary = hexValue;
       }
-      if (string.Compare(hexValue, tracker.Secondary, true) > 0) {
-        tracker.Secondary = hexValue;
+      if (string.Compare(hexValue, stats.Secondary, true) > 0) {
+        stats.Secondary = hexValue;
       }
-      if (!tracker.Counts.ContainsKey(hexValue)) {
-        tracker.Counts.Add(hexValue, 0L);
+      if (!stats.Counts.ContainsKey(hexValue)) {
+        stats.Counts.Add(hexValue, 0L);
       }
-      tracker.Counts[hexValue] = tracker.Counts[hexValue] + 1;
+      stats.Counts[hexValue] = stats.Counts[hexValue] + 1;
       // Positions are stored one-based, so the first row is reported as 1.
-      if (row.Length < stats.Counts.Value) {
-        stats.Counts = new KeyValuePair<long, long>((long)(index + 1), (long)row.Length);
+      if (row.Length < stats.Shortest.Value) {
+        stats.Shortest = new KeyValuePair<long, long>((long)(index + 1), (long)row.Length);
       }
-      if (row.Length > stats.Secondary.Value) {
-        stats.Secondary = new KeyValuePair<long, long>((long)(index + 1), (long)row.Length);
+      if (row.Length > stats.Longest.Value) {
+        stats.Longest = new KeyValuePair<long, long>((long)(index + 1), (long)row.Length);
       }
-      stats.Limit += row.Length;
+      stats.AverageLength += row.Length;
     }
 
-    stats.Limit = stats.Limit / (rowsList.Count * EmbeddedResourceReader.GetDoubleValue(7));
-    ((Measurement)stats).Limit = tracker.Counts.Count;
+    stats.AverageLength = stats.AverageLength / (rowsList.Count * EmbeddedResourceReader.GetDoubleValue(7));
+    stats.Limit = stats.Counts.Count;
 
     List<int> lengths = rowsList.Select(row => row.Length).OrderBy(length => length).ToList();
     int count = lengths.Count;
     // Median of sorted lengths: for lengths 2,5,9 the middle entry is 5; for an even count the two
     // middle entries are combined.
-    stats.Deviation = count % 2 != 0
+    stats.MedianLength = count % 2 != 0
       ? lengths[(count + 1) / 2 - 1]
       : (lengths[count / 2 - 1] + lengths[count / 2]) / EmbeddedResourceReader.GetDoubleValue(18);
     return stats;

@@ -19,25 +19,25 @@ public partial class RangeSliderView : UserControl
 
 		// Names are cut to at most 218 characters; Substring with the full length returns the
 		// whole string.
-		var primaryName   = ((FrequencyTracker<string>) stats).Primary.Substring (0, Math.Min (((FrequencyTracker<string>) stats).Primary.Length, 218));
-		var secondaryName = ((FrequencyTracker<string>) stats).Secondary.Substring (0, Math.Min (((FrequencyTracker<string>) stats).Secondary.Length, 218));
+		var primaryName   = stats.Primary.Substring (0, Math.Min (stats.Primary.Length, 218));
+		var secondaryName = stats.Secondary.Substring (0, Math.Min (stats.Secondary.Length, 218));
 
 		lblLogSpaceUsed.Text  = "Log space used: " + primaryName;
 		lblDataSpaceFree.Text = "Data space free: " + secondaryName;
 
-		lblLogSpaceMaxUsed.Text  = string.Format ("Log space max used: {0:N0} KB", stats.Counts.Value, stats.Counts.Key);
-		lblDataSpaceMaxUsed.Text = string.Format ("Data space max used: {0:N0} KB", stats.Secondary.Value, stats.Secondary.Key);
+		lblLogSpaceMaxUsed.Text  = string.Format ("Log space max used: {0:N0} KB", stats.Shortest.Value, stats.Shortest.Key);
+		lblDataSpaceMaxUsed.Text = string.Format ("Data space max used: {0:N0} KB", stats.Longest.Value, stats.Longest.Key);
 		lblDataSpaceMaxUsed.Left = pnlMain.Width - lblDataSpaceMaxUsed.Width - 4;
 
-		lblLogSpaceFree.Text  = "Log space free: " + stats.Limit.ToString ("N0");
-		lblDataSpaceUsed.Text = "Data space used: " + stats.Deviation.ToString ("N0");
+		lblLogSpaceFree.Text  = "Log space free: " + stats.AverageLength.ToString ("N0");
+		lblDataSpaceUsed.Text = "Data space used: " + stats.MedianLength.ToString ("N0");
 
-		// Fraction of the bar for the log marker: (Limit - Counts.Value) over (Secondary.Value -
-		// Counts.Value). With Counts.Value 100, Secondary.Value 200 and Limit 150, this gives
-		// 50 / 100 = 0.5.
-		double percentLogUsed = (stats.Limit - (stats.Counts.Value * 1.0d)) / ((stats.Secondary.Value - stats.Counts.Value));
+		// Fraction of the bar for the log marker: (AverageLength - Shortest.Value) over
+		// (Longest.Value - Shortest.Value). With Shortest.Value 100, Longest.Value 200 and
+		// AverageLength 150, this gives 50 / 100 = 0.5.
+		double percentLogUsed = (stats.AverageLength - (stats.Shortest.Value * 1.0d)) / ((stats.Longest.Value - stats.Shortest.Value));
 
-		// A zero denominator (Secondary.Value equal to Counts.Value) gives NaN or infinity, and
+		// A zero denominator (Longest.Value equal to Shortest.Value) gives NaN or infinity, and
 		// Convert.ToInt32 would throw on those, so the marker falls back to the bar's left edge.
 		if (double.IsNaN (percentLogUsed) || double.IsInfinity (percentLogUsed))
 		{
@@ -66,7 +66,7 @@ public partial class RangeSliderView : UserControl
 
 
 
-		double percentDataUsed = (stats.Deviation - (stats.Counts.Value * 1.0d)) / ((stats.Secondary.Value - stats.Counts.Value));
+		double percentDataUsed = (stats.MedianLength - (stats.Shortest.Value * 1.0d)) / ((stats.Longest.Value - stats.Shortest.Value));
 
 		if (double.IsNaN (percentDataUsed) || double.IsInfinity (percentDataUsed))
 		{

@@ -136,7 +136,7 @@ public class GridDataOperationsTests : IDisposable
         var dates = (FormattedSummary<DateTime>)Statistics(1, (0, 1), (1, 1)).Statistics;
         var mixed = (ObjectStatistics)Statistics(0, (0, 0), (1, 0), (1, 1)).Statistics;
 
-        Assert.Equal(("s3288401", "s328840A-0B", 1L, 2L), (((FrequencyTracker<string>)binary).Primary, ((FrequencyTracker<string>)binary).Secondary, binary.Secondary.Key, binary.Secondary.Value));
+        Assert.Equal(("s3288401", "s328840A-0B", 1L, 2L), (binary.Primary, binary.Secondary, binary.Longest.Key, binary.Longest.Value));
         Assert.Equal((new DateTime(2019, 3, 4), new DateTime(2020, 1, 2)), (dates.Primary, dates.Secondary));
         Assert.Equal(("1", "Bo"), (mixed.Primary, mixed.Secondary));
     }
