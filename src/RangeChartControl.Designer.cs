@@ -33,7 +33,7 @@ public class RangeChartControl : UserControl
     this.AutoScaleMode = AutoScaleMode.None;
   }
 
-  public void UpdateValues(PerformanceReport report)
+  public void UpdateValues(TextStatistics report)
   {
     this.connectionsBar.BackColor = Color.FromArgb(128 /*0x80*/, 40 /*0x28*/, 0, 0);
     this.legendLabel.ForeColor = this.connectionsBar.BackColor;

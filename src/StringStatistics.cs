@@ -10,7 +10,7 @@ public class StringStatistics
 {
     public Measurement Analyze(IList<string> lines, long rowNumber)
     {
-        var report = new PerformanceReport();
+        var report = new TextStatistics();
         report.Total = rowNumber;
         ((FrequencyTracker<string>)report).Primary = "";
         report.Secondary = "";

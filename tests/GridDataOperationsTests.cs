@@ -119,7 +119,7 @@ public class GridDataOperationsTests : IDisposable
     {
         studio = InsertStatementsTests.Studio(Numbers, 0);
         var window = Statistics(0, (0, 1), (1, 1), (2, 1));
-        var report = (PerformanceReport)window.Statistics;
+        var report = (TextStatistics)window.Statistics;
 
         Assert.Equal(("Ann Lee", "Bo", 3L, 2L, 1L), (report.Primary, report.Secondary, report.Total, report.Used, report.Available));
         Assert.Equal((2, 2L, 1, 7L), (report.CopyRange.Key, report.CopyRange.Value, report.ScanRange.Key, report.ScanRange.Value));

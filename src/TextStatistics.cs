@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-public class PerformanceReport : FrequencyTracker<string>
+public class TextStatistics : FrequencyTracker<string>
 {
     public KeyValuePair<long, long> ReadRange { get; set; }
     public KeyValuePair<long, long> WriteRange { get; set; }
