@@ -47,7 +47,7 @@ internal sealed class StatisticsWindow : Form
         view = null;
         if (values.All(value => value is string))
         {
-            TextStatistics report = (TextStatistics)new StringStatistics().Analyze(values.Cast<string>().ToList(), total);
+            TextStatistics report = (TextStatistics)new TextStatisticsCalculator().Analyze(values.Cast<string>().ToList(), total);
             RangeChartControl chart = new RangeChartControl();
             chart.UpdateValues(report);
             view = chart;

@@ -6,7 +6,7 @@ using System.Linq;
 /// Collects per-line statistics in one pass, then derives averages and medians from the totals and
 /// sorted lengths.
 /// </summary>
-public class StringStatistics
+public class TextStatisticsCalculator
 {
     public Measurement Analyze(IList<string> lines, long rowNumber)
     {
