@@ -40,12 +40,12 @@ public class RangeChartControl : UserControl
     this.queriesBar.BackColor = this.connectionsBar.BackColor;
     this.instanceLabel.Text = "SqlInstance:  " + report.Primary + "     \x0020 ";
     this.databaseLabel.Text = "Database:  " + report.Secondary + "     \x0020 ";
-    this.maxConnectionsLabel.Text = string.Format("Max Connections {0} (on {1})", report.CopyRange.Value, report.CopyRange.Key);
-    this.connectionsMaxedLabel.Text = string.Format("Maxed {0} times (on {1})", report.ScanRange.Value, report.ScanRange.Key);
-    this.avgConnectionsLabel.Text = "Avg Connections:  " + report.AverageLatency.ToString("#,##0");
-    this.avgConnectionsMaxedLabel.Text = "Avg Maxed:  " + report.PeakLatency.ToString("#,##0");
+    this.maxConnectionsLabel.Text = string.Format("Max Connections {0} (on {1})", report.ShortestLine.Value, report.ShortestLine.Key);
+    this.connectionsMaxedLabel.Text = string.Format("Maxed {0} times (on {1})", report.LongestLine.Value, report.LongestLine.Key);
+    this.avgConnectionsLabel.Text = "Avg Connections:  " + report.AverageLength.ToString("#,##0");
+    this.avgConnectionsMaxedLabel.Text = "Avg Maxed:  " + report.MedianLength.ToString("#,##0");
     this.connectionsMaxedLabel.Left = this.chartPanel.Width - this.connectionsMaxedLabel.Width - 7;
-    double num1 = ((double) report.AverageLatency - (double) report.CopyRange.Value) / (double) (report.ScanRange.Value - report.CopyRange.Value);
+    double num1 = ((double) report.AverageLength - (double) report.ShortestLine.Value) / (double) (report.LongestLine.Value - report.ShortestLine.Value);
     if (double.IsNaN(num1) || double.IsInfinity(num1))
       num1 = 0.0;
     this.avgConnectionsMarker.Left = this.connectionsBar.Left + Convert.ToInt32(num1 * (double) this.connectionsBar.Width);
@@ -55,7 +55,7 @@ public class RangeChartControl : UserControl
       this.avgConnectionsLabel.Left = this.avgConnectionsMarker.Left - this.avgConnectionsLabel.Width;
     else
       this.avgConnectionsLabel.Left = this.avgConnectionsMarker.Right;
-    double num2 = ((double) report.PeakLatency - (double) report.CopyRange.Value) / (double) (report.ScanRange.Value - report.CopyRange.Value);
+    double num2 = ((double) report.MedianLength - (double) report.ShortestLine.Value) / (double) (report.LongestLine.Value - report.ShortestLine.Value);
     if (double.IsNaN(num2) || double.IsInfinity(num2))
       num2 = 0.0;
     this.avgConnectionsMaxedMarker.Left = this.connectionsBar.Left + Convert.ToInt32(num2 * (double) this.connectionsBar.Width);
@@ -65,12 +65,12 @@ public class RangeChartControl : UserControl
       this.avgConnectionsMaxedLabel.Left = this.avgConnectionsMaxedMarker.Left - this.avgConnectionsMaxedLabel.Width;
     else
       this.avgConnectionsMaxedLabel.Left = this.avgConnectionsMaxedMarker.Right;
-    this.maxQueriesLabel.Text = string.Format("Max Queries {0} (on {1})", report.WriteRange.Value, report.WriteRange.Key);
-    this.queriesMaxedLabel.Text = string.Format("Maxed {0} times (on {1})", report.ReadRange.Value, report.ReadRange.Key);
-    this.avgQueriesLabel.Text = "Avg Queries:  " + report.ErrorRate.ToString("#,##0");
-    this.avgQueriesMaxedLabel.Text = "Avg Maxed:  " + report.Throughput.ToString("#,##0");
+    this.maxQueriesLabel.Text = string.Format("Max Queries {0} (on {1})", report.FewestWords.Value, report.FewestWords.Key);
+    this.queriesMaxedLabel.Text = string.Format("Maxed {0} times (on {1})", report.MostWords.Value, report.MostWords.Key);
+    this.avgQueriesLabel.Text = "Avg Queries:  " + report.AverageWords.ToString("#,##0");
+    this.avgQueriesMaxedLabel.Text = "Avg Maxed:  " + report.MedianWords.ToString("#,##0");
     this.queriesMaxedLabel.Left = this.chartPanel.Width - this.queriesMaxedLabel.Width - 7;
-    double num3 = ((double) report.ErrorRate - (double) report.WriteRange.Value) / (double) (report.ReadRange.Value - report.WriteRange.Value);
+    double num3 = ((double) report.AverageWords - (double) report.FewestWords.Value) / (double) (report.MostWords.Value - report.FewestWords.Value);
     if (double.IsNaN(num3) || double.IsInfinity(num3))
       num3 = 0.0;
     this.avgQueriesMarker.Left = this.queriesBar.Left + Convert.ToInt32(num3 * (double) this.queriesBar.Width);
@@ -80,7 +80,7 @@ public class RangeChartControl : UserControl
       this.avgQueriesLabel.Left = this.avgQueriesMarker.Left - this.avgQueriesLabel.Width;
     else
       this.avgQueriesLabel.Left = this.avgQueriesMarker.Right;
-    double num4 = ((double) report.Throughput - (double) report.WriteRange.Value) / (double) (report.ReadRange.Value - report.WriteRange.Value);
+    double num4 = ((double) report.MedianWords - (double) report.FewestWords.Value) / (double) (report.MostWords.Value - report.FewestWords.Value);
     if (double.IsNaN(num4) || double.IsInfinity(num4))
       num4 = 0.0;
     this.avgQueriesMaxedMarker.Left = this.queriesBar.Left + Convert.ToInt32(num4 * (double) this.queriesBar.Width);

@@ -25,10 +25,10 @@ public class TextStatisticsCalculator
         report.Secondary = lines[0];
         // Each pair holds a 1-based line position and a value; minimum trackers start at
         // int.MaxValue and maximum trackers at -1, so the first line always replaces both.
-        report.WriteRange = new KeyValuePair<long, long>(-1, int.MaxValue);
-        report.ReadRange = new KeyValuePair<long, long>(-1, -1);
-        report.ScanRange = new KeyValuePair<long, long>(-1, -1);
-        report.CopyRange = new KeyValuePair<long, long>(-1, int.MaxValue);
+        report.FewestWords = new KeyValuePair<long, long>(-1, int.MaxValue);
+        report.MostWords = new KeyValuePair<long, long>(-1, -1);
+        report.LongestLine = new KeyValuePair<long, long>(-1, -1);
+        report.ShortestLine = new KeyValuePair<long, long>(-1, int.MaxValue);
         var wordCounts = new List<int>();
         for (var i = 0; i < lines.Count; i++)
         {
@@ -51,43 +51,43 @@ public class TextStatisticsCalculator
             }
             report.Counts[line]++;
             // Strict comparisons keep the earliest line when several tie.
-            if (line.Length < report.CopyRange.Value)
+            if (line.Length < report.ShortestLine.Value)
             {
-                report.CopyRange = new KeyValuePair<long, long>(i + 1, line.Length);
+                report.ShortestLine = new KeyValuePair<long, long>(i + 1, line.Length);
             }
-            if (line.Length > report.ScanRange.Value)
+            if (line.Length > report.LongestLine.Value)
             {
-                report.ScanRange = new KeyValuePair<long, long>(i + 1, line.Length);
+                report.LongestLine = new KeyValuePair<long, long>(i + 1, line.Length);
             }
-            report.AverageLatency += line.Length;
+            report.AverageLength += line.Length;
             // A null separator array splits on any whitespace, and removing empty entries means an
             // all-space line counts as zero words.
             var words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length < report.WriteRange.Value)
+            if (words.Length < report.FewestWords.Value)
             {
-                report.WriteRange = new KeyValuePair<long, long>(i + 1, words.Length);
+                report.FewestWords = new KeyValuePair<long, long>(i + 1, words.Length);
             }
-            if (words.Length > report.ReadRange.Value)
+            if (words.Length > report.MostWords.Value)
             {
-                report.ReadRange = new KeyValuePair<long, long>(i + 1, words.Length);
+                report.MostWords = new KeyValuePair<long, long>(i + 1, words.Length);
             }
             wordCounts.Add(words.Length);
-            report.ErrorRate += words.Length;
+            report.AverageWords += words.Length;
         }
         var divisor = lines.Count * 1.0;
         report.Limit = report.Counts.Count;
-        report.AverageLatency = report.AverageLatency / divisor;
-        report.ErrorRate = report.ErrorRate / divisor;
+        report.AverageLength = report.AverageLength / divisor;
+        report.AverageWords = report.AverageWords / divisor;
         var sorted = lines.Select(line => line.Length).OrderBy(length => length).ToList();
         var count = sorted.Count;
         var isEven = count % 2 == 0;
         // Even counts take the midpoint of the two middle values, e.g. lengths 3 and 8 give 3 + 5
         // / 2.0 = 5.5.
-        report.PeakLatency = isEven ? sorted[count / 2 - 1] + (sorted[count / 2] - sorted[count / 2 - 1]) / 2.0 : sorted[count / 2];
+        report.MedianLength = isEven ? sorted[count / 2 - 1] + (sorted[count / 2] - sorted[count / 2 - 1]) / 2.0 : sorted[count / 2];
         sorted = wordCounts.OrderBy(words => words).ToList();
         count = sorted.Count;
         isEven = count % 2 == 0;
-        report.Throughput = isEven ? sorted[count / 2 - 1] + (sorted[count / 2] - sorted[count / 2 - 1]) / 2.0 : sorted[count / 2];
+        report.MedianWords = isEven ? sorted[count / 2 - 1] + (sorted[count / 2] - sorted[count / 2 - 1]) / 2.0 : sorted[count / 2];
         return report;
     }
 }

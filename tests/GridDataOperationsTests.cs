@@ -122,8 +122,8 @@ public class GridDataOperationsTests : IDisposable
         var report = (TextStatistics)window.Statistics;
 
         Assert.Equal(("Ann Lee", "Bo", 3L, 2L, 1L), (report.Primary, report.Secondary, report.Total, report.Used, report.Available));
-        Assert.Equal((2, 2L, 1, 7L), (report.CopyRange.Key, report.CopyRange.Value, report.ScanRange.Key, report.ScanRange.Value));
-        Assert.Equal((4.5, 4.5, 1.5, 1.5), (report.AverageLatency, report.PeakLatency, report.ErrorRate, report.Throughput));
+        Assert.Equal((2, 2L, 1, 7L), (report.ShortestLine.Key, report.ShortestLine.Value, report.LongestLine.Key, report.LongestLine.Value));
+        Assert.Equal((4.5, 4.5, 1.5, 1.5), (report.AverageLength, report.MedianLength, report.AverageWords, report.MedianWords));
         var labels = window.Controls.OfType<Panel>().Single().Controls.OfType<RangeChartControl>().Single().Controls[0].Controls.OfType<Label>().Select(l => l.Text);
         Assert.Contains("Max Connections 2 (on 2)", labels);
     }
