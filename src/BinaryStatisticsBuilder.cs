@@ -11,8 +11,8 @@ public class BinaryStatisticsBuilder {
   public Measurement ComputeStatistics(IList<byte[]> rowsList, long totalSize) {
     BinaryStatistics stats = new BinaryStatistics();
     stats.Total = totalSize;
-    stats.Primary = "";
-    stats.Secondary = "";
+    stats.Minimum = "";
+    stats.Maximum = "";
     // An empty list returns after only the total and the two empty extreme values are set, so no
     // positions, counts or lengths are filled in.
     if (rowsList.Count == 0) {
@@ -21,8 +21,8 @@ public class BinaryStatisticsBuilder {
     stats.Used = rowsList.Count;
 
     string firstValue = string.Concat(ResourceStrings.GetString(32884), BitConverter.ToString(rowsList[0]).Replace(ResourceStrings.GetString(32883), ""));
-    stats.Primary = firstValue;
-    stats.Secondary = firstValue;
+    stats.Minimum = firstValue;
+    stats.Maximum = firstValue;
     stats.Shortest = new KeyValuePair<long, long>(-1L, EmbeddedResourceReader.GetLongValue(0));
     stats.Longest = new KeyValuePair<long, long>(-1L, -1L);
 
@@ -30,11 +30,11 @@ public class BinaryStatisticsBuilder {
       byte[] row = rowsList[index];
       string hexValue = string.Concat(ResourceStrings.GetString(32884), BitConverter.ToString(row).Replace(ResourceStrings.GetString(32883), ""));
       // Comparison ignores case, so hex strings differing only in letter case rank as equal.
-      if (string.Compare(hexValue, stats.Primary, true) < 0) {
-        stats.Primary = hexValue;
+      if (string.Compare(hexValue, stats.Minimum, true) < 0) {
+        stats.Minimum = hexValue;
       }
-      if (string.Compare(hexValue, stats.Secondary, true) > 0) {
-        stats.Secondary = hexValue;
+      if (string.Compare(hexValue, stats.Maximum, true) > 0) {
+        stats.Maximum = hexValue;
       }
       if (!stats.Counts.ContainsKey(hexValue)) {
         stats.Counts.Add(hexValue, 0L);

@@ -33,8 +33,8 @@ public class FormattedSummary<T> : FrequencyTracker<T>
         { ResourceStrings.GetString(33172), Used },
         { ResourceStrings.GetString(33159), Available },
         { ResourceStrings.GetString(33162), Limit + Math.Sign(Available) },
-        { ResourceStrings.GetString(33213), FormatKey(Secondary) },
-        { ResourceStrings.GetString(33209), FormatKey(Primary) }
+        { ResourceStrings.GetString(33213), FormatKey(Maximum) },
+        { ResourceStrings.GetString(33209), FormatKey(Minimum) }
     };
     }
 

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 
 /// <summary>
-/// Statistics of values of one type: the smallest (Primary) and the largest (Secondary) value and
+/// Statistics of values of one type: the smallest (Minimum) and the largest (Maximum) value and
 /// how often each value occurs (Counts). Used is the count of values, Limit the count of distinct
 /// ones.
 /// </summary>
@@ -15,9 +15,9 @@ public class FrequencyTracker<T> : Measurement
         Counts = new Dictionary<T, long>();
     }
 
-    public T Primary { get; set; }
+    public T Minimum { get; set; }
 
-    public T Secondary { get; set; }
+    public T Maximum { get; set; }
 
     public Dictionary<T, long> Counts { get; }
 

@@ -22,8 +22,8 @@ public class ObjectStatistics : FrequencyTracker<object>
             { ResourceStrings.GetString(33005), this.Used },
             { ResourceStrings.GetString(33052), this.Available },
             { ResourceStrings.GetString(33027), this.Limit + Math.Sign(this.Available) },
-            { ResourceStrings.GetString(33074), this.Secondary },
-            { ResourceStrings.GetString(33086), base.Primary }
+            { ResourceStrings.GetString(33074), this.Maximum },
+            { ResourceStrings.GetString(33086), base.Minimum }
         };
     }
 }

@@ -8,8 +8,8 @@ public class ObjectStatisticsCalculator
     {
         var p = new ObjectStatistics();
         p.Total = total;
-        p.Secondary = "";
-        p.Primary = "";
+        p.Maximum = "";
+        p.Minimum = "";
         if (values.Count == 0)
         {
             return p;
@@ -18,10 +18,10 @@ public class ObjectStatisticsCalculator
         {
             // Minimum and maximum are compared as strings, so "10" sorts before "9".
             p.Used = values.Count;
-            p.Primary = values[0];
-            p.Secondary = values[0];
-            string min = p.Primary.ToString();
-            string max = p.Secondary.ToString();
+            p.Minimum = values[0];
+            p.Maximum = values[0];
+            string min = p.Minimum.ToString();
+            string max = p.Maximum.ToString();
 
             foreach (var v_ in values)
             {
@@ -46,8 +46,8 @@ public class ObjectStatisticsCalculator
                 p.Counts[v]++;
 
             }
-            p.Primary = min;
-            p.Secondary = max;
+            p.Minimum = min;
+            p.Maximum = max;
             // The distinct count is the number of different text forms seen.
             p.Limit = p.Counts.Count;
 

@@ -38,8 +38,8 @@ public class RangeChartControl : UserControl
     this.connectionsBar.BackColor = Color.FromArgb(128 /*0x80*/, 40 /*0x28*/, 0, 0);
     this.legendLabel.ForeColor = this.connectionsBar.BackColor;
     this.queriesBar.BackColor = this.connectionsBar.BackColor;
-    this.instanceLabel.Text = "SqlInstance:  " + report.Primary + "     \x0020 ";
-    this.databaseLabel.Text = "Database:  " + report.Secondary + "     \x0020 ";
+    this.instanceLabel.Text = "SqlInstance:  " + report.Minimum + "     \x0020 ";
+    this.databaseLabel.Text = "Database:  " + report.Maximum + "     \x0020 ";
     this.maxConnectionsLabel.Text = string.Format("Max Connections {0} (on {1})", report.ShortestLine.Value, report.ShortestLine.Key);
     this.connectionsMaxedLabel.Text = string.Format("Maxed {0} times (on {1})", report.LongestLine.Value, report.LongestLine.Key);
     this.avgConnectionsLabel.Text = "Avg Connections:  " + report.AverageLength.ToString("#,##0");

@@ -19,11 +19,11 @@ public partial class RangeSliderView : UserControl
 
 		// Names are cut to at most 218 characters; Substring with the full length returns the
 		// whole string.
-		var primaryName   = stats.Primary.Substring (0, Math.Min (stats.Primary.Length, 218));
-		var secondaryName = stats.Secondary.Substring (0, Math.Min (stats.Secondary.Length, 218));
+		var minimum   = stats.Minimum.Substring (0, Math.Min (stats.Minimum.Length, 218));
+		var maximum = stats.Maximum.Substring (0, Math.Min (stats.Maximum.Length, 218));
 
-		lblLogSpaceUsed.Text  = "Log space used: " + primaryName;
-		lblDataSpaceFree.Text = "Data space free: " + secondaryName;
+		lblLogSpaceUsed.Text  = "Log space used: " + minimum;
+		lblDataSpaceFree.Text = "Data space free: " + maximum;
 
 		lblLogSpaceMaxUsed.Text  = string.Format ("Log space max used: {0:N0} KB", stats.Shortest.Value, stats.Shortest.Key);
 		lblDataSpaceMaxUsed.Text = string.Format ("Data space max used: {0:N0} KB", stats.Longest.Value, stats.Longest.Key);

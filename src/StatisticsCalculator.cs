@@ -23,8 +23,8 @@ public class StatisticsCalculator
         {
             n.Used = values.Count;
             var data = values.OrderBy(a => a).ToList();
-            n.Primary = data[0];
-            n.Secondary = data[data.Count - 1];
+            n.Minimum = data[0];
+            n.Maximum = data[data.Count - 1];
 
             int l = 0;
             double s = 0;

@@ -123,7 +123,7 @@ public class StatusPanel : UserControl {
     this.completion.Left = (this.Width - this.completion.Width) / 2;
     this.etc.Left = this.titleBar.Width - this.etc.Width - 7;
     this.title.BackColor = Color.FromArgb(200, 220, 220);
-    this.etc.Text = ("ETC - " + report.FormatKey(report.Secondary));
-    this.percent.Text = ("Progress - " + report.FormatKey(report.Primary));
+    this.etc.Text = ("ETC - " + report.FormatKey(report.Maximum));
+    this.percent.Text = ("Progress - " + report.FormatKey(report.Minimum));
   }
 }

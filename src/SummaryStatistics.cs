@@ -66,8 +66,8 @@ public class SummaryStatistics : FrequencyTracker<double>
             { ResourceStrings.GetString(32952), Available },
             { ResourceStrings.GetString(32943), Limit + Math.Sign(Available) },
             { ResourceStrings.GetString(32990), FormatKey(Sum) },
-            { ResourceStrings.GetString(32986), FormatKey(Secondary) },
-            { ResourceStrings.GetString(32966), FormatKey(Primary) },
+            { ResourceStrings.GetString(32986), FormatKey(Maximum) },
+            { ResourceStrings.GetString(32966), FormatKey(Minimum) },
             { ResourceStrings.GetString(32962), FormatKey(Mean) },
             { ResourceStrings.GetString(32970), FormatKey(Median) },
             { ResourceStrings.GetString(33013), FormatKey(StandardDeviation) }

@@ -12,8 +12,8 @@ public class TextStatisticsCalculator
     {
         var report = new TextStatistics();
         report.Total = rowNumber;
-        ((FrequencyTracker<string>)report).Primary = "";
-        report.Secondary = "";
+        report.Minimum = "";
+        report.Maximum = "";
         // With no lines, only the total and empty first and last values are set, which also avoids
         // dividing by zero and indexing an empty list below.
         if (lines.Count == 0)
@@ -21,8 +21,8 @@ public class TextStatisticsCalculator
             return report;
         }
         report.Used = lines.Count;
-        ((FrequencyTracker<string>)report).Primary = lines[0];
-        report.Secondary = lines[0];
+        report.Minimum = lines[0];
+        report.Maximum = lines[0];
         // Each pair holds a 1-based line position and a value; minimum trackers start at
         // int.MaxValue and maximum trackers at -1, so the first line always replaces both.
         report.FewestWords = new KeyValuePair<long, long>(-1, int.MaxValue);
@@ -35,13 +35,13 @@ public class TextStatisticsCalculator
             var line = lines[i];
             // Case is ignored here, so lines differing only in case do not replace the current
             // first or last line.
-            if (string.Compare(line, ((FrequencyTracker<string>)report).Primary, true) < 0)
+            if (string.Compare(line, report.Minimum, true) < 0)
             {
-                ((FrequencyTracker<string>)report).Primary = line;
+                report.Minimum = line;
             }
-            if (string.Compare(line, report.Secondary, true) > 0)
+            if (string.Compare(line, report.Maximum, true) > 0)
             {
-                report.Secondary = line;
+                report.Maximum = line;
             }
             // Distinct lines are counted case-sensitively, unlike the first and last comparisons
             // above.

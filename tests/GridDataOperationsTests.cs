@@ -121,7 +121,7 @@ public class GridDataOperationsTests : IDisposable
         var window = Statistics(0, (0, 1), (1, 1), (2, 1));
         var report = (TextStatistics)window.Statistics;
 
-        Assert.Equal(("Ann Lee", "Bo", 3L, 2L, 1L), (report.Primary, report.Secondary, report.Total, report.Used, report.Available));
+        Assert.Equal(("Ann Lee", "Bo", 3L, 2L, 1L), (report.Minimum, report.Maximum, report.Total, report.Used, report.Available));
         Assert.Equal((2, 2L, 1, 7L), (report.ShortestLine.Key, report.ShortestLine.Value, report.LongestLine.Key, report.LongestLine.Value));
         Assert.Equal((4.5, 4.5, 1.5, 1.5), (report.AverageLength, report.MedianLength, report.AverageWords, report.MedianWords));
         var labels = window.Controls.OfType<Panel>().Single().Controls.OfType<RangeChartControl>().Single().Controls[0].Controls.OfType<Label>().Select(l => l.Text);
@@ -136,8 +136,8 @@ public class GridDataOperationsTests : IDisposable
         var dates = (FormattedSummary<DateTime>)Statistics(1, (0, 1), (1, 1)).Statistics;
         var mixed = (ObjectStatistics)Statistics(0, (0, 0), (1, 0), (1, 1)).Statistics;
 
-        Assert.Equal(("s3288401", "s328840A-0B", 1L, 2L), (binary.Primary, binary.Secondary, binary.Longest.Key, binary.Longest.Value));
-        Assert.Equal((new DateTime(2019, 3, 4), new DateTime(2020, 1, 2)), (dates.Primary, dates.Secondary));
-        Assert.Equal(("1", "Bo"), (mixed.Primary, mixed.Secondary));
+        Assert.Equal(("s3288401", "s328840A-0B", 1L, 2L), (binary.Minimum, binary.Maximum, binary.Longest.Key, binary.Longest.Value));
+        Assert.Equal((new DateTime(2019, 3, 4), new DateTime(2020, 1, 2)), (dates.Minimum, dates.Maximum));
+        Assert.Equal(("1", "Bo"), (mixed.Minimum, mixed.Maximum));
     }
 }
