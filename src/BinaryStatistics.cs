@@ -85,9 +85,9 @@ public class BinaryStatistics : FrequencyTracker<string>
         return new Dictionary<string, object>()
         {
             { "Details", Total },
-            { "Latency", Used },
-            { "IO", Available },
-            { "GridThreshold.From", Limit + System.Math.Sign(Available) },
+            { "Latency", ValueCount },
+            { "IO", NullCount },
+            { "GridThreshold.From", DistinctCount + System.Math.Sign(NullCount) },
             { "TestValue", Maximum },
             { "Test2Value", Minimum },
             { "AutoScaleBytesPerSec", string.Format("{0} -> {1}", Longest.Value, Longest.Key) },

@@ -18,7 +18,7 @@ public class BinaryStatisticsBuilder {
     if (rowsList.Count == 0) {
       return stats;
     }
-    stats.Used = rowsList.Count;
+    stats.ValueCount = rowsList.Count;
 
     string firstValue = string.Concat(ResourceStrings.GetString(32884), BitConverter.ToString(rowsList[0]).Replace(ResourceStrings.GetString(32883), ""));
     stats.Minimum = firstValue;
@@ -51,7 +51,7 @@ public class BinaryStatisticsBuilder {
     }
 
     stats.AverageLength = stats.AverageLength / (rowsList.Count * EmbeddedResourceReader.GetDoubleValue(7));
-    stats.Limit = stats.Counts.Count;
+    stats.DistinctCount = stats.Counts.Count;
 
     List<int> lengths = rowsList.Select(row => row.Length).OrderBy(length => length).ToList();
     int count = lengths.Count;

@@ -30,9 +30,9 @@ public class FormattedSummary<T> : FrequencyTracker<T>
 		return new Dictionary<string, object>()
     {
         { ResourceStrings.GetString(33134), Total },
-        { ResourceStrings.GetString(33172), Used },
-        { ResourceStrings.GetString(33159), Available },
-        { ResourceStrings.GetString(33162), Limit + Math.Sign(Available) },
+        { ResourceStrings.GetString(33172), ValueCount },
+        { ResourceStrings.GetString(33159), NullCount },
+        { ResourceStrings.GetString(33162), DistinctCount + Math.Sign(NullCount) },
         { ResourceStrings.GetString(33213), FormatKey(Maximum) },
         { ResourceStrings.GetString(33209), FormatKey(Minimum) }
     };

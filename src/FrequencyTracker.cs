@@ -5,8 +5,8 @@ using System.Linq;
 
 /// <summary>
 /// Statistics of values of one type: the smallest (Minimum) and the largest (Maximum) value and
-/// how often each value occurs (Counts). Used is the count of values, Limit the count of distinct
-/// ones.
+/// how often each value occurs (Counts). ValueCount is the count of values, DistinctCount the
+/// count of distinct ones.
 /// </summary>
 public class FrequencyTracker<T> : Measurement
 {

@@ -11,11 +11,11 @@ public class HistogramBuilder<T>
     public Measurement Build(IList<T> list, long uniques) {
         FormattedSummary<T> info = new FormattedSummary<T>() { Total = uniques };
 
-        // An empty list keeps only Total. Used, Minimum, Maximum and Limit stay unset.
+        // An empty list keeps only Total. ValueCount, Minimum, Maximum and DistinctCount stay unset.
         if (list.Count == 0)
             return info;
 
-        info.Used = list.Count;
+        info.ValueCount = list.Count;
         // Minimum and Maximum both start at the first element so that any comparison has a real
         // value to work against. Minimum keeps the smallest value and Maximum the largest.
         info.Minimum = list[0];
@@ -32,8 +32,8 @@ public class HistogramBuilder<T>
             info.Counts[val] += 1;
         }
 
-        // Limit is the number of distinct values. For example, [2, 2, 5] gives 2.
-        info.Limit = info.Counts.Count;
+        // DistinctCount is the number of distinct values. For example, [2, 2, 5] gives 2.
+        info.DistinctCount = info.Counts.Count;
         return info;
     }
 }

@@ -9,23 +9,23 @@ public abstract class Measurement
 
     public long Total { get; set; }
 
-    public long Used { get; set; }
+    public long ValueCount { get; set; }
 
-    public long Limit { get; set; }
+    public long DistinctCount { get; set; }
 
-    public long Available
+    public long NullCount
     {
-        // Limit is not used here; the result goes negative when Used exceeds Total, e.g. Total 100
-        // and Used 120 give -20.
-        get { return Total - Used; }
+        // DistinctCount is not used here; the result goes negative when ValueCount exceeds Total,
+        // e.g. Total 100 and ValueCount 120 give -20.
+        get { return Total - ValueCount; }
     }
 
     public virtual string Describe()
     {
         return string.Format("Cpu: {0}", Total) + Environment.NewLine +
-               string.Format("Elapsed: {0}", Used) + Environment.NewLine +
-               string.Format("Reads: {0}", Limit) + Environment.NewLine +
-               string.Format("Executions: {0}", Available) + Environment.NewLine;
+               string.Format("Elapsed: {0}", ValueCount) + Environment.NewLine +
+               string.Format("Reads: {0}", DistinctCount) + Environment.NewLine +
+               string.Format("Executions: {0}", NullCount) + Environment.NewLine;
     }
 
     /// <summary>

@@ -19,9 +19,9 @@ public class ObjectStatistics : FrequencyTracker<object>
         return new Dictionary<string, object>()
         {
             { ResourceStrings.GetString(32999), this.Total },
-            { ResourceStrings.GetString(33005), this.Used },
-            { ResourceStrings.GetString(33052), this.Available },
-            { ResourceStrings.GetString(33027), this.Limit + Math.Sign(this.Available) },
+            { ResourceStrings.GetString(33005), this.ValueCount },
+            { ResourceStrings.GetString(33052), this.NullCount },
+            { ResourceStrings.GetString(33027), this.DistinctCount + Math.Sign(this.NullCount) },
             { ResourceStrings.GetString(33074), this.Maximum },
             { ResourceStrings.GetString(33086), base.Minimum }
         };

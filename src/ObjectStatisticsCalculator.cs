@@ -17,7 +17,7 @@ public class ObjectStatisticsCalculator
         else
         {
             // Minimum and maximum are compared as strings, so "10" sorts before "9".
-            p.Used = values.Count;
+            p.ValueCount = values.Count;
             p.Minimum = values[0];
             p.Maximum = values[0];
             string min = p.Minimum.ToString();
@@ -49,7 +49,7 @@ public class ObjectStatisticsCalculator
             p.Minimum = min;
             p.Maximum = max;
             // The distinct count is the number of different text forms seen.
-            p.Limit = p.Counts.Count;
+            p.DistinctCount = p.Counts.Count;
 
             return p;
         }

@@ -21,7 +21,7 @@ public class StatisticsCalculator
         }
         else
         {
-            n.Used = values.Count;
+            n.ValueCount = values.Count;
             var data = values.OrderBy(a => a).ToList();
             n.Minimum = data[0];
             n.Maximum = data[data.Count - 1];
@@ -48,7 +48,7 @@ public class StatisticsCalculator
 
             }
 
-            n.Limit = n.Counts.Count;
+            n.DistinctCount = n.Counts.Count;
 
             int count = data.Count;
             bool odd = (count % 2) > 0;

@@ -119,7 +119,7 @@ public class StatusPanel : UserControl {
   #endregion
 
   public void Populate<T>(FormattedSummary<T> report) {
-    this.completion.Text = "Completion - " + report.Used;
+    this.completion.Text = "Completion - " + report.ValueCount;
     this.completion.Left = (this.Width - this.completion.Width) / 2;
     this.etc.Left = this.titleBar.Width - this.etc.Width - 7;
     this.title.BackColor = Color.FromArgb(200, 220, 220);

@@ -25,10 +25,10 @@ public class SummaryStatistics : FrequencyTracker<double>
         {
             // A zero count returns a stored fallback instead of dividing, which would give NaN or
             // infinity for a double.
-            if (Used != 0L)
+            if (ValueCount != 0L)
             {
                 // For example 12.0 over 4 items gives 3.0.
-                return Sum / Used;
+                return Sum / ValueCount;
             }
             return EmbeddedResourceReader.GetDoubleValue(2);
         }
@@ -62,9 +62,9 @@ public class SummaryStatistics : FrequencyTracker<double>
         return new Dictionary<string, object>
         {
             { ResourceStrings.GetString(32899), Total },
-            { ResourceStrings.GetString(32905), Used },
-            { ResourceStrings.GetString(32952), Available },
-            { ResourceStrings.GetString(32943), Limit + Math.Sign(Available) },
+            { ResourceStrings.GetString(32905), ValueCount },
+            { ResourceStrings.GetString(32952), NullCount },
+            { ResourceStrings.GetString(32943), DistinctCount + Math.Sign(NullCount) },
             { ResourceStrings.GetString(32990), FormatKey(Sum) },
             { ResourceStrings.GetString(32986), FormatKey(Maximum) },
             { ResourceStrings.GetString(32966), FormatKey(Minimum) },

@@ -20,9 +20,9 @@ public class TextStatistics : FrequencyTracker<string>
         return new Dictionary<string, object>()
             {
                 { ResourceStrings.GetString(33189), Total },
-                { ResourceStrings.GetString(33195), Used },
-                { ResourceStrings.GetString(33242), Available },
-                { ResourceStrings.GetString(33217), Limit + Math.Sign(Available) },
+                { ResourceStrings.GetString(33195), ValueCount },
+                { ResourceStrings.GetString(33242), NullCount },
+                { ResourceStrings.GetString(33217), DistinctCount + Math.Sign(NullCount) },
                 { ResourceStrings.GetString(33264), Maximum },
                 { ResourceStrings.GetString(33276), Minimum },
                 { ResourceStrings.GetString(33272), string.Format(ResourceStrings.GetString(33262), MostWords.Value, MostWords.Key) },

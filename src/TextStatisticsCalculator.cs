@@ -20,7 +20,7 @@ public class TextStatisticsCalculator
         {
             return report;
         }
-        report.Used = lines.Count;
+        report.ValueCount = lines.Count;
         report.Minimum = lines[0];
         report.Maximum = lines[0];
         // Each pair holds a 1-based line position and a value; minimum trackers start at
@@ -75,7 +75,7 @@ public class TextStatisticsCalculator
             report.AverageWords += words.Length;
         }
         var divisor = lines.Count * 1.0;
-        report.Limit = report.Counts.Count;
+        report.DistinctCount = report.Counts.Count;
         report.AverageLength = report.AverageLength / divisor;
         report.AverageWords = report.AverageWords / divisor;
         var sorted = lines.Select(line => line.Length).OrderBy(length => length).ToList();

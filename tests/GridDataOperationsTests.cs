@@ -121,7 +121,7 @@ public class GridDataOperationsTests : IDisposable
         var window = Statistics(0, (0, 1), (1, 1), (2, 1));
         var report = (TextStatistics)window.Statistics;
 
-        Assert.Equal(("Ann Lee", "Bo", 3L, 2L, 1L), (report.Minimum, report.Maximum, report.Total, report.Used, report.Available));
+        Assert.Equal(("Ann Lee", "Bo", 3L, 2L, 1L), (report.Minimum, report.Maximum, report.Total, report.ValueCount, report.NullCount));
         Assert.Equal((2, 2L, 1, 7L), (report.ShortestLine.Key, report.ShortestLine.Value, report.LongestLine.Key, report.LongestLine.Value));
         Assert.Equal((4.5, 4.5, 1.5, 1.5), (report.AverageLength, report.MedianLength, report.AverageWords, report.MedianWords));
         var labels = window.Controls.OfType<Panel>().Single().Controls.OfType<RangeChartControl>().Single().Controls[0].Controls.OfType<Label>().Select(l => l.Text);
