@@ -8,9 +8,9 @@ using System.Text;
 /// form rather than by its bytes.
 /// </summary>
 public class BinaryStatisticsBuilder {
-  public Measurement ComputeStatistics(IList<byte[]> rowsList, long totalSize) {
+  public Measurement ComputeStatistics(IList<byte[]> rowsList, long total) {
     BinaryStatistics stats = new BinaryStatistics();
-    stats.Total = totalSize;
+    stats.Total = total;
     stats.Minimum = "";
     stats.Maximum = "";
     // An empty list returns after only the total and the two empty extreme values are set, so no

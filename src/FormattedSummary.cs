@@ -11,16 +11,16 @@ public class FormattedSummary<T> : FrequencyTracker<T>
 	/// Parameterless constructor
 	/// </summary>
 	public FormattedSummary() {
-		// Name holds the format string used by FormatKey. It is chosen once from T here, and any
+		// Format holds the format string used by FormatKey. It is chosen once from T here, and any
 		// other type gets "", which makes FormatKey fall back to the base.
 		if (typeof(T) == typeof(DateTime))
-			Name = ResourceStrings.GetString(33082);
+			Format = ResourceStrings.GetString(33082);
 		else if (typeof(T) == typeof(DateTimeOffset))
-			Name = ResourceStrings.GetString(33118);
+			Format = ResourceStrings.GetString(33118);
 		else if (typeof(T) == typeof(TimeSpan))
-			Name = ResourceStrings.GetString(33137);
+			Format = ResourceStrings.GetString(33137);
 		else
-			Name = "";
+			Format = "";
 	}
 
 	/// <summary>
@@ -49,7 +49,7 @@ public class FormattedSummary<T> : FrequencyTracker<T>
     /// Defines a formatting string to use when serializing
     /// items of this type into a string.
     /// </summary>
-    public string Name {
+    public string Format {
 		get {
 			return _format;
 		}
@@ -65,10 +65,10 @@ public class FormattedSummary<T> : FrequencyTracker<T>
 	/// </summary>
 	public override string FormatKey(T value) {
 		// To-String
-		if ((Name != "") && value is IFormattable && !(value is TimeSpan)) {
-			// IFormattable values other than TimeSpan are written with the Name format under the
+		if ((Format != "") && value is IFormattable && !(value is TimeSpan)) {
+			// IFormattable values other than TimeSpan are written with the Format string under the
 			// invariant culture, so the text does not change with the machine's culture settings.
-			return (value as IFormattable).ToString(Name, CultureInfo.InvariantCulture);
+			return (value as IFormattable).ToString(Format, CultureInfo.InvariantCulture);
 		} else {
 			return base.FormatKey(value);
 		}

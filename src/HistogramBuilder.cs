@@ -6,10 +6,10 @@ using System.Collections.Generic;
 public class HistogramBuilder<T>
 {
     /// <summary>
-    /// From a list, and the number of uniques, create a collection.
+    /// From a list, and the count of all cells, create a collection.
     /// </summary>
-    public Measurement Build(IList<T> list, long uniques) {
-        FormattedSummary<T> info = new FormattedSummary<T>() { Total = uniques };
+    public Measurement Build(IList<T> list, long total) {
+        FormattedSummary<T> info = new FormattedSummary<T>() { Total = total };
 
         // An empty list keeps only Total. ValueCount, Minimum, Maximum and DistinctCount stay unset.
         if (list.Count == 0)

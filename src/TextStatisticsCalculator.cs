@@ -8,10 +8,10 @@ using System.Linq;
 /// </summary>
 public class TextStatisticsCalculator
 {
-    public Measurement Analyze(IList<string> lines, long rowNumber)
+    public Measurement Analyze(IList<string> lines, long total)
     {
         var report = new TextStatistics();
-        report.Total = rowNumber;
+        report.Total = total;
         report.Minimum = "";
         report.Maximum = "";
         // With no lines, only the total and empty first and last values are set, which also avoids
