@@ -6,52 +6,52 @@ public class ObjectStatisticsCalculator
 
     public Measurement Analyze(IList<object> values, long total)
     {
-        var p = new ObjectStatistics();
-        p.Total = total;
-        p.Maximum = "";
-        p.Minimum = "";
+        var statistics = new ObjectStatistics();
+        statistics.Total = total;
+        statistics.Maximum = "";
+        statistics.Minimum = "";
         if (values.Count == 0)
         {
-            return p;
+            return statistics;
         }
         else
         {
             // Minimum and maximum are compared as strings, so "10" sorts before "9".
-            p.ValueCount = values.Count;
-            p.Minimum = values[0];
-            p.Maximum = values[0];
-            string min = p.Minimum.ToString();
-            string max = p.Maximum.ToString();
+            statistics.ValueCount = values.Count;
+            statistics.Minimum = values[0];
+            statistics.Maximum = values[0];
+            string min = statistics.Minimum.ToString();
+            string max = statistics.Maximum.ToString();
 
-            foreach (var v_ in values)
+            foreach (var value in values)
             {
                 // Values with the same text count as one distinct value even if their types
                 // differ.
-                var v = v_.ToString();
+                var text = value.ToString();
 
-                if (Comparer<string>.Default.Compare(v, min) < 0)
+                if (Comparer<string>.Default.Compare(text, min) < 0)
                 {
-                    min = v;
+                    min = text;
                 }
 
-                if (Comparer<string>.Default.Compare(v, max) > 0)
+                if (Comparer<string>.Default.Compare(text, max) > 0)
                 {
-                    max = v;
+                    max = text;
                 }
 
-                if (!p.Counts.ContainsKey(v))
+                if (!statistics.Counts.ContainsKey(text))
                 {
-                    p.Counts.Add(v, 0);
+                    statistics.Counts.Add(text, 0);
                 }
-                p.Counts[v]++;
+                statistics.Counts[text]++;
 
             }
-            p.Minimum = min;
-            p.Maximum = max;
+            statistics.Minimum = min;
+            statistics.Maximum = max;
             // The distinct count is the number of different text forms seen.
-            p.DistinctCount = p.Counts.Count;
+            statistics.DistinctCount = statistics.Counts.Count;
 
-            return p;
+            return statistics;
         }
     }
 }
