@@ -35,7 +35,7 @@ public class RangeChartControl : UserControl
 
   public void UpdateValues(TextStatistics report)
   {
-    this.connectionsBar.BackColor = Color.FromArgb(128 /*0x80*/, 40 /*0x28*/, 0, 0);
+    this.connectionsBar.BackColor = Color.FromArgb(128, 40, 0, 0);
     this.legendLabel.ForeColor = this.connectionsBar.BackColor;
     this.queriesBar.BackColor = this.connectionsBar.BackColor;
     this.instanceLabel.Text = "SqlInstance:  " + report.Minimum + "     \x0020 ";
@@ -45,21 +45,21 @@ public class RangeChartControl : UserControl
     this.avgConnectionsLabel.Text = "Avg Connections:  " + report.AverageLength.ToString("#,##0");
     this.avgConnectionsMaxedLabel.Text = "Avg Maxed:  " + report.MedianLength.ToString("#,##0");
     this.connectionsMaxedLabel.Left = this.chartPanel.Width - this.connectionsMaxedLabel.Width - 7;
-    double num1 = ((double) report.AverageLength - (double) report.ShortestLine.Value) / (double) (report.LongestLine.Value - report.ShortestLine.Value);
-    if (double.IsNaN(num1) || double.IsInfinity(num1))
-      num1 = 0.0;
-    this.avgConnectionsMarker.Left = this.connectionsBar.Left + Convert.ToInt32(num1 * (double) this.connectionsBar.Width);
-    if (num1 > 0.5)
+    double averageLengthShare = (report.AverageLength - (double) report.ShortestLine.Value) / (double) (report.LongestLine.Value - report.ShortestLine.Value);
+    if (double.IsNaN(averageLengthShare) || double.IsInfinity(averageLengthShare))
+      averageLengthShare = 0.0;
+    this.avgConnectionsMarker.Left = this.connectionsBar.Left + Convert.ToInt32(averageLengthShare * (double) this.connectionsBar.Width);
+    if (averageLengthShare > 0.5)
       this.avgConnectionsMarker.Left -= this.connectionsBar.Left;
     if (this.avgConnectionsMarker.Left > this.chartPanel.Width - this.avgConnectionsLabel.Width)
       this.avgConnectionsLabel.Left = this.avgConnectionsMarker.Left - this.avgConnectionsLabel.Width;
     else
       this.avgConnectionsLabel.Left = this.avgConnectionsMarker.Right;
-    double num2 = ((double) report.MedianLength - (double) report.ShortestLine.Value) / (double) (report.LongestLine.Value - report.ShortestLine.Value);
-    if (double.IsNaN(num2) || double.IsInfinity(num2))
-      num2 = 0.0;
-    this.avgConnectionsMaxedMarker.Left = this.connectionsBar.Left + Convert.ToInt32(num2 * (double) this.connectionsBar.Width);
-    if (num2 > 0.5)
+    double medianLengthShare = (report.MedianLength - (double) report.ShortestLine.Value) / (double) (report.LongestLine.Value - report.ShortestLine.Value);
+    if (double.IsNaN(medianLengthShare) || double.IsInfinity(medianLengthShare))
+      medianLengthShare = 0.0;
+    this.avgConnectionsMaxedMarker.Left = this.connectionsBar.Left + Convert.ToInt32(medianLengthShare * (double) this.connectionsBar.Width);
+    if (medianLengthShare > 0.5)
       this.avgConnectionsMaxedMarker.Left -= this.connectionsBar.Left;
     if (this.avgConnectionsMaxedMarker.Left > this.chartPanel.Width - this.avgConnectionsMaxedLabel.Width)
       this.avgConnectionsMaxedLabel.Left = this.avgConnectionsMaxedMarker.Left - this.avgConnectionsMaxedLabel.Width;
@@ -70,21 +70,21 @@ public class RangeChartControl : UserControl
     this.avgQueriesLabel.Text = "Avg Queries:  " + report.AverageWords.ToString("#,##0");
     this.avgQueriesMaxedLabel.Text = "Avg Maxed:  " + report.MedianWords.ToString("#,##0");
     this.queriesMaxedLabel.Left = this.chartPanel.Width - this.queriesMaxedLabel.Width - 7;
-    double num3 = ((double) report.AverageWords - (double) report.FewestWords.Value) / (double) (report.MostWords.Value - report.FewestWords.Value);
-    if (double.IsNaN(num3) || double.IsInfinity(num3))
-      num3 = 0.0;
-    this.avgQueriesMarker.Left = this.queriesBar.Left + Convert.ToInt32(num3 * (double) this.queriesBar.Width);
-    if (num3 > 0.5)
+    double averageWordsShare = (report.AverageWords - (double) report.FewestWords.Value) / (double) (report.MostWords.Value - report.FewestWords.Value);
+    if (double.IsNaN(averageWordsShare) || double.IsInfinity(averageWordsShare))
+      averageWordsShare = 0.0;
+    this.avgQueriesMarker.Left = this.queriesBar.Left + Convert.ToInt32(averageWordsShare * (double) this.queriesBar.Width);
+    if (averageWordsShare > 0.5)
       this.avgQueriesMarker.Left -= this.queriesBar.Left;
     if (this.avgQueriesMarker.Left > this.chartPanel.Width - this.avgQueriesLabel.Width)
       this.avgQueriesLabel.Left = this.avgQueriesMarker.Left - this.avgQueriesLabel.Width;
     else
       this.avgQueriesLabel.Left = this.avgQueriesMarker.Right;
-    double num4 = ((double) report.MedianWords - (double) report.FewestWords.Value) / (double) (report.MostWords.Value - report.FewestWords.Value);
-    if (double.IsNaN(num4) || double.IsInfinity(num4))
-      num4 = 0.0;
-    this.avgQueriesMaxedMarker.Left = this.queriesBar.Left + Convert.ToInt32(num4 * (double) this.queriesBar.Width);
-    if (num4 > 0.5)
+    double medianWordsShare = (report.MedianWords - (double) report.FewestWords.Value) / (double) (report.MostWords.Value - report.FewestWords.Value);
+    if (double.IsNaN(medianWordsShare) || double.IsInfinity(medianWordsShare))
+      medianWordsShare = 0.0;
+    this.avgQueriesMaxedMarker.Left = this.queriesBar.Left + Convert.ToInt32(medianWordsShare * (double) this.queriesBar.Width);
+    if (medianWordsShare > 0.5)
       this.avgQueriesMaxedMarker.Left -= this.queriesBar.Left;
     if (this.avgQueriesMaxedMarker.Left > this.chartPanel.Width - this.avgQueriesMaxedLabel.Width)
       this.avgQueriesMaxedLabel.Left = this.avgQueriesMaxedMarker.Left - this.avgQueriesMaxedLabel.Width;
