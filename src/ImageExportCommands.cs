@@ -137,7 +137,7 @@ public partial class ImageExportCommands : PackageBase
     {
         // This stays empty unless the user confirms with OK, which the caller reads as a cancel.
         var filename = "";
-        using (var sfd = new SaveFileDialog
+        using (var dialog = new SaveFileDialog
         {
             Title = "Save",
             OverwritePrompt = true,
@@ -146,9 +146,9 @@ public partial class ImageExportCommands : PackageBase
         })
         {
             // FileName is read while the dialog still exists, before the using block disposes it.
-            if (sfd.ShowDialog() == DialogResult.OK)
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                filename = sfd.FileName;
+                filename = dialog.FileName;
             }
         }
 
