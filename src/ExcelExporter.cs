@@ -28,9 +28,9 @@ public partial class ExcelExporter
     private static IList<string> ms_arrExcelColIndices;
     private SearchWorker m_WorkerInfo = null;
     /// <summary>
-    /// Counts data rows read by BuildRowInfo, not tables; it drives the progress message.
+    /// Counts data rows read by BuildRowInfo; it drives the progress message.
     /// </summary>
-    private long m_lTablesCount = 0;
+    private long m_lReaderRow = 0;
     private long m_lCurrentResRow = 0;
     private ExportRow m_ExcelTableInfo = null;
     /// <summary>
@@ -100,7 +100,7 @@ public partial class ExcelExporter
     public void ExportReader(System.Data.IDataReader oReader, string strName)
     {
         IEnumerable<ExportRow> arrRows = null;
-        this.m_lTablesCount = 0;
+        this.m_lReaderRow = 0;
 
         // The header must be built before any row is read, because BuildRowInfo advances the
         // reader.
@@ -349,7 +349,7 @@ public partial class ExcelExporter
         oTableInfo.IsHeader = true;
 
         // needed for duplicate column names
-        Dictionary<string, int> dic1 = new Dictionary<string, int>();
+        Dictionary<string, int> dicColumnNames = new Dictionary<string, int>();
 
         string strColumnName = "";
         int iColsDublicateCountIdx;
@@ -370,16 +370,16 @@ public partial class ExcelExporter
 
             if (ExcelExportSettings.Default().CreateExcelTable)
             {
-                if (dic1.ContainsKey(strColumnName))
+                if (dicColumnNames.ContainsKey(strColumnName))
                 {
-                    dic1[strColumnName]++;
+                    dicColumnNames[strColumnName]++;
                 }
                 else
                 {
-                    dic1[strColumnName] = 0;
+                    dicColumnNames[strColumnName] = 0;
                 }
 
-                iColsDublicateCountIdx = dic1[strColumnName];
+                iColsDublicateCountIdx = dicColumnNames[strColumnName];
 
                 // The first name keeps its text and later copies get a number from 2 upward: "Id",
                 // "Id", "Id" become "Id", "Id2", "Id3".
@@ -415,7 +415,7 @@ public partial class ExcelExporter
         string strColumnName = "";
 
         // needed for duplicate column names
-        Dictionary<string, int> dic1 = new Dictionary<string, int>();
+        Dictionary<string, int> dicColumnNames = new Dictionary<string, int>();
 
         for (int iCol = 0; iCol < iColumnsCount; iCol++)
         {
@@ -430,16 +430,16 @@ public partial class ExcelExporter
 
             if (ExcelExportSettings.Default().CreateExcelTable)
             {
-                if (dic1.ContainsKey(strColumnName))
+                if (dicColumnNames.ContainsKey(strColumnName))
                 {
-                    dic1[strColumnName]++;
+                    dicColumnNames[strColumnName]++;
                 }
                 else
                 {
-                    dic1[strColumnName] = 0;
+                    dicColumnNames[strColumnName] = 0;
                 }
 
-                int iColsDublicateCountIdx = dic1[strColumnName];
+                int iColsDublicateCountIdx = dicColumnNames[strColumnName];
 
                 string strNewColumn = (iColsDublicateCountIdx <= 0) ? strColumnName
                     : strColumnName + (iColsDublicateCountIdx + 1).ToString();
@@ -469,7 +469,7 @@ public partial class ExcelExporter
         oTableInfo.IsHeader = true;
 
         // needed for duplicate column names
-        Dictionary<string, int> dic1 = new Dictionary<string, int>();
+        Dictionary<string, int> dicColumnNames = new Dictionary<string, int>();
 
         string strColumnName = "";
 
@@ -484,16 +484,16 @@ public partial class ExcelExporter
 
             if (ExcelExportSettings.Default().CreateExcelTable)
             {
-                if (dic1.ContainsKey(strColumnName))
+                if (dicColumnNames.ContainsKey(strColumnName))
                 {
-                    dic1[strColumnName]++;
+                    dicColumnNames[strColumnName]++;
                 }
                 else
                 {
-                    dic1[strColumnName] = 0;
+                    dicColumnNames[strColumnName] = 0;
                 }
 
-                int iColsDublicateCountIdx = dic1[strColumnName];
+                int iColsDublicateCountIdx = dicColumnNames[strColumnName];
 
                 string strNewColumn = (iColsDublicateCountIdx <= 0) ? strColumnName
                     : strColumnName + (iColsDublicateCountIdx + 1).ToString();
@@ -539,19 +539,19 @@ public partial class ExcelExporter
             }
 
             // Progress is reported for the first row and then every fixed number of rows.
-            if (this.m_lTablesCount % EmbeddedResourceReader.GetIntValue(66) == 0)
+            if (this.m_lReaderRow % EmbeddedResourceReader.GetIntValue(66) == 0)
             {
-                this.m_WorkerInfo.Message = "Processing row " + this.m_lTablesCount.ToString();
+                this.m_WorkerInfo.Message = "Processing row " + this.m_lReaderRow.ToString();
                 ((BackgroundWorker)this.m_WorkerInfo).ReportProgress(this.m_WorkerInfo.Progress);
             }
 
-            this.m_lTablesCount++;
+            this.m_lReaderRow++;
 
             yield return oRow;
         }
 
         // One last report after the final row, so the message shows the total row count.
-        this.m_WorkerInfo.Message = "Processing row " + this.m_lTablesCount.ToString();
+        this.m_WorkerInfo.Message = "Processing row " + this.m_lReaderRow.ToString();
         ((BackgroundWorker)this.m_WorkerInfo).ReportProgress(this.m_WorkerInfo.Progress);
     }
 
@@ -623,9 +623,9 @@ public partial class ExcelExporter
             // A datetimeoffset is converted to UTC, so the offset itself is not kept in the sheet.
             if (oColumn.DataTypeName == "datetimeoffset")
             {
-                DateTimeOffset val = (DateTimeOffset)objValue;
+                DateTimeOffset oOffset = (DateTimeOffset)objValue;
 
-                oData = val.UtcDateTime;
+                oData = oOffset.UtcDateTime;
             }
             else
             {
@@ -656,11 +656,11 @@ public partial class ExcelExporter
         // plain text.
         if (oColumn.DataTypeName == "time(7)")
         {
-            TimeSpan oDt2 = (TimeSpan)objValue;
+            TimeSpan oTime = (TimeSpan)objValue;
 
             // A DateTime shorter than one day gives only the fraction from ToOADate, so 06:00
             // becomes 0.25.
-            DateTime oClrDateTime = new DateTime(oDt2.Ticks);
+            DateTime oClrDateTime = new DateTime(oTime.Ticks);
             oColumn.Value = oClrDateTime.ToOADate().ToString(CultureInfo.InvariantCulture);
 
             return;
@@ -696,13 +696,11 @@ public partial class ExcelExporter
 
         StringBuilder oSB = new StringBuilder(arrBytes.Length * 2);
 
-        byte[] bData = arrBytes;
-
         int i = 0;
 
-        while (i < bData.Length)
+        while (i < arrBytes.Length)
         {
-            byte b = bData[i];
+            byte b = arrBytes[i];
 
             // Each byte becomes two upper-case hex digits: { 0x0A, 0xFF } gives "0x0AFF".
             oSB.AppendFormat("{0:X02}", b);
@@ -965,9 +963,9 @@ public partial class ExcelExporter
         // to this sheet.
         string strLastColumn = ms_arrExcelColIndices[this.m_ExcelTableInfo.Cells.Count - 1];
 
-        using (System.IO.StreamWriter oSS = new System.IO.StreamWriter(oTablePackagePart.GetStream(FileMode.Open, FileAccess.Write)))
+        using (System.IO.StreamWriter oSW = new System.IO.StreamWriter(oTablePackagePart.GetStream(FileMode.Open, FileAccess.Write)))
         {
-            oSS.Write(string.Format(ResourceStrings.GetString(87352), iTableIndex, iTableIndex, iTableIndex, strLastColumn,
+            oSW.Write(string.Format(ResourceStrings.GetString(87352), iTableIndex, iTableIndex, iTableIndex, strLastColumn,
                 lRowsCount, strLastColumn, lRowsCount, this.m_ExcelTableInfo.Cells.Count));
 
             // Table column ids start at 1, in the same order as the header cells.
@@ -975,11 +973,11 @@ public partial class ExcelExporter
 
             foreach (ExportCell oColumnInfo in this.m_ExcelTableInfo.Cells)
             {
-                oSS.Write(string.Format(ResourceStrings.GetString(87612), iColIndex, oColumnInfo.Value));
+                oSW.Write(string.Format(ResourceStrings.GetString(87612), iColIndex, oColumnInfo.Value));
                 iColIndex++;
             }
 
-            oSS.Write(ResourceStrings.GetString(87643));
+            oSW.Write(ResourceStrings.GetString(87643));
         }
     }
 
