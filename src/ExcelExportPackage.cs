@@ -93,7 +93,7 @@ public class ExcelExportPackage : PackageBase
         try
         {
             export(exporter, Host.GridFinder.Collections.Focus.ControlOrAncestorFocused);
-            status.Text = "Exported to Excel: " + string.Join(", ", exporter.PartNames);
+            status.Text = "Exported to Excel: " + string.Join(", ", exporter.FilePaths);
         }
         catch (Exception ex)
         {

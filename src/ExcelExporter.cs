@@ -62,7 +62,7 @@ public partial class ExcelExporter
             this.m_WorkerInfo = oWorkerInfo;
 
         // Collects the full path of every finished file, in the order the files were written.
-        this.PartNames = new List<string>();
+        this.FilePaths = new List<string>();
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ public partial class ExcelExporter
             .Take(EmbeddedResourceReader.GetIntValue(561)).ToList();
     }
 
-    public List<string> PartNames { get; private set; }
+    public List<string> FilePaths { get; private set; }
 
     /// <summary>
     /// Writes all rows of the reader to one file.
@@ -202,7 +202,7 @@ public partial class ExcelExporter
         strPackagePath = Path.Combine(this.m_strFilePath, strFileName);
 
         // Disposing the package finishes the zip container; the path is recorded only after that,
-        // so PartNames lists only completed files.
+        // so FilePaths lists only completed files.
         using (Package oPackage = Package.Open(strPackagePath, FileMode.Create))
         {
             List<PackagePart> arrSheetParts = this.CreateExcelContent(oPackage, arrGrids.Count);
@@ -221,7 +221,7 @@ public partial class ExcelExporter
             }
         }// use using to dispose package correctly
 
-        this.PartNames.Add(strPackagePath);
+        this.FilePaths.Add(strPackagePath);
     }
 
     // write the rows to one sheet of a new excel file
@@ -234,7 +234,7 @@ public partial class ExcelExporter
             this.WriteSheet(oPackage, this.CreateExcelContent(oPackage, 1)[0], 1, arrRows);
         }
 
-        this.PartNames.Add(strPackagePath);
+        this.FilePaths.Add(strPackagePath);
     }
 
     /// <summary>
