@@ -16,12 +16,12 @@ internal sealed partial class ColumnNameCopier : FormatterBase
     /// The base entry point always copies plain column names; CopyFocusedValue with cellValue set is
     /// the way to request the other form.
     /// </summary>
-    public override void ApplyOffset(int offset)
+    public override void Run(int target)
     {
-        CopyFocusedValue(offset, false);
+        CopyFocusedValue(target, false);
     }
 
-    public void CopyFocusedValue(int offset, bool cellValue)
+    public void CopyFocusedValue(int target, bool cellValue)
     {
         if (!InsertStatementsSettings.Default.Enabled)
         {
@@ -29,9 +29,9 @@ internal sealed partial class ColumnNameCopier : FormatterBase
             return;
         }
 
-        // Offset must be stored before building text, because OutputText picks
+        // Target must be stored before building text, because OutputText picks
         // insert-or-copy from it afterwards.
-        Offset = offset;
+        Target = target;
 
         // Collections are refreshed on each call, so a grid focused since the last command is
         // found.
@@ -68,7 +68,7 @@ internal sealed partial class ColumnNameCopier : FormatterBase
     private void OutputText(string data)
     {
         // Offsets other than the two matched here do nothing after the text is built.
-        if (Offset == EmbeddedResourceReader.GetIntValue(8))
+        if (Target == EmbeddedResourceReader.GetIntValue(8))
         {
             try
             {
@@ -82,7 +82,7 @@ internal sealed partial class ColumnNameCopier : FormatterBase
                 DiagnosticsHost.EditorState.Update(true, false);
             }
         }
-        else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+        else if (Target == EmbeddedResourceReader.GetIntValue(7))
         {
             Clipboard.SetText(data, TextDataFormat.UnicodeText);
             MessageBox.Show("Data has been copied to clipboard", "Test", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -308,25 +308,25 @@ internal sealed partial class GridInserter : FormatterBase
     /// <summary>
     /// Generates 'INSERT' statements from <see cref="T:Microsoft.SqlServer.Management.UI.Grid.GridControl"/> instance data for the focused result grid (if any).
     /// </summary>
-    public override void ApplyOffset(int offset)
+    public override void Run(int target)
     {
         PostSharp.Aspects.MethodExecutionArgs @do = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Internals.Arguments<int>
         {
-            Arg0 = offset
+            Arg0 = target
         });
         AspectHandles43.d.OnEntry(@do);
         try
         {
-            // When the feature is disabled, only a message is shown. Offset and the grid list stay
+            // When the feature is disabled, only a message is shown. Target and the grid list stay
             // untouched.
             if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default.Enabled)
             {
                 System.Windows.Forms.MessageBox.Show(ResourceStrings.GetString(40542), ResourceStrings.GetString(40573), (System.Windows.Forms.MessageBoxButtons)EmbeddedResourceReader.GetIntValue(0), (System.Windows.Forms.MessageBoxIcon)EmbeddedResourceReader.GetIntValue(46));
                 return;
             }
-            // Offset is stored before any work. flushToBufferOrClipbourd reads it later to pick
+            // Target is stored before any work. flushToBufferOrClipbourd reads it later to pick
             // the output target.
-            Offset = offset;
+            Target = target;
             DiagnosticsHost.GridFinder.PopulateCollections();
             gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
             // Only the focused grid is used. If no grid has focus, nothing is generated and
@@ -372,9 +372,9 @@ internal sealed partial class GridInserter : FormatterBase
         AspectHandles43.h.OnEntry(args);
         try
         {
-            // Only two Offset values produce output. Any other value drops the statements
+            // Only two Target values produce output. Any other value drops the statements
             // silently.
-            if (Offset == EmbeddedResourceReader.GetIntValue(8))
+            if (Target == EmbeddedResourceReader.GetIntValue(8))
             {
                 try
                 {
@@ -388,7 +388,7 @@ internal sealed partial class GridInserter : FormatterBase
                     DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
                 }
             }
-            else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+            else if (Target == EmbeddedResourceReader.GetIntValue(7))
             {
                 // The clipboard is set before the message, so the message only appears once the
                 // copy has succeeded.
@@ -441,14 +441,14 @@ internal sealed partial class GridRowExporter : FormatterBase
     /// Builds the statements of every grid of the active query window on a worker, then sends
     /// them to the editor or the clipboard.
     /// </summary>
-    public override void ApplyOffset(int offset)
+    public override void Run(int target)
     {
         if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Default.Enabled)
         {
             System.Windows.Forms.MessageBox.Show("Must enable Insert Statement feature and restart", "Insert Statements", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
             return;
         }
-        Offset = offset;
+        Target = target;
         DiagnosticsHost.GridFinder.PopulateCollections();
         gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
         SearchWorker worker = new SearchWorker();
@@ -560,7 +560,7 @@ internal sealed partial class GridRowExporter : FormatterBase
                 return EmbeddedResourceReader.GetIntValue(0) != 0;
             }
 
-            if (Offset == EmbeddedResourceReader.GetIntValue(8))
+            if (Target == EmbeddedResourceReader.GetIntValue(8))
             {
                 try
                 {
@@ -574,15 +574,15 @@ internal sealed partial class GridRowExporter : FormatterBase
                     DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
                 }
             }
-            else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+            else if (Target == EmbeddedResourceReader.GetIntValue(7))
             {
                 System.Windows.Forms.Clipboard.SetText(worker.f.ToString(), (System.Windows.Forms.TextDataFormat)EmbeddedResourceReader.GetIntValue(1));
                 System.Windows.Forms.MessageBox.Show(ResourceStrings.GetString(36887), ResourceStrings.GetString(36959), (System.Windows.Forms.MessageBoxButtons)EmbeddedResourceReader.GetIntValue(0), (System.Windows.Forms.MessageBoxIcon)EmbeddedResourceReader.GetIntValue(46));
             }
 
-            // Offset is reset and the grid list emptied only after a successful output. A later
+            // Target is reset and the grid list emptied only after a successful output. A later
             // run must set both again.
-            Offset = EmbeddedResourceReader.GetIntValue(0);
+            Target = EmbeddedResourceReader.GetIntValue(0);
             gridControls.Clear();
             result = EmbeddedResourceReader.GetIntValue(1) != 0;
         }

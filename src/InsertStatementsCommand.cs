@@ -14,14 +14,14 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 	}
 
 	/// <summary>
-	/// Entry point for the command; the int both selects the output target and is kept in Offset
+	/// Entry point for the command; the int both selects the output target and is kept in Target
 	/// for OutputStatements to read.
 	/// </summary>
-	public override void ApplyOffset(int offset)
+	public override void Run(int target)
 	{
 		MethodExecutionArgs args = new MethodExecutionArgs(null, new Arguments<int>
 		{
-			Arg0 = offset
+			Arg0 = target
 		});
 		// The aspect's OnEntry, OnException and OnExit wrap the whole body, so OnExit runs even on
 		// the early returns.
@@ -34,7 +34,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 				return;
 			}
 			// Set before output so OutputStatements sees the current choice.
-			Offset = offset;
+			Target = target;
 			DiagnosticsHost.GridFinder.PopulateCollections();
 			gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
 			GridControl focusedGrid = gridControls.Where(grid => grid.Focused).FirstOrDefault();
@@ -79,7 +79,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		AspectHandles47.h.OnEntry(args);
 		try
 		{
-			if (Offset == EmbeddedResourceReader.GetIntValue(8))
+			if (Target == EmbeddedResourceReader.GetIntValue(8))
 			{
 				// The finally call always runs after InsertText, even when it throws.
 				try
@@ -92,7 +92,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 					DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
 				}
 			}
-			else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+			else if (Target == EmbeddedResourceReader.GetIntValue(7))
 			{
 				Clipboard.SetText(statements, TextDataFormat.UnicodeText);
 				MessageBox.Show(ResourceStrings.GetString(37758), ResourceStrings.GetString(37815), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

@@ -147,7 +147,7 @@ public class InsertStatementsPackage : PackageBase
 
     void InsertStatements(string arg)
     {
-        new StatementInserter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(0));
+        new StatementInserter(this.Host).Run(EmbeddedResourceReader.GetIntValue(0));
     }
 
     /// <summary>
@@ -157,55 +157,55 @@ public class InsertStatementsPackage : PackageBase
     /// </summary>
     bool ExportGridRows()
     {
-        new GridRowExporter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new GridRowExporter(this.Host).Run(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool ExportGridRowsSecondary()
     {
-        new GridRowExporter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new GridRowExporter(this.Host).Run(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool CopyColumnNames()
     {
-        new ColumnNameCopier(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new ColumnNameCopier(this.Host).Run(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool CopyColumnNamesSecondary()
     {
-        new ColumnNameCopier(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new ColumnNameCopier(this.Host).Run(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool RunInsertStatements()
     {
-        new InsertStatementsCommand(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new InsertStatementsCommand(this.Host).Run(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool RunInsertStatementsSecondary()
     {
-        new InsertStatementsCommand(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new InsertStatementsCommand(this.Host).Run(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool InsertFromGrid()
     {
-        new GridInserter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new GridInserter(this.Host).Run(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool InsertFromGridSecondary()
     {
-        new GridInserter(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new GridInserter(this.Host).Run(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     /// <summary>
     /// Unlike the other grid commands, this one calls CopyFocusedValue, which takes a value and a
-    /// flag instead of ApplyOffset.
+    /// flag instead of Run.
     /// </summary>
     bool CopyFocusedColumnValue()
     {
@@ -215,13 +215,13 @@ public class InsertStatementsPackage : PackageBase
 
     bool CopySqlLiterals()
     {
-        new SqlLiteralCopier(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(8));
+        new SqlLiteralCopier(this.Host).Run(EmbeddedResourceReader.GetIntValue(8));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 
     bool CopySqlLiteralsSecondary()
     {
-        new SqlLiteralCopier(this.Host).ApplyOffset(EmbeddedResourceReader.GetIntValue(7));
+        new SqlLiteralCopier(this.Host).Run(EmbeddedResourceReader.GetIntValue(7));
         return EmbeddedResourceReader.GetIntValue(1) != 0;
     }
 

@@ -13,7 +13,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
     {
     }
 
-    public override void ApplyOffset(int offset)
+    public override void Run(int target)
     {
         if (!InsertStatementsSettings.Default.Enabled)
         {
@@ -21,9 +21,9 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
             return;
         }
 
-        // Offset is set before the text is built, since OutputText reads it to
+        // Target is set before the text is built, since OutputText reads it to
         // choose the target.
-        Offset = offset;
+        Target = target;
 
         DiagnosticsHost.GridFinder.PopulateCollections();
         gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
@@ -97,8 +97,8 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
 
     private void OutputText(string data)
     {
-        // Any offset other than the two matched here leaves the built text unused.
-        if (Offset == EmbeddedResourceReader.GetIntValue(8))
+        // Any target other than the two matched here leaves the built text unused.
+        if (Target == EmbeddedResourceReader.GetIntValue(8))
         {
             try
             {
@@ -112,7 +112,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
                 DiagnosticsHost.EditorState.Update(true, false);
             }
         }
-        else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+        else if (Target == EmbeddedResourceReader.GetIntValue(7))
         {
             Clipboard.SetText(data, TextDataFormat.UnicodeText);
             MessageBox.Show("Data has been copied to clipboard", "Test", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -36,7 +36,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     /// database's tables), the row count and the target, then scripts the rows on a worker. The
     /// target is the form's: 3 the editor, 4 the clipboard, else a file a table in the folder.
     /// </summary>
-    public override void ApplyOffset(int offset)
+    public override void Run(int target)
     {
         InsertRequest request = new InsertRequest();
         request.ServerConnection = Host.Connection.CurrentConnectionInfo;
@@ -61,7 +61,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             {
                 return;
             }
-            Offset = form.GetSelectedMode();
+            Target = form.GetSelectedMode();
             request.Items = form.GetSelectedItems();
             request.ScriptText = form.GetInputText();
             request.RowCount = form.GetRowCount();
@@ -76,7 +76,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     private void ExportTheResult(SearchWorker worker)
     {
         InsertRequest request = (InsertRequest)worker.f;
-        bool toFiles = Offset != 3 && Offset != 4;
+        bool toFiles = Target != 3 && Target != 4;
         IEnumerable<string> tables = request.Items.Count > 0
             ? request.Items.Select(item => QuoteName(item.GetSchema()) + "." + QuoteName(item.GetName()))
             : request.ScriptText.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(line => line.Trim());
@@ -195,9 +195,9 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             return false;
         }
 
-        // Offset 3 sends the script to the editor and offset 4 to the clipboard; any other value
+        // Target 3 sends the script to the editor and target 4 to the clipboard; any other value
         // does neither yet still returns true.
-        if (Offset == 3)
+        if (Target == 3)
         {
             // The finally block restores the status indicator even if inserting the text throws.
             try
@@ -210,7 +210,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
                 DiagnosticsHost.EditorState.Update(true, false);
             }
         }
-        else if (Offset == 4)
+        else if (Target == 4)
         {
             Clipboard.SetText(worker.Query.ToString(), TextDataFormat.UnicodeText);
             MessageBox.Show("The resulting query has been copied to clipboard", "Complete",

@@ -3,7 +3,7 @@ using System.Text;
 
 internal class StatementWriter
 {
-	protected int Offset;
+	protected int Target;
 	protected readonly AddinHost Host;
 
 	public StatementWriter(AddinHost host)
@@ -11,7 +11,7 @@ internal class StatementWriter
 		Host = host;
 	}
 
-	public virtual void ApplyOffset(int offset)
+	public virtual void Run(int target)
 	{
 	}
 
