@@ -151,7 +151,7 @@ public class InsertStatementsPackage : PackageBase
     }
 
     /// <summary>
-    /// Each primary and secondary pair builds the same helper with the same connector. The primary
+    /// Each primary and secondary pair builds the same helper with the same host. The primary
     /// passes the value read at index 8 and the secondary the value read at index 7; that argument
     /// is the only difference.
     /// </summary>

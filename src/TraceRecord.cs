@@ -86,7 +86,7 @@ public class TraceRecord
     /// <summary>
     /// total of the measurement
     /// </summary>
-    public long Ticks
+    public long Total
     {
         // Reads the measurement on each call, so a null measurement passed to the constructor only
         // fails here or in Properties.
