@@ -13,15 +13,15 @@ internal sealed partial class ColumnNameCopier : FormatterBase
     }
 
     /// <summary>
-    /// The base entry point always copies plain column names; CopyFocusedValue with option set is
+    /// The base entry point always copies plain column names; CopyFocusedValue with cellValue set is
     /// the way to request the other form.
     /// </summary>
-    public override void ApplyOffset(int methodIndex)
+    public override void Run(int target)
     {
-        CopyFocusedValue(methodIndex, false);
+        CopyFocusedValue(target, false);
     }
 
-    public void CopyFocusedValue(int methodIndex, bool option)
+    public void CopyFocusedValue(int target, bool cellValue)
     {
         if (!InsertStatementsSettings.Default.Enabled)
         {
@@ -29,9 +29,9 @@ internal sealed partial class ColumnNameCopier : FormatterBase
             return;
         }
 
-        // Offset must be stored before building text, because CopyCellNameToClipboard picks
+        // Target must be stored before building text, because OutputText picks
         // insert-or-copy from it afterwards.
-        Offset = methodIndex;
+        Target = target;
 
         // Collections are refreshed on each call, so a grid focused since the last command is
         // found.
@@ -42,18 +42,18 @@ internal sealed partial class ColumnNameCopier : FormatterBase
         if (grid == null)
             return;
 
-        string data = BuildColumnNames(grid, option);
-        CopyCellNameToClipboard(data);
+        string data = BuildColumnNames(grid, cellValue);
+        OutputText(data);
     }
 
     /// <summary>
-    /// With option set, the text of the grid's current cell ("NULL" for null); otherwise the
+    /// With cellValue set, the text of the grid's current cell ("NULL" for null); otherwise the
     /// grid's column names, comma separated.
     /// </summary>
-    private string BuildColumnNames(GridControl grid, bool option)
+    private string BuildColumnNames(GridControl grid, bool cellValue)
     {
         StorageViewBase storage = grid.GridStorage;
-        if (!option)
+        if (!cellValue)
             return ColumnNames(storage);
 
         long row;
@@ -65,10 +65,10 @@ internal sealed partial class ColumnNameCopier : FormatterBase
         return value is DBNull ? "NULL" : Convert.ToString(value, CultureInfo.InvariantCulture);
     }
 
-    private void CopyCellNameToClipboard(string data)
+    private void OutputText(string data)
     {
         // Offsets other than the two matched here do nothing after the text is built.
-        if (Offset == EmbeddedResourceReader.GetIntValue(8))
+        if (Target == EmbeddedResourceReader.GetIntValue(8))
         {
             try
             {
@@ -82,7 +82,7 @@ internal sealed partial class ColumnNameCopier : FormatterBase
                 DiagnosticsHost.EditorState.Update(true, false);
             }
         }
-        else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+        else if (Target == EmbeddedResourceReader.GetIntValue(7))
         {
             Clipboard.SetText(data, TextDataFormat.UnicodeText);
             MessageBox.Show("Data has been copied to clipboard", "Test", MessageBoxButtons.OK, MessageBoxIcon.Information);

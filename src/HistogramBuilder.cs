@@ -6,34 +6,34 @@ using System.Collections.Generic;
 public class HistogramBuilder<T>
 {
     /// <summary>
-    /// From a list, and the number of uniques, create a collection.
+    /// From a list, and the count of all cells, create a collection.
     /// </summary>
-    public Measurement Build(IList<T> list, long uniques) {
-        FormattedSummary<T> info = new FormattedSummary<T>() { Total = uniques };
+    public Measurement Build(IList<T> list, long total) {
+        FormattedSummary<T> info = new FormattedSummary<T>() { Total = total };
 
-        // An empty list keeps only Total. Used, Primary, Secondary and Limit stay unset.
+        // An empty list keeps only Total. ValueCount, Minimum, Maximum and DistinctCount stay unset.
         if (list.Count == 0)
             return info;
 
-        info.Used = list.Count;
-        // Primary and Secondary both start at the first element so that any comparison has a real
-        // value to work against. Primary keeps the smallest value and Secondary the largest.
-        info.Primary = list[0];
-        info.Secondary = list[0];
+        info.ValueCount = list.Count;
+        // Minimum and Maximum both start at the first element so that any comparison has a real
+        // value to work against. Minimum keeps the smallest value and Maximum the largest.
+        info.Minimum = list[0];
+        info.Maximum = list[0];
 
         for (int i = 0; i < list.Count; i++) {
             var val = list[i];
-            if (Comparer<T>.Default.Compare(val, info.Primary) < 0)
-                info.Primary = val;
-            if (Comparer<T>.Default.Compare(val, info.Secondary) > 0)
-                info.Secondary = val;
+            if (Comparer<T>.Default.Compare(val, info.Minimum) < 0)
+                info.Minimum = val;
+            if (Comparer<T>.Default.Compare(val, info.Maximum) > 0)
+                info.Maximum = val;
             if (info.Counts.ContainsKey(val) == false)
                 info.Counts.Add(val, 0L);
             info.Counts[val] += 1;
         }
 
-        // Limit is the number of distinct values. For example, [2, 2, 5] gives 2.
-        info.Limit = info.Counts.Count;
+        // DistinctCount is the number of distinct values. For example, [2, 2, 5] gives 2.
+        info.DistinctCount = info.Counts.Count;
         return info;
     }
 }

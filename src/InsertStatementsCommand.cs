@@ -14,14 +14,14 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 	}
 
 	/// <summary>
-	/// Entry point for the command; the int both selects the output target and is kept in Offset
+	/// Entry point for the command; the int both selects the output target and is kept in Target
 	/// for OutputStatements to read.
 	/// </summary>
-	public override void ApplyOffset(int a)
+	public override void Run(int target)
 	{
 		MethodExecutionArgs args = new MethodExecutionArgs(null, new Arguments<int>
 		{
-			Arg0 = a
+			Arg0 = target
 		});
 		// The aspect's OnEntry, OnException and OnExit wrap the whole body, so OnExit runs even on
 		// the early returns.
@@ -34,7 +34,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 				return;
 			}
 			// Set before output so OutputStatements sees the current choice.
-			Offset = a;
+			Target = target;
 			DiagnosticsHost.GridFinder.PopulateCollections();
 			gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
 			GridControl focusedGrid = gridControls.Where(grid => grid.Focused).FirstOrDefault();
@@ -70,31 +70,31 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		}
 	}
 
-	private void OutputStatements(string a)
+	private void OutputStatements(string statements)
 	{
 		MethodExecutionArgs args = new MethodExecutionArgs(null, new Arguments<string>
 		{
-			Arg0 = a
+			Arg0 = statements
 		});
 		InsertStatementsCommandAspects.OutputStatementsAspect.OnEntry(args);
 		try
 		{
-			if (Offset == EmbeddedResourceReader.GetIntValue(8))
+			if (Target == EmbeddedResourceReader.GetIntValue(8))
 			{
 				// The finally call always runs after InsertText, even when it throws.
 				try
 				{
 					DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(0) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
-					base.InsertText(a);
+					base.InsertText(statements);
 				}
 				finally
 				{
 					DiagnosticsHost.EditorState.Update(EmbeddedResourceReader.GetIntValue(1) != 0, EmbeddedResourceReader.GetIntValue(0) != 0);
 				}
 			}
-			else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+			else if (Target == EmbeddedResourceReader.GetIntValue(7))
 			{
-				Clipboard.SetText(a, TextDataFormat.UnicodeText);
+				Clipboard.SetText(statements, TextDataFormat.UnicodeText);
 				MessageBox.Show(ResourceStrings.GetString(37758), ResourceStrings.GetString(37815), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 		}

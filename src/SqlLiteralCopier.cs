@@ -13,7 +13,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
     {
     }
 
-    public override void ApplyOffset(int methodIndex)
+    public override void Run(int target)
     {
         if (!InsertStatementsSettings.Default.Enabled)
         {
@@ -21,9 +21,9 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
             return;
         }
 
-        // Offset is set before the text is built, since CopySelectedCellRowAndHeader reads it to
+        // Target is set before the text is built, since OutputText reads it to
         // choose the target.
-        Offset = methodIndex;
+        Target = target;
 
         DiagnosticsHost.GridFinder.PopulateCollections();
         gridControls = DiagnosticsHost.GridFinder.Collections.Focus.ControlOrAncestorFocused;
@@ -33,7 +33,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
             return;
 
         string data = BuildFocusedText(grid);
-        CopySelectedCellRowAndHeader(data);
+        OutputText(data);
     }
 
     /// <summary>The selected cells as literals: a row's cells comma separated, one line a row.</summary>
@@ -95,10 +95,10 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
         return builder.ToString();
     }
 
-    private void CopySelectedCellRowAndHeader(string data)
+    private void OutputText(string data)
     {
-        // Any offset other than the two matched here leaves the built text unused.
-        if (Offset == EmbeddedResourceReader.GetIntValue(8))
+        // Any target other than the two matched here leaves the built text unused.
+        if (Target == EmbeddedResourceReader.GetIntValue(8))
         {
             try
             {
@@ -112,7 +112,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
                 DiagnosticsHost.EditorState.Update(true, false);
             }
         }
-        else if (Offset == EmbeddedResourceReader.GetIntValue(7))
+        else if (Target == EmbeddedResourceReader.GetIntValue(7))
         {
             Clipboard.SetText(data, TextDataFormat.UnicodeText);
             MessageBox.Show("Data has been copied to clipboard", "Test", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -123,7 +123,7 @@ internal sealed partial class SqlLiteralCopier : FormatterBase
     /// Numbers and booleans are returned bare; every other type is wrapped in the same delimiter
     /// string on both sides.
     /// </summary>
-    protected override string FormatValue(Type type, object value, bool flag, string dataTypeName)
+    protected override string FormatValue(Type type, object value, bool trimText, string dataTypeName)
     {
         // Only strings and the fallback type pass through EscapeText; Guid, base64 and date text
         // are wrapped unescaped.

@@ -36,13 +36,13 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     /// database's tables), the row count and the target, then scripts the rows on a worker. The
     /// target is the form's: 3 the editor, 4 the clipboard, else a file a table in the folder.
     /// </summary>
-    public override void ApplyOffset(int offset)
+    public override void Run(int target)
     {
         InsertRequest request = new InsertRequest();
         request.ServerConnection = Host.Connection.CurrentConnectionInfo;
         TextDocument document = ActiveDocumentLocator.GetTextDocument(DiagnosticsHost.ActiveDocumentSource.GetActiveWindow());
         string text = document == null ? "" : document.Selection.Text.Trim();
-        List<ScriptTarget2> tables = null;
+        List<DatabaseTable> tables = null;
         if (text == "")
         {
             try
@@ -61,10 +61,10 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             {
                 return;
             }
-            Offset = form.GetSelectedMode();
+            Target = form.GetSelectedMode();
             request.Items = form.GetSelectedItems();
             request.ScriptText = form.GetInputText();
-            request.RowCount = form.GetPageCount();
+            request.RowCount = form.GetRowCount();
             request.FolderPath = form.GetFolderPath();
         }
         SearchWorker worker = new SearchWorker();
@@ -76,9 +76,9 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     private void ExportTheResult(SearchWorker worker)
     {
         InsertRequest request = (InsertRequest)worker.Payload;
-        bool toFiles = Offset != 3 && Offset != 4;
+        bool toFiles = Target != 3 && Target != 4;
         IEnumerable<string> tables = request.Items.Count > 0
-            ? request.Items.Select(item => QuoteName(item.GetLabel()) + "." + QuoteName(item.GetName()))
+            ? request.Items.Select(item => QuoteName(item.GetSchema()) + "." + QuoteName(item.GetName()))
             : request.ScriptText.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(line => line.Trim());
         StringWriter script = new StringWriter();
         using (SqlConnection connection = new SqlConnection(ConnectionString(request.ServerConnection)))
@@ -104,44 +104,44 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     /// Scripts the reader's rows as INSERTs into the table, BatchSize rows a statement; identity
     /// values go in between SET IDENTITY_INSERT ON and OFF.
     /// </summary>
-    internal void ExportReader(DbDataReader r, TextWriter tw, string table, SearchWorker worker)
+    internal void ExportReader(DbDataReader reader, TextWriter writer, string table, SearchWorker worker)
     {
-        ItemTracker ec = new ItemTracker(r.FieldCount, table);
-        DataTable schema = r.GetSchemaTable();
-        for (int i = 0; i < r.FieldCount; i++)
+        ItemTracker columns = new ItemTracker(reader.FieldCount, table);
+        DataTable schema = reader.GetSchemaTable();
+        for (int i = 0; i < reader.FieldCount; i++)
         {
-            ec.AddItem(QuoteName(r.GetName(i)), (bool)schema.Rows[i]["IsAutoIncrement"]);
+            columns.AddItem(QuoteName(reader.GetName(i)), (bool)schema.Rows[i]["IsAutoIncrement"]);
         }
-        if (ec.IsEnabled())
+        if (columns.HasIdentity())
         {
-            WriteLineText("SET IDENTITY_INSERT " + table + " ON", tw);
+            WriteLineText("SET IDENTITY_INSERT " + table + " ON", writer);
         }
         ulong portion = 0;
-        if (r.Read())
+        if (reader.Read())
         {
-            while (ExportTohandler(r, tw, ec, InsertStatementsSettings.Default.BatchSize, ++portion, worker) && !r.IsClosed)
+            while (ExportTohandler(reader, writer, columns, InsertStatementsSettings.Default.BatchSize, ++portion, worker) && !reader.IsClosed)
             {
             }
         }
-        if (ec.IsEnabled())
+        if (columns.HasIdentity())
         {
-            WriteLineText("SET IDENTITY_INSERT " + table + " OFF", tw);
+            WriteLineText("SET IDENTITY_INSERT " + table + " OFF", writer);
         }
     }
 
     /// <summary>Writes the values of the reader's current row as literals, comma separated.</summary>
-    private void ExportDataToBatchesAux(DbDataReader r, TextWriter tw)
+    private void ExportDataToBatchesAux(DbDataReader reader, TextWriter writer)
     {
-        for (int i = 0; i < r.FieldCount; i++)
+        for (int i = 0; i < reader.FieldCount; i++)
         {
-            WriteText((i == 0 ? "" : ", ") + Literal(r.GetValue(i), r.GetDataTypeName(i), false), tw);
+            WriteText((i == 0 ? "" : ", ") + Literal(reader.GetValue(i), reader.GetDataTypeName(i), false), writer);
         }
     }
 
     /// <summary>The user tables of the connection's database, by schema and name.</summary>
-    private static List<ScriptTarget2> ReadTables(UIConnectionInfo connectionInfo)
+    private static List<DatabaseTable> ReadTables(UIConnectionInfo connectionInfo)
     {
-        List<ScriptTarget2> tables = new List<ScriptTarget2>();
+        List<DatabaseTable> tables = new List<DatabaseTable>();
         using (SqlConnection connection = new SqlConnection(ConnectionString(connectionInfo)))
         {
             connection.Open();
@@ -150,7 +150,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             {
                 while (reader.Read())
                 {
-                    tables.Add(new ScriptTarget2(tables.Count, reader.GetString(0), reader.GetString(1)));
+                    tables.Add(new DatabaseTable(tables.Count, reader.GetString(0), reader.GetString(1)));
                 }
             }
         }
@@ -195,9 +195,9 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             return false;
         }
 
-        // Offset 3 sends the script to the editor and offset 4 to the clipboard; any other value
+        // Target 3 sends the script to the editor and target 4 to the clipboard; any other value
         // does neither yet still returns true.
-        if (Offset == 3)
+        if (Target == 3)
         {
             // The finally block restores the status indicator even if inserting the text throws.
             try
@@ -210,7 +210,7 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
                 DiagnosticsHost.EditorState.Update(true, false);
             }
         }
-        else if (Offset == 4)
+        else if (Target == 4)
         {
             Clipboard.SetText(worker.Query.ToString(), TextDataFormat.UnicodeText);
             MessageBox.Show("The resulting query has been copied to clipboard", "Complete",
@@ -221,36 +221,36 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
     }
 
     [Log]
-    private bool ExportTohandler(DbDataReader r, TextWriter tw, ItemTracker ec,
-              ulong rowsInPortion, ulong totalRows, SearchWorker worker)
+    private bool ExportTohandler(DbDataReader reader, TextWriter writer, ItemTracker columns,
+              ulong rowsInPortion, ulong portion, SearchWorker worker)
     {
         ulong rowsWritten;
         const int notifyProgressOnEachX = 100;
         if (InsertStatementsSettings.Default.WrapInTransaction) // holding a transaction?
         {
-            WriteLineText("BEGIN TRANSACTION", tw);
+            WriteLineText("BEGIN TRANSACTION", writer);
         }
-        WriteLineText("INSERT " + ec.GetLabel() + " (" + ec.JoinItems() + ")", tw);
+        WriteLineText("INSERT " + columns.GetTable() + " (" + columns.JoinItems() + ")", writer);
         // Rows already written by earlier portions, so the progress count carries on across
-        // batches: with 500 rows per portion and totalRows 3, the count starts at 1000.
-        rowsWritten = rowsInPortion * (totalRows - 1);
+        // batches: with 500 rows per portion and portion 3, the count starts at 1000.
+        rowsWritten = rowsInPortion * (portion - 1);
 
         if (InsertStatementsSettings.Default.UseValuesInsteadOfUnionALL)
         {
-            WriteText("VALUES", tw);
+            WriteText("VALUES", writer);
         }
         for (ulong rowIterator = 0; rowIterator < rowsInPortion; rowIterator++)
         {
             if (InsertStatementsSettings.Default.UseValuesInsteadOfUnionALL)
             {
-                WriteText("(", tw);
+                WriteText("(", writer);
             }
             else
             {
-                WriteText("SELECT ", tw);
+                WriteText("SELECT ", writer);
             }
 
-            ExportDataToBatchesAux(r, tw);
+            ExportDataToBatchesAux(reader, writer);
 
             rowsWritten++;
             // Progress is reported only when the running count is a multiple of 100, which keeps
@@ -265,18 +265,18 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             // The row for this iteration is written before advancing, so when Read returns false
             // the statement is closed here and the reader is closed, ending this portion early
             // even if rowsInPortion is not reached.
-            if (!r.Read())
+            if (!reader.Read())
             {
                 if (InsertStatementsSettings.Default.UseValuesInsteadOfUnionALL)
                 {
-                    WriteLineText(")", tw);
+                    WriteLineText(")", writer);
                 }
                 else
                 {
-                    WriteLineText("", tw);
+                    WriteLineText("", writer);
                 }
 
-                r.Close();
+                reader.Close();
                 break;
             }
 
@@ -284,12 +284,12 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
             {
                 // A trailing comma or UNION ALL is written only between rows, so the last row of a
                 // full portion ends the statement cleanly.
-                WriteLineText(rowIterator < rowsInPortion - 1 ? ")," : ")", tw);
+                WriteLineText(rowIterator < rowsInPortion - 1 ? ")," : ")", writer);
                 // no comma at ending rows
             }
             else
             {
-                WriteLineText(rowIterator < rowsInPortion - 1 ? " UNION ALL" : "", tw);
+                WriteLineText(rowIterator < rowsInPortion - 1 ? " UNION ALL" : "", writer);
             }
 
             // Cancellation returns before COMMIT and GO are written, so a cancelled script may
@@ -302,18 +302,18 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
 
         if (InsertStatementsSettings.Default.WrapInTransaction) // holding a transaction?
         {
-            WriteLineText("COMMIT TRANSACTION", tw);
+            WriteLineText("COMMIT TRANSACTION", writer);
         }
 
         if (InsertStatementsSettings.Default.NotifyClientAfterBatchEnd)
         {
             // The client notice reports the rows in this portion.
-            WriteLineText("SELECT 'INSERT " + ec.GetLabel() + "' as \"batch\", " + (rowsWritten - rowsInPortion * (totalRows - 1)) + " as \"inserted\"", tw);
+            WriteLineText("SELECT 'INSERT " + columns.GetTable() + "' as \"batch\", " + (rowsWritten - rowsInPortion * (portion - 1)) + " as \"inserted\"", writer);
         }
         if (InsertStatementsSettings.Default.AddGO)
         {
             // The extra newline leaves a blank line between GO-separated batches.
-            WriteLineText("GO" + Environment.NewLine, tw);
+            WriteLineText("GO" + Environment.NewLine, writer);
         }
 
         if (worker.CancellationPending)
@@ -341,14 +341,14 @@ EXEC sp_executesql @sql, N'@count bigint', @count;";
         public string ProgressText;
         public ulong RowsWritten;
         public bool IsCompleted;
-        public List<ScriptTarget2> Items;
+        public List<DatabaseTable> Items;
         public ulong RowCount;
         public string FolderPath;
 
         [Log]
         public InsertRequest()
         {
-            Items = new List<ScriptTarget2>();
+            Items = new List<DatabaseTable>();
         }
     }
 

@@ -47,7 +47,7 @@ internal sealed class StatisticsWindow : Form
         view = null;
         if (values.All(value => value is string))
         {
-            PerformanceReport report = (PerformanceReport)new StringStatistics().Analyze(values.Cast<string>().ToList(), total);
+            TextStatistics report = (TextStatistics)new TextStatisticsCalculator().Analyze(values.Cast<string>().ToList(), total);
             RangeChartControl chart = new RangeChartControl();
             chart.UpdateValues(report);
             view = chart;
@@ -55,7 +55,7 @@ internal sealed class StatisticsWindow : Form
         }
         if (values.All(value => value is byte[]))
         {
-            ThroughputStatistics statistics = (ThroughputStatistics)new BinaryStatisticsBuilder().ComputeStatistics(values.Cast<byte[]>().ToList(), total);
+            BinaryStatistics statistics = (BinaryStatistics)new BinaryStatisticsBuilder().ComputeStatistics(values.Cast<byte[]>().ToList(), total);
             RangeSliderView slider = new RangeSliderView();
             slider.UpdateDisplay(statistics);
             view = slider;

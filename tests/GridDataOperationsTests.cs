@@ -119,11 +119,11 @@ public class GridDataOperationsTests : IDisposable
     {
         studio = InsertStatementsTests.Studio(Numbers, 0);
         var window = Statistics(0, (0, 1), (1, 1), (2, 1));
-        var report = (PerformanceReport)window.Statistics;
+        var report = (TextStatistics)window.Statistics;
 
-        Assert.Equal(("Ann Lee", "Bo", 3L, 2L, 1L), (report.Primary, report.Secondary, report.Total, report.Used, report.Available));
-        Assert.Equal((2, 2L, 1, 7L), (report.CopyRange.Key, report.CopyRange.Value, report.ScanRange.Key, report.ScanRange.Value));
-        Assert.Equal((4.5, 4.5, 1.5, 1.5), (report.AverageLatency, report.PeakLatency, report.ErrorRate, report.Throughput));
+        Assert.Equal(("Ann Lee", "Bo", 3L, 2L, 1L), (report.Minimum, report.Maximum, report.Total, report.ValueCount, report.NullCount));
+        Assert.Equal((2, 2L, 1, 7L), (report.ShortestLine.Key, report.ShortestLine.Value, report.LongestLine.Key, report.LongestLine.Value));
+        Assert.Equal((4.5, 4.5, 1.5, 1.5), (report.AverageLength, report.MedianLength, report.AverageWords, report.MedianWords));
         var labels = window.Controls.OfType<Panel>().Single().Controls.OfType<RangeChartControl>().Single().Controls[0].Controls.OfType<Label>().Select(l => l.Text);
         Assert.Contains("Max Connections 2 (on 2)", labels);
     }
@@ -132,12 +132,12 @@ public class GridDataOperationsTests : IDisposable
     public void BinaryDatesAndMixedValuesGetTheirOwnStatistics()
     {
         studio = InsertStatementsTests.Studio(Numbers, 1);
-        var binary = (ThroughputStatistics)Statistics(1, (0, 0), (1, 0)).Statistics;
+        var binary = (BinaryStatistics)Statistics(1, (0, 0), (1, 0)).Statistics;
         var dates = (FormattedSummary<DateTime>)Statistics(1, (0, 1), (1, 1)).Statistics;
         var mixed = (ObjectStatistics)Statistics(0, (0, 0), (1, 0), (1, 1)).Statistics;
 
-        Assert.Equal(("s3288401", "s328840A-0B", 1L, 2L), (((FrequencyTracker<string>)binary).Primary, ((FrequencyTracker<string>)binary).Secondary, binary.Secondary.Key, binary.Secondary.Value));
-        Assert.Equal((new DateTime(2019, 3, 4), new DateTime(2020, 1, 2)), (dates.Primary, dates.Secondary));
-        Assert.Equal(("1", "Bo"), (mixed.Primary, mixed.Secondary));
+        Assert.Equal(("s3288401", "s328840A-0B", 1L, 2L), (binary.Minimum, binary.Maximum, binary.Longest.Key, binary.Longest.Value));
+        Assert.Equal((new DateTime(2019, 3, 4), new DateTime(2020, 1, 2)), (dates.Minimum, dates.Maximum));
+        Assert.Equal(("1", "Bo"), (mixed.Minimum, mixed.Maximum));
     }
 }

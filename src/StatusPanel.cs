@@ -119,11 +119,11 @@ public class StatusPanel : UserControl {
   #endregion
 
   public void Populate<T>(FormattedSummary<T> report) {
-    this.completion.Text = "Completion - " + report.Used;
+    this.completion.Text = "Completion - " + report.ValueCount;
     this.completion.Left = (this.Width - this.completion.Width) / 2;
     this.etc.Left = this.titleBar.Width - this.etc.Width - 7;
     this.title.BackColor = Color.FromArgb(200, 220, 220);
-    this.etc.Text = ("ETC - " + report.FormatKey(report.Secondary));
-    this.percent.Text = ("Progress - " + report.FormatKey(report.Primary));
+    this.etc.Text = ("ETC - " + report.FormatKey(report.Maximum));
+    this.percent.Text = ("Progress - " + report.FormatKey(report.Minimum));
   }
 }
