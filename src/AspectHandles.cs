@@ -22,13 +22,13 @@ internal static class DerivedTableColumnVisitorAspects
 
 internal static class ColumnInfoAspects
 {
-    public static ExceptionHandlingAspect MatchesColumnAspect;
+    public static ExceptionHandlingAspect MatchesNameAspect;
     public static ExceptionHandlingAspect CloneAspect;
     public static ExceptionHandlingAspect ConstructorAspect;
 
     public static void Initialize()
     {
-        MatchesColumnAspect = new ExceptionHandlingAspect();
+        MatchesNameAspect = new ExceptionHandlingAspect();
         CloneAspect = new ExceptionHandlingAspect();
         ConstructorAspect = new ExceptionHandlingAspect();
     }
@@ -56,12 +56,12 @@ internal static class FormatterBaseAspects
 
 internal static class GridInserterAspects
 {
-    public static ExceptionHandlingAspect ApplyOffsetAspect;
+    public static ExceptionHandlingAspect RunAspect;
     public static ExceptionHandlingAspect FlushToBufferOrClipboardAspect;
 
     public static void Initialize()
     {
-        ApplyOffsetAspect = new ExceptionHandlingAspect();
+        RunAspect = new ExceptionHandlingAspect();
         FlushToBufferOrClipboardAspect = new ExceptionHandlingAspect();
     }
 }
@@ -80,12 +80,12 @@ internal static class GridRowExporterAspects
 
 internal static class InsertStatementsCommandAspects
 {
-    public static ExceptionHandlingAspect ApplyOffsetAspect;
+    public static ExceptionHandlingAspect RunAspect;
     public static ExceptionHandlingAspect OutputStatementsAspect;
 
     public static void Initialize()
     {
-        ApplyOffsetAspect = new ExceptionHandlingAspect();
+        RunAspect = new ExceptionHandlingAspect();
         OutputStatementsAspect = new ExceptionHandlingAspect();
     }
 }
@@ -118,7 +118,7 @@ internal static class EditorContextMenuAspects
 
 internal static class ShowPlanNodeMapperAspects
 {
-    public static ExceptionHandlingAspect GetStoredItemAspect;
+    public static ExceptionHandlingAspect GetFilterControlAspect;
     public static ExceptionHandlingAspect SetFilterControlAspect;
     public static ExceptionHandlingAspect BuildNodeDataAspect;
     public static ExceptionHandlingAspect FormatValueAspect;
@@ -126,7 +126,7 @@ internal static class ShowPlanNodeMapperAspects
 
     public static void Initialize()
     {
-        GetStoredItemAspect = new ExceptionHandlingAspect();
+        GetFilterControlAspect = new ExceptionHandlingAspect();
         SetFilterControlAspect = new ExceptionHandlingAspect();
         BuildNodeDataAspect = new ExceptionHandlingAspect();
         FormatValueAspect = new ExceptionHandlingAspect();

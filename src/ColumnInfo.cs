@@ -43,7 +43,7 @@ internal sealed class ColumnInfo
         arguments.Arg0 = schema;
         arguments.Arg1 = name;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        ColumnInfoAspects.MatchesColumnAspect.OnEntry(args);
+        ColumnInfoAspects.MatchesNameAspect.OnEntry(args);
         try
         {
             // Both parts must match using ordinal, case-sensitive string equality. The plain schema
@@ -53,7 +53,7 @@ internal sealed class ColumnInfo
         catch (Exception ex)
         {
             args.Exception = ex;
-            ColumnInfoAspects.MatchesColumnAspect.OnException(args);
+            ColumnInfoAspects.MatchesNameAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -68,7 +68,7 @@ internal sealed class ColumnInfo
         }
         finally
         {
-            ColumnInfoAspects.MatchesColumnAspect.OnExit(args);
+            ColumnInfoAspects.MatchesNameAspect.OnExit(args);
         }
         return result;
     }

@@ -314,7 +314,7 @@ internal sealed partial class GridInserter : FormatterBase
         {
             Arg0 = target
         });
-        GridInserterAspects.ApplyOffsetAspect.OnEntry(args);
+        GridInserterAspects.RunAspect.OnEntry(args);
         try
         {
             // When the feature is disabled, only a message is shown. Target and the grid list stay
@@ -341,7 +341,7 @@ internal sealed partial class GridInserter : FormatterBase
         catch (System.Exception ex)
         {
             args.Exception = ex;
-            GridInserterAspects.ApplyOffsetAspect.OnException(args);
+            GridInserterAspects.RunAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case PostSharp.Aspects.FlowBehavior.Default:
@@ -359,7 +359,7 @@ internal sealed partial class GridInserter : FormatterBase
         }
         finally
         {
-            GridInserterAspects.ApplyOffsetAspect.OnExit(args);
+            GridInserterAspects.RunAspect.OnExit(args);
         }
     }
 

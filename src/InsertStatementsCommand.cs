@@ -25,7 +25,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		});
 		// The aspect's OnEntry, OnException and OnExit wrap the whole body, so OnExit runs even on
 		// the early returns.
-		InsertStatementsCommandAspects.ApplyOffsetAspect.OnEntry(args);
+		InsertStatementsCommandAspects.RunAspect.OnEntry(args);
 		try
 		{
 			if (!InsertStatementsSettings.Default.Enabled)
@@ -49,7 +49,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		catch (Exception ex)
 		{
 			args.Exception = ex;
-			InsertStatementsCommandAspects.ApplyOffsetAspect.OnException(args);
+			InsertStatementsCommandAspects.RunAspect.OnException(args);
 			// The exception aspect decides the outcome: Continue or Return swallow the error,
 			// ThrowException rethrows the exception it set, anything else rethrows the original.
 			switch (args.FlowBehavior)
@@ -66,7 +66,7 @@ internal sealed partial class InsertStatementsCommand : FormatterBase
 		}
 		finally
 		{
-			InsertStatementsCommandAspects.ApplyOffsetAspect.OnExit(args);
+			InsertStatementsCommandAspects.RunAspect.OnExit(args);
 		}
 	}
 

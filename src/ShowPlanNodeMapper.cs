@@ -121,7 +121,7 @@ internal sealed class ShowPlanNodeMapper
         PlanFilterControl result = null;
         Arguments arguments = Arguments.Empty;
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        ShowPlanNodeMapperAspects.GetStoredItemAspect.OnEntry(args);
+        ShowPlanNodeMapperAspects.GetFilterControlAspect.OnEntry(args);
         try
         {
             result = this.filterControl;
@@ -129,7 +129,7 @@ internal sealed class ShowPlanNodeMapper
         catch (Exception exception)
         {
             args.Exception = exception;
-            ShowPlanNodeMapperAspects.GetStoredItemAspect.OnException(args);
+            ShowPlanNodeMapperAspects.GetFilterControlAspect.OnException(args);
             // Continue and Return swallow the exception and fall through to return the default
             // result; ThrowException rethrows whatever exception the aspect put in the arguments;
             // any other behavior rethrows the original.
@@ -148,7 +148,7 @@ internal sealed class ShowPlanNodeMapper
         finally
         {
             // Runs on every path, including swallowed and rethrown exceptions.
-            ShowPlanNodeMapperAspects.GetStoredItemAspect.OnExit(args);
+            ShowPlanNodeMapperAspects.GetFilterControlAspect.OnExit(args);
         }
 
         return result;
