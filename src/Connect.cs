@@ -92,7 +92,7 @@ public class Connect : IDTExtensibility2, IDTCommandTarget
         edPlus._tabRename = new TabManager();
         edPlus._objectDefinition = new ObjectDefinitionCommand();
         edPlus._statementRunner = new RunAtCursorCommands();
-        edPlus._itemFilter = new HarmfulStatementCheck();
+        edPlus._harmfulStatementCheck = new HarmfulStatementCheck();
         edPlus._starExpand = new StarExpandCommand();
         try
         {

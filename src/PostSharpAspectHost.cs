@@ -16,7 +16,7 @@ public class PostSharpAspectHost : PackageBase
     private string _MenuItemStatusBarTimeName = "EdPlusStartTime";
     internal StarExpandCommand _starExpand;
     internal FindInOeCommands _findInOe;
-    internal HarmfulStatementCheck _itemFilter;
+    internal HarmfulStatementCheck _harmfulStatementCheck;
     internal RunAtCursorCommands _statementRunner;
     internal TabManager _tabRename;
     internal ObjectDefinitionCommand _objectDefinition;
@@ -276,7 +276,7 @@ public class PostSharpAspectHost : PackageBase
         string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault)
     {
         if (EdPlusSettings.Default().Enabled)
-            cancelDefault = _itemFilter.ShouldCancel();
+            cancelDefault = _harmfulStatementCheck.ShouldCancel();
     }
 
     internal void AfterExecute(
