@@ -345,6 +345,8 @@ public class EditorPlusTests : IDisposable
     public void ExecuteShowsTheStartTimeInOneStatusLabelAndNoneRemovesIt()
     {
         var studio = StudioHost.Start(server: "srv1", database: "Sales", user: "sa");
+        // The query monitor puts its state in the status strip from a worker once the studio is up: the count starts after it.
+        ServerGroupQueryTests.WaitFor(() => studio.StatusStrip.Items["QueryHistoryStatus"] != null);
         int items = studio.StatusStrip.Items.Count;
 
         studio.Execute();

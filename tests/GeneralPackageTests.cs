@@ -81,7 +81,6 @@ public class GeneralPackageTests
     private static string CheckForUpdates(string latest)
     {
         var settings = GeneralSettings.GetInstance();
-        settings.CheckForUpdatesAtStartup = false;
         var studio = StudioHost.Start();
         string message = null;
         using (var server = new VersionServer(latest))
@@ -93,7 +92,7 @@ public class GeneralPackageTests
             finally
             {
                 settings.LatestVersionUrl = "";
-                settings.CheckForUpdatesAtStartup = true;
+                studio.MainForm.Close();
             }
         return message;
     }
@@ -161,6 +160,7 @@ public class GeneralPackageTests
             try
             {
                 settings.LatestVersionUrl = server.Url;
+                settings.CheckForUpdatesAtStartup = true;
                 var studio = StudioHost.Start();
                 Thread.Sleep(500);
                 // Nothing is asked before the studio shows its main window and is idle.

@@ -283,6 +283,7 @@ public class QueryHistoryTests : IDisposable
         StudioHost earlier = Start();
         Run(earlier, "select 1");
         string saved = Directory.GetFiles(Path.Combine(root, "Tabs")).Single();
+        earlier.Shutdown();
         StudioHost studio = StudioHost.Start(server: @"srv\inst", database: "sales", user: "ann");
         // The earlier run's window had the handle of this run's window.
         File.Move(saved, saved.Replace("_" + earlier.ActiveQueryWindow.HWnd, "_" + studio.ActiveQueryWindow.HWnd));

@@ -23,6 +23,7 @@ public class StarExpandTests : IDisposable
 
     private static StudioWindow Window(string text, int line, int column)
     {
+        CloseFormsAttribute.CloseStudio();
         var studio = StudioHost.Start(server: "srv1", database: "Sales", user: "sa");
         studio.SetQueryText(text);
         studio.ActiveQueryWindow.TextDocument.Selection.MoveToLineAndOffset(line, column);
