@@ -49,6 +49,7 @@ public class GeneralPackageTests
     private sealed class VersionServer : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
+        private readonly Thread serving;
         public int Requests;
 
         public VersionServer(string version)
@@ -59,7 +60,7 @@ public class GeneralPackageTests
             probe.Stop();
             listener.Prefixes.Add(Url);
             listener.Start();
-            new Thread(() =>
+            serving = new Thread(() =>
             {
                 while (listener.IsListening)
                     try
@@ -71,11 +72,19 @@ public class GeneralPackageTests
                         context.Response.Close();
                     }
                     catch (Exception) { }
-            }) { IsBackground = true }.Start();
+            }) { IsBackground = true };
+            serving.Start();
         }
 
         public string Url { get; }
-        public void Dispose() => listener.Close();
+        /// <summary>Stops the listener, which ends its serving thread: under Mono, Close alone leaves IsListening set,
+        /// and the thread would spin on the closed listener to the end of the run.</summary>
+        public void Dispose()
+        {
+            listener.Stop();
+            listener.Close();
+            serving.Join();
+        }
     }
 
     private static string CheckForUpdates(string latest)

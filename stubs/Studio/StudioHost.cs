@@ -124,7 +124,7 @@ namespace Studio
         {
             var host = new StudioHost();
             if (server != null) host.Connect(server, database, user);
-            var path = addinPath ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Addin.dll");
+            var path = addinPath ?? Path.Combine(Path.GetDirectoryName(typeof(StudioHost).Assembly.Location), "Addin.dll");
             if (addinPath != null || File.Exists(path)) host.LoadAddin(path, className ?? "Connect");
             if (server != null) host.NewQuery();
             return host;
